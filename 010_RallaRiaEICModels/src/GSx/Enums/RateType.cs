@@ -1,0 +1,33 @@
+namespace RallaRia.EIC.Models.GSx.Enums
+{
+    /// <summary>
+    /// Rate type.
+    /// </summary>
+    public enum RateType
+    {
+        /// <summary>
+        /// Represents a measured rate.
+        /// </summary>
+        measured = 1,
+
+        /// <summary>
+        /// Represents a mapped rate
+        /// </summary>
+        mapped = 2,
+
+        /// <summary>
+        /// Represents a prescription rate.
+        /// </summary>
+        target = 3,
+
+        /// <summary>
+        /// Represents a metered rate (scale of the hopper)
+        /// </summary>
+        metered = 4,
+
+        /// <summary>
+        /// Prescription rate with no accompanying binary file. Keepin this only for backwards compatability.
+        /// </summary>
+        targetNoBinary = 9
+    }
+}

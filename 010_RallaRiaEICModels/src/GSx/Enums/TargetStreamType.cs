@@ -1,0 +1,16 @@
+namespace RallaRia.EIC.Models.GSx.Enums
+{
+    /// <summary>
+    /// Numeric values are fixed; appending new members is safer than inserting them.
+    /// </summary>
+    public enum TargetStreamType
+    {
+        GreenstarBoundary = 0,
+        GreenstarFieldDoc = 1,
+        GreenstarGuidance = 2,
+        GreenstarYield = 3,
+        OriginalGreenstar = 4,
+        OriginalGreenstarPrescription = 5,
+        OriginalGreenStarVarietyLocator = 6
+    }
+}

@@ -1,0 +1,19 @@
+namespace RallaRia.EIC.Models.GSx.Import
+{
+    /// <summary>
+    /// Current Tillage Practice
+    /// </summary>
+    public enum TillageType
+    {
+        /// <summary>
+        /// Unknown is declared last but is zero; the implicit members run from 1 to 6.
+        /// </summary>
+        NoTillStripTill = 1,
+        RidgeTill,
+        MulchTill,
+        ReducedTill,
+        Conventional,
+        Undefined,
+        Unknown = 0,
+    }
+}

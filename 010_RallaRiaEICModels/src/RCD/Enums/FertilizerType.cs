@@ -1,0 +1,11 @@
+namespace RallaRia.EIC.Models.RCD.Enums
+{
+    public enum FertilizerType
+    {
+        /// <summary>
+        /// Manure takes 1 implicitly.
+        /// </summary>
+        Fertilizer = 0,
+        Manure
+    }
+}

@@ -1,0 +1,68 @@
+#region
+
+using System;
+
+#endregion
+
+namespace RallaRia.EIC.Models.RCD.Enums
+{
+    /// <remarks>
+    ///   This entity is defined in RCD 7.1.2
+    /// </remarks>
+    [Serializable]
+    public enum MachineModel
+    {
+        /// <summary>
+        /// Members after the first are numbered implicitly, so stored model values depend on this
+        /// exact order.
+        /// </summary>
+        CaneHarvester_35xxT = 0,
+
+        CottonPicker_7x60,
+
+        CottonPicker_99xx,
+
+        CottonStripper_74xx,
+
+        Tractor_7x30,
+
+        Tractor_8x30,
+
+        Tractor_8x30T,
+
+        Tractor_9x30,
+
+        Tractor_9x30T,
+
+        Tractor_6x30,
+
+        Tractor_8xxxR,
+
+        Tractor_8xxxRT,
+
+        Tractor_6xxxR,
+
+        Tractor_7xxxR,
+
+        CaneHarvester_35xxW,
+
+        Combine_Sxxx,
+
+        Combine_Txxx,
+
+        Combine_Wxxx,
+
+        Tractor_7xxxJ,
+
+        Tractor_6xxxJ,
+
+        Tractor_9xxxR,
+
+        Tractor_9xxxRT,
+
+        /// <summary>
+        /// Add new models below this one only.
+        /// </summary>
+        Tractor_4x40,
+    }
+}

@@ -1,0 +1,12 @@
+using RallaRia.EIC.SpatialTools.Interfaces;
+
+namespace RallaRia.EIC.Models.RCD.Spatial
+{
+    /// <summary>
+    /// Drainage layout that is shape only.
+    /// </summary>
+    public interface IDrainageMap : ISpatialItem
+    {
+        ISpatialShapeLayer ShapeLayer { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using schema = RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.VALVIDEX.Models.GSx.Common;
+
+namespace RallaRia.VALVIDEX.Models.GSx.Export
+{
+  /// <summary>
+  /// Contains information about the operators of a certain type.
+  /// </summary>
+  public class Operator : BaseInfo, IBucketItem
+  {
+    #region Constructors
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public Operator() : base() { }
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public Operator(int tag, string displayName, string longName) : base(tag, displayName, longName)
+    {
+    }
+    #endregion
+
+    // implementation of the public accessors and non-default constructors
+    #region Public
+
+    /// <summary>
+    /// Returns the type for this components bucket.
+    /// </summary>
+    /// <returns></returns>
+    public Type GetBucketType()
+    {
+      // The bucket is keyed by the runtime type of the operator.
+      return this.GetType();
+    }
+
+    #endregion
+  }
+}

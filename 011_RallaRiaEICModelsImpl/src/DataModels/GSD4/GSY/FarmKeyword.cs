@@ -1,0 +1,61 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSY
+{
+	#region using
+
+	using System;
+	using RallaRia.EIC.Models.GSx.FileParser;
+	using RallaRia.EIC.Models.GSx.Import;
+
+	#endregion
+
+	/// <summary>
+	/// Supports the processing of the Farm keyword. Sets the Farm in GSY.
+	/// </summary>
+	[Keyword("farm")]
+	[Keyword("Farm")]
+	public class FarmKeyword : KeywordIntValue
+	{
+		#region Constructor
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="FarmKeyword"/> class.
+		/// </summary>
+		public FarmKeyword()
+		{
+			KeywordName = "Farm";
+		}
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Stores the keyword processing results in the specified reader.
+		/// </summary>
+		/// <param name="reader">The reader.</param>
+		public override void Store(GSYReader reader)
+		{
+			if (reader == null)
+			{
+				throw new ArgumentNullException("reader");
+			}
+
+			// The tag is always stored. A name is filled in only when a matching Farm entry exists
+			// in Assign, and if several entries match, the last one wins.
+			reader.Farm.Tag = Value;
+
+			if (reader.RootModelObjects.Assign != null)
+			{
+				foreach (Assign assign in reader.RootModelObjects.Assign)
+				{
+					if (assign.Entity == AssignEntity.Farm && assign.ID == Value)
+					{
+						reader.Farm.Name = assign.Name;
+					}
+				}
+			}
+		}
+
+		#endregion
+	}
+}

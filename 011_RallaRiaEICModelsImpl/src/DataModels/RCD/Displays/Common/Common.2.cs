@@ -1,0 +1,5 @@
+using System.Xml.Serialization;
+
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+}

@@ -1,0 +1,15 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.Serializable()]
+    public enum Item1ChoiceType {
+        
+        /// <remarks/>
+        vrFunctionActivationDistance,
+        
+        /// <remarks/>
+        vrFunctionActivationTime,
+    }
+}

@@ -1,0 +1,18 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:schemas-rallaria-com:RCD:TransportLogFile")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.Serializable()]
+    public enum ItemChoiceType2 {
+        
+        /// <remarks/>
+        ClientRef,
+        
+        /// <remarks/>
+        FarmRef,
+        
+        /// <remarks/>
+        JobRef,
+    }
+}

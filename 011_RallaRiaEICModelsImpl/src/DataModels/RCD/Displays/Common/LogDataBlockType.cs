@@ -1,0 +1,15 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:LogFile")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    public class LogDataBlockType {
+        
+        [System.Xml.Serialization.XmlAnyElementAttribute()]
+        public System.Xml.XmlElement _Any;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string logDataProcessor;
+    }
+}

@@ -1,0 +1,12 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Representation")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.Serializable()]
+    public enum RepresentationSystemRepresentationsDefinedTypeRepresentationValueMergeMode {
+        
+        /// <remarks/>
+        RandomSample,
+    }
+}

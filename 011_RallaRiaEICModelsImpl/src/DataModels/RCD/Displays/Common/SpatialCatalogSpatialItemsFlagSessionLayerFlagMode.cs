@@ -1,0 +1,18 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldFlags")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.Serializable()]
+    public enum SpatialCatalogSpatialItemsFlagSessionLayerFlagMode {
+        
+        /// <remarks/>
+        point,
+        
+        /// <remarks/>
+        line,
+        
+        /// <remarks/>
+        area,
+    }
+}

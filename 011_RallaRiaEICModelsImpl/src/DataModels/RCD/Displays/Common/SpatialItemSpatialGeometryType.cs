@@ -1,0 +1,21 @@
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
+{
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:SpatialTypes")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.Serializable()]
+    public enum SpatialItemSpatialGeometryType {
+        
+        /// <remarks/>
+        point,
+        
+        /// <remarks/>
+        polygon,
+        
+        /// <remarks/>
+        line,
+        
+        /// <remarks/>
+        rasterGrid,
+    }
+}

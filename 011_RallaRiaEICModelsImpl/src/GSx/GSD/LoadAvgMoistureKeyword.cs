@@ -1,0 +1,69 @@
+using RallaRia.EIC.Models.GSx.FileParser;
+using RallaRia.EIC.Models.GSx.Import;
+using RallaRia.Exceptions;
+using RallaRia.RepresentationReference;
+using RallaRia.RepresentationSystem;
+using RallaRia.UnitSystem;
+
+namespace RallaRia.EIC.ModelsImpl.GSx.GSD
+{
+	/// <summary>
+	/// Represents the LoadAvgMoisture keyword.
+	/// </summary>
+	[Keyword("loadavgmoisture")]
+	[Keyword("LoadAvgMoisture")]
+	public class LoadAvgMoistureKeyword : KeywordVariableNumberValue
+	{
+		/// <summary>
+		/// Moisture values are read in percent unless the keyword states another unit.
+		/// </summary>
+		private UnitOfMeasure _uomSource = UnitSystemManager.Instance.UnitOfMeasures["prcnt"];
+
+		/// <summary>
+		/// Creates an instance of the LoadAvgMoisture keyword.
+		/// </summary>
+		public LoadAvgMoistureKeyword()
+		{
+			KeywordName = "LoadAvgMoisture";
+		}
+
+		#region Overrides of KeywordVariableNumberValue
+
+		/// <summary>
+		/// Unless this method is overridden, this should be the default system's source unit of measure
+		/// for this variable value (a default can be specified in the keyword's .mdf).
+		/// </summary>
+		protected override UnitOfMeasure SourceUnitOfMeasure
+		{
+			get { return _uomSource; }
+		}
+
+		/// <summary>
+		/// Returns the variable representation.
+		/// </summary>
+		protected override VariableRepresentation Representation
+		{
+			get { return RepresentationInstanceList.vrHarvestMoisture; }
+		}
+
+		/// <summary>
+		/// Glues the input end of the File Parser - translating an IParseItem into a UI type (store based as an example)
+		/// into the UI instance(s) of that form's type.
+		/// </summary>
+		/// <param name="reader">Not used for the GSDReader.</param>
+		public override void Store(GSDReader reader)
+		{
+			if (null == reader)
+			{
+				ExceptionManager.Throw(new System.ArgumentNullException("reader"));
+			}
+
+			// The cast requires a harvest load started earlier by LoadData. A seeding load or a
+			// missing load makes it throw.
+			HarvestLoad hLoad = (HarvestLoad)reader.ActiveTaskRegion.Load;
+			hLoad.AvgMoisture = Value;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Xml.Serialization;
+
+namespace RallaRia.EIC.ModelsImpl.RCD
+{
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "urn:schemas-rallaria-com:RCD:LogFile")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class RecordedOperationTypeDtOperationClass : DefinedTypeRepresentationValue
+    {
+    }
+}

@@ -1,0 +1,20 @@
+namespace RallaRia.EIC.ModelsImpl.RCD
+{
+    using System;
+    using System.Xml;
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Representation")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class RepresentationSystemRepresentations {
+        
+        [System.Xml.Serialization.XmlElementAttribute("VariableRepresentation")]
+        public RepresentationSystemRepresentationsVariableRepresentation[] _VariableRepresentation;
+        
+        [System.Xml.Serialization.XmlElementAttribute("DefinedTypeRepresentation")]
+        public RepresentationSystemRepresentationsDefinedTypeRepresentation[] _DefinedTypeRepresentation;
+    }
+
+}

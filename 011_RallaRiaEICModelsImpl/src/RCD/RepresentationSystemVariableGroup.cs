@@ -1,0 +1,23 @@
+namespace RallaRia.EIC.ModelsImpl.RCD
+{
+    using System;
+    using System.Xml;
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:Representation")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class RepresentationSystemVariableGroup {
+        
+        [System.Xml.Serialization.XmlElementAttribute("VariableTypeReference")]
+        public RepresentationSystemVariableGroupVariableTypeReference[] _VariableTypeReference;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Name")]
+        public RepresentationSystemVariableGroupName[] _Name;
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public System.Xml.XmlQualifiedName domainID;
+    }
+
+}

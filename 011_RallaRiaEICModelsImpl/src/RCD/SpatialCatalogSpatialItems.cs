@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Xml.Serialization;
+using RallaRia.EIC.Models.RCD.Spatial;
+using RallaRia.EIC.SpatialTools.ImportExport.RCD;
+using RallaRia.EIC.ModelsImpl.RCD.Converter;
+using RallaRia.GISGeneral.Interfaces;
+
+namespace RallaRia.EIC.ModelsImpl.RCD
+{
+    [Serializable]
+    [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
+    [DesignerCategory("code")]
+    [XmlType(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:Field")]
+    public class SpatialCatalogSpatialItemsReferenceLayer : SpatialItem, IReferenceLayer
+    {
+        [XmlElement("ReferenceDataValue")]
+        public SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue _ReferenceDataValue;
+
+        [XmlAttribute]
+        public string name;
+
+        private Guid _fieldID;
+        private Bitmap _aerialImage;
+
+        public SpatialCatalogSpatialItemsReferenceLayer() {}
+
+        public SpatialCatalogSpatialItemsReferenceLayer(string cardPath, Guid id,
+            Guid hostID, Guid fieldID, IMBR mbr)
+            :
+            base(cardPath, id, hostID, string.Empty, mbr)
+        {
+            FileName = getFileName(ID);
+            _fieldID = fieldID;
+        }
+
+        [XmlIgnore]
+        public string Name
+        {
+            set
+            {
+                ModelUtil.f(value);
+                name = value;
+                SignalChange();
+            }
+            get { return name; }
+        }
+
+        [XmlIgnore]
+        public IReferenceData Data
+        {
+            set
+            {
+                ModelUtil.a(value, "ReferenceData");
+                _ReferenceDataValue = SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue.a(value);
+                SignalChange();
+            }
+            get { return _ReferenceDataValue; }
+        }
+
+        [XmlIgnore]
+        public ISpatialRasterLayer RasterLayer
+        {
+            get { return SpatialLayer as ISpatialRasterLayer; }
+            set
+            {
+                ModelUtil.a(value, "RasterLayer");
+                SpatialLayer = value;
+                SignalChange();
+            }
+        }
+
+        [XmlIgnore]
+        public Bitmap AerialImage
+        {
+            set
+            {
+                ModelUtil.a(value, "AerialImage");
+                _aerialImage = value;
+                Data = new SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue("AerialImage");
+                RasterLayer = g.a(this);
+                SignalChange();
+            }
+            get { return _aerialImage; }
+        }
+
+        public override void ImportSpatialLayer()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void ExportSpatialLayer()
+        {
+            DataPlaneDefinition[] array = new DataPlaneDefinition[1];
+            array[0] = DataPlaneDefinition.CreateDataPlane(_ReferenceDataValue.SpatialValue, _ReferenceDataValue.DataPlaneID);
+            RCDSpatialLayerExporter.ExportRasterLayer(GetSpatialFilePath(), RasterLayer, array);
+        }
+
+        public override void SetReferences()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override bool ValidateReferences(ICollection<string> errors)
+        {
+            if(!base.ValidateReferences(errors))
+            {
+                return false;
+            }
+
+            if(Data == null)
+            {
+                errors.Add(ModelUtil.a(ID.ToString(),
+                    "IReferenceLayer",
+                    string.Format(ModelsImpl.ParamIsNullErrorFmt, "Data")));
+                return false;
+            }
+
+            if(RasterLayer == null)
+            {
+                errors.Add(ModelUtil.a(ID.ToString(),
+                    "IReferenceLayer",
+                    string.Format(ModelsImpl.ParamIsNullErrorFmt, "RasterLayer")));
+                return false;
+            }
+
+            if(!_ReferenceDataValue.ValidateReferences(errors))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        internal static void Set(SpatialCatalogSpatialItemsReferenceLayer A_0,
+            SpatialCatalogSpatialItemsReferenceLayer A_1)
+        {
+            SpatialItem.Set(A_0, A_1);
+            
+            A_0._fieldID = A_1._fieldID;
+            A_0._aerialImage = A_1._aerialImage;
+            A_0.name = A_1.name;
+            A_0._ReferenceDataValue = A_1._ReferenceDataValue;
+        }
+
+        internal static SpatialCatalogSpatialItemsReferenceLayer Convert(IReferenceLayer A_0)
+        {
+             SpatialCatalogSpatialItemsReferenceLayer val = new SpatialCatalogSpatialItemsReferenceLayer();
+             Set(val, (SpatialCatalogSpatialItemsReferenceLayer)A_0);
+           return val;
+        }
+
+        private static string getFileName(Guid A_0)
+        {
+            return string.Format("AerialImage{0}",
+                                 ModelUtil.a(A_0, true));
+        }
+
+        protected override string GetSpatialFilePath()
+        {
+            return Path.Combine(CardPath, Path.Combine(ModelUtil.a(_fieldID, true), FileName));
+        }
+    }
+
+    [Serializable]
+    [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
+    [DesignerCategory("code")]
+    [XmlType(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:Field")]
+    public class SpatialCatalogSpatialItemsPrescriptionLayer : SpatialItem, IPrescriptionLayer
+    {
+        [XmlElement("PrescriptionDataValue")]
+        public SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue _PrescriptionDataValue;
+
+        [XmlAttribute]
+        public string name;
+
+        private Guid _fieldID;
+        private bool _usePrescriptionName;
+
+        public SpatialCatalogSpatialItemsPrescriptionLayer() {}
+
+        public SpatialCatalogSpatialItemsPrescriptionLayer(string cardPath, Guid id,
+            Guid hostID, Guid fieldID, IMBR mbr, bool usePrescriptionName)
+            :
+            base(cardPath, id, hostID, string.Empty, mbr)
+        {
+            FileName = getFileName(ID);
+            _fieldID = fieldID;
+            _usePrescriptionName = usePrescriptionName;
+        }
+
+        [XmlIgnore]
+        public string Name
+        {
+            set
+            {
+                ModelUtil.f(value);
+                name = value;
+                SignalChange();
+            }
+            get { return name; }
+        }
+
+        [XmlIgnore]
+        public IPrescriptionData Data
+        {
+            set
+            {
+                ModelUtil.a(value, "Data");
+                _PrescriptionDataValue = SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue.a(value);
+                SignalChange();
+            }
+            get { return _PrescriptionDataValue; }
+        }
+
+        [XmlIgnore]
+        public ISpatialRasterLayer RasterLayer
+        {
+            get { return SpatialLayer as ISpatialRasterLayer; }
+            set
+            {
+                ModelUtil.a(value, "RasterLayer");
+                SpatialLayer = value;
+                SignalChange();
+            }
+        }
+
+        public override void ImportSpatialLayer()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void ExportSpatialLayer()
+        {
+            DataPlaneDefinition[] array = new DataPlaneDefinition[1];
+            array[0] = DataPlaneDefinition.CreateDataPlane(_PrescriptionDataValue.SpatialValue, _PrescriptionDataValue.DataPlaneID);
+            RCDSpatialLayerExporter.ExportRasterLayer(GetSpatialFilePath(), RasterLayer, array);
+        }
+
+        public override void SetReferences()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override bool ValidateReferences(ICollection<string> errors)
+        {
+            if(!base.ValidateReferences(errors))
+            {
+                return false;
+            }
+
+            if(Data == null)
+            {
+                errors.Add(ModelUtil.a(this.ID.ToString(),
+                    "IPrescriptionLayer",
+                    string.Format(ModelsImpl.ParamIsNullErrorFmt, "Data")));
+                return false;
+            }
+
+            if(RasterLayer == null)
+            {
+                errors.Add(ModelUtil.a(ID.ToString(), "IPrescriptionLayer",
+                                       string.Format(ModelsImpl.ParamIsNullErrorFmt,
+                                                         "RasterLayer")));
+                return false;
+            }
+
+            if(!_PrescriptionDataValue.ValidateReferences(errors))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayer A_0,
+            SpatialCatalogSpatialItemsPrescriptionLayer A_1)
+        {
+            SpatialItem.Set(A_0, A_1);
+
+            A_0._fieldID = A_1._fieldID;
+            A_0._usePrescriptionName = A_1._usePrescriptionName;
+            A_0.name = A_1.name;
+            A_0._PrescriptionDataValue = A_1._PrescriptionDataValue;
+            A_0._usePrescriptionName = A_1._usePrescriptionName;
+        }
+
+        internal static SpatialCatalogSpatialItemsPrescriptionLayer Convert(IPrescriptionLayer A_0)
+        {
+            SpatialCatalogSpatialItemsPrescriptionLayer val = new SpatialCatalogSpatialItemsPrescriptionLayer();
+            Set(val, (SpatialCatalogSpatialItemsPrescriptionLayer)A_0);
+            return val;
+        }
+
+        private static string getFileName(Guid A_0)
+        {
+            return string.Format("Prescription{0}", ModelUtil.a(A_0, true));
+        }
+
+        protected override string GetSpatialFilePath()
+        {
+            return _usePrescriptionName ? 
+                Path.Combine(CardPath, Path.Combine(Name, FileName)) :
+                Path.Combine(CardPath, Path.Combine(ModelUtil.a(_fieldID, true), FileName)); 
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace RallaRia.VALVIDEX.ModelsImpl.RCD
+{
+	using System.Xml.Serialization;
+	using System.ComponentModel;
+	using System;
+	using RallaRia.VALVIDEX.Models.RCD.Setup;
+	using RallaRia.VALVIDEX.Tools.UI.Converters;
+
+	[Serializable]
+	[XmlIncludeAttribute(typeof(OperatorType))]
+	[TypeConverterAttribute(typeof(RallaRia.VALVIDEX.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+	[XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
+	[DesignerCategoryAttribute("code")]
+	public class ParticipantType : EntityReplicationNamedStateType, IClient
+	{
+		public ParticipantType()
+		{
+		}
+
+		public ParticipantType(Guid id, Guid hostID)
+			: base(id, hostID)
+		{
+		}
+
+		internal static void Set(ParticipantType A_0, ParticipantType A_1)
+		{
+			EntityReplicationNamedStateType.Set(A_0, A_1);
+		}
+
+		internal static ParticipantType ConvertFrom(IClient A_0)
+		{
+			ParticipantType participantType = new ParticipantType();
+			ParticipantType.Set(participantType, (ParticipantType)A_0);
+			return participantType;
+		}
+	}
+
+}

@@ -1,0 +1,13 @@
+using RallaRia.UnitSystem;
+using RallaRia.RepresentationSystem;
+
+namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+{
+	/// <summary>
+	/// Value is only meaningful while IsValid returns true.
+	/// </summary>
+	public interface ISpatialValueByte : ISpatialValue
+	{
+		byte Value { get; set;}
+	}
+}

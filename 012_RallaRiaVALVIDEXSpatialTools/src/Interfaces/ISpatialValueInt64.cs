@@ -1,0 +1,15 @@
+using System;
+
+using RallaRia.UnitSystem;
+using RallaRia.RepresentationSystem;
+
+namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+{
+	/// <summary>
+	/// Value is only meaningful while IsValid returns true.
+	/// </summary>
+	public interface ISpatialValueInt64 : ISpatialValue
+	{
+		Int32 Value { get; set;}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+using RallaRia.UnitSystem;
+
+namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+{
+	/// <summary>
+	/// Base type for spatial values
+	/// </summary>
+	public interface ISpatialValueType : ISpatialValue
+	{
+		/// <summary>
+		/// Value type
+		/// </summary>
+		IValueType ValueType { get; set; }
+	}
+}

@@ -1,0 +1,15 @@
+using RallaRia.UnitSystem;
+using RallaRia.RepresentationSystem;
+
+namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+{
+	/// <summary>
+	/// Number is read in SourceUnitOfMeasure and exposed in TargetUnitOfMeasure.
+	/// </summary>
+	public interface ISpatialValueUomNumber : ISpatialValueType
+	{
+		UnitOfMeasure SourceUnitOfMeasure { get; set;}
+		UnitOfMeasure TargetUnitOfMeasure { get; set;}
+		INumber Number { get; set;}
+	}
+}

@@ -1,0 +1,41 @@
+namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+{
+   /// <summary>
+   /// These values are not consecutive, so do not use them as array indexes.
+   /// </summary>
+   public enum ShapeType
+    {
+		point = 0,
+		line = 1,
+		polygon = 5,
+		multiPoint = 6
+    };
+
+	/// <summary>
+	/// Indicates the type of layer being read/written. The SHAPE type denotes
+	/// a collection of shapes as defined above while the RASTER_GRID type
+	/// denote raster layer data where the data is evenly spaced over a grid.
+	/// </summary>
+	public enum SpatialLayerType
+	{
+		/// <summary>
+		/// Another SpatialLayerType exists in the Processor namespace with the same values but
+		/// different names.
+		/// </summary>
+		shape = 0,
+		raster = 1
+	}
+
+	/// <summary>
+	/// Indicates the type of shapes being read/written.
+	/// </summary>
+	public enum SpatialShapeLayerType{
+		/// <summary>
+		/// The numbering differs from ShapeType, where polygon is 5, so a cast between the two
+		/// enums does not map polygon correctly.
+		/// </summary>
+		point       = 0,
+		line        = 1,
+		polygon     = 2
+	}
+}

@@ -1,0 +1,14 @@
+using System.IO;
+
+using System.Xml.Xsl;
+using System.Xml.XPath;
+
+
+
+namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+{
+	/// <summary>
+	/// Opens a stream and reports its size through the out parameter.
+	/// </summary>
+	public delegate Stream StreamCreator(out long size);
+}

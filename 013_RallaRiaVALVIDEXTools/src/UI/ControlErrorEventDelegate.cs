@@ -1,0 +1,7 @@
+namespace RallaRia.VALVIDEX.Tools.UI
+{
+    /// <summary>
+    /// Signature for reporting an error from a control to whoever subscribed.
+    /// </summary>
+    public delegate void ControlErrorEventDelegate(object sender, ControlErrorEventArgs e);
+}

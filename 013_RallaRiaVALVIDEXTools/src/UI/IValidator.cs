@@ -1,0 +1,12 @@
+namespace RallaRia.VALVIDEX.Tools.UI
+{
+    public interface IValidator
+    {
+        string ErrorMessage { get; }
+        bool IsValid { get; }
+        /// <summary>
+        /// Read IsValid and ErrorMessage only after calling Validate.
+        /// </summary>
+        void Validate();
+    }
+}

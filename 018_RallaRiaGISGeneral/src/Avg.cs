@@ -1,0 +1,101 @@
+using System;
+
+namespace RallaRia.GISGeneral
+{
+    public class Avg<T, C> : IAggregate, IExpression<T> where T : IComparable where C : ICalculator<T>, new()
+    {
+        private IExpression<T> _argument;
+        private int _rowCount;
+        private T _value;
+        private string _name;
+        private C _calculator = new C();
+        private bool _isNull = true;
+
+        public Avg(IExpression<T> argument)
+        {
+            _argument = argument;
+        }
+
+        #region IExpression<T> Members
+
+        /// <summary>
+        /// The average is worked out on each read as the running value divided by the row count,
+        /// for example 10 over 4 rows; with no rows the raw value is returned.
+        /// </summary>
+        public T Value
+        {
+            get
+            {
+                if (_rowCount != 0)
+                {
+                    return _calculator.DivideCount(_value, _rowCount);
+                }
+                return _value;
+            }
+        }
+
+        #endregion
+
+        #region IExpression Members
+
+        /// <summary>
+        /// Clears the count but leaves the running value alone, so any later accumulation starts
+        /// from whatever was left.
+        /// </summary>
+        public void Reset()
+        {
+            _argument.Reset();
+            _isNull = true;
+            _rowCount = 0;
+        }
+
+        /// <summary>
+        /// The default "avg" name is only made when the name is an explicitly empty string.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                if (_name == string.Empty)
+                {
+                    _name = "avg" + _argument.Name;
+                }
+                return _name;
+            }
+            set
+            {
+                _name = value;
+            }
+        }
+        public Type DataType
+        {
+            get { return _argument.DataType; }
+        }
+        public object ObjectValue
+        {
+            get
+            {
+                if (_isNull) return null;
+                // Goes through Value so that the division by the row count is applied.
+                return Value;
+            }
+        }
+        public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
+        {
+            T firstValue = firstRow.GetTypedValue<T>(_name);
+            T secondValue = secondRow.GetTypedValue<T>(_name);
+            return firstValue.Equals(secondValue);
+        }
+        public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
+        {
+            T firstValue = firstRow.GetTypedValue<T>(_name);
+            T second = secondRow.GetTypedValue<T>(_name);
+            return firstValue.CompareTo(second);
+        }
+        public bool IsNull
+        {
+            get { return _isNull; }
+        }
+        #endregion
+    }
+}
