@@ -143,7 +143,7 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
             {
                 statusCode = SpatialStatusCode.SP_INVALID_VERSION_FAIL;
             }
-            else if (_currentHeader.FileType != (byte)FileType.RasterGridLayer)
+            else if (_currentHeader.FileType != SpatialFileType.SHAPE_FILE_TYPE)
             {
                 statusCode = SpatialStatusCode.SP_INVALID_FILE_TYPE_FAIL;
             }

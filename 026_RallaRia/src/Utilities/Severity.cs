@@ -9,6 +9,8 @@ namespace RallaRia.Utilities
         Warning,
         Informational,
         Other,
-        None
+        None,
+        Critical,
+        Fatal
     }
 }

@@ -104,7 +104,7 @@ namespace RallaRia.Utilities
 			if (Major.Equals(-1))
 			{
 				validationMessages.Add(new ValidationMessage(Severity.Error, onObject, onFullyQualifiedObject,
-															 Strings.InvalidMinorVersion));
+															 Strings.InvalidMajorVersion));
 			}
 
 			return (validationMessages);
