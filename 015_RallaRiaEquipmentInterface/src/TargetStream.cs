@@ -202,7 +202,7 @@ namespace RallaRia.EquipmentInterface
 			// been set, so a stream from the first two constructors stays invalid until
 			// ContentDate is assigned.
 			if (EntryName.Length == 0 || 
-				EntryType == EntryType.Unknown ||
+				EntryType == EntryType.None ||
 				DateTime.Equals(ContentDate, new DateTime(1, 1, 1)) ||
 				DateTime.Equals(EntryDate, new DateTime(1,1,1)) ||
 				EntryContents == null)

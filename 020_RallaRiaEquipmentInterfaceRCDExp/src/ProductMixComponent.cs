@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using RallaRia.Utilities;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using RallaRia.EquipmentInterface.RCD.ProviderCommon;
 using System.Xml.XPath;
 
 namespace RallaRia.EquipmentInterface.RCD.ExportData

@@ -3,7 +3,6 @@ using System.Collections;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 using RallaRia.Utilities;
-using RallaRia.RCDProviderCommon;
 using System.Xml.XPath;
 using System.Xml;
 using BF = System.Reflection.BindingFlags;

@@ -946,7 +946,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 			if (FileSchemaVersion == null)
 			{
-				validationResults.Add(new ValidationMessage(Severity.ERROR,objectname, objectid, Strings.FileSchemaVersionNull));
+				validationResults.Add(new ValidationMessage(Severity.Error,objectname, objectid, Strings.FileSchemaVersionNull));
 			}
 			else
 			{

@@ -234,7 +234,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
             {
                 do
                 {
-                    switch (xpathNavigator.LocalName)
+                    // The prefixed name, as Serialize writes it (rep:...).
+                    switch (xpathNavigator.Name)
                     {
                         case "rep" + ":" +
                             Strings.Representation.E_VariableRepresentationValue:

@@ -123,7 +123,15 @@ namespace RallaRia.EquipmentInterface.RCD.Common
 		/// <summary>
 		/// Material is liquid.
 		/// </summary>
-		Liquid
+		Liquid,
+		/// <summary>
+		/// Processed material, the implied class of a product that writes none.
+		/// </summary>
+		ProcessedMaterial,
+		/// <summary>
+		/// No class given, the implied class of a product mix that writes none.
+		/// </summary>
+		NotSet
 	}
 
     /// <summary>

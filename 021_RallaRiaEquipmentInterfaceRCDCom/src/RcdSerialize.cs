@@ -18,6 +18,11 @@ namespace RallaRia.EquipmentInterface.RCD.Common
   //     No constructor, destructor and other member functions and variables.
   public class RcdSerialize 
   {
+        /// <summary>
+        /// Namespace of the elements of a setup file.
+        /// </summary>
+        public const string SetupNamespace = "urn:schemas-rallaria-com:RCD:Setup";
+
         //-------------------------------------------------------------------
 
         public static void WriteDateTimeAttribute(XmlWriter xmlWriter, string attributeName, DateTime attributeValue)

@@ -1,5 +1,5 @@
 using System.Reflection;
-using RallaRia.VALVIDEX.Tools;
+using RallaRia.EIC.Tools;
 
 //
 // General Information about an assembly is controlled through the following
@@ -42,5 +42,6 @@ using RallaRia.VALVIDEX.Tools;
 //   (*) Delay Signing is an advanced option - see the Microsoft .NET Framework
 //       documentation for more information on this.
 //
-[assembly: AssemblyDelaySign(true)]
-[assembly: AssemblyKeyFile("../Source/key.snk")]
+// The key file is not part of the repository, so the assembly is built unsigned.
+//[assembly: AssemblyDelaySign(true)]
+//[assembly: AssemblyKeyFile("../Source/key.snk")]

@@ -1,5 +1,5 @@
 using System;
-using RallaRia.Core.IO;
+using RallaRia.Utilities;
 
 namespace RallaRia.UnitSystem
 {

@@ -1,5 +1,4 @@
 using System;
-using RallaRia.InfoTech;
 
 namespace RallaRia.UnitSystem
 {

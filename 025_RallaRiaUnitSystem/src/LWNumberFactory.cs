@@ -1,4 +1,3 @@
-using RallaRia.InfoTech;
 
 namespace RallaRia.UnitSystem
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace RallaRia.VALVIDEX.Tools.Crypto
+namespace RallaRia.EIC.Tools.Crypto
 {
     /// <summary>
     /// Provides helper methods for performing cryptographic functions and should be
@@ -22,7 +22,7 @@ namespace RallaRia.VALVIDEX.Tools.Crypto
         private SymmetricAlgorithm _algorithm;
 
         /// <summary>
-        /// Initializes a new instance of the RallaRia.VALVIDEX.Tools.Crypto.JdCryptor
+        /// Initializes a new instance of the RallaRia.EIC.Tools.Crypto.JdCryptor
         /// class using the supplied initialization vector and symmetric key.
         /// </summary>
         /// <param name="iv">The desired initialization vector.</param>
@@ -34,7 +34,7 @@ namespace RallaRia.VALVIDEX.Tools.Crypto
         }
 
         /// <summary>
-        /// Initializes a new instance of the RallaRia.VALVIDEX.Tools.Crypto.JdCryptor
+        /// Initializes a new instance of the RallaRia.EIC.Tools.Crypto.JdCryptor
         /// class using the supplied symmetric key and random initialization vector.
         /// </summary>
         /// <param name="key">The desired symmetric key.</param>
@@ -48,7 +48,7 @@ namespace RallaRia.VALVIDEX.Tools.Crypto
         }
 
         /// <summary>
-        /// Initializes a new instance of the RallaRia.VALVIDEX.Tools.Crypto.JdCryptor
+        /// Initializes a new instance of the RallaRia.EIC.Tools.Crypto.JdCryptor
         /// class using the random initialization vector and symmetric key.
         /// </summary>
         protected JdCryptor(SymmetricAlgorithm algorithm)
@@ -60,7 +60,7 @@ namespace RallaRia.VALVIDEX.Tools.Crypto
         
         /// <summary>
         /// Releases the resources used by this
-        /// RallaRia.VALVIDEX.Tools.Crypto.JdCryptor instance.
+        /// RallaRia.EIC.Tools.Crypto.JdCryptor instance.
         /// </summary>
         ~JdCryptor()
         {
@@ -132,7 +132,7 @@ namespace RallaRia.VALVIDEX.Tools.Crypto
 
         /// <summary>
         /// Releases all resources used by the current instance of
-        /// RallaRia.VALVIDEX.Tools.Crypto.JdCryptor.
+        /// RallaRia.EIC.Tools.Crypto.JdCryptor.
         /// </summary>
         public void Dispose()
         {

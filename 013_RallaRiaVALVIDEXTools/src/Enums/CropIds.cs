@@ -1,6 +1,6 @@
-using RallaRia.VALVIDEX.Tools.Util;
+using RallaRia.EIC.Tools.Util;
 
-namespace RallaRia.VALVIDEX.Tools.Enums
+namespace RallaRia.EIC.Tools.Enums
 {
     public enum CropIds
     {

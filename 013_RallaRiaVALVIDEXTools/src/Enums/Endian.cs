@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools.Enums
+namespace RallaRia.EIC.Tools.Enums
 {
     public enum Endian
     {

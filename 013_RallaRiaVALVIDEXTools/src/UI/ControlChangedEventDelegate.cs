@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     /// <summary>
     /// Raised with the sender and the change details whenever a control's state changes.

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     /// <summary>
     /// Signature for reporting an error from a control to whoever subscribed.

@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
 	/// <summary>
 	/// Keeps two pages of rows from an IDataRetriever so a grid can read cells without one fetch

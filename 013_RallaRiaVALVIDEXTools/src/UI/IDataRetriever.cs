@@ -1,6 +1,6 @@
 using System.Data;
 
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     public interface IDataRetriever
     {

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     public interface IJdControl
     {

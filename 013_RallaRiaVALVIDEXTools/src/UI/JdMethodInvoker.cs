@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     /// <summary>
     /// The params array lets one signature carry any number of arguments, including none.

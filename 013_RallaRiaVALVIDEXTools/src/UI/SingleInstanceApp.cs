@@ -4,9 +4,10 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using RallaRia.VALVIDEX.Tools.Util;
+using RallaRia.Core;
+using RallaRia.EIC.Tools.Util;
 
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     /// <summary>
     /// Provides a single-instance app. Useful if you don't want the user

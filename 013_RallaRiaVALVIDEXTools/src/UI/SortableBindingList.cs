@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using RallaRia.VALVIDEX.Tools.Util;
+using RallaRia.EIC.Tools.Util;
 
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
 	/// <summary>
 	/// A BindingList whose bound controls can sort it by a property.

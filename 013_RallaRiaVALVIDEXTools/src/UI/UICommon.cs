@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using RallaRia.VALVIDEX.Tools.Util;
+using RallaRia.EIC.Tools.Util;
 
-namespace RallaRia.VALVIDEX.Tools.UI
+namespace RallaRia.EIC.Tools.UI
 {
     public static class UICommon
     {

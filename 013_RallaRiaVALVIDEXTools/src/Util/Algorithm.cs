@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace RallaRia.VALVIDEX.Tools.Util
+namespace RallaRia.EIC.Tools.Util
 {
     /// <summary>
     /// This library defines many algorithms useful for general programming. The

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace RallaRia.VALVIDEX.Tools.Util
+namespace RallaRia.EIC.Tools.Util
 {
     /// <summary>
     /// Extensions to the built in <see cref="T:byte[]"/> class. Performs

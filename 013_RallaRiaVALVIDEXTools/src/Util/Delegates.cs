@@ -1,8 +1,9 @@
 using System.IO;
+using RallaRia.Core.Util;
 
-namespace RallaRia.VALVIDEX.Tools.Util
+namespace RallaRia.EIC.Tools.Util
 {
-    public static class Delegates
+    namespace Delegates
     {
         public delegate bool IsTrue();
 

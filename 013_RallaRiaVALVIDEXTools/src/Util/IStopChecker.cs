@@ -1,6 +1,6 @@
-using IsTrue = RallaRia.VALVIDEX.Tools.Util.Delegates.IsTrue;
+using IsTrue = RallaRia.EIC.Tools.Util.Delegates.IsTrue;
 
-namespace RallaRia.VALVIDEX.Tools.Util
+namespace RallaRia.EIC.Tools.Util
 {
     public interface IStopChecker
     {

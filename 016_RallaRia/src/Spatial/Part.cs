@@ -257,7 +257,7 @@ namespace RallaRia.Spatial {
 		public override object Clone() {
 			// The boundary is copied first. The holes are then added back through Exclude, so each
 			// one is checked again against the copied boundary.
-			Part clone = new Part(this);
+			Part clone = new Part((IPolygon)this);
 
 			foreach (IPolygon exclusion in this.Exclusions) {
 				clone.Exclude(exclusion);

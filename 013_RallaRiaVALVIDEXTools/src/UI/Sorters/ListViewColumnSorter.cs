@@ -3,7 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace RallaRia.VALVIDEX.Tools.UI.Sorters
+namespace RallaRia.EIC.Tools.UI.Sorters
 {
     public class ListViewColumnSorter : IComparer
     {
@@ -40,9 +40,8 @@ namespace RallaRia.VALVIDEX.Tools.UI.Sorters
             var listViewX = (ListViewItem) x;
             var listViewY = (ListViewItem) y;
 
-            // Ascending passes Y's text first and Descending passes X's text first. Swap both
-            // branches together if this order changes.
-            if (_sortDirection == ListSortDirection.Ascending)
+            // Descending passes Y's text first and Ascending passes X's text first.
+            if (_sortDirection == ListSortDirection.Descending)
             {
                 return
                     string.Compare(

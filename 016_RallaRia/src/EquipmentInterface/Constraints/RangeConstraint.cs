@@ -6,29 +6,6 @@ using System.Globalization;
 namespace RallaRia.EquipmentInterface.Constraints
 {
 	/// <summary>
-	/// Range types for the RangeConstraint.
-	/// </summary>
-	public enum RangeType
-	{
-		/// <summary>
-		/// The value is evaluated with a value greater-then (>) the value specified.
-		/// </summary>
-		MinExclusive = 0,
-		/// <summary>
-		/// The value is evaluated with a value greater-then or equal-too (>=) the value specified.
-		/// </summary>
-		MinInclusive,
-		/// <summary>
-		/// The value is evaluated with a value less-than (<) the value specified.
-		/// </summary>
-		MaxExclusive, 
-		/// <summary>
-		/// The value is evaluated with a value less-than or equal-too (<=) the value specified.
-		/// </summary>
-		MaxInclusive
-	}
-
-	/// <summary>
 	/// An eclipseable object that represents the range constraint applied to a model element, i.e. 
 	/// Max, Min.
 	/// </summary>

@@ -124,7 +124,7 @@ namespace RallaRia.EquipmentInterface.Domain
 			if ( (obj == null) || (this.GetType() != obj.GetType()) )
 				return false;
 
-			if(this == (CertifiedName) obj)
+			if(object.ReferenceEquals(this, obj))
 				return true;
 
 			CertifiedName t = (CertifiedName)obj;

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.Tools
+namespace RallaRia.EIC.Tools
 {
     /// <summary>
     /// Static class to manage the assembly versioning
