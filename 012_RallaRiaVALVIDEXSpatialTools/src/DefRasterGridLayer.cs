@@ -2,9 +2,10 @@ using System;
 using System.Collections;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
 
-namespace RallaRia.VALVIDEX.SpatialTools
+namespace RallaRia.EIC.SpatialTools
 {
     /// <summary>
     /// One bit per grid cell, stored row by row; every bit starts out false.
@@ -236,7 +237,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 
         public SpatialLayerType SpatialLayerType
         {
-            get { return(SpatialLayerType.raster); }
+            get { return(SpatialLayerType.Raster); }
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools
+namespace RallaRia.EIC.SpatialTools
 {
 	/// <summary>
 	/// Flag per cell; unlike the number layers, reading an unset cell throws rather than returning

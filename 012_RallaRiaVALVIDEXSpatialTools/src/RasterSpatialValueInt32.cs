@@ -1,9 +1,9 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools
+namespace RallaRia.EIC.SpatialTools
 {
 	/// <summary>
 	/// Int32 per cell; reading an unset cell throws, as in the bool layer.

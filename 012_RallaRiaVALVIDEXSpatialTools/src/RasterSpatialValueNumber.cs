@@ -1,9 +1,9 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationReference;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools
+namespace RallaRia.EIC.SpatialTools
 {
 	/// <summary>
 	/// Unit-aware double value per cell, read and written at the parent grid's current cell.

@@ -1,9 +1,9 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools
+namespace RallaRia.EIC.SpatialTools
 {
 	/// <summary>
 	/// Double per cell tied to a VariableRepresentation, with source and target units.

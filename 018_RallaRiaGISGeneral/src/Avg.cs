@@ -38,9 +38,20 @@ namespace RallaRia.GISGeneral
 
         #region IExpression Members
 
+        public void VisitRow(SpatialRow dataRow)
+        {
+            _argument.VisitRow(dataRow);
+            if (!_argument.IsNull)
+            {
+                // Rows with no value are not counted; the first value seeds the running total.
+                _value = _isNull ? _argument.Value : _calculator.Add(_value, _argument.Value);
+                _rowCount++;
+                _isNull = false;
+            }
+        }
+
         /// <summary>
-        /// Clears the count but leaves the running value alone, so any later accumulation starts
-        /// from whatever was left.
+        /// Clears the count and the null flag; the next value visited seeds the running total.
         /// </summary>
         public void Reset()
         {

@@ -126,10 +126,6 @@ namespace RallaRia.GISGeneral
             this._isNull = true;
         }
 
-        /// <summary>
-        /// Pass the row count to VisitRow.
-        /// </summary>
-        /// <param name="dataRow">Spatial data row to visit.</param>
         public void VisitRow(SpatialRow dataRow)
         {
             this.Reset();
@@ -596,6 +592,21 @@ namespace RallaRia.GISGeneral
         /// <summary>
         /// Reset Sum.
         /// </summary>
+        public void VisitRow(SpatialRow dataRow)
+        {
+            this._argument.VisitRow(dataRow);
+            if (!this._argument.IsNull)
+            {
+                // The first value seeds the sum, so Reset needs no zero value.
+                this._value = this._isNull ? this._argument.Value : this._calculator.Add(this._value, this._argument.Value);
+                this._isNull = false;
+            }
+        }
+
+        /// <summary>
+        /// Pass the row count to VisitRow.
+        /// </summary>
+        /// <param name="dataRow">Spatial data row to visit.</param>
         public void Reset()
         {
             // Resetting cascades to the argument, so a whole expression tree can be reset from its

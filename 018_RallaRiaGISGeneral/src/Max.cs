@@ -32,6 +32,16 @@ namespace RallaRia.GISGeneral
 
         #region IExpression Members
 
+        public void VisitRow(SpatialRow dataRow)
+        {
+            _columnValue.VisitRow(dataRow);
+            if (!_columnValue.IsNull)
+            {
+                _value = _calculator.Max(_value, _columnValue.Value);
+                _isNull = false;
+            }
+        }
+
         /// <summary>
         /// Resets the wrapped column and the running maximum, so the same instance can serve the
         /// next group.

@@ -30,6 +30,16 @@ namespace RallaRia.GISGeneral
 
         #region IExpression Members
 
+        public void VisitRow(SpatialRow dataRow)
+        {
+            _columnValue.VisitRow(dataRow);
+            if (!_columnValue.IsNull)
+            {
+                _value = _calculator.Min(_value, _columnValue.Value);
+                _isNull = false;
+            }
+        }
+
         /// <summary>
         /// Resets the wrapped column together with the running minimum, so one instance can be
         /// reused for each group.

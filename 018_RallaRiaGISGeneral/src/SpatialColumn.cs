@@ -464,6 +464,16 @@ namespace RallaRia.GISGeneral
     }
 
     /// <summary>
+    /// True when rows i and j hold the same value, or are both null.
+    /// </summary>
+    public override bool CompareWithPreviousRow(int i, int j)
+    {
+      if (IsNull(i) || IsNull(j))
+        return IsNull(i) == IsNull(j);
+      return GetData(i).Equals(GetData(j));
+    }
+
+    /// <summary>
     /// Copies the last row data.
     /// </summary>
     /// <param name="row">The row.</param>

@@ -16,6 +16,7 @@ namespace RallaRia.GISGeneral
             public const int GENERIC_READ = unchecked((int)0x80000000);
             public const int GENERIC_WRITE = 0x40000000;
             public const int OPEN_ALWAYS = 4;
+            public const int PAGE_READWRITE = 0x04;
 
             // Function prototypes
             [DllImport("kernel32", SetLastError = true, CharSet=CharSet.Auto)]
@@ -196,7 +197,7 @@ namespace RallaRia.GISGeneral
     
     public class SpatialColumnDiskBasedInt16 : SpatialColumnDiskBased<short>, IDisposable
     {
-        public override SpatialColumnBase.ValueRow<short> Read()
+        public override ValueRow<short> Read()
         {
             return new ValueRow<short>()
             {

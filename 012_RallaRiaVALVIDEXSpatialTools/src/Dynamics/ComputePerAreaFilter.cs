@@ -1,6 +1,6 @@
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Rewrites the cached area value in place as area divided by distance times width, so it must

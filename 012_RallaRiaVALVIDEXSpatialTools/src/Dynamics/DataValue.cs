@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Holds one variable's readings in ascending shifted time, with _minTime and _maxTime tracking

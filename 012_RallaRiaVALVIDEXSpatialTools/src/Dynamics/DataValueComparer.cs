@@ -1,6 +1,6 @@
 using System.Collections;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Treats two times as equal when the first lies strictly within MinusTolerance below or

@@ -1,6 +1,6 @@
 #define DEBUG_VALIDATE
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Pooled slot for one timed reading; InUse marks whether the slot is taken and blocks its

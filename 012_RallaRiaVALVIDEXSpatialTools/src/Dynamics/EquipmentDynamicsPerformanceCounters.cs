@@ -1,6 +1,6 @@
 using System.Diagnostics;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Counters do something only when built with the PerformanceMonitor symbol; otherwise every
@@ -8,7 +8,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
 	/// </summary>
 	public class EquipmentDynamicsPerformanceCounters
 	{
-		const string _categoryNameEquipmentDynamics = "RallaRia.VALVIDEX.SpatialTools.Dynamics";
+		const string _categoryNameEquipmentDynamics = "RallaRia.EIC.SpatialTools.Dynamics";
 		const string _counterNameWrapperCount = "Spatial Layer Wrappers";
 		const string _counterNameTimeShifterEntries = "Time Shifter Entries";
 		const string _counterNameCurrentRelativeTime = "Current Relative Time";

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+using RallaRia.GISGeneral.Interfaces;
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
 	/// <summary>
 	/// Shape layer that also accepts values per time step and queues them. Time, forward shift and

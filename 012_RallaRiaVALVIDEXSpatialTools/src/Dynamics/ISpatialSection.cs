@@ -1,8 +1,8 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics {
+namespace RallaRia.EIC.SpatialTools.Dynamics {
     /// <summary>
     /// One section of a machine's working width. Offset places the section across the width, and
     /// StatusDataValue tells whether it is active.

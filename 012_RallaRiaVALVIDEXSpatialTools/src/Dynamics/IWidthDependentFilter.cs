@@ -1,8 +1,8 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics {
+namespace RallaRia.EIC.SpatialTools.Dynamics {
     /// <summary>
     /// Filter whose result depends on a working width that can be changed after it is created.
     /// </summary>

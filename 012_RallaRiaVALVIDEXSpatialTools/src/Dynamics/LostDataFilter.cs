@@ -1,14 +1,13 @@
 using System;
 using RallaRia.Exceptions;
 using RallaRia.RepresentationSystem;
-using RallaRia.Tools;
 using RallaRia.UnitSystem;
 using RallaRia.Utilities;
 using RallaRia.GISGeneral;
 using RallaRia.RepresentationReference;
 
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     /// <summary>
     /// A data filter that checks for lost data.

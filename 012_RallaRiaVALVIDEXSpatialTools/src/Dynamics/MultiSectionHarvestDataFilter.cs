@@ -5,7 +5,7 @@ using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 using RallaRia.RepresentationReference;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     public class MultiSectionHarvestDataFilter : IDataExitFilter, IDataFilter, IHarvestDataFilter
     {

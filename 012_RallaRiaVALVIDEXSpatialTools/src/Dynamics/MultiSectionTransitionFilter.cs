@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using RallaRia.RepresentationSystem;
 using RallaRia.RepresentationReference;
 using RallaRia.UnitSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics 
+namespace RallaRia.EIC.SpatialTools.Dynamics 
 {
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics 
+namespace RallaRia.EIC.SpatialTools.Dynamics 
 {
 	/// <summary>
 	/// MultiVariableTimeShifter will take time shifts based on filters and only

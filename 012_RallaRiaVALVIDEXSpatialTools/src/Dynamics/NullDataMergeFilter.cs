@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics 
+namespace RallaRia.EIC.SpatialTools.Dynamics 
 {
 	/// <summary>
 	/// Merge filter that never adds a value to the second statistics.
@@ -36,7 +36,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
         /// Override the statement below inside your filter class and add
         /// Your custom filtering; return true to add value to 2 statistics
         /// return false to not add value to second statistics.
-        ///<code>public  bool Filter(RallaRia.VALVIDEX.SpatialTools.Dynamics.DataValueInstance dviIncomming, RallaRia.VALVIDEX.SpatialTools.Dynamics.DataValueInstance dvi1, RallaRia.VALVIDEX.SpatialTools.Dynamics.DataValueInstance dvi2) {return true;}
+        ///<code>public  bool Filter(RallaRia.EIC.SpatialTools.Dynamics.DataValueInstance dviIncomming, RallaRia.EIC.SpatialTools.Dynamics.DataValueInstance dvi1, RallaRia.EIC.SpatialTools.Dynamics.DataValueInstance dvi2) {return true;}
         /// </code>
         ///</summary>
         public bool Filter(DataValueInstance dviIncomming, DataValueInstance dvi1, DataValueInstance dvi2)

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     public abstract class NullSpatialValueCascadeWrapperBase : WrapperSpatialValueDataBase
     {

@@ -5,12 +5,11 @@ using System.Collections;
 
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools;
-using RallaRia.VALVIDEX.SpatialTools.LatencyReports;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.LatencyFilters;
+using RallaRia.EIC.SpatialTools;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     /// <summary>
     /// <para>

@@ -1,7 +1,7 @@
 using RallaRia.UnitSystem;
 using RallaRia.Utilities;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     public class UomNumberSumMergeFilter : IDataMergeFilter
     {

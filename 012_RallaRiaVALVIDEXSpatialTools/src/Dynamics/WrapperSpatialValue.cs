@@ -1,9 +1,10 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics 
+namespace RallaRia.EIC.SpatialTools.Dynamics 
 {
     /// <summary>
     /// Base wrapper spatial value

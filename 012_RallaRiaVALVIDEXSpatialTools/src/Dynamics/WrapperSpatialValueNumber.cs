@@ -1,8 +1,9 @@
 using System;
 using RallaRia.UnitSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     /// <summary>
     /// An ISpatialValueNumber wrapper, allowing it to run with a delay (e.g. through a 
@@ -17,7 +18,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
         /// <summary>
         /// Wrapped value; everything that is not buffered reads from and writes to it directly.
         /// </summary>
-        private RallaRia.VALVIDEX.SpatialTools.Interfaces.ISpatialValueNumber _svInternal = null;//ihs values
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueNumber _svInternal = null;//ihs values
 
         /// <summary>
         /// Pending value while buffering. Null together with Cached set means the value is pending

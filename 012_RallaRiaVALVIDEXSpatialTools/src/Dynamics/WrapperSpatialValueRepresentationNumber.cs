@@ -1,9 +1,10 @@
 using System;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     /// <summary>
     /// An ISpatialValueRepresentationNumber wrapper, allowing it to run with a delay (e.g. through
@@ -18,7 +19,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
         /// <summary>
         /// Wrapped value; everything that is not buffered reads from and writes to it directly.
         /// </summary>
-        private RallaRia.VALVIDEX.SpatialTools.Interfaces.ISpatialValueRepresentationNumber _svInternal = null;//ihs values
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber _svInternal = null;//ihs values
         /// <summary>
         /// Pending value while buffering. Null together with Cached set means the value is pending
         /// as invalid.

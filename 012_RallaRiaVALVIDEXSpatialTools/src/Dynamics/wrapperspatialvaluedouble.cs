@@ -1,8 +1,8 @@
 using System;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EIC.SpatialTools;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Dynamics
+namespace RallaRia.EIC.SpatialTools.Dynamics
 {
     /// <summary>
     /// Wraps a double field value so that, in time buffer queueing mode, reads and writes go to a

@@ -3,7 +3,7 @@ using System;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// Describes one dBase column. Address is the position of the field within a record.

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using RallaRia.Core;
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// Reads dBase III tables record by record from an open file stream.

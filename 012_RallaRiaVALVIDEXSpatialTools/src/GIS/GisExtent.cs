@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.GISGeneral
 {
 	/// <summary>
 	/// Axis-aligned box; an all-zero box counts as empty.
@@ -15,6 +15,22 @@ namespace RallaRia.VALVIDEX.SpatialTools.GIS
 			// The second pattern has min above max and also counts as empty.
 			return (XMax == 0 && XMin == 0 && YMax == 0 && YMin == 0) ||
 				(XMax == -1 && XMin == 1 && YMax == -1 && YMin == 1);
+		}
+
+		/// <summary>
+		/// True when the point lies inside the box or on its edge.
+		/// </summary>
+		public bool Contains (double x, double y)
+		{
+			return x >= XMin && x <= XMax && y >= YMin && y <= YMax;
+		}
+
+		/// <summary>
+		/// True when the two boxes overlap or touch, as for Intersects.
+		/// </summary>
+		public bool IsNeighbor (GisExtent extent)
+		{
+			return Intersects (extent);
 		}
 
 		public bool Intersects (GisExtent? rect)

@@ -7,9 +7,9 @@ using RallaRia.RepresentationSystem;
 using RallaRia.Utilities;
 using RallaRia.UnitSystem;
 using System.Globalization;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
+using RallaRia.EIC.SpatialTools.GIS;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// A legend entry covering a range of values.

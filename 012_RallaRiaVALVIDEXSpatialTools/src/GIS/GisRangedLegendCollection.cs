@@ -3,7 +3,7 @@ using System.Collections;
 using RallaRia.GISGeneral;
 using RallaRia.Utilities;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// A collection of ranged legends.

@@ -3,7 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// Wraps a bitmap capped at 1,048,576 pixels (1024 × 1024) and gives raw access to its pixels

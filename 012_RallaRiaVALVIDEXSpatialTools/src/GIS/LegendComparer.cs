@@ -1,9 +1,9 @@
 using System;
 using System.Collections;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
+using RallaRia.EIC.SpatialTools.GIS;
 using RallaRia.GISGeneral;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// LegendComparer Class

@@ -1,6 +1,6 @@
 using RallaRia.Utilities;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
     #region Enums
 

@@ -2,7 +2,7 @@ using System;
 using System.Data.Common;
 using System.Data.SqlClient;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
     /// <summary>
     /// Type of the shape

@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 
 using System.Data.Odbc;
 
-namespace RallaRia.VALVIDEX.SpatialTools.GIS
+namespace RallaRia.EIC.SpatialTools.GIS
 {
 	/// <summary>
 	/// Maps an RGB colour to a single palette index byte.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Smooths a polyline by computing a bezier curve based on the polyline points.

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using RallaRia.RepresentationReference;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Based on a GIS image and projection information, the transformer can upsample an image to utilize the same level of resolution as a target projection
@@ -278,7 +278,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Geometry
             Coordinate srcCrd = new Coordinate(longitude, latitude);
             // Projects into the source image's zone so the point can be indexed against the source
             // extent.
-            Coordinate utmCoo = this.cp.LLToUTMZone(srcCrd.Y, srcCrd.X, ref this.srcProjection, this.projection.Zone, Ellipsoid.Wgs1984);
+            Coordinate utmCoo = this.cp.LLToUTMZone(srcCrd.Y, srcCrd.X, out this.srcProjection, this.projection.Zone, Ellipsoid.WGS_84);
             x = utmCoo.X;
             y = utmCoo.Y;
 
@@ -381,7 +381,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Geometry
             for (int i = 0; i < ptsCount; i = i + 1)
             {
                 zCoord = new Coordinate(xx[i], yy[i]);
-                minCoo = this.cp.UTMtoLL(zCoord, this.srcProjection, Ellipsoid.Wgs1984);
+                minCoo = this.cp.UTMtoLL(zCoord, this.srcProjection, Ellipsoid.WGS_84);
                 xx[i] = minCoo.X;
                 yy[i] = minCoo.Y;
                 if (isFirst == true)

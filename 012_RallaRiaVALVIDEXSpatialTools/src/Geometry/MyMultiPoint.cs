@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
+using RallaRia.GISGeneral;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// An unordered set of points, but Simplify and Smooth still treat the list as a path in its

@@ -1,6 +1,6 @@
 using System;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+using RallaRia.GISGeneral;
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// A single coordinate; its bounding box collapses to the point itself.

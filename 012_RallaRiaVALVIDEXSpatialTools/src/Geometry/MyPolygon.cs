@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+using RallaRia.GISGeneral;
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// Exterior and interior rings are kept apart so the extent and the writers can visit exteriors

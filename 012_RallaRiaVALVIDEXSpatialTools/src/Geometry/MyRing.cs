@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+using RallaRia.GISGeneral;
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// A closed outline whose last vertex is expected to repeat the first, as the wrap-around in

@@ -4,7 +4,7 @@ using System.Security.Permissions;
 using System.Linq;
 
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Defines options for point smoothing algorithms

@@ -2,7 +2,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Structure for accessing the raw pixel colors (Alpha is unused)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using RallaRia.VALVIDEX.SpatialTools.GIS;
+using RallaRia.EIC.SpatialTools.GIS;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// Strategy for smoothing; callers set Vertices, call Smooth, then read SmoothedVertices.

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
 	/// <summary>
 	/// Writes little-endian well-known binary; one instance keeps writer state, so it should not
@@ -25,7 +25,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Geometry
 			this._baseStream = new MemoryStream ();
 			this._writer = new BinaryWriter (this._baseStream, Encoding.ASCII);
 			// Every record starts with the little-endian byte-order flag.
-			_writer.Write ((byte)WkbByteOrder.Ndr);
+			_writer.Write ((byte)wkbByteOrder.WkbNDR);
 			// Subtypes are tested before their base types, because MyPointZ is also a MyPoint and
 			// MyMultiPointZ is also a MyMultiPoint.
 			if (geometry is MyPointZ) {//(WkbPointZ)

@@ -2,7 +2,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Indicates whether multi-byte objects are being represented with the
@@ -26,19 +26,20 @@ namespace RallaRia.VALVIDEX.SpatialTools.Geometry
     /// Geometry type codes written into well-known binary. Codes 1 to 7 are the standard 2D types,
     /// and the 3D codes here are 10 and 11.
     /// </summary>
-    enum WkbGeometryType
+    enum WkbType
     {
         WkbPoint              = 1,
         WkbLineString         = 2,
         WkbPolygon            = 3,
-        WkbMultiPoint         = 4,
-        WkbMultiLineString    = 5,
+        WkbMultipoint         = 4,
+        WkbPolyline           = 5,
         WkbMultiPolygon       = 6,
         WkbGeometryCollection = 7,
         /// <summary>
         /// Any reader of these bytes must use the same codes, so keep them unchanged.
         /// </summary>
-        Wkb3DPoint            = 10,
-        Wkb3DMultiPoint       = 11,
+        WkbPointZ             = 10,
+        WkbMultipointZ        = 11,
+        WkbLinearRing         = 2,
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Globalization;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Geometry
+namespace RallaRia.EIC.SpatialTools.Geometry
 {
     /// <summary>
     /// Class representing a World File which is used by various GIS systems
@@ -126,14 +126,13 @@ namespace RallaRia.VALVIDEX.SpatialTools.Geometry
             // Lines are written in the order Initialize reads them; changing one without the other
             // swaps fields on the next load.
             outStream = System.IO.File.CreateText(fileLocation);
-            // WriteLine uses the current culture, while Initialize parses with the invariant
-            // culture, so a comma-decimal culture writes values that will not read back.
-            outStream.WriteLine(xScale);
-            outStream.WriteLine(xRotation);
-            outStream.WriteLine(yRotation);
-            outStream.WriteLine(yScale);
-            outStream.WriteLine(easting);
-            outStream.WriteLine(northing);
+            // Written in the invariant culture that Initialize parses with.
+            outStream.WriteLine(xScale.ToString(CultureInfo.InvariantCulture));
+            outStream.WriteLine(xRotation.ToString(CultureInfo.InvariantCulture));
+            outStream.WriteLine(yRotation.ToString(CultureInfo.InvariantCulture));
+            outStream.WriteLine(yScale.ToString(CultureInfo.InvariantCulture));
+            outStream.WriteLine(easting.ToString(CultureInfo.InvariantCulture));
+            outStream.WriteLine(northing.ToString(CultureInfo.InvariantCulture));
             outStream.Close();
         }
 

@@ -1,6 +1,6 @@
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces{
+namespace RallaRia.GISGeneral.Interfaces{
 	/// <summary>
 	/// Points are iterated with ResetPointCursor followed by MoveToNextPoint, and Count is the
 	/// number of points.

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Forward-only cursor over the shapes. Call ResetShapeCursor before iterating, and

@@ -1,6 +1,6 @@
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Bounding box given by its four edges. Width and Height follow from East minus West and North

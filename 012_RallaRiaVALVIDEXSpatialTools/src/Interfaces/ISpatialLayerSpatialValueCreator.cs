@@ -1,7 +1,7 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Registers value columns on a layer. Unlike the latency wrapper, these methods take no

@@ -1,7 +1,7 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Layer laid out as a regular grid of CellColumnCount by CellRowCount cells, each CellWidth by

@@ -1,6 +1,6 @@
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Layer made of shapes that can be iterated. NewShape adds a shape of the layer's type.

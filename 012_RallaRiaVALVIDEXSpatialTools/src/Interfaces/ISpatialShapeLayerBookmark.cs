@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Saved cursor position in a shape layer. Restore returns the layer to that position.

@@ -1,7 +1,7 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Every value can be invalid, for example when a row carries no reading, so check IsValid

@@ -1,7 +1,7 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Value is only meaningful while IsValid returns true.

@@ -2,7 +2,7 @@ using System;
 
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Base type for spatial values

@@ -1,14 +1,14 @@
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
    /// <summary>
    /// These values are not consecutive, so do not use them as array indexes.
    /// </summary>
    public enum ShapeType
     {
-		point = 0,
-		line = 1,
-		polygon = 5,
-		multiPoint = 6
+		Point = 0,
+		Line = 1,
+		Polygon = 5,
+		MultiPointM = 6
     };
 
 	/// <summary>
@@ -22,8 +22,8 @@ namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
 		/// Another SpatialLayerType exists in the Processor namespace with the same values but
 		/// different names.
 		/// </summary>
-		shape = 0,
-		raster = 1
+		Shape = 0,
+		Raster = 1
 	}
 
 	/// <summary>
@@ -34,8 +34,8 @@ namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
 		/// The numbering differs from ShapeType, where polygon is 5, so a cast between the two
 		/// enums does not map polygon correctly.
 		/// </summary>
-		point       = 0,
-		line        = 1,
-		polygon     = 2
+		Point       = 0,
+		Line        = 1,
+		Polygon     = 2
 	}
 }

@@ -1,6 +1,6 @@
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Setting X and Y each take a BaseNumber, while SetXY takes plain doubles.

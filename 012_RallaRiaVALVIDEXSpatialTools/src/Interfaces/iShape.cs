@@ -1,5 +1,5 @@
 using RallaRia.UnitSystem;
-namespace RallaRia.VALVIDEX.SpatialTools.Interfaces
+namespace RallaRia.GISGeneral.Interfaces
 {
 	/// <summary>
 	/// Parts are iterated with ResetPartCursor followed by MoveToNextPart, in the same way as

@@ -4,7 +4,7 @@ using System.IO;
 using Jac = RallaRia.Core;
 #endregion
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers
+namespace RallaRia.EIC.SpatialTools.Parsers
 {
 	/// <summary>
 	/// Abstract base class for a file enumerator
@@ -78,4 +78,4 @@ namespace RallaRia.VALVIDEX.SpatialTools.Parsers
 		/// </summary>
 		public abstract K Parse();
 	}
-} // end namespace RallaRia.VALVIDEX.SpatialTools.Parsers
+} // end namespace RallaRia.EIC.SpatialTools.Parsers

@@ -1,10 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.PostProcess
+namespace RallaRia.EIC.SpatialTools.PostProcess
 {
 	/// <summary>
 	/// Defines a set of static methods that operate on value containers.

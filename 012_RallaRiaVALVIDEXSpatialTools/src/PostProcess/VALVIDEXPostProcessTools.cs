@@ -1,10 +1,11 @@
 using System;
 using System.Linq;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.PostProcess
+namespace RallaRia.EIC.SpatialTools.PostProcess
 {
 	/// <summary>
 	/// Contains Post Processing Tools methods to be used by the client application.

@@ -175,6 +175,16 @@ namespace RallaRia.SpatialII.DefaultImplementation
         }
 
         /// <summary>
+        /// Simplifies the multi point; no point is removed, as in the other shapes.
+        /// </summary>
+        /// <param name="tolerance">Simplify tolerance, in meters</param>
+        /// <returns>Number of points removed by simplification operation</returns>
+        public int Simplify(double tolerance)
+        {
+            return 0;
+        }
+
+        /// <summary>
         /// Reset the cursor to the begining
         /// </summary>
         public void ResetPointCursor()

@@ -511,6 +511,15 @@ namespace RallaRia.SpatialII.DefaultImplementation
 			_dtTable.EndLoadData();
 		}
 
+		/// <summary>
+		/// Returns the value at a particular row and column
+		/// Should rarely be necessary, should only be used by a friend implementation (see SpatialValueDouble
+		/// </summary>
+		internal object GetValueAt(int row, string column)
+		{
+			return _dtTable.Rows[row][column];
+		}
+
 		private UnitOfMeasure _uomSource;
 		private UnitOfMeasure _uomTarget;
 		private SpatialProjection _sourceProjection;		

@@ -507,6 +507,14 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		/// </summary>
 		public void SetInvalid() { _spatialLayer.CurrentRow[_dataColumn.Ordinal] = System.DBNull.Value; }
 
+        /// <summary>
+        /// Reads by column name from an arbitrary row and does not move the current row.
+        /// </summary>
+        public VariableNumber GetValueAt(int row)
+        {
+            return _spatialLayer.GetValueAt(row, _dataColumn.ColumnName) as VariableNumber;
+        }
+
 	}   // End of SpatialValueVariableNumber class
 
     /// <summary>

@@ -117,6 +117,12 @@ namespace RallaRia.SpatialII.DefaultImplementation
 			_spatialLayer.CurrentRow[_dataColumn.Ordinal] = DBNull.Value;
 		}
 
+		public DefinedTypeValue GetValueAt(int row)
+		{
+			// Reads another row by column name and leaves the current row where it is.
+			return _spatialLayer.GetValueAt(row, _dataColumn.ColumnName) as DefinedTypeValue;
+		}
+
 		#endregion
 	}
 }

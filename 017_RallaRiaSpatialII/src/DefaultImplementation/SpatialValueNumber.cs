@@ -208,5 +208,12 @@ namespace RallaRia.SpatialII.DefaultImplementation
         {
             _spatialLayer.CurrentRow[_dataColumn.Ordinal] = System.DBNull.Value;
         }
+
+        public BaseNumber GetValueAt(int row)
+        {
+            // Read by column name, not by ordinal, and returns null when the cell is not a
+            // BaseNumber.
+            return _spatialLayer.GetValueAt(row, _dataColumn.ColumnName) as BaseNumber;
+        }
     }
 }

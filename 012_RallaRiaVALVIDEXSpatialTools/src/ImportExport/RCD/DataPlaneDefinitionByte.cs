@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.Processor;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD 
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD 
 {
     /// <summary>
     /// Byte column stored unchanged in one unsigned byte, with no range check needed because the

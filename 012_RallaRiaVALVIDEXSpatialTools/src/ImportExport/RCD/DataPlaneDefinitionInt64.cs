@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.Processor;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD 
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD 
 {
     /// <summary>
     /// Whole-number column held in ISpatialValueInt32 and written as a 16-bit unsigned value

@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.Processor;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.RepresentationSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 {
     /// <summary>
     /// Column definition for measured quantities: values are exchanged as 64-bit floats in the

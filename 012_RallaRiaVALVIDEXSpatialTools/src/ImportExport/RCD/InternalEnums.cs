@@ -1,8 +1,8 @@
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 {
     /// <summary>
     /// Returns a slope for a value. The newshape flag tells the delegate that a new shape has

@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 {
 	/// <summary>
 	/// The numeric values 0 and 1 are part of the contract and must not be renumbered.

@@ -2,12 +2,11 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using RallaRia.UnitSystem;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.Processor;
-using DataPlaneDefinition = RallaRia.VALVIDEX.SpatialTools.ImportExport.DataPlaneDefinition;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using System.Collections.Generic;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 {
 	/// <summary>
 	/// Writes shape and raster layers, plus their attribute columns, to the binary spatial file

@@ -2,11 +2,13 @@ using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
-using RallaRia.VALVIDEX.SpatialTools.Interfaces;
-using RallaRia.VALVIDEX.SpatialTools.Processor;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialUtilities;
+using RallaRia.SpatialII.DefaultImplementation;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
+namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 {
 	/// <summary>
 	/// Reads the binary spatial format into shape layers whose coordinates are in arc degrees on a
@@ -74,10 +76,10 @@ namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
 			ShapeReader shapeReader = new ShapeReader();
 			shapeReader.Open(filePathName);
 
-			if (shapeReader.SpatialHeader.LayerType != SpatialLayerType.SHAPE_LAYER_TYPE)
+			if (shapeReader.SpatialHeader.LayerType != RallaRia.EquipmentInterface.SpatialProcessor.SpatialLayerType.SHAPE_LAYER_TYPE)
 			{
 				// Only shape-layer files are accepted; raster files are rejected here.
-				throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, SpatialTools.IncorrectFileType,SpatialLayerType.SHAPE_LAYER_TYPE, shapeReader.SpatialHeader.LayerType));
+				throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, SpatialTools.IncorrectFileType,RallaRia.EquipmentInterface.SpatialProcessor.SpatialLayerType.SHAPE_LAYER_TYPE, shapeReader.SpatialHeader.LayerType));
 			}
 
 			return shapeReader;
@@ -91,13 +93,13 @@ namespace RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD
 
 			switch (spatialShapeLayerType)
 			{
-				case SpatialShapeLayerType.point:
+				case SpatialShapeLayerType.Point:
 					shapeLayer = new DefPointShapeLayer(uomArcDegree, uomArcDegree);
 					break;
-				case SpatialShapeLayerType.polygon:
+				case SpatialShapeLayerType.Polygon:
 					shapeLayer = new DefPolygonShapeLayer(uomArcDegree, uomArcDegree);
 					break;
-				case SpatialShapeLayerType.line:
+				case SpatialShapeLayerType.Line:
 					shapeLayer = new DefLineShapeLayer(uomArcDegree, uomArcDegree);
 					break;
 				default:

@@ -4,6 +4,7 @@ using RallaRia.GISGeneral.Interfaces;
 using RallaRia.SpatialII;
 using RallaRia.SpatialII.DefaultImplementation;
 using RallaRia.UnitSystem;
+using Strings = RallaRia.SpatialII.Strings;
 
 namespace RallaRia.SpatialUtilities
 {

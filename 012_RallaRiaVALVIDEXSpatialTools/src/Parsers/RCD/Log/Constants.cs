@@ -10,7 +10,7 @@ using RallaRia.UnitSystem;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
 	/// <summary>
 	/// Kind of row in a log block. The values are short because they match the stored type code.
@@ -47,5 +47,19 @@ namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
 		Choice				= 1,
 		Base				= 2,
 		Double				= 3
+	}
+}
+
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
+{
+	/// <summary>
+	/// Text encoding of a log block header's string fields (the header's first Int16).
+	/// </summary>
+	public enum EncodingType : short
+	{
+		Undefined			= 0,
+		Ascii				= 1,
+		Utf8				= 2,
+		Unicode				= 3
 	}
 }

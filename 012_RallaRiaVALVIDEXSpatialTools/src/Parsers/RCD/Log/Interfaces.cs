@@ -5,7 +5,7 @@ using System.Xml.XPath;
 
 
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
 	/// <summary>
 	/// Opens a stream and reports its size through the out parameter.

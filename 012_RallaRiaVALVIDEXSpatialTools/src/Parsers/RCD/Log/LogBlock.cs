@@ -2,13 +2,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Jacc = RallaRia.Core.Collections;
 using Jac = RallaRia.Core;
 using Jai = RallaRia.Core.IO;
 using Jau = RallaRia.Core.Util;
 #endregion
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
 	/// <summary>
 	/// Represents a block of rows within a log file.

@@ -3,7 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using RallaRia.Core.IO;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
 	/// <summary>
 	/// Iterates log block rows from a specified stream.  The stream

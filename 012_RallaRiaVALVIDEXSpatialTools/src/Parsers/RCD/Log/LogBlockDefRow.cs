@@ -5,7 +5,7 @@ using System.Text;
 using RallaRia.Core.IO;
 using RallaRia.Core.Util;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
     /// <summary>
     /// Log block definition row based on LBdefrow_t Structure in LogFile.h.

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using RallaRia.Core.IO;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
     /// <summary>
     /// Log file redefinition delta column based on table format struct in LogFile.h.

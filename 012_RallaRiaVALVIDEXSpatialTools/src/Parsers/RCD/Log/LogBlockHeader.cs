@@ -4,7 +4,7 @@ using System.Text;
 using RallaRia.Core.IO;
 using RallaRia.Core.Util;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
     /// <summary>
     /// Log Block Header
@@ -90,7 +90,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
         {
             // A negative length is rejected because Seek would otherwise move the stream backwards
             // into bytes already passed.
-            short len = StreamUtil.ExtractInt16(stream, Endian.LittleEndian);
+            short len = StreamUtil.ExtractInt16(stream, Endian.Little);
             if (len < 0)
             {
                 throw new InvalidDataException("Invalid field length in log block header.");

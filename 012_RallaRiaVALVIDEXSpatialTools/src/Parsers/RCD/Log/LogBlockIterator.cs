@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
     /// <summary>
     /// Enumerator for iterate log blocks

@@ -5,7 +5,7 @@ using RallaRia.Core.Util;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.VALVIDEX.SpatialTools.Parsers.RCD.Log
+namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 {
     /// <summary>
     /// Parser for log files.

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.SpatialTools.GIS
+namespace RallaRia.GISGeneral
 {
     /// <summary>
     /// Basic type "Coordinate" allows comparing features, analysis, and displaying.

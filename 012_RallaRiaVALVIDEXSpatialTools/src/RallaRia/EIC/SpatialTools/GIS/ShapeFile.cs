@@ -4,7 +4,8 @@ using System.Text;
 using System.IO;
 
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Exceptions;
+using RallaRia.Exceptions;
+using RallaRia.GISGeneral;
 using RallaRia.EIC.SpatialTools.Geometry;
 using System.Collections.Generic;
 using RallaRia.Core;

@@ -1,6 +1,6 @@
 using System;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.EIC.SpatialTools.Processor;
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.UnitSystem;
 using System.Globalization;
 

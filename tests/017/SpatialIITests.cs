@@ -1,0 +1,81 @@
+using RallaRia.GISGeneral.Interfaces;
+using RallaRia.SpatialII;
+using RallaRia.SpatialII.DefaultImplementation;
+using RallaRia.UnitSystem;
+using Xunit;
+
+namespace RallaRia.Tests.SpatialII
+{
+    public class SpatialIITests
+    {
+        private static UnitOfMeasure M { get { return UnitSystemManager.Instance.UnitOfMeasures["m"]; } }
+
+        private static IShape AddShape(ISpatialShapeLayer layer, ISpatialValueDouble value, double v, params double[] xy)
+        {
+            IShape shape = layer.NewShape();
+            IPart part = shape.NewPart();
+            for (int i = 0; i < xy.Length; i += 2)
+                part.NewPoint().SetXY(xy[i], xy[i + 1]);
+            value.Value = v;
+            return shape;
+        }
+
+        [Fact]
+        public void BuildsAndIteratesPointLineAndPolygonLayers()
+        {
+            var points = new DefPointShapeLayer(M, M);
+            ISpatialValueDouble pv = points.AddSpatialValueDouble();
+            foreach (double x in new[] { 1.0, 5.0, 3.0 })
+            {
+                ((IPointShape)points.NewShape()).SetXY(x, 2 * x);
+                pv.Value = 10 * x;
+            }
+            var lines = new DefLineShapeLayer(M, M);
+            ISpatialValueDouble lv = lines.AddSpatialValueDouble();
+            AddShape(lines, lv, 1, 0, 0, 4, 4, 8, 0);
+            var polygons = new DefPolygonShapeLayer(M, M);
+            ISpatialValueDouble gv = polygons.AddSpatialValueDouble();
+            AddShape(polygons, gv, 2, 0, 0, 10, 0, 10, 20, 0, 20);
+
+            double sum = 0; int shapes = 0, pts = 0;
+            foreach (var item in new[] { new { L = (ISpatialShapeLayer)points, V = pv }, new { L = (ISpatialShapeLayer)lines, V = lv }, new { L = (ISpatialShapeLayer)polygons, V = gv } })
+            {
+                item.L.ResetShapeCursor();
+                while (item.L.MoveToNextShape())
+                {
+                    shapes++;
+                    sum += item.V.Value;
+                    IShape shape = item.L.CurrentShape;
+                    shape.ResetPartCursor();
+                    while (shape.MoveToNextPart())
+                    {
+                        shape.CurrentPart.ResetPointCursor();
+                        while (shape.CurrentPart.MoveToNextPoint()) pts++;
+                    }
+                }
+            }
+            Assert.Equal(5, shapes);
+            Assert.Equal(90 + 1 + 2, sum, 9);
+            Assert.Equal(3 + 3 + 4, pts);
+            Assert.Equal(SpatialShapeLayerType.Line, lines.ShapeLayerType);
+            ISpatialExtent extent = points.Extent;
+            Assert.Equal(1.0, extent.West.SourceValue, 9);
+            Assert.Equal(5.0, extent.East.SourceValue, 9);
+            Assert.Equal(10.0, extent.North.SourceValue, 9);
+            Assert.Equal(20.0, polygons.Extent.North.SourceValue, 9);
+        }
+
+        [Fact]
+        public void ComputesAreaAndFindsPointsInPolygon()
+        {
+            var polygons = new DefPolygonShapeLayer(M, M);
+            ISpatialValueDouble gv = polygons.AddSpatialValueDouble();
+            IShape square = AddShape(polygons, gv, 1, 0, 0, 10, 0, 10, 20, 0, 20);
+            AddShape(polygons, gv, 1, 20, 0, 30, 0, 20, 10);
+            Assert.Equal(200.0 + 50.0, new SpatialLayerOperator(polygons).ComputeArea().SourceValue, 6);
+
+            Assert.True(SpatialLayerOperator.IsPointInPolygonShape(square, new DefPointStandAlone(new BaseNumber(5, M), new BaseNumber(15, M))));
+            Assert.False(SpatialLayerOperator.IsPointInPolygonShape(square, new DefPointStandAlone(new BaseNumber(15, M), new BaseNumber(5, M))));
+        }
+    }
+}

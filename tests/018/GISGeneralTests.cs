@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Data;
+using RallaRia.GISGeneral;
+using Xunit;
+
+namespace RallaRia.Tests.GISGeneral
+{
+    public class GISGeneralTests
+    {
+        private class CropFilter : ISpatialFilter
+        {
+            public string ColumnName { get { return "crop"; } }
+            public bool Evaluate(SpatialRow row) { return (int)row["crop"] == 2; }
+            public void Reset() { }
+        }
+
+        private static SpatialDataTable YieldTable()
+        {
+            var table = new SpatialDataTable(4);
+            table.AddColumn("crop", typeof(int));
+            table.AddColumn("yield", typeof(double));
+            int[] crops = { 1, 2, 1, 2, 2 };
+            double?[] yields = { 10, 4, 20, 6, null };
+            for (int i = 0; i < crops.Length; i++)
+            {
+                SpatialRow row = table.NewRow();
+                row["crop"] = crops[i];
+                row["yield"] = yields[i];
+            }
+            return table;
+        }
+
+        [Fact]
+        public void SelectsComputesAndAggregatesByExpression()
+        {
+            SpatialDataTable table = YieldTable();
+            Assert.Equal(3, table.Select(new CropFilter()).Length);
+            Assert.Equal(40.0, table.Compute("sum([yield])", null));
+            Assert.Equal(5.0, table.Compute("avg([yield])", new List<ISpatialFilter> { new CropFilter() }));
+            Assert.Equal(80.0, table.Compute("max([yield]*4.0)", null));
+
+            SpatialDataTable totals = new SpatialDataTableHelper().GetAggregate(table,
+                "[crop], sum([yield]) as total, min([yield]) as low", "[crop]", null);
+            Assert.Equal(2, totals.RowCount);
+            var byCrop = new Dictionary<int, double[]>();
+            foreach (SpatialRow row in totals.Rows)
+                byCrop[(int)row["crop"]] = new[] { (double)row["total"], (double)row["low"] };
+            Assert.Equal(new[] { 30.0, 10.0 }, byCrop[1]);
+            Assert.Equal(new[] { 10.0, 4.0 }, byCrop[2]);
+
+            Assert.Throws<SyntaxErrorException>(() => table.Compute("sum([nosuch])", null));
+        }
+
+        [Fact]
+        public void ProjectsLatLonToUtmAndBack()
+        {
+            var projection = new CoordinateProjection();
+            int zone;
+            Coordinate utm = projection.LLtoUTM(0.0, 3.0, out zone, Ellipsoid.WGS_84);
+            Assert.Equal(31, zone);
+            Assert.Equal(500000.0, utm.X, 3);   // easting on the central meridian
+            Assert.Equal(0.0, utm.Y, 3);
+
+            utm = projection.LLtoUTM(41.5, -93.6, out zone, Ellipsoid.WGS_84);
+            Assert.Equal(15, zone);
+            Coordinate ll = projection.UTMtoLL(utm.Y, utm.X, zone, Ellipsoid.WGS_84);
+            Assert.Equal(-93.6, ll.X, 6);
+            Assert.Equal(41.5, ll.Y, 6);
+        }
+
+        [Fact]
+        public void QuadTreeFindsNeighbours()
+        {
+            var tree = new QuadTree<int>(new GisExtent { XMin = 0, XMax = 100, YMin = 0, YMax = 100 }, 2);
+            int id = 0;
+            for (int x = 5; x < 100; x += 10)
+                for (int y = 5; y < 100; y += 10)
+                    tree.Insert(new Coordinate(x, y), id++);
+            Assert.True(tree.GetLeafNodes().Count > 4);
+
+            var found = new List<int>();
+            foreach (QuadNode<int>.NodeData data in tree.GetNeighbors(45, 45, 12))
+                found.Add(data.Data);
+            found.Sort();
+            // the grid points around (45, 45), x and y in 35..55; the leaf holding (45, 45) itself
+            // (point 44) is not its own neighbour
+            Assert.Equal(new[] { 33, 34, 35, 43, 45, 53, 54, 55 }, found.ToArray());
+        }
+    }
+}
