@@ -390,7 +390,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         public void Fill(string path)
         {
             // Reading fills Slope by reference alongside the shape layer.
-            ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayerAsPoints(PreparePath(path), null, SpatialShapeLayerType.FacedataPoint, ref _slope);
+            ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayerAsPoints(PreparePath(path), null, SpatialShapeLayerType.Point, ref _slope);
         }
 
         public void Store(string path)

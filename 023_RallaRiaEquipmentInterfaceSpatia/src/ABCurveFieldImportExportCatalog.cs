@@ -12,7 +12,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 	using System.IO;
 
 	using RallaRia.Utilities;
-	using RallaRia.RCDProviderCommon;
 	using RallaRia.Diagnostics;
 	using RallaRia.EquipmentInterface.RCD.Common;
 	using RallaRia.EquipmentInterface.RCD.ExportData;

@@ -107,6 +107,24 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         #endregion
         #region internal functions
         /// <summary>
+        /// Reads the point file and its elevation column back, the reverse of Store.
+        /// </summary>
+        internal void Fill(string _itemPath)
+        {
+            ISpatialValueDouble ecmValues = null;
+            DataPlaneDefinition elevation = new DataPlaneDefinitionVariableRepresentation(_elevationColumn.ColumnId
+                , _elevationColumn.SourceUnitOfMeasure
+                , _elevationColumn.SourceUnitOfMeasure
+                , _elevationColumn.VariableRepresentation);
+            ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(PreparePath(_itemPath)
+                , new DataPlaneDefinition[] { elevation }
+                , SpatialShapeLayerType.Point
+                , false
+                , ref ecmValues);
+            Elevation = (ISpatialValueRepresentationNumber)elevation.SpatialValue;
+        }
+
+        /// <summary>
         /// This function will store the to disk.
         /// </summary>
         internal void Store(string _itemPath)

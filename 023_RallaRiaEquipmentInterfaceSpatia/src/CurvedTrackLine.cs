@@ -261,7 +261,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // No data planes are requested. Passing true reads the slope into _slope through the
             // ref argument, replacing any earlier value.
             ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(PreparePath(path), (DataPlaneDefinition[])null,
-                                                                    SpatialShapeLayerType.WellKnown, true, ref _slope);
+                                                                    SpatialShapeLayerType.Line, true, ref _slope);
         }
 
         /// <summary>

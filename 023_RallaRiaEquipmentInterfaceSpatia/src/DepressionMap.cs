@@ -5,6 +5,7 @@ using RallaRia.RepresentationSystem;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport;
 using RallaRia.GISGeneral;
+using RallaRia.Utilities;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog
 {
@@ -86,7 +87,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // satisfy the exporter's signature.
             ISpatialValueDouble elevation = null;
             RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(_itemPath), ShapeLayer, columns.ToArray(),
-                SpatialShapeLayerType.FacedataPolygon, false, ref elevation);
+                SpatialShapeLayerType.Polygon, false, ref elevation);
         }
 
         /// <summary>

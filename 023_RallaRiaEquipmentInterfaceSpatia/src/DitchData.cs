@@ -118,7 +118,25 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
       // ditchWidthValue is passed as null; these layers carry no width column.
       RCDSpatialLayerExporter.ExportShapeLayer(this.PreparePath(_itemPath), this.ShapeLayer,
         dataColumns.ToArray(),
-          global::RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.SINGLE_LAYER, false, ref ditchWidthValue);
+          global::RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Point, false, ref ditchWidthValue);
+    }
+
+    /// <summary>
+    /// Reads the shape file with its elevation and signal-type columns back, the reverse of Store.
+    /// </summary>
+    public void Fill(string _itemPath)
+    {
+      ISpatialValueDouble ditchWidthValue = null;
+      DataPlaneDefinition elevationCol = new DataPlaneDefinitionVariableRepresentation
+        (this._elevationColumn.ColumnId, this._elevationColumn.SourceUnitOfMeasure,
+        this._elevationColumn.SourceUnitOfMeasure, this._elevationColumn.VariableRepresentation);
+      DataPlaneDefinition typeCol = new DataPlaneDefinitionDefinedTypeRepresentation
+        (this._signaTypeColumn.ColumnId, this._signaTypeColumn.DefinedRepresentation);
+
+      this.ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(this.PreparePath(_itemPath),
+        new DataPlaneDefinition[] { elevationCol, typeCol }, SpatialShapeLayerType.Point, false, ref ditchWidthValue);
+      this.Elevation = (ISpatialValueRepresentationNumber)elevationCol.SpatialValue;
+      this.SignalType = (ISpatialValueDefinedType)typeCol.SpatialValue;
     }
 
     public Guid DitchTrackDataSet

@@ -52,7 +52,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
             ISpatialValueDouble exportedFeaturesToExportCount = null;
             // The exported feature count is passed by ref but not read afterwards.
-            RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(_itemPath), ShapeLayer, null, SpatialShapeLayerType.Lines, false, ref exportedFeaturesToExportCount);
+            RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(_itemPath), ShapeLayer, null, SpatialShapeLayerType.Line, false, ref exportedFeaturesToExportCount);
 
         } //End method "Store"
         /// <summary>

@@ -125,14 +125,14 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			xmlWriter.WriteStartElement("SpatialCatalog", string.Empty);
 			// The namespace prefixes are written as plain attributes, and the root element itself
 			// carries no namespace URI.
-			xmlWriter.WriteAttribute("xmlns:bt", "urn:schemas-rallaria-com:BasicTypes");
-			xmlWriter.WriteAttribute("xmlns:spatial", "urn:schemas-rallaria-com:SpatialTypes");
-			xmlWriter.WriteAttribute("xmlns:rep", "urn:schemas-rallaria-com:Representation");
-			xmlWriter.WriteAttribute("xmlns:unit", "urn:schemas-rallaria-com:UnitSystem");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:bt", "urn:schemas-rallaria-com:BasicTypes");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:spatial", "urn:schemas-rallaria-com:SpatialTypes");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:rep", "urn:schemas-rallaria-com:Representation");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:unit", "urn:schemas-rallaria-com:UnitSystem");
 
-			xmlWriter.WriteAttribute("xmlns:rcdscbase", "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base");
-			xmlWriter.WriteAttribute("xmlns:rcdsetup", "urn:schemas-rallaria-com:RCD:Setup");
-			xmlWriter.WriteAttribute("xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:rcdscbase", "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:rcdsetup", "urn:schemas-rallaria-com:RCD:Setup");
+			RcdSerialize.WriteAttribute(xmlWriter, "xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance");
 
 			// FileSchemaVersion and SourceApp are required elements
 			_fileSchemaVersion.NameSpace = "urn:schemas-rallaria-com:RCD:SpatialCatalog";
@@ -150,7 +150,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			xmlWriter.WriteStartElement("SpatialItems");
 			// The "B" format writes the GUID with braces, for example
 			// "{00000000-0000-0000-0000-000000000000}".
-			xmlWriter.WriteAttribute("eridFieldRef", FieldRef.ToString("B", CultureInfo.InvariantCulture));
+			RcdSerialize.WriteAttribute(xmlWriter, "eridFieldRef", FieldRef.ToString("B", CultureInfo.InvariantCulture));
 
 			#region serialize FlagSessionLayer
 

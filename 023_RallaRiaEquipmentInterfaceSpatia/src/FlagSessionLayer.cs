@@ -170,9 +170,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             DataPlaneDefinition[] widthDefinition;
 
             ISpatialValueDouble spatialValueDouble = null;
-            // A width data plane is read only in PointOnly mode, and only when a width plane ID is
+            // A width data plane is read only in Point mode, and only when a width plane ID is
             // set. In every other case the import gets a null definition.
-            if (_widthDataPlaneID.Length != 0 && _flagMode == FlagMode.PointOnly)
+            if (_widthDataPlaneID.Length != 0 && _flagMode == FlagMode.Point)
             {
                 widthDefinition = new DataPlaneDefinition[1];
                 widthDefinition[0] =
@@ -183,14 +183,14 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             {
                 widthDefinition = null;
             }
-            // Line and point flags are both imported as a point layer. Only PointOnly mode takes
+            // Line and point flags are both imported as a point layer. Only Point mode takes
             // its width from the imported data plane.
-            if (_flagMode == FlagMode.LineOnly || _flagMode == FlagMode.PointOnly)
+            if (_flagMode == FlagMode.Line || _flagMode == FlagMode.Point)
             {
                 ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(PreparePath(path), widthDefinition,
                                                                       SpatialShapeLayerType.Point, false,
                                                                       ref spatialValueDouble);
-                if (widthDefinition != null && _flagMode == FlagMode.PointOnly)
+                if (widthDefinition != null && _flagMode == FlagMode.Point)
                 {
                     // The importer fills the definition's spatial value, and it is read back here
                     // after the call returns.
@@ -198,12 +198,12 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                     //Note: since we only have one dataplane we use the first one only
                 }
             }
-            else if (_flagMode == FlagMode.Extent)
+            else if (_flagMode == FlagMode.Area)
             {
-                // Extent layers use the combined point and polygon layer type. No width definition
+                // Area layers use the polygon layer type. No width definition
                 // is ever built for this mode.
                 ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(PreparePath(path), widthDefinition,
-                                                                      SpatialShapeLayerType.PointPolygon, true,
+                                                                      SpatialShapeLayerType.Polygon, true,
                                                                       ref spatialValueDouble);
             }
         }
@@ -216,11 +216,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         {
             ISpatialValueDouble spatialValueDouble = null;
             DataPlaneDefinition[] widthDefinition = null;
-            if (_flagMode == FlagMode.LineOnly || _flagMode == FlagMode.PointOnly)
+            if (_flagMode == FlagMode.Line || _flagMode == FlagMode.Point)
             {
                 // Width is written only when a plane ID is set and a width value exists. Otherwise
                 // the layer is exported without a data plane.
-                if (_widthDataPlaneID.Length > 0 && _width != null && _flagMode == FlagMode.PointOnly)
+                if (_widthDataPlaneID.Length > 0 && _width != null && _flagMode == FlagMode.Point)
                 {
                     widthDefinition = new DataPlaneDefinition[1];
                     DataPlaneDefinitionNumber dataPlaneDefinition =
@@ -231,14 +231,14 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                     widthDefinition.SetValue(dataPlaneDefinition, 0);
                     //Note: since we only have one dataplane we use the first one only
                 }
-                // Any mode other than LineOnly, PointOnly or Extent exports nothing.
+                // Any mode other than Line, Point or Area exports nothing.
                 RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(cardPath), ShapeLayer, widthDefinition,
                                                          SpatialShapeLayerType.Point, false, ref spatialValueDouble);
             }
-            else if (_flagMode == FlagMode.Extent)
+            else if (_flagMode == FlagMode.Area)
             {
                 RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(cardPath), ShapeLayer, widthDefinition,
-                                                         SpatialShapeLayerType.PointPolygon, false,
+                                                         SpatialShapeLayerType.Polygon, false,
                                                          ref spatialValueDouble);
             }
         }

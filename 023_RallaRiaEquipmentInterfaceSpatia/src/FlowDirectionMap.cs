@@ -103,7 +103,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 PreparePath(_itemPath),
                 this.ShapeLayer,
                 dataPlaneDefinitions.ToArray(),
-                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Points,
+                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Point,
                 false,
                 ref nodeValues);
 		}

@@ -9,7 +9,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
     using RallaRia.Exceptions;
     using RallaRia.Utilities;
     using RallaRia.EquipmentInterface.Install;
-    using RallaRia.EquipmentInterface.Mappers;
     using RallaRia.EquipmentInterface.RCD.Common;
     /// <summary>
     /// Holds the spatial catalog of one card: AB lines, at most one curved track line and circle

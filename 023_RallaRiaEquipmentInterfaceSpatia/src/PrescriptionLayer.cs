@@ -70,7 +70,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		public void Serialize(XmlWriter xmlWriter, VersionInfo versionInfo)
 		{
 			xmlWriter.WriteStartElement("PrescriptionLayer");
-			xmlWriter.WriteAttribute("name", _name);
+			RcdSerialize.WriteAttribute(xmlWriter, "name", _name);
 			base.Serialize(xmlWriter,versionInfo);
 			// Throws if PrescriptionDataValue was never set, since there is no null check here.
 			this._prescriptionDataValue.Serialize(xmlWriter,versionInfo);

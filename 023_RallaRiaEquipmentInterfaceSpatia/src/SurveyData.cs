@@ -303,6 +303,39 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         #region ShapeDatabase
         /// <summary>
+        /// Reads the point file back with the columns named in the settings and attaches their
+        /// values, the reverse of Store.
+        /// </summary>
+        internal void Fill(string itemPath)
+        {
+            ISpatialValueDouble prompt = null;
+            List<DataPlaneDefinition> defs = new List<DataPlaneDefinition>();
+            DataPlaneDefinition elevation = new DataPlaneDefinitionVariableRepresentation(_elevationColumn.ColumnId, _elevationColumn.SourceUnitOfMeasure, _elevationColumn.SourceUnitOfMeasure, _elevationColumn.VariableRepresentation);
+            defs.Add(elevation);
+            DataPlaneDefinition quality = String.IsNullOrEmpty(_elevationQualityValueColumnName) ? null : new DataPlaneDefinitionByte(_elevationQualityValueColumnName);
+            DataPlaneDefinition roll = (_rollColumn == null) ? null : new DataPlaneDefinitionVariableRepresentation(_rollColumn.ColumnId, _rollColumn.SourceUnitOfMeasure, _rollColumn.SourceUnitOfMeasure, _rollColumn.VariableRepresentation);
+            DataPlaneDefinition pitch = (_pitchColumn == null) ? null : new DataPlaneDefinitionVariableRepresentation(_pitchColumn.ColumnId, _pitchColumn.SourceUnitOfMeasure, _pitchColumn.SourceUnitOfMeasure, _pitchColumn.VariableRepresentation);
+            DataPlaneDefinition signalType = (_signaTypeColumn == null) ? null : new DataPlaneDefinitionDefinedTypeRepresentation(_signaTypeColumn.ColumnId, _signaTypeColumn.DefinedRepresentation);
+            DataPlaneDefinition dateStamp = String.IsNullOrEmpty(_dateStampColumnName) ? null : new DataPlaneDefinitionInt32(_dateStampColumnName);
+            foreach (DataPlaneDefinition def in new DataPlaneDefinition[] { quality, roll, pitch, signalType, dateStamp })
+            {
+                if (def != null)
+                {
+                    defs.Add(def);
+                }
+            }
+
+            ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(PreparePath(itemPath), defs.ToArray(), SpatialShapeLayerType.Point, false, ref prompt);
+
+            _elevationValue = (ISpatialValueRepresentationNumber)elevation.SpatialValue;
+            _elevationQualityValue = (quality == null) ? null : (ISpatialValueByte)quality.SpatialValue;
+            _roll = (roll == null) ? null : (ISpatialValueRepresentationNumber)roll.SpatialValue;
+            _pitch = (pitch == null) ? null : (ISpatialValueRepresentationNumber)pitch.SpatialValue;
+            _signalType = (signalType == null) ? null : (ISpatialValueDefinedType)signalType.SpatialValue;
+            _dateStamp = (dateStamp == null) ? null : (ISpatialValueInt32)dateStamp.SpatialValue;
+        }
+
+        /// <summary>
         /// Writes the shape layer as points with one data column per attached value; elevation is
         /// always included and its column must be set.
         /// </summary>
@@ -365,7 +398,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // Export the shapeLayer to the RCD file.
             //
             RCDSpatialLayerExporter.ExportShapeLayer(PreparePath(_itemPath), ShapeLayer, dataPlaneDefinitions
-                , SpatialShapeLayerType.Points, false, ref prompt);
+                , SpatialShapeLayerType.Point, false, ref prompt);
         }
         #endregion
     }

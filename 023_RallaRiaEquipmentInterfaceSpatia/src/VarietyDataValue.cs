@@ -6,10 +6,7 @@ using System.Xml.XPath;
 
 using RallaRia.Utilities;
 using RallaRia.GISGeneral;
-using RallaRia.EquipmentInterface.Data;
 using RallaRia.EquipmentInterface.RCD.Common;
-using RallaRia.EquipmentInterface.RCD.Export;
-using RallaRia.EquipmentInterface.RCD.Export.Data;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog
 {

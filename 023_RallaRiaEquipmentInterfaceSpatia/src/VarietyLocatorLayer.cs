@@ -3,8 +3,6 @@
 using RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
-using RallaRia.RepresentationSystem.Interfaces;
-using RallaRia.RepresentationSystem.Spatial;
 using RallaRia.Utilities;
 using System;
 using System.IO;

@@ -1,6 +1,5 @@
 using System.Xml.XPath;
 using System.Collections.Generic;
-using RallaRia.EquipmentInterface.ContourCatalog;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog.Collections
 {

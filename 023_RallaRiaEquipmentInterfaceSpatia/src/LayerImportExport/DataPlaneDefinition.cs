@@ -5,6 +5,7 @@ using RallaRia.Exceptions;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.UnitSystem;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport

@@ -4,6 +4,7 @@ using System.Globalization;
 using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.Exceptions;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.SpatialII;
 using ISpatialValueByte = RallaRia.GISGeneral.Interfaces.ISpatialValueByte;
 using ISpatialValueBool = RallaRia.GISGeneral.Interfaces.ISpatialValueBool;
@@ -82,7 +83,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
 		public override SpatialColumnType SpatialColumnType
 		{
-			get { return SpatialColumnType.SC_DEFINED_TYPE; }
+			get { return SpatialColumnType.CT_U1; }
 		}
 	}
 }

@@ -5,8 +5,8 @@ using RallaRia.Exceptions;
 using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.RepresentationSystem;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using ISpatialValueDefinedType = RallaRia.GISGeneral.Interfaces.ISpatialValueDefinedType;
-using ISpatialValueEnum = RallaRia.GISGeneral.Interfaces.ISpatialValueEnum;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 {
@@ -99,7 +99,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
 		public override SpatialColumnType SpatialColumnType
 		{
-			get { return SpatialColumnType.SC_DEFINED_TYPE; }
+			get { return SpatialColumnType.CT_U1; }
 		}
 
 	}

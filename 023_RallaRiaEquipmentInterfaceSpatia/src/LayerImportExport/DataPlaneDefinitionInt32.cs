@@ -3,6 +3,7 @@ using System.Globalization;
 using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.Exceptions;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.SpatialII;
 using ISpatialValueBool = RallaRia.GISGeneral.Interfaces.ISpatialValueBool;
 using ISpatialValueInt32 = RallaRia.GISGeneral.Interfaces.ISpatialValueInt32;
@@ -90,7 +91,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
 		public override SpatialColumnType SpatialColumnType
 		{
-			get { return SpatialColumnType.SC_DEFINED_TYPE; }
+			get { return SpatialColumnType.CT_U1; }
 		}
 
 	}

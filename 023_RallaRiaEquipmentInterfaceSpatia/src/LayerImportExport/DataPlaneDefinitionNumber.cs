@@ -4,6 +4,7 @@ using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.UnitSystem;
 
 namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
@@ -88,7 +89,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
     public override SpatialColumnType SpatialColumnType
     {
-      get { return SpatialColumnType.Float64_T; }
+      get { return SpatialColumnType.CT_R8; }
     }
 
  

@@ -4,6 +4,7 @@ using System.Globalization;
 using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.Exceptions;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.SpatialII;
 using ISpatialValueBool = RallaRia.GISGeneral.Interfaces.ISpatialValueBool;
 
@@ -19,7 +20,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
 		public override SpatialColumnType SpatialColumnType
 		{
-			get { return SpatialColumnType.SC_DEFINED_TYPE; }
+			get { return SpatialColumnType.CT_U1; }
 		}
 
 		protected override void ValidateSpatialValue()

@@ -7,6 +7,7 @@ using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.Exceptions;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.SpatialII.DefaultImplementation;
+using DefRasterGridLayer = RallaRia.EIC.SpatialTools.DefRasterGridLayer;
 using RallaRia.SpatialUtilities;
 using RallaRia.UnitSystem;
 using RallaRia.EquipmentInterface.SpatialCatalog;
@@ -86,11 +87,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
             ShapeReader shapeReader = new ShapeReader();
             shapeReader.Open(filePathName);
 
-            if (shapeReader.SpatialHeader.LayerType != SpatialLayerType.ShapeReader)
+            if (shapeReader.SpatialHeader.LayerType != RallaRia.EquipmentInterface.SpatialProcessor.SpatialLayerType.SHAPE_LAYER_TYPE)
             {
                 ExceptionManager.Throw(new ArgumentException(
                     string.Format(CultureInfo.CurrentCulture, Strings.IncorrectFileType,
-                    SpatialLayerType.ShapeReader, shapeReader.SpatialHeader.LayerType)));
+                    RallaRia.EquipmentInterface.SpatialProcessor.SpatialLayerType.SHAPE_LAYER_TYPE, shapeReader.SpatialHeader.LayerType)));
             }
 
             return shapeReader;
@@ -106,13 +107,13 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
             DefShapeLayerBase defShapeLayer = null;
             switch (spatialShapeLayerType)
             {
-                case SpatialShapeLayerType.SpatialPointShapeLayer:
+                case SpatialShapeLayerType.Point:
                     defShapeLayer = new DefPointShapeLayer(uomPoint, uomDouble);
                     break;
-                case SpatialShapeLayerType.SpatialPolygonShapeLayer:
+                case SpatialShapeLayerType.Polygon:
                     defShapeLayer = new DefPolygonShapeLayer(uomPoint, uomDouble);
                     break;
-                case SpatialShapeLayerType.SpatialLineShapeLayer:
+                case SpatialShapeLayerType.Line:
                     defShapeLayer = new DefLineShapeLayer(uomPoint, uomDouble);
                     break;
                 // ExceptionManager.Throw is expected to raise, since defShapeLayer would otherwise
@@ -473,7 +474,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 
         private static SpatialRasterGridLayer OpenRasterFile(string filePathName)
         {
-            FileInfo rasterFile = new FileInfo(filePathName);
+            // The reader opens the path with the .fdShape extension added, so that is the file
+            // that must exist.
+            FileInfo rasterFile = new FileInfo(filePathName + ".fdShape");
 
             if (!rasterFile.Exists)
             {
