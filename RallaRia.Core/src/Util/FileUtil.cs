@@ -10,7 +10,8 @@ namespace RallaRia.Core.Util
         /// </summary>
         public static string GetFolderName(string filePath)
         {
-            return DirUtil.GetFolderName(Path.GetDirectoryName(filePath));
+            // A stream made without a file (a serializer or an empty path) has no folder.
+            return string.IsNullOrEmpty(filePath) ? string.Empty : DirUtil.GetFolderName(Path.GetDirectoryName(filePath));
         }
 
         /// <summary>
