@@ -1,9 +1,4 @@
 using System;
-using RallaRia.RCD.Communication;
-using RallaRia.RCD.Communication.DataModelAdapters;
-using RallaRia.RCD.DataAccess;
-using RallaRia.RCD.DataModels;
-using RallaRia.RepresentationSystem;
 using TorraNor.COM.FODM;
 
 namespace TorraNor.FODDs.eicSub2300
