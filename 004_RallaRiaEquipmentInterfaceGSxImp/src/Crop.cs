@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using RallaRia.EquipmentInterface.GSxProviderCommon;
+using RallaRia.EIC.Models.GSx.Enums;
 using RallaRia.Exceptions;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using RallaRia.EquipmentInterface.SpatialLayerWrapper ;
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	public class TgtCrop : TaggedEntity
 	{
@@ -20,7 +19,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	/// <summary>
 	/// Groups machines under one type name. AddMachine makes this type the parent of each machine
@@ -51,7 +50,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (machine == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Machine));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Machine));
 			}
 			// Adding a machine already in the list leaves one entry, but SetParent still runs, so
 			// the machine's parent is this type either way.
@@ -66,7 +65,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	public class Implement : TaggedEntity
 	{
@@ -89,7 +88,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	public class ImplementType : TaggedEntity
 	{
@@ -116,7 +115,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (implement == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Implement));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Implement));
 			}
 			// A repeated implement is not listed twice. SetParent below runs regardless.
 			if (!_implementList.Contains(implement))
@@ -130,7 +129,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	/// <summary>
 	/// A task owns its regions. Prescription file names are buffered by operation ID until the
@@ -243,7 +242,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	public class Crop : HeirarchicalEntity
 	{
@@ -295,7 +294,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (task == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Task));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Task));
 			}
 			
 			_taskList.Add(task);
@@ -306,7 +305,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	/// <summary>
 	/// A value type, so assignments and property reads hand out copies.
@@ -356,7 +355,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			{
 				if (value == null)
 				{
-					ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.NorthDistance));
+					ExceptionManager.Throw(new ArgumentNullException(Models.NorthDistance));
 				}
 				_northDistance = value;
 			}
@@ -369,7 +368,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			{
 				if (value == null)
 				{
-					ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.EastDistance));
+					ExceptionManager.Throw(new ArgumentNullException(Models.EastDistance));
 				}
 				_eastDistance = value;
 			}
@@ -379,7 +378,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	public class CircleTrack
 	{
@@ -406,7 +405,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			{
 				if (value == null)
 				{
-					ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.RadiusOffset));
+					ExceptionManager.Throw(new ArgumentNullException(Models.RadiusOffset));
 				}
 				_radiusOffset = value;
 			}
@@ -416,7 +415,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 // ***************************************************************************
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
     /// <summary>
     /// Collects field conditions plus per-ID statuses and depths, then copies them onto a task
@@ -448,11 +447,11 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (sectionRate == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.SectionRate));
+				ExceptionManager.Throw(new ArgumentNullException(Models.SectionRate));
 			}
 			if (status == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Status));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Status));
 			}		
 			_sectionRateSensorStatus[sectionRate.RateId] = status;
 		}
@@ -461,11 +460,11 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (section == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Section));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Section));
 			}
 			if (status == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Status));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Status));
 			}		
 			_sectionStatus[section.SectionID] = status;
 		}
@@ -474,11 +473,11 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (operation == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Operation));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Operation));
 			}
 			if (status == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Status));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Status));
 			}		
 			_operationStatus[operation.OperId] = status;
 		}
@@ -487,11 +486,11 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (operation == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Operation));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Operation));
 			}
 			if (depth == null )
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Depth));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Depth));
 			}		
 			_operationDepth[operation.OperId] = depth;
 		}
@@ -500,7 +499,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (applicationMethod == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.ApplicationMethod));
+				ExceptionManager.Throw(new ArgumentNullException(Models.ApplicationMethod));
 			}	
 			_applicationMethod = applicationMethod;	
 		}
@@ -511,7 +510,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			// example (TillageType)6.
 			if (!Enum.IsDefined(typeof(TillageType), tillageType ))
 			{
-				ExceptionManager.Throw(new ArgumentException(RallaRia.EquipmentInterface.GSxImportModel.Strings.TillageTypeInvalid));
+				ExceptionManager.Throw(new ArgumentException(Models.TillageTypeInvalid));
 			}
 			_tillageType = tillageType;
 		}
@@ -520,7 +519,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (soilMoisture == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.SoilMoisture));
+				ExceptionManager.Throw(new ArgumentNullException(Models.SoilMoisture));
 			}	
 			_soilMoisture = soilMoisture;	
 		}
@@ -537,7 +536,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (airTemp == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.AirTemp));
+				ExceptionManager.Throw(new ArgumentNullException(Models.AirTemp));
 			}	
 			_airTemp = airTemp;	
 		}
@@ -546,7 +545,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (humidity == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Humidity));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Humidity));
 			}	
 			_humidity = humidity;	
 		}
@@ -555,7 +554,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (soilTemp == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.SoilTemp));
+				ExceptionManager.Throw(new ArgumentNullException(Models.SoilTemp));
 			}	
 			_soilTemp = soilTemp;	
 		}
@@ -564,7 +563,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (sky == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.Sky));
+				ExceptionManager.Throw(new ArgumentNullException(Models.Sky));
 			}	
 			_sky = sky;	
 		}
@@ -573,7 +572,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (windDir == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.WindDir));
+				ExceptionManager.Throw(new ArgumentNullException(Models.WindDir));
 			}	
 			_windDir = windDir;
 		}
@@ -582,7 +581,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (windSpeed == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.WindSpeed));
+				ExceptionManager.Throw(new ArgumentNullException(Models.WindSpeed));
 			}	
 			_windSpeed = windSpeed;	
 		}
@@ -591,7 +590,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		{
 			if (taskRegion == null)
 			{
-				ExceptionManager.Throw(new ArgumentNullException(RallaRia.EquipmentInterface.GSxImportModel.Strings.TaskRegion));
+				ExceptionManager.Throw(new ArgumentNullException(Models.TaskRegion));
 			}
 
 			// All ten layer values are written whether or not they were set. Unset ones overwrite
@@ -622,10 +621,9 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 				{
 					operation.Status = (DefinedTypeValue)_operationStatus[operation.OperId];
 				}
-				// Harvest and Spraying operations ignore any stored depth.
+				// Harvest operations ignore any stored depth.
 				if (_operationDepth.Contains(operation.OperId) 
-					&& operation.OperType != OperType.Harvest 
-					&& operation.OperType != OperType.Spraying )
+					&& operation.OperType != OperType.Harvest )
 				{
 					// Seeding and Tillage get their own depth representation. Every other
 					// operation type falls back to the application height target.

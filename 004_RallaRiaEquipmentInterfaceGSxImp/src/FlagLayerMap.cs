@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using RallaRia.EquipmentInterface.SpatialLayerWrapper ;
 
-namespace RallaRia.EquipmentInterface.GSxImportModel
+namespace RallaRia.EIC.Models.GSx.Import
 {
 	/// <summary>
 	/// Tracks flags currently being recorded. Flags in the layer table stay active until removed,
@@ -47,11 +46,12 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 		/// <summary>
 		/// Note the longitude-first order, the reverse of the Point constructor.
 		/// </summary>
-		public void ProcessFlags(double longitude, double latitude, DateTime startTime, long deltaTime)
+		public void ProcessFlags(double longitude, double latitude, VariableNumber width, DateTime startTime, long deltaTime)
 		{
 			foreach (Flag f in _activeFlagLayers.Values)
 			{
 				f.AddPoint(longitude, latitude);
+				f.SpatialLayer.Width = width;
                 // StartTime is taken from the first position a flag receives.
                 if (!f.StartTimeSpecified)
 				{
@@ -64,6 +64,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			foreach (Flag f in _activePointFlags.Values)
 			{
 				f.AddPoint(longitude, latitude);
+				f.SpatialLayer.Width = width;
 				if (!f.StartTimeSpecified)
 				{
 					f.StartTime = startTime;

@@ -30,6 +30,16 @@ namespace RallaRia.EIC.Models
         GS3_2630,
         GS3_2630_Cooperator,
         Command_Center,
+        GreenStar2,
+        GreenStar_2600,
+        GreenStar_2600_Cooperator,
+        GreenStar_2630,
+        GreenStar_2630_Cooperator,
+        GreenStar3_2630,
+        GreenStar3_2630_V2,
+        GreenStar3_2630_V3,
+        CommandCenter,
+        R_5_8F,
     }
 
     public enum BundleRelease
@@ -50,7 +60,14 @@ namespace RallaRia.EIC.Models
         Rcd,
         RcdProfile,
         RcdHashedProfile,
-        RcdHybridHashedProfile
+        RcdHybridHashedProfile,
+        Profile,
+        Static,
+        Link_Card,
+        GenericCardModel,
+        CommonCardModel,
+        on20CardModel,
+        on30CardModel
     }
 
     #endregion

@@ -1,3 +1,5 @@
+using RallaRia.EIC.Models.RCD;
+
 namespace RallaRia.EIC.Models
 {
 	internal class FileSchemaVersion : RCD.IFileSchemaVersion

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.Models
+namespace RallaRia.EIC.Models.RCD
 {
     /// <summary>
     /// Major and minor only; build and revision are added by IBuildVersionInfo.

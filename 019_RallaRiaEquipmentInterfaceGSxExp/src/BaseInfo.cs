@@ -1,9 +1,10 @@
 using System;
 
 using RallaRia.Exceptions;
+using Strings = RallaRia.EIC.Models.Models;
 using RallaRia.Utilities;
 
-namespace RallaRia.EquipmentInterface.GSxExportModel
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>
   /// Common information for Base Elements

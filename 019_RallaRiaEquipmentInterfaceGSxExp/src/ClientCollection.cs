@@ -2,8 +2,9 @@ using System;
 using System.Collections;
 
 using RallaRia.Exceptions;
+using Strings = RallaRia.EIC.Models.Models;
 
-namespace RallaRia.EquipmentInterface.GSxExportModel
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>Specify a collection of Client objects</summary>
   [Serializable]

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using RallaRia.UnitSystem;
-using RallaRia.EIC.Models.GSx.Interfaces;
 using RallaRia.EIC.Models.GSx.Enums;
 
 namespace RallaRia.EIC.Models.GSx.Common

@@ -41,6 +41,19 @@ namespace RallaRia.EIC.Models.GSx.Enums
         /// </summary>
         FuelConsumption = 5,
         InoculantDosing = 6,
-        LengthOfCut = 7
+        LengthOfCut = 7,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        TANKMIX = TankMix,
+        Inoculant = InoculantDosing,
+        Crop = CropNone,
+        Variety = 21,
+        Seed = 22,
+        Liquid = 23,
+        Dry = 24,
+        Other = FuelConsumption,
+        WATER = 26,
+        DRYFERT = 27,
+        FAMILY = 28,
+        HARVEST_MATERIAL = 29
     }
 }

@@ -28,6 +28,13 @@ namespace RallaRia.EIC.Models.GSx.Enums
         /// <summary>
         /// Prescription rate with no accompanying binary file. Keepin this only for backwards compatability.
         /// </summary>
-        targetNoBinary = 9
+        targetNoBinary = 9,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Measured = measured,
+        Target = target,
+        Metered = metered,
+        Control = 5,
+        TargetCapable = 6,
+        Flow = 7
     }
 }

@@ -18,6 +18,17 @@ namespace RallaRia.EIC.Models.GSx.Enums
         Percentage = 5,
         PressureInPascals = 6,
         PressureInKilopascals = 7,
-        LengthInMillimeters = 8
+        LengthInMillimeters = 8,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Default = Unknown,
+        Seed = CountPerHectare,
+        Grams = MassInGramsPerHectare,
+        Kilograms = MassInKilogramsPerHectare,
+        Milliliters = VolumeInMillilitersPerHectare,
+        Liters = VolumeInLitersPerHectare,
+        Percent = Percentage,
+        Inches = LengthInMillimeters,
+        MassPerArea = MassInKilogramsPerHectare,
+        VolumePerArea = VolumeInLitersPerHectare
     }
 }

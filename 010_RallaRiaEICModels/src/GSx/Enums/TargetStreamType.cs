@@ -11,6 +11,14 @@ namespace RallaRia.EIC.Models.GSx.Enums
         GreenstarYield = 3,
         OriginalGreenstar = 4,
         OriginalGreenstarPrescription = 5,
-        OriginalGreenStarVarietyLocator = 6
+        OriginalGreenStarVarietyLocator = 6,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        GSB = GreenstarBoundary,
+        GSD = GreenstarFieldDoc,
+        GSxGuidanceModel = GreenstarGuidance,
+        GSYv21Stream = GreenstarYield,
+        Gss = OriginalGreenstar,
+        GSP = OriginalGreenstarPrescription,
+        GSxVarietyLocatorModel = OriginalGreenStarVarietyLocator
     }
 }

@@ -112,5 +112,10 @@ namespace RallaRia.EIC.Models.GSx.Enums
 
         /*No legacy tag conversion*/
         Millimeter = 44,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Default = 0,
+        lPerHa = LitersPerHectare,
+        pMassPerA = PoundsPerAcre,
+        pVolPerA = GallonsPerAcre
     }
 }

@@ -2,7 +2,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 {
 	using System;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for Farm.

@@ -3,7 +3,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 	using System;
 	using System.Globalization;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// A field always has a parent farm. FieldArea is only accepted when its representation is the

@@ -3,7 +3,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 	using System;
 	using System.Collections;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for GSxExportModelRoot.
@@ -163,7 +163,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 		/// <summary>
 		/// Returns an array of all the objects contained in the collections of this model.
 		/// </summary>
-		public Common.IBucketItem[] AllObjects()
+		public IBucketItem[] AllObjects()
 		{
 			// Gathers items in a fixed order: lookup lists first, then tasks, templates,
 			// prescriptions and variety locators. Anything reading the result by position depends
@@ -244,7 +244,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 
 
            // Convert to array of objects and return
-           return (Common.IBucketItem[])allObjectsList.ToArray(typeof(Common.IBucketItem));
+           return (IBucketItem[])allObjectsList.ToArray(typeof(IBucketItem));
         }	
 		#endregion
 

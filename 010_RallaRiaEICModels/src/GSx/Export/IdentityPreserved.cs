@@ -2,12 +2,12 @@ namespace RallaRia.EIC.Models.GSx.Export
 {
 	using System;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for IdentityPreserved.
 	/// </summary>
-	public class IdentityPreserved : Common.IBucketItem
+	public class IdentityPreserved : IBucketItem
 	{
 		#region Constructors
 

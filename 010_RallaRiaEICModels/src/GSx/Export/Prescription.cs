@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Globalization;
 using RallaRia.EIC.Models.GSx.Common;
+using StringValidation = RallaRia.Utilities.StringValidation;
 using RallaRia.EIC.Models.GSx.Enums;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;

@@ -7,7 +7,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 	using UMS  = RallaRia.UnitSystem;
 	using EG   = RallaRia.EIC.Models.GSx.Enums;
 	using G    = RallaRia.EIC.Models.GSx.Common.GSxUtilities;
-	using JDC  = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC  = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for SolutionRateDry.

@@ -3,7 +3,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 	using System;
 
 	using RS = RallaRia.RepresentationSystem;
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for TankMixComponent.

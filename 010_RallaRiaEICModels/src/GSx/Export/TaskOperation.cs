@@ -4,7 +4,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 
 	using RS = RallaRia.RepresentationSystem;
 	using EG = RallaRia.EIC.Models.GSx.Enums;
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for TaskOperation.

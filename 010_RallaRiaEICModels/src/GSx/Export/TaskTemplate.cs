@@ -2,12 +2,12 @@ namespace RallaRia.EIC.Models.GSx.Export
 {
 	using System;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for TaskTemplate.
 	/// </summary>
-	public class TaskTemplate : Common.IBucketItem
+	public class TaskTemplate : IBucketItem
 	{
 		#region Constructors
 

@@ -2,12 +2,12 @@ namespace RallaRia.EIC.Models.GSx.Export
 {
 	using System;
 
-	using JDC = RallaRia.EIC.Models.GSx.Common.StringValidation;
+	using JDC = RallaRia.Utilities.StringValidation;
 
 	/// <summary>
 	/// Summary description for UndefinedFlag.
 	/// </summary>
-	public class UndefinedFlag : Common.IBucketItem
+	public class UndefinedFlag : IBucketItem
 	{
 		#region Constructors
 

@@ -34,6 +34,24 @@ namespace RallaRia.EIC.Models.GSx.FileParser
             Tillage = 900,
             Application = 1000,
             Harvest = 1100,
+            // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+            Lat = Latitude,
+            Lon = Longitude,
+            latitude = Latitude,
+            longitude = Longitude,
+            elevation = Elevation,
+            distance = Distance,
+            heading = Heading,
+            GeneralPurpose10 = ElevationCm,
+            CleanMass = Flow,
+            Product = 1200,
+            ProductOrMoisture = 1201,
+            Singulation = 1202,
+            AppliedRate = 1203,
+            LiquidProduct = 1204,
+            DryProduct = 1205,
+            Depth = 1206,
+            Height = 1207
         };
 
 
@@ -44,7 +62,10 @@ namespace RallaRia.EIC.Models.GSx.FileParser
             Mapped = 2,
             Target = 3,
             Metered = 4,
-            TargetNoBinary = 9
+            TargetNoBinary = 9,
+            // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+            Control = 5,
+            TargetCapable = 6
         };
 
         #endregion enums

@@ -21,6 +21,13 @@ namespace RallaRia.EIC.Models.GSx.Import
         Task,
         Tillage,
         Type,
-        Other
+        Other,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Crop = 14,
+        Customer = 15,
+        ImplementType = 16,
+        Vehicle = 17,
+        Vendor = 18,
+        Unknown = -1
     }
 }

@@ -17,5 +17,11 @@ namespace RallaRia.EIC.Models.GSx.Import
         Other = 3,        
         Pest = 4,  
         Pesticide = 5,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        AdapterImplementType = 6,
+        AdapterMachineType = 7,
+        Product = 8,
+        ProductType = 9,
+        Tag = 10
     }
 }

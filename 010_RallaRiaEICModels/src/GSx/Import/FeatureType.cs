@@ -43,5 +43,10 @@ namespace RallaRia.EIC.Models.GSx.Import
         /// 60 is the catch-all point.
         /// </summary>
         OtherPoint = 60,        //  "Other point",
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Unknown = Unk,
+        None = 0,
+        NONE = None,
+        NoFeature = None
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
+using RallaRia.SpatialUtilities;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 

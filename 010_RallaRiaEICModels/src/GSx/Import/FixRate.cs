@@ -10,5 +10,7 @@ namespace RallaRia.EIC.Models.GSx.Import
         /// </summary>
         on = 0,
         off = 1,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        None = 2
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using RallaRia.EIC.Models.GSx.Import;
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.SpatialII.DefaultImplementation;
+using RallaRia.SpatialUtilities;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationReference;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
@@ -94,7 +96,7 @@ namespace RallaRia.EIC.Models.GSx.Import
                   _spatialLayer = new FlagSpatialLayer(SpatialShapeLayerType.Point);
                   break;
                case ShapeType.Line:
-                  _spatialLayer = new FlagSpatialLayer(SpatialShapeLayerType.Polyline);
+                  _spatialLayer = new FlagSpatialLayer(SpatialShapeLayerType.Line);
                   break;
                // Any other ShapeType value, FeatureType-like values cast in, throws here and
                // leaves _shapeType changed but the old layer in place.
@@ -214,7 +216,7 @@ namespace RallaRia.EIC.Models.GSx.Import
             UnitOfMeasure unitDegree = UnitSystemManager.Instance.UnitOfMeasures["arcdeg"];
             switch (shapeType)
             {
-               case SpatialShapeLayerType.Polyline:
+               case SpatialShapeLayerType.Line:
                case SpatialShapeLayerType.Polygon:
                   // Polylines and polygons share the line layer type; the two are told apart only
                   // by the flag's ShapeType.
@@ -339,7 +341,7 @@ namespace RallaRia.EIC.Models.GSx.Import
 
          public SpatialShapeLayerType ShapeLayerType
          {
-            get { return _shapeLayer.ShapeLayerType; }
+            get { return ((ISpatialShapeLayer)_shapeLayer).ShapeLayerType; }
          }
 
          public bool MoveToNextShape()
@@ -368,7 +370,7 @@ namespace RallaRia.EIC.Models.GSx.Import
 
          public SpatialLayerType SpatialLayerType
          {
-            get { return _shapeLayer.SpatialLayerType; }
+            get { return ((ISpatialShapeLayer)_shapeLayer).SpatialLayerType; }
          }
 
          public ISpatialExtent Extent

@@ -6,7 +6,7 @@ using RallaRia.UnitSystem;
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.Models.GSx.Enums;
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.Models.GSx.Import
 {

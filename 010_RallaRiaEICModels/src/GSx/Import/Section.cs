@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 

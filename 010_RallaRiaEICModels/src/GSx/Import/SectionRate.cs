@@ -2,7 +2,7 @@ using System;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 using RallaRia.EIC.Models.GSx.Enums;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.SpatialTools.Dynamics;
 

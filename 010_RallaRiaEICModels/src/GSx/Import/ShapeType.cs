@@ -12,5 +12,8 @@ namespace RallaRia.EIC.Models.GSx.Import
         Exclude= 1,     // Polygon Exclude
         Line = 2,       // Polyline
         Point = 3,      // Point
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        POINT = Point,
+        Unknown = -1
     }
 }

@@ -15,5 +15,12 @@ namespace RallaRia.EIC.Models.GSx.Import
         Muddy,
         Frozen,
         Undefined,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        DRY = Dry,
+        WET = Wet,
+        CLODDY = Cloddy,
+        MUDDY = Muddy,
+        FROZEN = Frozen,
+        NOT_MONITORED = Unknown
     }
 }

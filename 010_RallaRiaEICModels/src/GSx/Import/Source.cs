@@ -17,5 +17,7 @@ namespace RallaRia.EIC.Models.GSx.Import
         /// </summary>
         Field = 0,
         JDmap,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Vehicle = 2
     }
 }

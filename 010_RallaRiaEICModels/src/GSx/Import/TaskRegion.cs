@@ -4,7 +4,7 @@ using System.Globalization;
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.Models.GSx.Enums;
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
@@ -946,7 +946,7 @@ namespace RallaRia.EIC.Models.GSx.Import
             #region ISpatialLayer Members
 
             #region properties
-            public RallaRia.EIC.SpatialTools.Interfaces.SpatialLayerType SpatialLayerType
+            public RallaRia.GISGeneral.Interfaces.SpatialLayerType SpatialLayerType
             {
                 get
                 {

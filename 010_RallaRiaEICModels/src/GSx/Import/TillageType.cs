@@ -15,5 +15,7 @@ namespace RallaRia.EIC.Models.GSx.Import
         Conventional,
         Undefined,
         Unknown = 0,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        NOT_MONITORED = Unknown
     }
 }

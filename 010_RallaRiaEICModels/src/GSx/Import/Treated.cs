@@ -11,5 +11,7 @@ namespace RallaRia.EIC.Models.GSx.Import
         Y = 0,
         N = 1,
         U = 2,
+        // Names used by the GSx readers and writers of 011 (several are other names of the members above).
+        Planted = 3
     }
 }

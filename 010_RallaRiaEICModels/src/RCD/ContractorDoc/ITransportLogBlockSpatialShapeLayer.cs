@@ -1,5 +1,5 @@
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 

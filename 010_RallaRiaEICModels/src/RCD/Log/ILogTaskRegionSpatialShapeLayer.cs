@@ -1,8 +1,7 @@
 using System;
 using RallaRia.EIC.SpatialTools;
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
-using RallaRia.EIC.SpatialTools.Storages;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 

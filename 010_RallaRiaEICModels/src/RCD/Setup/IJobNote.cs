@@ -1,7 +1,6 @@
 using System;
 
 using RallaRia.EIC.Models.RCD.Enums;
-using RallaRia.EIC.Models.RCD.Utility;
 
 namespace RallaRia.EIC.Models.RCD.Setup
 {

@@ -2,7 +2,7 @@ using System;
 
 using RallaRia.RepresentationSystem;
 
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using RallaRia.EIC.Models.RCD.Enums;
 
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 
 namespace RallaRia.EIC.Models.RCD.Spatial

@@ -2,10 +2,9 @@ using System;
 
 using RallaRia.RepresentationSystem;
 
-using RallaRia.EIC.Models.RCD.Interfaces;
 using RallaRia.EIC.Models.RCD.Enums;
 
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -1,5 +1,5 @@
 using System;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -1,6 +1,6 @@
 using System;
 
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 using RallaRia.RepresentationSystem;
 

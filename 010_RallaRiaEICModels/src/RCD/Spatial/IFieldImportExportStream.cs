@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using RallaRia.EIC.Models.RCD;
-using RallaRia.EIC.Constants;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

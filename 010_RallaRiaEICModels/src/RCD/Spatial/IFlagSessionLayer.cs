@@ -4,7 +4,7 @@ using RallaRia.EIC.Models.RCD.Setup;
 
 using RallaRia.EIC.Models.RCD.Enums;
 
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -1,4 +1,3 @@
-using RallaRia.EIC.Constants;
 
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -1,4 +1,4 @@
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

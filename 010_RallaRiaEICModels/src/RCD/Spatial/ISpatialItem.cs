@@ -6,8 +6,7 @@ using RallaRia.EIC.Models.RCD.Setup;
 
 using RallaRia.RepresentationSystem;
 
-using MBR = RallaRia.EIC.SpatialTools.Structures.MBR;
-using ISpatialLayer = RallaRia.EIC.SpatialTools.Interfaces.ISpatialLayer;
+using ISpatialLayer = RallaRia.GISGeneral.Interfaces.ISpatialLayer;
 using System.Diagnostics.CodeAnalysis;
 
 namespace RallaRia.EIC.Models.RCD.Spatial

@@ -1,9 +1,8 @@
 using System;
 
 using RallaRia.RepresentationSystem;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-using MBR = RallaRia.EIC.SpatialTools.Structures.MBR;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

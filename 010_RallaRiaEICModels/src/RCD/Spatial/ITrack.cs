@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
-using MBR = RallaRia.EIC.SpatialTools.Structures.MBR;
 
 namespace RallaRia.EIC.Models.RCD.Spatial
 {

@@ -1,8 +1,8 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
 	/// <summary>
 	/// Contains information describing a contract with an organization 
@@ -144,7 +144,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
             if(value == null)
               throw new System.ArgumentNullException(Models.ContractNumber);
             else
-              _contractNumber = schema.StringValidation.MakeValidLegacyString(value);
+              _contractNumber = RallaRia.Utilities.StringValidation.MakeValidLegacyString(value);
 			  // Contract numbers are capped at 255 characters after normalisation.
 			  if (_contractNumber.Length > 255)
 				  _contractNumber = _contractNumber.Substring(0, 255);

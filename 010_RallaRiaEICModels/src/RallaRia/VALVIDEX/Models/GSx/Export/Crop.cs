@@ -2,9 +2,9 @@ using System;
 using RepresentationHelper = RallaRia.RepresentationReference;
 using RepresentationSystem = RallaRia.RepresentationSystem;
 
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
     /// <summary>
     /// Represents a kind of crop.

@@ -1,9 +1,9 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
 using RepresentationSystem = RallaRia.RepresentationSystem;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
     /// <summary>
     /// Represents a crop variety.  Parent should be a Crop instance.
@@ -82,7 +82,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
               if (value == null)
                   throw new System.ArgumentNullException(Models.Brand);
               else
-                  _brand = schema.StringValidation.MakeValidLegacyString(value);
+                  _brand = RallaRia.Utilities.StringValidation.MakeValidLegacyString(value);
                   // The brand is cut to 30 characters after normalisation, so a longer brand is
                   // silently truncated.
                   if (_brand.Length > 30)
@@ -106,7 +106,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
             if (value == null)
               throw new System.ArgumentNullException(Models.SeedSize);
             else
-              _seedSize = schema.StringValidation.MakeValidLegacyString(value);
+              _seedSize = RallaRia.Utilities.StringValidation.MakeValidLegacyString(value);
               // The seed size is cut to 30 characters after legacy-string normalisation.
               if (_seedSize.Length > 30)
                   _seedSize = _seedSize.Substring(0, 30);

@@ -1,8 +1,8 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
     /// <summary>
     /// Holds information describing fertilizers used as input in the GPS
@@ -65,7 +65,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
                 if (value == null)
                     throw new System.ArgumentNullException("EPARegistrationNumber");
                 else
-                    _EPARegNumber = schema.StringValidation.MakeValidLegacyString(value);
+                    _EPARegNumber = RallaRia.Utilities.StringValidation.MakeValidLegacyString(value);
                 // The 30-character cap applies after normalisation, whatever the input length.
                 if (_EPARegNumber.Length > 30)
                     _EPARegNumber = _EPARegNumber.Substring(0, 30);

@@ -1,9 +1,9 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
 using RepresentationHelper = RallaRia.RepresentationReference;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>
   /// Collection of task objects performed on a field during a given season

@@ -1,8 +1,8 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
   # region XmlComment
   /// <summary>
@@ -63,7 +63,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
           if(value == null)
             throw new System.ArgumentNullException(Models.Name);
           else
-            _name = schema.StringValidation.MakeValidLegacyName(value);
+            _name = RallaRia.Utilities.StringValidation.MakeValidLegacyName(value);
         }
     }
     /// <summary>

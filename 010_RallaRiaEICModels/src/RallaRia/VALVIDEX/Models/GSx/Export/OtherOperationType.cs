@@ -1,8 +1,8 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>
   /// Contains information about the types or categories of other operations.

@@ -1,8 +1,8 @@
 using System;
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
       /// <summary>
       /// Holds information describing pesticides used as input in the GPS
@@ -83,7 +83,7 @@ namespace RallaRia.VALVIDEX.Models.GSx.Export
               if(value == null)
                 throw new System.ArgumentNullException("EPARegistrationNumber");
               else
-                _EPARegNumber = schema.StringValidation.MakeValidLegacyString(value);
+                _EPARegNumber = RallaRia.Utilities.StringValidation.MakeValidLegacyString(value);
                 // EPA numbers are capped at 30 characters after normalisation; this check runs for
                 // every non-null value.
                 if (_EPARegNumber.Length > 30)

@@ -1,8 +1,8 @@
 using System;
 
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
     /// <summary>
     /// A single product that can be applied as an input. 

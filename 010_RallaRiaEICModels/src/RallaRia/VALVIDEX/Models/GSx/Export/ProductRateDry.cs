@@ -4,10 +4,10 @@ using System.Globalization;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-using RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Enums;
+using RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Enums;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
     /// <summary> 
     /// This class is designed to handle input of Dry Product Rates into GSx Models by converting them into a Variable Number

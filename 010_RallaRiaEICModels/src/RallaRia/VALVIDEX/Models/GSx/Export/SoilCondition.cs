@@ -1,11 +1,11 @@
 using System;
 
 #region GSx Namespaces
-using schema = RallaRia.VALVIDEX.Models.GSx.Common;
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using schema = RallaRia.EIC.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
 #endregion
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>
   /// The soil condition at the time of an operation. 

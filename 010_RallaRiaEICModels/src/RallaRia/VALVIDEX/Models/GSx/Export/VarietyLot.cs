@@ -1,8 +1,9 @@
 using System;
 
-using RallaRia.VALVIDEX.Models.GSx.Common;
+using RallaRia.EIC.Models.GSx.Common;
+using StringValidation = RallaRia.Utilities.StringValidation;
 
-namespace RallaRia.VALVIDEX.Models.GSx.Export
+namespace RallaRia.EIC.Models.GSx.Export
 {
   /// <summary>
   /// Represents a crop variety lot.

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Collections;
 
-namespace RallaRia.VALVIDEX.Models.GSx.FileParser
+namespace RallaRia.EIC.Models.GSx.FileParser
 {
 	/// <summary>
 	/// <P>The Rate keyword encapsulates one calibration rate.</P> 

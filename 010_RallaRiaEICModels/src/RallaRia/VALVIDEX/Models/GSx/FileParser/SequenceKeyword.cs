@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace RallaRia.VALVIDEX.Models.GSx.FileParser
+namespace RallaRia.EIC.Models.GSx.FileParser
 {
 	/// <summary>
 	/// SequenceKeyword encapsulates a variable-number sequence.
