@@ -7,6 +7,9 @@ namespace RallaRia.EIC.SaveToCard
     {
         None,
         Combine,
-        FieldDocumentation
+        FieldDocumentation,
+        // Kinds of crop record the card writer is given.
+        Crop,
+        Variety
     }
 }

@@ -6,6 +6,9 @@ namespace RallaRia.EIC.SaveToCard
     public enum CropTracer
     {
         Disabled,
-        Enabled
+        Enabled,
+        // Tracer modes the card writer is given; None is the same value as Disabled.
+        None = Disabled,
+        SpatialAdvanced = 2
     }
 }

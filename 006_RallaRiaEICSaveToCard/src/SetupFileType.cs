@@ -32,6 +32,18 @@ namespace RallaRia.EIC.SaveToCard
         SoilMoisture = 24,
         TillagePractice = 26,
         BackAnnotation = 27,
-        Module = 28
+        Module = 28,
+        // Sections selected by the card writer's callers (the GSS writers); Description ends the
+        // current section.
+        Description = 100,
+        ClientsDescription, ClientSetup, FarmDescription, FarmSetup,
+        FieldPlan, CropDescription, CropGrowthStage, StageDescription, ProductSetup,
+        FertilizerDescription, FertilizerProductsSetup, PesticideDescription, PesticideProductsSetup,
+        TankProductsSetup, UndefinedFlag, ContractorDesc, ContractDescription, ContractsSetup,
+        VariantApp, IPVerify, IdentityPreservedSetup, OperatorDescription, OperatorSetup,
+        MachineDescription, ImplementDescription, TillageDescription, TillagePracticeDescription,
+        TillagePracticeSetup, OtherDescription, OtherOperationSetup, CarrierDescription,
+        DestinationDescription, ModuleDescription, SoilDescription, SoilCondition, TaskDescription,
+        TaskSetup, TaskTemplate, Prescription
     }
 }

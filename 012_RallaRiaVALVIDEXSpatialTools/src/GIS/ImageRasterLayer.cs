@@ -83,6 +83,30 @@ namespace RallaRia.EIC.SpatialTools.GIS
 		}
 
 		/// <summary>
+		/// The colour of a cell of the locked bitmap (row 0 is the top row).
+		/// </summary>
+		public unsafe Color GetColor (int cellColumn, int cellRow)
+		{
+			PixelData* pixel = GetPixel (cellColumn, cellRow);
+			return Color.FromArgb (pixel->Red, pixel->Green, pixel->Blue);
+		}
+
+		/// <summary>
+		/// The display colour index of a cell of the locked bitmap, from the retriever given to the
+		/// constructor.
+		/// </summary>
+		public unsafe byte GetRcdColorIndex (int cellColumn, int cellRow)
+		{
+			PixelData* pixel = GetPixel (cellColumn, cellRow);
+			return _rcdColorIndexRetriever (pixel->Red, pixel->Green, pixel->Blue);
+		}
+
+		private unsafe PixelData* GetPixel (int cellColumn, int cellRow)
+		{
+			return (PixelData*)(pBaseInput + cellRow * widthInput + cellColumn * sizeof(PixelData));
+		}
+
+		/// <summary>
 		/// Given a height and with it returns a new size to fit into 1MB
 		/// </summary>
 		/// <param name="currentHeight">shape height</param>
