@@ -89,7 +89,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
 
         #region Model Utilities
 
-        internal static VariableRepresentationColumn CreateVariableCol(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
+        internal static VariableRepresentationColumn CreateVariableCol(DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
         {
             if (col == null)
             {
@@ -101,7 +101,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return variableCol;
         }
 
-        internal static VariableNumber CreateVariableNum(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType val)
+        internal static VariableNumber CreateVariableNum(DataModels.RCD.Displays.Common.VariableRepresentationValueType val)
         {
             if (val == null)
             {
@@ -139,14 +139,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return variableNum;
         }
 
-        internal static ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType CreateVariableVal(VariableNumber num)
+        internal static DataModels.RCD.Displays.Common.VariableRepresentationValueType CreateVariableVal(VariableNumber num)
         {
             if (num == null)
             {
                 return null;
             }
 
-            ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType variableVal = new ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType();
+            DataModels.RCD.Displays.Common.VariableRepresentationValueType variableVal = new DataModels.RCD.Displays.Common.VariableRepresentationValueType();
             variableVal.value = num.SourceValue;
             variableVal.sourceUOM = num.SourceUnitOfMeasure.DomainID;
             variableVal.variableRepresentation = num.Representation.DomainID;
@@ -154,7 +154,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return variableVal;
         }
 
-        internal static DefinedTypeColumn CreateDefinedTypeCol(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
+        internal static DefinedTypeColumn CreateDefinedTypeCol(DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
         {
             if (col == null)
             {
@@ -166,7 +166,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return definedTypeCol;
         }
 
-        internal static DefinedTypeValue CreateDefinedTypeVal(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue val)
+        internal static DefinedTypeValue CreateDefinedTypeVal(DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue val)
         {
             if (val == null)
             {
@@ -183,7 +183,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return definedTypeVal;
         }
 
-        internal static DefinedTypeValue CreateDefinedTypeVal(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue1 val)
+        internal static DefinedTypeValue CreateDefinedTypeVal(DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue1 val)
         {
             if (val == null)
             {
@@ -198,14 +198,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return definedTypeVal;
         }
 
-        internal static ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue CreateDefinedTypeVal(DefinedTypeValue typeVal)
+        internal static DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue CreateDefinedTypeVal(DefinedTypeValue typeVal)
         {
             if (typeVal == null)
             {
                 return null;
             }
 
-            ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue definedTypeVal = new ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue();
+            DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue definedTypeVal = new DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue();
             definedTypeVal.value = typeVal.EnumerationMember.DomainID;
             definedTypeVal.definedTypeRepresentation = typeVal.Representation.DomainID;
 
@@ -226,7 +226,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
         /// The ref overload replaces the target: null input clears it, and any other input gets a
         /// fresh object before copying.
         /// </summary>
-        internal static void SetType(ref ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType type, VariableNumber num)
+        internal static void SetType(ref DataModels.RCD.Displays.Common.VariableRepresentationValueType type, VariableNumber num)
         {
             if (num == null)
             {
@@ -234,11 +234,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
                 return;
             }
 
-            type = new ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType();
+            type = new DataModels.RCD.Displays.Common.VariableRepresentationValueType();
             SetType(type, num);
         }
 
-        internal static void SetType(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType type, VariableNumber num)
+        internal static void SetType(DataModels.RCD.Displays.Common.VariableRepresentationValueType type, VariableNumber num)
         {
             // When num is a null number, the fields are left as they were. A fresh object from the
             // ref overload therefore keeps its defaults.
@@ -250,7 +250,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             }
         }
 
-        internal static void SetType(ref ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue type, DefinedTypeValue val)
+        internal static void SetType(ref DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue type, DefinedTypeValue val)
         {
             if (val == null)
             {
@@ -258,11 +258,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
                 return;
             }
 
-            type = new ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue();
+            type = new DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue();
             SetType(type, val);
         }
 
-        internal static void SetType(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue type, DefinedTypeValue val)
+        internal static void SetType(DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue type, DefinedTypeValue val)
         {
             // When val is a null value, the target keeps its existing fields.
             if (!(val.IsNull))
@@ -272,7 +272,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             }
         }
 
-        internal static void SetType(ref ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn type, DefinedTypeColumn col)
+        internal static void SetType(ref DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn type, DefinedTypeColumn col)
         {
             if (col == null)
             {
@@ -280,17 +280,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
                 return;
             }
 
-            type = new ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn();
+            type = new DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn();
             SetType(type, col);
         }
 
-        internal static void SetType(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn type, DefinedTypeColumn col)
+        internal static void SetType(DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn type, DefinedTypeColumn col)
         {
             type.columnID = col.ColumnId;
             type.definedTypeRepresentation = col.DefinedRepresentation.DomainID;
         }
 
-        internal static void SetType(ref ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn type, VariableRepresentationColumn col)
+        internal static void SetType(ref DataModels.RCD.Displays.Common.VariableRepresentationColumn type, VariableRepresentationColumn col)
         {
             if (col == null)
             {
@@ -298,11 +298,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
                 return;
             }
 
-            type = new ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn();
+            type = new DataModels.RCD.Displays.Common.VariableRepresentationColumn();
             SetType(type, col);
         }
 
-        internal static void SetType(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn type, VariableRepresentationColumn col)
+        internal static void SetType(DataModels.RCD.Displays.Common.VariableRepresentationColumn type, VariableRepresentationColumn col)
         {
             type.columnID = col.ColumnId;
             type.sourceUOM = col.SourceUnitOfMeasure.DomainID;
@@ -320,7 +320,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return GetVr(col.RepresentationDomainId);
         }
 
-        internal static VariableRepresentation GetVr(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
+        internal static VariableRepresentation GetVr(DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
         {
             if ((col == null) || (col.variableRepresentation == null))
             {
@@ -350,7 +350,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return GetDr(col.RepresentationDomainId);
         }
 
-        internal static DefinedRepresentation GetDr(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
+        internal static DefinedRepresentation GetDr(DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
         {
             if ((col == null) || (col.definedTypeRepresentation == null))
             {
@@ -637,7 +637,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             return errors.Count == 0;
         }
 
-        internal static void ChangeDomainId(int expectedDomainTag, ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType type)
+        internal static void ChangeDomainId(int expectedDomainTag, DataModels.RCD.Displays.Common.VariableRepresentationValueType type)
         {
             // Only the representation ID is rewritten. The value and unit stay as they are.
             // Nothing changes if the tag is unknown or type is null.
@@ -982,7 +982,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             }
         }
 
-        internal static void ClearNamespace(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue val)
+        internal static void ClearNamespace(DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue val)
         {
             if (val == null) return;
 
@@ -990,14 +990,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             ClearNamespace(ref val.value);
         }
 
-        internal static void ClearNamespace(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
+        internal static void ClearNamespace(DataModels.RCD.Displays.Common.DefinedTypeRepresentationColumn col)
         {
             if (col == null) return;
 
             ClearNamespace(ref col.definedTypeRepresentation);
         }
 
-        internal static void ClearNamespace(ModelsImpl.DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue1 val)
+        internal static void ClearNamespace(DataModels.RCD.Displays.Common.DefinedTypeRepresentationValue1 val)
         {
             if (val == null) return;
 
@@ -1005,14 +1005,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             ClearNamespace(ref val.value);
         }
 
-        internal static void ClearNamespace(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationValueType val)
+        internal static void ClearNamespace(DataModels.RCD.Displays.Common.VariableRepresentationValueType val)
         {
             if (val == null) return;
 
             ClearNamespace(ref val.variableRepresentation);
         }
 
-        internal static void ClearNamespace(ModelsImpl.DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
+        internal static void ClearNamespace(DataModels.RCD.Displays.Common.VariableRepresentationColumn col)
         {
             if (col == null) return;
 
@@ -1172,6 +1172,21 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
         #endregion
 
         #region File utility methods
+        /// <summary>
+        /// Copies the fields that <typeparamref name="T"/> and its base classes declare from one
+        /// instance to another (the base part of the older entity classes' Set methods).
+        /// </summary>
+        internal static void CopyFields<T>(T toSet, T toCopy) where T : class
+        {
+            for (Type type = typeof(T); type != null && type != typeof(object); type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    field.SetValue(toSet, field.GetValue(toCopy));
+                }
+            }
+        }
+
         internal static String MakeValidFileName(string fileName)
         {
             String newFileName = fileName;

@@ -8,11 +8,9 @@ using System.Security.Cryptography;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using RallaRia.EIC.Models;
-using RallaRia.EIC.ModelsImpl.Properties;
 using RallaRia.Core;
 using RallaRia.Core.Util;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
-using RallaRia.EIC.ModelsImpl.RCD;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels
 {

@@ -1,4 +1,3 @@
-using RallaRia.EIC.Injection;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
@@ -11,14 +10,19 @@ using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.RepresentationSystem;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.UnitSystem;
 using RallaRia.EIC.SaveToCard;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.ExportImport.Common;
-using RCD = RallaRia.EIC.Models.RCD;
+using ChemicalType = RallaRia.EIC.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.EIC.Models.RCD.Enums.FertilizerType;
+using OperationType = RallaRia.EIC.Models.RCD.Enums.OperationType;
+using VariableRepresentationColumn = RallaRia.RepresentationSystem.VariableRepresentationColumn;
 
 namespace RallaRia.EIC.ModelsImpl.Factories
 {
+    // Declared inside the namespace so that it is found before the namespace RallaRia.EIC.ModelsImpl.RCD.
+    using RCD = RallaRia.EIC.Models.RCD;
+
     /// <summary>
     /// Contract for building every data object a display card holds: streams, card models, setup
     /// records, map layers and the built-in default catalog entries. Callers should depend on this

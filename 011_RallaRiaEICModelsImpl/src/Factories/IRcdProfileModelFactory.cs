@@ -7,6 +7,10 @@ using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
+using ChemicalType = RallaRia.EIC.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.EIC.Models.RCD.Enums.FertilizerType;
+using OperationType = RallaRia.EIC.Models.RCD.Enums.OperationType;
+using VariableRepresentationColumn = RallaRia.RepresentationSystem.VariableRepresentationColumn;
 
 namespace RallaRia.EIC.ModelsImpl.Factories
 {
@@ -410,13 +414,13 @@ namespace RallaRia.EIC.ModelsImpl.Factories
 
         IBenchmarkElevation CreateBenchmarkElevation(string name,
             DateTime recordedDate,
-            SpatialTools.Common.IPoint controlPoint,
+            RallaRia.Spatial.IPoint controlPoint,
             VariableNumber elevation);
 
         IBenchmarkElevation CreateBenchmarkElevation(Guid id,
             string name,
             DateTime recordedDate,
-            SpatialTools.Common.IPoint controlPoint,
+            RallaRia.Spatial.IPoint controlPoint,
             VariableNumber elevation);
 
         /// <summary>
@@ -456,7 +460,7 @@ namespace RallaRia.EIC.ModelsImpl.Factories
             VariableNumber interiorOffset);
 
         ICircleTrack CreateCircleTrack(string name,
-            SpatialTools.Common.IPoint centerPoint,
+            RallaRia.Spatial.IPoint centerPoint,
             DefinedTypeValue saveMethod,
             VariableNumber radiusOffset,
             VariableNumber radialHeading,
@@ -464,7 +468,7 @@ namespace RallaRia.EIC.ModelsImpl.Factories
 
         ICircleTrack CreateCircleTrack(Guid id,
             string name,
-            SpatialTools.Common.IPoint centerPoint,
+            RallaRia.Spatial.IPoint centerPoint,
             DefinedTypeValue saveMethod,
             VariableNumber radiusOffset,
             VariableNumber radialHeading,

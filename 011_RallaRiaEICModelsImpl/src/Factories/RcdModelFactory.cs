@@ -11,9 +11,13 @@ using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.EIC.ModelsImpl.ModelCreators;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
+using ChemicalType = RallaRia.EIC.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.EIC.Models.RCD.Enums.FertilizerType;
+using OperationType = RallaRia.EIC.Models.RCD.Enums.OperationType;
+using VariableRepresentationColumn = RallaRia.RepresentationSystem.VariableRepresentationColumn;
 
 namespace RallaRia.EIC.ModelsImpl.Factories
 {

@@ -1,5 +1,4 @@
 using System;
-using RallaRia.EIC.Models.Factories;
 
 namespace RallaRia.EIC.ModelsImpl.Factories
 {

@@ -1,17 +1,17 @@
-namespace RallaRia.EIC.ModelsImpl.GSx
+namespace RallaRia.EIC.ModelsImpl.DataModels
 {
     using System;
     using System.ComponentModel;
     using System.Collections.Specialized;
     using System.Globalization;
-    using RallaRia.EIC.Tools.Util.Delegates;
     using RallaRia.EIC.Models;
     using RallaRia.EIC.Models.GSx;
     using RallaRia.EIC.Models.GSx.Enums;
     using RallaRia.EIC.Models.GSx.Common;
     using RallaRia.EIC.Models.GSx.Export;
     using RallaRia.EIC.Models.GSx.Import;
-    using RallaRia.EIC.ModelsImpl.GSx.Export;
+    using RallaRia.EIC.ModelsImpl.Licensing;
+    using RallaRia.EIC.ModelsImpl.DataModels.GSD4;
     using System.Xml.Serialization;
     using System.IO;
     using RallaRia.EIC.Models.GSx.FileParser;
@@ -40,7 +40,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx
         protected GSxStream(TargetStreamType type, Guid hostID, string cardPath, string filePath, bool canImport, bool canExport,
             Guid providerID, string providerName, Version providerVersion,
             FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
-            : base(hostID, cardPath, filePath, GetName(filePath), canImport, canExport, false, false, importCreator, exportCreator, features)
+            : base(hostID, cardPath, filePath, GetName(filePath), canImport, canExport, false, false, importCreator, exportCreator, features, null)
         {
             this.type = type;
             this.providerId = providerID;
@@ -99,7 +99,8 @@ namespace RallaRia.EIC.ModelsImpl.GSx
             set
             {
                 // Null is refused because SetParameters reads properties.Count.
-                ModelUtil.CheckNull(value, "ProviderProperties");
+                if (value == null)
+                    throw new ArgumentNullException("ProviderProperties");
                 providerProperties = value;
                 // Changing the properties rebuilds Parameters from scratch, so values edited on
                 // the old Parameters object are lost.
@@ -161,7 +162,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx
                     if (!string.IsNullOrEmpty(_clientName) && !string.IsNullOrEmpty(_farmName) &&
                         !string.IsNullOrEmpty(_fieldName))
                     {
-                        return GetCFFTName(_clientName, _farmName, _fieldName, string.Empty);
+                        return GetCfftName(_clientName, _farmName, _fieldName, string.Empty);
                     }
                 }
                 return base.Alias;
@@ -183,6 +184,27 @@ namespace RallaRia.EIC.ModelsImpl.GSx
         /// <summary>
         /// GS1 Export streams do not require an import option
         /// </summary>
+        /// <summary>
+        /// A GSx stream exports (to any display) exactly when it can export at all.
+        /// </summary>
+        public override bool SupportsExport(DisplayInfo displayInfo, out string reasonNotSupported)
+        {
+            reasonNotSupported = CanExport ? string.Empty : String.Format(Strings.TargetStreamOperationNotSupportedErrorFmt, "export");
+            return CanExport;
+        }
+
+        /// <summary>
+        /// Whether the card keeps each client in its own folder: the CardFormat parameter that the
+        /// writers read.
+        /// </summary>
+        [XmlIgnore]
+        [Browsable(false)]
+        public bool IsMultiClient
+        {
+            get { return String.Compare("MultiClient", Convert.ToString(parameters["CardFormat"].Value, CultureInfo.InvariantCulture), true, CultureInfo.InvariantCulture) == 0; }
+            set { parameters["CardFormat"].Value = value ? "MultiClient" : "SingleClient"; }
+        }
+
         protected override bool InternalImportNeeded
         {
             get { return false; }
@@ -199,10 +221,10 @@ namespace RallaRia.EIC.ModelsImpl.GSx
         /// <summary>
         /// This stream type cannot be exported back to GS1
         /// </summary>
-        protected override void DoExport(BackwardCompatibilityInfo info, bool merge, bool validate)
+        protected override void DoExport(DisplayInfo display, bool merge, bool validate, Guid hostId)
         {
             // Throws on every call, so no GSx stream supports backward export.
-            throw new NotSupportedException(String.Format(ModelsImpl.TargetStreamOperationNotSupportedErrorFmt, "backward export"));
+            throw new NotSupportedException(String.Format(Strings.TargetStreamOperationNotSupportedErrorFmt, "backward export"));
         }
 
         /// <summary>
@@ -260,6 +282,21 @@ namespace RallaRia.EIC.ModelsImpl.GSx
             }
             // Runs last so CardPath always overrides any CardPath provider property.
             SetInternalParameters();
+        }
+
+        /// <summary>
+        /// Adds a parameter with its default value, or sets the value of the one of that name.
+        /// </summary>
+        protected void AddParameter(string name, string value)
+        {
+            Parameter param = parameters[name];
+            if (param == null)
+            {
+                param = new Parameter(name);
+                param.DisplayName = name;
+                parameters.Add(param);
+            }
+            param.Value = value;
         }
 
         private void SetInternalParameters()
@@ -362,7 +399,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx
 
                     // The fourth ID and the last name are always 0 and empty here.
                     CFFTEntity cfftEntity = new CFFTEntity(clientID, farmID, fieldID, 0, clientName, farmName, fieldName, string.Empty);
-                    this.SetCCFTName(cfftEntity);
+                    this.SetCfftName(cfftEntity);
                 }
                 finally
                 {
@@ -385,7 +422,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx
         /// Initialize field members from the CFFT entity.
         /// </summary>
         /// <param name="cfftEntity">Client, farm and field information</param>
-        protected void SetCCFTName(CFFTEntity cfftEntity)
+        protected void SetCfftName(CFFTEntity cfftEntity)
         {
             // Empty names become "Client ", "Farm " or "Field " plus the ID, so after this call
             // none of the three fields is empty. For example, client ID 7 with no name gives

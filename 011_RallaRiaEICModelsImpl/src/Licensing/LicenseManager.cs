@@ -1,5 +1,4 @@
 using System;
-using RallaRia.EIC.Models.Common;
 
 namespace RallaRia.EIC.ModelsImpl.Licensing
 {

@@ -4,7 +4,7 @@ using RallaRia.EIC.Models.RCD.Setup;
 using System;
 
 using RallaRia.EIC.Models;
-using RallaRia.EIC.Models.Entry;
+using OperationType = RallaRia.EIC.Models.RCD.Enums.OperationType;
 
 namespace RallaRia.EIC.ModelsImpl.ModelCreators
 {

@@ -9,9 +9,13 @@ using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.Models.RCD.ContractorDoc;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.RepresentationSystem;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using System.Drawing;
 using RallaRia.UnitSystem;
+using ChemicalType = RallaRia.EIC.Models.RCD.Enums.ChemicalType;
+using FertilizerType = RallaRia.EIC.Models.RCD.Enums.FertilizerType;
+using OperationType = RallaRia.EIC.Models.RCD.Enums.OperationType;
+using VariableRepresentationColumn = RallaRia.RepresentationSystem.VariableRepresentationColumn;
  
 namespace RallaRia.EIC.ModelsImpl.ModelCreators
 {

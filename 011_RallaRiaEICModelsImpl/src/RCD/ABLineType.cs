@@ -6,11 +6,12 @@ using System.Collections.Generic;
 
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 
 using RallaRia.RepresentationSystem;
+using RallaRia.EIC.ModelsImpl.Licensing;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   [Serializable]
   [XmlType(Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base")]
@@ -44,13 +45,44 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
     [XmlElement] public VariableRepresentationValueType vrABLineNorthShiftComponent;
 
+    [XmlElement("TramLineAttributes")] public TramLineAttributeType _TramLineAttributes;
+
+    [XmlElement("SpatialProjection")] public ABLineTypeSpatialProjection _SpatialProjection;
+
+    private ITramLineAttribute _tramLineAttributes;
+
     #endregion
 
     public ABLineType()
     {}
 
-    public ABLineType(Guid hostID) : base(hostID)
+    public ABLineType(Guid id, Guid hostID, LicensedFeatures licensedFeatures) : base(id, hostID, licensedFeatures)
     {}
+
+    [XmlIgnore]
+    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    public ITramLineAttribute TramLineAttribute
+    {
+      get { return _tramLineAttributes; }
+      set
+      {
+        ModelUtil.VerifyNotNull(value, "TramLineAttribute");
+        _tramLineAttributes = value;
+        SignalChange();
+      }
+    }
+
+    [XmlIgnore]
+    [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
+    public IABLineSpatialProjection SpatialProjection
+    {
+      get { return _SpatialProjection; }
+      set
+      {
+        _SpatialProjection = (value == null) ? null : ABLineTypeSpatialProjection.Create(value);
+        SignalChange();
+      }
+    }
 
     [XmlIgnore]
     [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
@@ -61,7 +93,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "APoint");
+        ModelUtil.VerifyNotNull(value, "APoint");
         this._APoint = ABLineTypeAPoint.Create(value);
         SignalChange();
       }
@@ -76,7 +108,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "BPoint");
+        ModelUtil.VerifyNotNull(value, "BPoint");
         this._BPoint = ABLineTypeBPoint.Create(value);
         SignalChange();
       }
@@ -86,13 +118,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public DefinedTypeValue SaveMethod
     {
       get {
-        return ModelUtil.GetDefinedTypeValue(this.dtABLineSaveMethod);
+        return ModelUtil.CreateDefinedTypeVal(this.dtABLineSaveMethod);
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "SaveMethod");
-        ModelUtil.CheckRepTagValidity(value, _saveMethodRepTag, "SaveMethod");
-        ModelUtil.SetDefinedTypeValue(ref this.dtABLineSaveMethod, value);
+        ModelUtil.VerifyNotNull(value, "SaveMethod");
+        ModelUtil.VerifyRepresentation(value, _saveMethodRepTag, "SaveMethod");
+        ModelUtil.SetType(ref this.dtABLineSaveMethod, value);
         SignalChange();
       }
     }
@@ -102,13 +134,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public VariableNumber Heading
     {
       get {
-        return ModelUtil.GetVariableNumber(this.vrABLineHeading);
+        return ModelUtil.CreateVariableNum(this.vrABLineHeading);
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "Heading");
-        ModelUtil.CheckRepTagValidity(value, _headingRepTag, "Heading");
-        ModelUtil.SetVariableNumber(ref this.vrABLineHeading, value);
+        ModelUtil.VerifyNotNull(value, "Heading");
+        ModelUtil.VerifyRepresentation(value, _headingRepTag, "Heading");
+        ModelUtil.SetType(ref this.vrABLineHeading, value);
         SignalChange();
       }
     }
@@ -118,13 +150,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public VariableNumber EastShiftComponent
     {
       get {
-        return ModelUtil.GetVariableNumber(this.vrABLineEastShiftComponent);
+        return ModelUtil.CreateVariableNum(this.vrABLineEastShiftComponent);
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "EastShiftComponent");
-        ModelUtil.CheckRepTagValidity(value, _eastShiftComponentRepTag, "EastShiftComponent");
-        ModelUtil.SetVariableNumber(ref this.vrABLineEastShiftComponent, value);
+        ModelUtil.VerifyNotNull(value, "EastShiftComponent");
+        ModelUtil.VerifyRepresentation(value, _eastShiftComponentRepTag, "EastShiftComponent");
+        ModelUtil.SetType(ref this.vrABLineEastShiftComponent, value);
         SignalChange();
       }
     }
@@ -134,20 +166,20 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public VariableNumber NorthShiftComponent
     {
       get {
-        return ModelUtil.GetVariableNumber(this.vrABLineNorthShiftComponent);
+        return ModelUtil.CreateVariableNum(this.vrABLineNorthShiftComponent);
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "NorthShiftComponent");
-        ModelUtil.CheckRepTagValidity(value, _northShiftComponentRepTag, "NorthShiftComponent");
-        ModelUtil.SetVariableNumber(ref this.vrABLineNorthShiftComponent, value);
+        ModelUtil.VerifyNotNull(value, "NorthShiftComponent");
+        ModelUtil.VerifyRepresentation(value, _northShiftComponentRepTag, "NorthShiftComponent");
+        ModelUtil.SetType(ref this.vrABLineNorthShiftComponent, value);
         SignalChange();
       }
     }
 
     internal static void Set(ABLineType toSet, ABLineType toCopy)
     {
-      EntityReplicationNamedStateType.Set(toSet, toCopy);
+      ModelUtil.CopyFields<EntityReplicationNamedStateType>(toSet, toCopy);
       toSet.APoint = toCopy.APoint;
       toSet.BPoint = toCopy.BPoint;
       toSet.dtABLineSaveMethod = toCopy.dtABLineSaveMethod;
@@ -166,13 +198,17 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public override void SetReferences()
     {
       base.SetReferences();
-      ModelUtil.GetANSIRefences(_eastShiftComponentRepTag, this.vrABLineEastShiftComponent);
+      ModelUtil.ChangeDomainId(_eastShiftComponentRepTag, this.vrABLineEastShiftComponent);
       _APoint.SetReferences();
       _BPoint.SetReferences();
-      ModelUtil.GetDefRefences(this.dtABLineSaveMethod);
-      ModelUtil.GetVarRefences(this.vrABLineEastShiftComponent);
-      ModelUtil.GetVarRefences(this.vrABLineHeading);
-      ModelUtil.GetVarRefences(this.vrABLineNorthShiftComponent);
+      ModelUtil.ClearNamespace(this.dtABLineSaveMethod);
+      ModelUtil.ClearNamespace(this.vrABLineEastShiftComponent);
+      ModelUtil.ClearNamespace(this.vrABLineHeading);
+      ModelUtil.ClearNamespace(this.vrABLineNorthShiftComponent);
+      if (_TramLineAttributes != null)
+      {
+        _tramLineAttributes = _TramLineAttributes;
+      }
     }
 
     public override bool ValidateReferences(ICollection <string> errors)
@@ -182,60 +218,60 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
       if (dtABLineSaveMethod == null)
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
+        errors.Add(ModelUtil.FormValidationError("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
           "SaveMethod")));
         return false;
       }
 
       if (vrABLineEastShiftComponent == null)
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
+        errors.Add(ModelUtil.FormValidationError("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
           "EastShiftComponent")));
         return false;
       }
 
       if (vrABLineNorthShiftComponent == null)
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
+        errors.Add(ModelUtil.FormValidationError("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt,
           "NorthShiftComponent")));
         return false;
       }
 
       if (vrABLineHeading == null)
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt, "Heading")));
+        errors.Add(ModelUtil.FormValidationError("IABLine", String.Format(ModelsImpl.ParamIsNullErrorFmt, "Heading")));
         return false;
       }
 
-      if (!ModelUtil.IsInDomain(this.SaveMethod, _saveMethodRepTag))
+      if (!ModelUtil.RepresentationMatches(this.SaveMethod, _saveMethodRepTag))
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine.SaveMethod", String.Format(
-          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepValue(this.SaveMethod),
-          ModelUtil.GetRepTagValue(_saveMethodRepTag))));
+        errors.Add(ModelUtil.FormValidationError("IABLine.SaveMethod", String.Format(
+          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.SaveMethod),
+          ModelUtil.GetRepDomainId(_saveMethodRepTag))));
         return false;
       }
 
-      if (!ModelUtil.IsInDomain(this.EastShiftComponent, _eastShiftComponentRepTag))
+      if (!ModelUtil.RepresentationMatches(this.EastShiftComponent, _eastShiftComponentRepTag))
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine.EastShiftComponent", String.Format(
-          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepValue(this.EastShiftComponent),
-          ModelUtil.GetRepTagValue(_eastShiftComponentRepTag))));
+        errors.Add(ModelUtil.FormValidationError("IABLine.EastShiftComponent", String.Format(
+          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.EastShiftComponent),
+          ModelUtil.GetRepDomainId(_eastShiftComponentRepTag))));
         return false;
       }
 
-      if (!ModelUtil.IsInDomain(this.NorthShiftComponent, _northShiftComponentRepTag))
+      if (!ModelUtil.RepresentationMatches(this.NorthShiftComponent, _northShiftComponentRepTag))
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine.NorthShiftComponent", String.Format(
-          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepValue(this.NorthShiftComponent),
-          ModelUtil.GetRepTagValue(_northShiftComponentRepTag))));
+        errors.Add(ModelUtil.FormValidationError("IABLine.NorthShiftComponent", String.Format(
+          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.NorthShiftComponent),
+          ModelUtil.GetRepDomainId(_northShiftComponentRepTag))));
         return false;
       }
 
-      if (!ModelUtil.IsInDomain(this.Heading, _headingRepTag))
+      if (!ModelUtil.RepresentationMatches(this.Heading, _headingRepTag))
       {
-        errors.Add(ModelUtil.FormatErrorMessage("IABLine.Heading", String.Format(
-          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepValue(this.Heading),
-          ModelUtil.GetRepTagValue(_headingRepTag))));
+        errors.Add(ModelUtil.FormValidationError("IABLine.Heading", String.Format(
+          ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.Heading),
+          ModelUtil.GetRepDomainId(_headingRepTag))));
         return false;
       }
       return true;

@@ -1,14 +1,16 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System;
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Xml.Serialization;
+    using RallaRia.EIC.Models;
     using RallaRia.EIC.Models.RCD;
+    using RallaRia.EIC.ModelsImpl.Licensing;
     using RallaRia.EIC.Models.RCD.Spatial;
     using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.GISGeneral.Interfaces;
     using RallaRia.RepresentationSystem;
     using RallaRia.Utilities;
@@ -86,15 +88,15 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         }
 
         /// <remarks/>
-        public DrainDesignType(string cardPath, Guid id, Guid hostID, DefinedTypeValue drainType, IDitchData ditchData, Guid ditchTrackID)
-            : this(cardPath, id, hostID, drainType, ditchData.ID, ditchTrackID)
+        public DrainDesignType(string cardPath, DisplayInfo displayInfo, Guid id, Guid hostID, LicensedFeatures licensedFeatures, DefinedTypeValue drainType, IDitchData ditchData, Guid ditchTrackID)
+            : this(cardPath, displayInfo, id, hostID, licensedFeatures, drainType, ditchData.ID, ditchTrackID)
         {
             _ditchData = ditchData;
         }
 
         /// <remarks/>
-        public DrainDesignType(string cardPath, Guid id, Guid hostID, DefinedTypeValue drainType, Guid ditchDataID, Guid ditchTrackID)
-            : base(cardPath, id, hostID)
+        public DrainDesignType(string cardPath, DisplayInfo displayInfo, Guid id, Guid hostID, LicensedFeatures licensedFeatures, DefinedTypeValue drainType, Guid ditchDataID, Guid ditchTrackID)
+            : base(cardPath, displayInfo, id, hostID, licensedFeatures)
         {
             if (drainType.EnumerationMember.DomainID == "dtiDrainTypeBestFit")
             {
@@ -107,8 +109,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 this._ItemsElementName = new ItemsChoiceType[2];
             }
 
-            this.ditchDataRef = ModelUtil.a(ditchDataID);
-            this.trackRef = ModelUtil.a(ditchTrackID);
+            this.ditchDataRef = ModelUtil.ConvertGuid(ditchDataID);
+            this.trackRef = ModelUtil.ConvertGuid(ditchTrackID);
             this.FileName = _GenerateFileName();
         }
         #endregion
@@ -122,13 +124,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.b(this.vrEquipmentWidth);
+                return ModelUtil.CreateVariableNum(this.vrEquipmentWidth);
             }
             set
             {
-                ModelUtil.a((object)value, "EquipmentWidth");
-                ModelUtil.a(value, _equipmentWidthRepTag, "EquipmentWidth");
-                ModelUtil.a(ref this.vrEquipmentWidth, value);
+                ModelUtil.VerifyNotNull((object)value, "EquipmentWidth");
+                ModelUtil.VerifyRepresentation(value, _equipmentWidthRepTag, "EquipmentWidth");
+                ModelUtil.SetType(ref this.vrEquipmentWidth, value);
                 this.SignalChange();
             }
         }
@@ -140,13 +142,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.b(this.vrCutVolume);
+                return ModelUtil.CreateVariableNum(this.vrCutVolume);
             }
             set
             {
-                ModelUtil.a((object)value, "CutVolume");
-                ModelUtil.a(value, _cutVolumeRepTag, "CutVolume");
-                ModelUtil.a(ref this.vrCutVolume, value);
+                ModelUtil.VerifyNotNull((object)value, "CutVolume");
+                ModelUtil.VerifyRepresentation(value, _cutVolumeRepTag, "CutVolume");
+                ModelUtil.SetType(ref this.vrCutVolume, value);
                 this.SignalChange();
             }
         }
@@ -157,13 +159,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.b(this.dtDrainType);
+                return ModelUtil.CreateDefinedTypeVal(this.dtDrainType);
             }
             set
             {
-                ModelUtil.a((object)value, "DrainType");
-                ModelUtil.a(value, _drainTypeRepTag, "DrainType");
-                ModelUtil.a(ref this.dtDrainType, value);
+                ModelUtil.VerifyNotNull((object)value, "DrainType");
+                ModelUtil.VerifyRepresentation(value, _drainTypeRepTag, "DrainType");
+                ModelUtil.SetType(ref this.dtDrainType, value);
                 this.SignalChange();
             }
         }
@@ -174,21 +176,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeLinear")
+                if (this.dtDrainType.value == "dtiDrainTypeLinear")
                 {
-                    return ModelUtil.b(this._Items[_linearFitDrainOffsetIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_linearFitDrainOffsetIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeLinear")
+                if (this.dtDrainType.value == "dtiDrainTypeLinear")
                 {
-                    ModelUtil.a((object)value, "LinearFitDrainOffset");
-                    ModelUtil.a(value, _linearFitDrainOffsetRepTag, "LinearFitDrainOffset");
+                    ModelUtil.VerifyNotNull((object)value, "LinearFitDrainOffset");
+                    ModelUtil.VerifyRepresentation(value, _linearFitDrainOffsetRepTag, "LinearFitDrainOffset");
 
-                    ModelUtil.a(ref this._Items[_linearFitDrainOffsetIndex], value);
+                    ModelUtil.SetType(ref this._Items[_linearFitDrainOffsetIndex], value);
                     this._ItemsElementName[_linearFitDrainOffsetIndex] = ItemsChoiceType.vrLinearFitDrainOffset;
                     this.SignalChange();
                 }
@@ -201,21 +203,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeLinear")
+                if (this.dtDrainType.value == "dtiDrainTypeLinear")
                 {
-                    return ModelUtil.b(this._Items[_linearFitDrainSlopeIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_linearFitDrainSlopeIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeLinear")
+                if (this.dtDrainType.value == "dtiDrainTypeLinear")
                 {
-                    ModelUtil.a((object)value, "LinearFitDrainSlope");
-                    ModelUtil.a(value, _linearFitDrainSlopeRepTag, "LinearFitDrainSlope");
+                    ModelUtil.VerifyNotNull((object)value, "LinearFitDrainSlope");
+                    ModelUtil.VerifyRepresentation(value, _linearFitDrainSlopeRepTag, "LinearFitDrainSlope");
 
-                    ModelUtil.a(ref this._Items[_linearFitDrainSlopeIndex], value);
+                    ModelUtil.SetType(ref this._Items[_linearFitDrainSlopeIndex], value);
                     this._ItemsElementName[_linearFitDrainSlopeIndex] = ItemsChoiceType.vrLinearFitDrainSlope;
                     this.SignalChange();
                 }
@@ -228,21 +230,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    return ModelUtil.b(this._Items[_maxBestFitDrainCutDepthIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_maxBestFitDrainCutDepthIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    ModelUtil.a((object)value, "MaxBestFitDrainCutDepth");
-                    ModelUtil.a(value, _maxBestFitDrainCutDepthRepTag, "MaxBestFitDrainCutDepth");
+                    ModelUtil.VerifyNotNull((object)value, "MaxBestFitDrainCutDepth");
+                    ModelUtil.VerifyRepresentation(value, _maxBestFitDrainCutDepthRepTag, "MaxBestFitDrainCutDepth");
 
-                    ModelUtil.a(ref this._Items[_maxBestFitDrainCutDepthIndex], value);
+                    ModelUtil.SetType(ref this._Items[_maxBestFitDrainCutDepthIndex], value);
                     this._ItemsElementName[_maxBestFitDrainCutDepthIndex] = ItemsChoiceType.vrMaxBestFitDrainCutDepth;
                     this.SignalChange();
                 }
@@ -255,21 +257,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    return ModelUtil.b(this._Items[_maxBestFitDrainSlopeIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_maxBestFitDrainSlopeIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    ModelUtil.a((object)value, "MaxBestFitDrainSlope");
-                    ModelUtil.a(value, _maxBestFitDrainSlopeRepTag, "MaxBestFitDrainSlope");
+                    ModelUtil.VerifyNotNull((object)value, "MaxBestFitDrainSlope");
+                    ModelUtil.VerifyRepresentation(value, _maxBestFitDrainSlopeRepTag, "MaxBestFitDrainSlope");
 
-                    ModelUtil.a(ref this._Items[_maxBestFitDrainSlopeIndex], value);
+                    ModelUtil.SetType(ref this._Items[_maxBestFitDrainSlopeIndex], value);
                     this._ItemsElementName[_maxBestFitDrainSlopeIndex] = ItemsChoiceType.vrMaxBestFitDrainSlope;
                     this.SignalChange();
                 }
@@ -282,21 +284,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    return ModelUtil.b(this._Items[_minBestFitDrainCutDepthIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_minBestFitDrainCutDepthIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    ModelUtil.a((object)value, "MinBestFitDrainCutDepth");
-                    ModelUtil.a(value, _minBestFitDrainCutDepthRepTag, "MinBestFitDrainCutDepth");
+                    ModelUtil.VerifyNotNull((object)value, "MinBestFitDrainCutDepth");
+                    ModelUtil.VerifyRepresentation(value, _minBestFitDrainCutDepthRepTag, "MinBestFitDrainCutDepth");
 
-                    ModelUtil.a(ref this._Items[_minBestFitDrainCutDepthIndex], value);
+                    ModelUtil.SetType(ref this._Items[_minBestFitDrainCutDepthIndex], value);
                     this._ItemsElementName[_minBestFitDrainCutDepthIndex] = ItemsChoiceType.vrMinBestFitDrainCutDepth;
                     this.SignalChange();
                 }
@@ -309,21 +311,21 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    return ModelUtil.b(this._Items[_minBestFitDrainSlopeIndex]);
+                    return ModelUtil.CreateVariableNum(this._Items[_minBestFitDrainSlopeIndex]);
                 }
 
                 return null;
             }
             set
             {
-                if (this.dtDrainType.value.Name == "dtiDrainTypeBestFit")
+                if (this.dtDrainType.value == "dtiDrainTypeBestFit")
                 {
-                    ModelUtil.a((object)value, "MinBestFitDrainSlope");
-                    ModelUtil.a(value, _minBestFitDrainSlopeRepTag, "MinBestFitDrainSlope");
+                    ModelUtil.VerifyNotNull((object)value, "MinBestFitDrainSlope");
+                    ModelUtil.VerifyRepresentation(value, _minBestFitDrainSlopeRepTag, "MinBestFitDrainSlope");
 
-                    ModelUtil.a(ref this._Items[_minBestFitDrainSlopeIndex], value);
+                    ModelUtil.SetType(ref this._Items[_minBestFitDrainSlopeIndex], value);
                     this._ItemsElementName[_minBestFitDrainSlopeIndex] = ItemsChoiceType.vrMinBestFitDrainSlope;
                     this.SignalChange();
                 }
@@ -360,7 +362,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             signalTypeColumnDataPlane.SpatialValue = SignalTypeSpatialValue;
             dataPlaneDefinitions.Add(signalTypeColumnDataPlane);
 
-            RCDSpatialLayerExporter.ExportShapeLayer(GetSpatialFilePath(), ShapeLayer, dataPlaneDefinitions.ToArray(), SpatialShapeLayerType.Polyline, false, out _slope);
+            RCDSpatialLayerExporter.ExportShapeLayer(GetSpatialFilePath(), ShapeLayer, dataPlaneDefinitions.ToArray(), SpatialShapeLayerType.Polyline, false, ref _slope);
         }
 
         /// <remarks/>
@@ -388,9 +390,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             }
 
             // set pro rep / variable rep references
-            ModelUtil.a(this.vrEquipmentWidth);
-            ModelUtil.a(this.vrCutVolume);
-            ModelUtil.a(this.dtDrainType);
+            ModelUtil.ClearNamespace(this.vrEquipmentWidth);
+            ModelUtil.ClearNamespace(this.vrCutVolume);
+            ModelUtil.ClearNamespace(this.dtDrainType);
         }
 
         /// <remarks/>
@@ -403,50 +405,50 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             if (string.IsNullOrEmpty(this.ditchDataRef))
             {
-                errors.Add(ModelUtil.a("IDrainDesign", "Ditch data is missing."));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign", "Ditch data is missing."));
                 return false;
             }
 
             // Validate track reference
             if (this.DitchTrackID == Guid.Empty)
             {
-                errors.Add(ModelUtil.a("IDrainDesign", "Ditch track reference is missing."));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign", "Ditch track reference is missing."));
                 return false;
             }
 
             if (this.vrEquipmentWidth == null)
             {
-                errors.Add(ModelUtil.a("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "EquipmentWidth")));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "EquipmentWidth")));
                 return false;
             }
 
             if (this.vrCutVolume == null)
             {
-                errors.Add(ModelUtil.a("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "CutVolume")));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "CutVolume")));
                 return false;
             }
 
             if (this.dtDrainType == null)
             {
-                errors.Add(ModelUtil.a("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "DrainType")));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign", string.Format(ModelsImpl.ParamIsNullErrorFmt, "DrainType")));
                 return false;
             }
 
-            if (ModelUtil.a(this.EquipmentWidth, _equipmentWidthRepTag) == false)
+            if (ModelUtil.RepresentationMatches(this.EquipmentWidth, _equipmentWidthRepTag) == false)
             {
-                errors.Add(ModelUtil.a("IDrainDesign.EquipmentWidth", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.b(this.EquipmentWidth), ModelUtil.a(_equipmentWidthRepTag))));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign.EquipmentWidth", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.EquipmentWidth), ModelUtil.GetRepDomainId(_equipmentWidthRepTag))));
                 return false;
             }
 
-            if (ModelUtil.a(this.CutVolume, _cutVolumeRepTag) == false)
+            if (ModelUtil.RepresentationMatches(this.CutVolume, _cutVolumeRepTag) == false)
             {
-                errors.Add(ModelUtil.a("IDrainDesign.CutVolume", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.b(this.CutVolume), ModelUtil.a(_cutVolumeRepTag))));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign.CutVolume", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.CutVolume), ModelUtil.GetRepDomainId(_cutVolumeRepTag))));
                 return false;
             }
 
-            if (ModelUtil.a(this.DrainType, _drainTypeRepTag) == false)
+            if (ModelUtil.RepresentationMatches(this.DrainType, _drainTypeRepTag) == false)
             {
-                errors.Add(ModelUtil.a("IDrainDesign.DrainType", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.b(this.DrainType), ModelUtil.a(_drainTypeRepTag))));
+                errors.Add(ModelUtil.FormValidationError("IDrainDesign.DrainType", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.DrainType), ModelUtil.GetRepDomainId(_drainTypeRepTag))));
                 return false;
             }
 
@@ -456,7 +458,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         internal static void Set(DrainDesignType target, DrainDesignType source)
         {
-            DitchDataType.a(target, source);
+            ModelUtil.CopyFields<DitchDataType>(target, source);
             target._ditchData = source._ditchData;
             target._Items = source._Items;
             target._ItemsElementName = source._ItemsElementName;
@@ -475,7 +477,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         private string _GenerateFileName()
         {
-            return string.Format(@"DrainDesign{0}", ModelUtil.a(this.ID));
+            return string.Format(@"DrainDesign{0}", ModelUtil.ConvertGuid(this.ID));
         }
     }
 }

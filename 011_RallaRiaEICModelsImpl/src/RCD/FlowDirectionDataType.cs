@@ -6,12 +6,12 @@ using System.ComponentModel;
 
 using RallaRia.RepresentationSystem;
 
-using ModelUtil = RallaRia.EIC.ModelsImpl.ModelUtil<RallaRia.EIC.ModelsImpl.RCD.FlowDirectionDataType>;
 
 #pragma warning disable 1591
 
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using Ird = RallaRia.EIC.Models.RCD.Spatial.IFlowDirectionData;
+    using ModelUtil = RallaRia.EIC.ModelsImpl.ModelUtil<FlowDirectionDataType>;
 
     /// <remarks/>
     [GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -32,11 +32,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 
 		public FlowDirectionDataType(
 			string cardPath,
+			Models.DisplayInfo displayInfo,
 			Guid id,
 			Guid hostID,
 			VariableRepresentationColumn headingCol,
-			Models.RCD.Spatial.IMBR mbr)
-			: base(cardPath, id, hostID, "TODO!!!", mbr) {
+			Models.RCD.Spatial.IMBR mbr,
+			Licensing.LicensedFeatures licensedFeatures)
+			: base(cardPath, displayInfo, id, hostID, "TODO!!!", mbr, licensedFeatures) {
 			this.HeadingColumn = headingCol;
 		}
 		#endregion

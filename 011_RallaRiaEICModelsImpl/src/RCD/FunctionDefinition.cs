@@ -1,10 +1,10 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System.Collections.Generic;
     using System.ComponentModel;    // For Type Converters
     using System.Xml.Serialization;
     using RallaRia.EIC.Tools.UI;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.RepresentationSystem;
     
     
@@ -55,13 +55,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.DeserializeDefinedTypeRep(this.dtFunctionType);
+                return ModelUtil.CreateDefinedTypeVal(this.dtFunctionType);
             }
             set
             {
-                ModelUtil.CheckParamIsNotNull(value, "FunctionType");
-                ModelUtil.CheckForValidRep(value, _fnTypeRepTag, "FunctionType");
-                ModelUtil.Set(ref this.dtFunctionType, value);
+                ModelUtil.VerifyNotNull(value, "FunctionType");
+                ModelUtil.VerifyRepresentation(value, _fnTypeRepTag, "FunctionType");
+                ModelUtil.SetType(ref this.dtFunctionType, value);
             }
         }
 
@@ -71,12 +71,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.DeserializeDefinedTypeRep(this._Item as DefinedTypeRepresentationValue);
+                return ModelUtil.CreateDefinedTypeVal(this._Item as DefinedTypeRepresentationValue);
             }
             set
             {
-                ModelUtil.CheckParamIsNotNull(value, "FunctionAction");
-                ModelUtil.CheckForValidRep(value, _fnActionRepTags,
+                ModelUtil.VerifyNotNull(value, "FunctionAction");
+                ModelUtil.VerifyRepresentation(value, _fnActionRepTags,
                     "FunctionAction");
                 this.SetFunctionValue(value);
             }
@@ -89,12 +89,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.DeserializeVariableRep(this._Item as VariableRepresentationValueType);
+                return ModelUtil.CreateVariableNum(this._Item as VariableRepresentationValueType);
             }
             set
             {
-                ModelUtil.CheckParamIsNotNull(value, "FunctionValue");
-                ModelUtil.CheckForValidRep(value, _fnValueRepTags,
+                ModelUtil.VerifyNotNull(value, "FunctionValue");
+                ModelUtil.VerifyRepresentation(value, _fnValueRepTags,
                     "FunctionValue");
                 this.SetFunctionValue(value);
             }
@@ -109,10 +109,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             {
                 if (this._Item is VariableRepresentationValueType)
                 {
-                    this._Item = ModelUtil.SerializeVariableRep(this.FunctionValue);
+                    this._Item = ModelUtil.CreateVariableVal(this.FunctionValue);
                     return;
                 }
-                this._Item = ModelUtil.SerializeDefinedTypeRep(this.FunctionAction);
+                this._Item = ModelUtil.CreateDefinedTypeVal(this.FunctionAction);
             }
         }
         
@@ -124,47 +124,45 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             if (this.dtFunctionType == null)
             {
                 errors.Add
-                    (ModelUtil.BuildErrorString("IFunctionDefinition",
+                    (ModelUtil.FormValidationError("IFunctionDefinition",
                         string.Format(ModelsImpl.ParamIsNullErrorFmt, "FunctionType")));
                 return false;
             }
             if (this._Item == null)
             {
-                errors.Add(ModelUtil.BuildErrorString("IFunctionDefinition",
+                errors.Add(ModelUtil.FormValidationError("IFunctionDefinition",
                     string.Format(ModelsImpl.ParamIsNullErrorFmt, "FunctionAction/FunctionValue")));
                 return false;
             }
-            if (!ModelUtil.CheckForValidRep(this.FunctionType, _fnTypeRepTag))
+            if (!ModelUtil.RepresentationMatches(this.FunctionType, _fnTypeRepTag))
             {
-                errors.Add(ModelUtil.BuildErrorString("IFunctionDefinition.FunctionType",
+                errors.Add(ModelUtil.FormValidationError("IFunctionDefinition.FunctionType",
                     string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt,
                     ModelUtil.GetRepDomainId(this.FunctionType), 
-                    ModelUtil.RepValues2String(_fnTypeRepTag))));
+                    ModelUtil.GetRepDomainId(_fnTypeRepTag))));
                 return false;
             }
             if (this._Item is VariableRepresentationValueType)
             {
                 // Function Value is the item
-                if ( !ModelUtil.CheckForValidRep(this.FunctionValue, 
-                    _fnValueRepTags) )
+                if ( !ModelUtil.RepresentationMatches(this.FunctionValue, _fnValueRepTags) )
                 {
-                    errors.Add(ModelUtil.BuildErrorString("IFunctionDefinition.FunctionValue",
+                    errors.Add(ModelUtil.FormValidationError("IFunctionDefinition.FunctionValue",
                         string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt,
                         ModelUtil.GetRepDomainId(this.FunctionValue),
-                        ModelUtil.RepValues2String(_fnValueRepTags, '/'))));
+                        ModelUtil.GetRepDomainIDs(_fnValueRepTags, '/'))));
                     return false;
                 }
             }
             else if (this._Item is DefinedTypeRepresentationValue)
             {
                 // Function Action is the item
-                if ( !ModelUtil.CheckForValidRep(this.FunctionAction, 
-                    _fnActionRepTags) )
+                if ( !ModelUtil.RepresentationMatches(this.FunctionAction, _fnActionRepTags) )
                 {
-                    errors.Add(ModelUtil.BuildErrorString("IFunctionDefinition.FunctionAction",
+                    errors.Add(ModelUtil.FormValidationError("IFunctionDefinition.FunctionAction",
                         string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt,
                         ModelUtil.GetRepDomainId(this.FunctionAction), 
-                        ModelUtil.RepValues2String(_fnActionRepTags, '/'))));
+                        ModelUtil.GetRepDomainIDs(_fnActionRepTags, '/'))));
                     return false;
                 }
             }
@@ -183,11 +181,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             if (value is VariableNumber)
             {
-                this._Item = ModelUtil.SerializeVariableRep((VariableNumber)value);
+                this._Item = ModelUtil.CreateVariableVal((VariableNumber)value);
             }
             else
             {
-                this._Item = ModelUtil.SerializeDefinedTypeRep((DefinedTypeValue)value);
+                this._Item = ModelUtil.CreateDefinedTypeVal((DefinedTypeValue)value);
             }
         }
     }

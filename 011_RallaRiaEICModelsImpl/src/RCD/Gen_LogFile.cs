@@ -4,15 +4,14 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using RallaRia.EIC.Models.RCD;
-using RallaRia.EIC.Models.RCD.LogFile;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {   
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:LogFile", AnonymousType=true)]
   [System.ComponentModel.DesignerCategoryAttribute("code")]
-  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
   public class RCDLogFileRCDLogHeader : ITargetStreamProcessor
   {     
     [System.Xml.Serialization.XmlElementAttribute("FileSchemaVersion")]
@@ -28,7 +27,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public EntityReplicationRefType _TaskRef;
     
     [System.Xml.Serialization.XmlIgnoreAttribute()]
-    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [System.ComponentModel.DisplayName("File Schema Version")] 
     public RallaRia.EIC.Models.RCD.IFileSchemaVersion FileSchemaVersion
     {
@@ -39,7 +38,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
     
     [System.ComponentModel.DisplayName("Host Application Version")] 
-    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [System.Xml.Serialization.XmlIgnoreAttribute()]
     public RallaRia.EIC.Models.RCD.ISourceAppVersionInfo SourceAppVersion
     {
@@ -87,6 +86,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
   }
   
+#if OLDER_COPY // older copy of DataModels/…/Common ProductMixComponentType; kept out of the build
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
@@ -96,4 +96,5 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     [System.Xml.Serialization.XmlAttributeAttribute()]
     public string cropInputComponentRef;
   }
+#endif
 }

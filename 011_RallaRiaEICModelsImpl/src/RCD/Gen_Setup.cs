@@ -8,9 +8,8 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.RepresentationSystem;
-using RallaRia.RepresentationSystem.Binary.MachineData;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   [Serializable()]
   [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -18,7 +17,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
   [System.Xml.Serialization.XmlIncludeAttribute(typeof(FertilizerType))]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
-  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
   public abstract class ProductType : CropInputComponentType, RallaRia.EIC.Models.RCD.Setup.IProduct, ITargetStreamProcessor
   {
     [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -32,15 +31,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     [System.Xml.Serialization.XmlAttributeAttribute()]
     public string epaRegistrationNumber;
 		
-    public abstract void SetReferences( RallaRia.EIC.Models.RCD.Setup.ISetup setup );
     
     protected ProductType()
       : base()
     {
     }
  
-    protected ProductType( Guid id, Guid hostID, RallaRia.EIC.Models.RCD.Setup.IProductType prodType )
-      : base( id, hostID )
+    protected ProductType( Guid id, Guid hostID, RallaRia.EIC.Models.RCD.Setup.IProductType prodType, RallaRia.EIC.ModelsImpl.Licensing.LicensedFeatures licensedFeatures )
+      : base( id, hostID, licensedFeatures )
     {
       _prodType = prodType;
       this.MaterialClassification = RallaRia.EIC.Models.RCD.Enums.MaterialClassification.SolutionOrSuspension;
@@ -106,13 +104,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
       set
       {
-        ModelUtil.CheckNullArg(value, "EPARegistrationNumber");
+        ModelUtil.VerifyNotNull(value, "EPARegistrationNumber");
         this.epaRegistrationNumber = (value != string.Empty ? value : null);
         this.SignalChange();        
       }
     }
     
-    protected IProductType ProdType
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    public IProductType ProdType
     {
       get
       {
@@ -124,9 +123,17 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
     }
     
+    /// <summary>
+    /// Every product detail may be given to a chemical or fertilizer.
+    /// </summary>
+    public override bool VerifyProductDetail(IProductDetail productDetail)
+    {
+      return true;
+    }
+
     protected static void Set( ProductType toSet, ProductType toCopy )
     {
-      CropInputComponentType.Set(toSet, toCopy);
+      ModelUtil.CopyFields<CropInputComponentType>(toSet, toCopy);
       toSet._prodType = toCopy._prodType;
       toSet.epaRegistrationNumber = toCopy.epaRegistrationNumber;
       toSet.materialClassification = toCopy.materialClassification;
@@ -134,6 +141,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
   }
     
+#if OLDER_COPY // older copy of ChemicalType (newer: DataModels/…/Common/ChemicalType.cs); kept out of the build
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
@@ -178,7 +186,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       this.restrictedUse = false;
     }
   }
+#endif
     
+#if OLDER_COPY // older copy of SetupTypeProductsChemical (newer: DataModels/…/Common/Setup_Common.cs); kept out of the build
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup", AnonymousType=true)]
@@ -261,12 +271,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       return true;
     }
   }
+#endif
               
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
   [System.ComponentModel.DesignerCategoryAttribute("code")]
-  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+  [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
   [System.Xml.Serialization.XmlIncludeAttribute(typeof(SubFieldType))]
   [System.Xml.Serialization.XmlIncludeAttribute(typeof(FieldType))]
   public class LandUnitType : EntityReplicationNamedType, RallaRia.EIC.Models.RCD.Setup.ILandUnit
@@ -276,12 +287,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     public LandUnitTypeArea _Area;
 		
     protected LandUnitType() { }
-    protected LandUnitType(Guid hostID) : base(hostID) { }
-    protected LandUnitType(Guid id, Guid hostID) : base(id, hostID) { }
+    protected LandUnitType(Guid id, Guid hostID, RallaRia.EIC.ModelsImpl.Licensing.LicensedFeatures licensedFeatures) : base(id, hostID, licensedFeatures) { }
 		
     [System.Xml.Serialization.XmlIgnoreAttribute()]
     [System.ComponentModel.DisplayName("Area")] 
-    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+    [System.ComponentModel.TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public RallaRia.RepresentationSystem.VariableNumber Area
     {
       get
@@ -290,7 +300,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
           return null;
         }
-        return ModelUtil.ToVariableRep(_Area);
+        return ModelUtil.CreateVariableNum(_Area);
       }
       set
       {
@@ -300,16 +310,16 @@ namespace RallaRia.EIC.ModelsImpl.RCD
           this.SignalChange();
           return;
         }
-        ModelUtil.CheckRepTag(value, _areaRepTag, "Area");
+        ModelUtil.VerifyRepresentation(value, _areaRepTag, "Area");
         _Area = new LandUnitTypeArea();
-        ModelUtil.ValueTypeSet(_Area, value);
+        ModelUtil.SetType(_Area, value);
         this.SignalChange();
       }
     }
 
     internal new static void Set(LandUnitType toSet, LandUnitType toCopy)
     {
-      EntityReplicationNamedType.Set(toSet, toCopy);
+      ModelUtil.CopyFields<EntityReplicationNamedType>(toSet, toCopy);
       toSet._Area = toCopy._Area;
     }
 		
@@ -317,7 +327,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     {
       if (this._Area != null)
       {
-        ModelUtil.SetResolvedVariableRep(ref _Area.variableRepresentation);
+        ModelUtil.ClearNamespace(ref _Area.variableRepresentation);
       }
     }
 		
@@ -329,10 +339,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
       if (this.Area != null)
       {
-        if (!ModelUtil.IsRepTag(this.Area, _areaRepTag))
+        if (!ModelUtil.RepresentationMatches(this.Area, _areaRepTag))
         {
           Guid id = this.ID;
-          errors.Add(ModelUtil.ErrorMessageFmt(id.ToString(), "ILandUnit.Area", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepTag(this.Area), ModelUtil.RepTag(_areaRepTag))));
+          errors.Add(ModelUtil.FormValidationError(id.ToString(), "ILandUnit.Area", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.Area), ModelUtil.GetRepDomainId(_areaRepTag))));
           return false;
         }
       }
@@ -340,6 +350,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
   }
   
+#if OLDER_COPY // older copy of FieldType (newer: DataModels/…/Common/GeneratedTypes.cs); kept out of the build
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
@@ -435,7 +446,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       this.active = true;
     }
   }
+#endif
   
+#if OLDER_COPY // older copy of SetupTypeField (newer: DataModels/…/Common/Setup_Common.cs); kept out of the build
   [Serializable()]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup", AnonymousType=true)]
@@ -465,4 +478,5 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
     
   }
+#endif
 }

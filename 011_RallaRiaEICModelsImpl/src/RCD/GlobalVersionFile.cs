@@ -1,8 +1,9 @@
 using System;
 using System.IO;
 using RallaRia.EIC.Tools.Util;
+using RallaRia.Core.Util;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   /// <summary>
   /// Version marker kept as global.ver in a card folder: two little-endian UInt16 values, major
@@ -20,7 +21,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     private string filePath;
     public GlobalVersionFile(string cardPath)
     {
-      ModelUtil.Assert(cardPath, "cardPath");
+      ModelUtil.VerifyNotNull(cardPath, "cardPath");
 
       filePath = GetFilePath(cardPath);
       // A new instance holds the current version, so Write without Read stamps 4.0.
@@ -78,7 +79,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     }
     public static bool DeleteIfExists(string cardPath, out string error)
     {
-      ModelUtil.Assert(cardPath, "cardPath");
+      ModelUtil.VerifyNotNull(cardPath, "cardPath");
       error = "";
 
       try

@@ -5,14 +5,14 @@ using System.Xml.Serialization;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Setup;
 using System.ComponentModel;
-using RallaRia.EIC.ModelsImpl.RCD.Xpath;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
+using RallaRia.EIC.ModelsImpl.DataModels;
 
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
 using RallaRia.RepresentationReference;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -80,7 +80,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get
             {
-                return ModelUtil.ToGenericList<IEquipmentConfiguration>(_EquipmentConfiguration);
+                return ModelUtil.CreateList<IEquipmentConfiguration>(_EquipmentConfiguration);
             }
         }
 
@@ -168,7 +168,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             throw new NotSupportedException();
         }
 
-        public void SetReferences(string cardPath, LogXpathUtil xpathUtil)
+        public void SetReferences(string cardPath, RallaRia.EIC.Models.CardModelType cardModelType, LogXpathUtil xpathUtil, bool isContractorDocRestricted)
         {
             if (_Setup != null)
             {
@@ -199,7 +199,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             if (_LogTaskRegion != null)
             {
-                _LogTaskRegion.SetReferences(cardPath, xpathUtil, this);
+                _LogTaskRegion.SetReferences(cardPath, cardModelType, xpathUtil, this, isContractorDocRestricted);
             }
 
             _equipmentWidth = FindEquipmentWidth();

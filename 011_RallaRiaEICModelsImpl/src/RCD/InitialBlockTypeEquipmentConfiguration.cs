@@ -1,12 +1,12 @@
 #pragma warning disable 1591
 
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using RallaRia.EIC.Models.RCD.Log;
     using RallaRia.EIC.Models.RCD.Setup;
     using System;
     using RallaRia.UnitSystem;
     using RallaRia.RepresentationSystem;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using System.Collections.Generic;
     using System.ComponentModel;
     using RallaRia.EIC.Models.RCD;
@@ -100,7 +100,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         {
             get
             {
-                return ModelUtil.FromDefinedType(this.dtHitchType);
+                return ModelUtil.CreateDefinedTypeVal(this.dtHitchType);
             }
         }
 
@@ -121,7 +121,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         {
             get
             {
-                return ModelUtil.ToList<IMeter>(this._Meter);
+                return ModelUtil.CreateList<IMeter>(this._Meter);
             }
         }
 
@@ -131,7 +131,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         {
             get
             {
-                return ModelUtil.ToList<ISection>(this._Section);
+                return ModelUtil.CreateList<ISection>(this._Section);
             }
         }
 
@@ -141,7 +141,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         {
             get
             {
-                return ModelUtil.ToList<IConnector>(this._Connector);
+                return ModelUtil.CreateList<IConnector>(this._Connector);
             }
         }
 
@@ -152,7 +152,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         {
             get
             {
-                return ModelUtil.ToList<INavigationReference>(this._NavigationReference);
+                return ModelUtil.CreateList<INavigationReference>(this._NavigationReference);
             }
         }
         
@@ -242,7 +242,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                 }
             }
 
-            ModelUtil.ResolveDefinedType(this.dtHitchType);
+            ModelUtil.ClearNamespace(this.dtHitchType);
         }
 
         public bool ValidateReferences(ICollection<string> errors)
@@ -282,17 +282,17 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                 if ((lActiveNavigationReference.DeltaDistanceColumn != null) 
                             && (rActiveNavigationReference.DeltaDistanceColumn != null))
                 {
-                    if (ModelUtil.IsSameId(rActiveNavigationReference.DeltaDistanceColumn.ColumnId, lActiveNavigationReference.DeltaDistanceColumn.ColumnId, true))
+                    if (ModelUtil.AreEqual(rActiveNavigationReference.DeltaDistanceColumn.ColumnId, lActiveNavigationReference.DeltaDistanceColumn.ColumnId, true))
                     {
                         error += 5;
                     }
 
-                    if (ModelUtil.IsSameId(rActiveNavigationReference.DeltaDistanceColumn.RepresentationDomainId, lActiveNavigationReference.DeltaDistanceColumn.RepresentationDomainId, true))
+                    if (ModelUtil.AreEqual(rActiveNavigationReference.DeltaDistanceColumn.RepresentationDomainId, lActiveNavigationReference.DeltaDistanceColumn.RepresentationDomainId, true))
                     {
                         error += 5;
                     }
 
-                    if (ModelUtil.IsSameId(rActiveNavigationReference.DeltaDistanceColumn.SourceUnitOfMeasureDomainId, lActiveNavigationReference.DeltaDistanceColumn.SourceUnitOfMeasureDomainId, true))
+                    if (ModelUtil.AreEqual(rActiveNavigationReference.DeltaDistanceColumn.SourceUnitOfMeasureDomainId, lActiveNavigationReference.DeltaDistanceColumn.SourceUnitOfMeasureDomainId, true))
                     {
                         error += 2;
                     }

@@ -3,8 +3,8 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
-namespace RallaRia.EIC.ModelsImpl.RCD
+using RallaRia.EIC.ModelsImpl.DataModels;
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.SerializableAttribute()]
@@ -16,7 +16,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		internal const string ArcDegUnit = "arcdeg";
 		
 		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public System.Xml.XmlQualifiedName variableRepresentation;
+		public string variableRepresentation;
 		
 		[System.Xml.Serialization.XmlAttributeAttribute()]
 		public string uomSource;
@@ -142,7 +142,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     _obj.variableRepresentation = obj.variableRepresentation;
 			_obj.west = obj.west;
 		}
-		internal static MBRType ToSchema(IMBR obj)
+		internal static MBRType Create(IMBR obj)
 		{
 			MBRType _obj = new MBRType();
 			ToSchema(_obj, (MBRType)obj);
@@ -151,19 +151,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         public void SetReferences()
         {
-            ModelUtil.Prepare(ref variableRepresentation);
+            ModelUtil.ClearNamespace(ref variableRepresentation);
         }
 
         public bool ValidateReferences(ICollection<string> errors)
         {
             if (uomSource != ArcDegUnit)
             {
-                errors.Add(ModelUtil.Err("IMBR", string.Format(ModelsImpl.InvalidUnitErrorFmt, uomSource, ArcDegUnit)));
+                errors.Add(ModelUtil.FormValidationError("IMBR", string.Format(ModelsImpl.InvalidUnitErrorFmt, uomSource, ArcDegUnit)));
                 return false;
             }
             if (!string.IsNullOrEmpty(uomTarget) && uomTarget != ArcDegUnit)
             {
-                errors.Add(ModelUtil.Err("IMBR", string.Format(ModelsImpl.InvalidUnitErrorFmt, uomTarget, ArcDegUnit)));
+                errors.Add(ModelUtil.FormValidationError("IMBR", string.Format(ModelsImpl.InvalidUnitErrorFmt, uomTarget, ArcDegUnit)));
                 return false;
             }
             return true;

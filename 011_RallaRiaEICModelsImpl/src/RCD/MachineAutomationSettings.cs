@@ -1,9 +1,9 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System;
     using System.Collections.Generic;
     using System.Xml.Serialization;
     using RallaRia.EIC.Models.RCD.Setup;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.RepresentationSystem;
     
     
@@ -26,13 +26,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         [System.ComponentModel.DisplayName("Turn Radius")]
         public VariableNumber TurnRadius {
             get {
-                return ModelUtil.GetVariableNumber(vrTurnRadius);
+                return ModelUtil.CreateVariableNum(vrTurnRadius);
             }
             set {
                 #pragma warning disable 0162,0219
-                ModelUtil.CheckForNull(value, "TurnRadius");
-                ModelUtil.ValidateDomainId(value, _turnRadiusRepTag, "TurnRadius");
-                ModelUtil.SetRepresentationValue(ref vrTurnRadius, value);
+                ModelUtil.VerifyNotNull(value, "TurnRadius");
+                ModelUtil.VerifyRepresentation(value, _turnRadiusRepTag, "TurnRadius");
+                ModelUtil.SetType(ref vrTurnRadius, value);
             }
         }
         
@@ -49,19 +49,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 
 		/// <exclude/>
         public virtual void SetReferences() {
-            ModelUtil.ResolveSource(vrTurnRadius);
+            ModelUtil.ClearNamespace(vrTurnRadius);
         }
 
         /// <exclude/>
         public virtual bool ValidateReferences(ICollection<string> errors) {
             if ((vrTurnRadius == null)) {
 				#pragma warning disable 0162,0219
-                errors.Add(ModelUtil.AppendToMsgKey("IMachineAutomationSettings", string.Format(ModelsImpl.ParamIsNullErrorFmt, "TurnRadius")));
+                errors.Add(ModelUtil.FormValidationError("IMachineAutomationSettings", string.Format(ModelsImpl.ParamIsNullErrorFmt, "TurnRadius")));
                 return false;
             }
-            if (!ModelUtil.IsValidDomainId(TurnRadius, _turnRadiusRepTag)) {
+            if (!ModelUtil.RepresentationMatches(TurnRadius, _turnRadiusRepTag)) {
 				#pragma warning disable 0162,0219
-                errors.Add(ModelUtil.AppendToMsgKey("IMachineAutomationSettings.TurnRadius", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetEnglishReadableTag(TurnRadius), ModelUtil.GetEnglishReadableTags(_turnRadiusRepTag))));
+                errors.Add(ModelUtil.FormValidationError("IMachineAutomationSettings.TurnRadius", string.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(TurnRadius), ModelUtil.GetRepDomainId(_turnRadiusRepTag))));
                 return false;
             }
             return true;
@@ -84,7 +84,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             MachineAutomationSettings.Set(target, source);
         }
         
-        internal static MachineDefinitionMachineAutomationSettings Implementation(IMachineAutomationSettings impl) {
+        internal static MachineDefinitionMachineAutomationSettings Create(IMachineAutomationSettings impl) {
             MachineDefinitionMachineAutomationSettings modelObj = new MachineDefinitionMachineAutomationSettings();
             MachineDefinitionMachineAutomationSettings.Set(modelObj, ((MachineDefinitionMachineAutomationSettings)(impl)));
             return modelObj;

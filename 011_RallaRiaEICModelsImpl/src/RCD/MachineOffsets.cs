@@ -4,13 +4,12 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Tools.UI.Attributes.Grid;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.RepresentationSystem;
 
 // Suppress CS1591 warnings
 #pragma warning disable 1591
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     [Serializable()]                
     [DesignerCategory("code")]
@@ -71,12 +70,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [XmlIgnore()]
         public VariableNumber GPSToNonSteeringAxleOffset {
             get {
-                return ModelUtil.CreateVN(this.vrGPSToNonSteeringAxleOffset);
+                return ModelUtil.CreateVariableNum(this.vrGPSToNonSteeringAxleOffset);
             }
             set {
-                ModelUtil.CheckParamNotNull(value, "GPSToNonSteeringAxleOffset");
-                ModelUtil.CheckVNAgainstRepID(value, _gpsToNonSteeringAxleOffsetRepTag, "GPSToNonSteeringAxleOffset");
-                ModelUtil.SetVN(ref this.vrGPSToNonSteeringAxleOffset, value);
+                ModelUtil.VerifyNotNull(value, "GPSToNonSteeringAxleOffset");
+                ModelUtil.VerifyRepresentation(value, _gpsToNonSteeringAxleOffsetRepTag, "GPSToNonSteeringAxleOffset");
+                ModelUtil.SetType(ref this.vrGPSToNonSteeringAxleOffset, value);
             }
         }
         /// <summary>
@@ -87,12 +86,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [XmlIgnore()]
         public VariableNumber ReceiverOffset {
             get {
-                return ModelUtil.CreateVN(this.vrReceiverOffset);
+                return ModelUtil.CreateVariableNum(this.vrReceiverOffset);
             }
             set {
-                ModelUtil.CheckParamNotNull(value, "ReceiverOffset");
-                ModelUtil.CheckVNAgainstRepID(value, _receiverOffsetRepTag, "ReceiverOffset");
-                ModelUtil.SetVN(ref this.vrReceiverOffset, value);
+                ModelUtil.VerifyNotNull(value, "ReceiverOffset");
+                ModelUtil.VerifyRepresentation(value, _receiverOffsetRepTag, "ReceiverOffset");
+                ModelUtil.SetType(ref this.vrReceiverOffset, value);
             }
         }
 
@@ -104,13 +103,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [XmlIgnore()]
         public VariableNumber ReceiverVerticalOffset {
             get {
-                return ModelUtil.CreateVN(this.vrMachineReceiverVerticalOffset);
+                return ModelUtil.CreateVariableNum(this.vrMachineReceiverVerticalOffset);
             }
             set {
                 if ((value != null)) {
-                    ModelUtil.CheckVNAgainstRepID(value, _receiverVerticalOffsetRepTag, "ReceiverVerticalOffset");
+                    ModelUtil.VerifyRepresentation(value, _receiverVerticalOffsetRepTag, "ReceiverVerticalOffset");
                 }
-                ModelUtil.SetVN(ref this.vrMachineReceiverVerticalOffset, value);
+                ModelUtil.SetType(ref this.vrMachineReceiverVerticalOffset, value);
             }
         }
 
@@ -121,13 +120,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [XmlIgnore()]
         public DefinedTypeValue NonSteeringAxleLocation {
             get {
-                return ModelUtil.CreateDTV(this.dtNonSteeringAxleLocation);
+                return ModelUtil.CreateDefinedTypeVal(this.dtNonSteeringAxleLocation);
             }
             set {
                 if ((value != null)) {
-                    ModelUtil.CheckDTVAgainstRepID(value, _nonSteeringAxleLocationRepTag, "NonSteeringAxleLocation");
+                    ModelUtil.VerifyRepresentation(value, _nonSteeringAxleLocationRepTag, "NonSteeringAxleLocation");
                 }
-                ModelUtil.SetDTV(ref this.dtNonSteeringAxleLocation, value);
+                ModelUtil.SetType(ref this.dtNonSteeringAxleLocation, value);
             }
         }
 
@@ -142,14 +141,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 return ModelUtil.CreateList<IConnectionDistance>(this._ConnectionDistance);
             }
             set {
-                ModelUtil.CheckParamNotNull(value, "ConnDistances");
-                ModelUtil.SetList<MachineOffsetsConnectionDistance, IConnectionDistance>(ref this._ConnectionDistance, value, new ModelUtil.Creator<IConnectionDistance, MachineOffsetsConnectionDistance>(MachineOffsetsConnectionDistance.Copy));
+                ModelUtil.VerifyNotNull(value, "ConnDistances");
+                ModelUtil.CopyToArray(ref this._ConnectionDistance, value, new ModelUtil.TypeCreator<IConnectionDistance, MachineOffsetsConnectionDistance>(MachineOffsetsConnectionDistance.Clone));
             }
         }
 
         // --------------------------------------------------------------------
 
-        internal static void Set(RallaRia.EIC.ModelsImpl.RCD.MachineOffsets dest, RallaRia.EIC.ModelsImpl.RCD.MachineOffsets input) {
+        internal static void Set(RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common.MachineOffsets dest, RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common.MachineOffsets input) {
             dest._ConnectionDistance = input._ConnectionDistance;
             dest.dtNonSteeringAxleLocation = input.dtNonSteeringAxleLocation;
             dest.vrGPSToNonSteeringAxleOffset = input.vrGPSToNonSteeringAxleOffset;
@@ -157,7 +156,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             dest.vrReceiverOffset = input.vrReceiverOffset;
         }
 
-        internal static MachineOffsets Copy(IMachineOffsets source) {
+        internal void SetConnectionDistances(System.Collections.Generic.IList<IConnectionDistance> connectionDistances) {
+            this.ConnectionDistances = connectionDistances;
+        }
+
+        internal static MachineOffsets Create(IMachineOffsets source) {
             MachineOffsets copy = new MachineOffsets();
             MachineOffsets.Set(copy, ((MachineOffsets)(source)));
             return copy;
@@ -180,10 +183,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                     input.SetReferences();
                 }
             }
-            ModelUtil.SetReferences(this.dtNonSteeringAxleLocation);
-            ModelUtil.SetReferences(this.vrGPSToNonSteeringAxleOffset);
-            ModelUtil.SetReferences(this.vrMachineReceiverVerticalOffset);
-            ModelUtil.SetReferences(this.vrReceiverOffset);
+            ModelUtil.ClearNamespace(this.dtNonSteeringAxleLocation);
+            ModelUtil.ClearNamespace(this.vrGPSToNonSteeringAxleOffset);
+            ModelUtil.ClearNamespace(this.vrMachineReceiverVerticalOffset);
+            ModelUtil.ClearNamespace(this.vrReceiverOffset);
         }
         
         /// <summary>
@@ -201,27 +204,27 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 }
             }
             if ((this.vrGPSToNonSteeringAxleOffset == null)) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets", String.Format(ModelsImpl.ParamIsNullErrorFmt, @"GPSToNonSteeringAxleOffset")));
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets", String.Format(ModelsImpl.ParamIsNullErrorFmt, @"GPSToNonSteeringAxleOffset")));
                 return false;
             }
             if ((this.vrReceiverOffset == null)) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets", String.Format(ModelsImpl.ParamIsNullErrorFmt, @"ReceiverOffset")));
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets", String.Format(ModelsImpl.ParamIsNullErrorFmt, @"ReceiverOffset")));
                 return false;
             }
-            if (!ModelUtil.ValidateReferences(this.GPSToNonSteeringAxleOffset, _gpsToNonSteeringAxleOffsetRepTag)) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets.GPSToNonSteeringAxleOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.VariableNumberToString(this.GPSToNonSteeringAxleOffset), ModelUtil.IntegerToString(_gpsToNonSteeringAxleOffsetRepTag))));
+            if (!ModelUtil.RepresentationMatches(this.GPSToNonSteeringAxleOffset, _gpsToNonSteeringAxleOffsetRepTag)) {
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.GPSToNonSteeringAxleOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.GPSToNonSteeringAxleOffset), ModelUtil.GetRepDomainId(_gpsToNonSteeringAxleOffsetRepTag))));
                 return false;
             }
-            if (!ModelUtil.ValidateReferences(this.ReceiverOffset, _receiverOffsetRepTag)) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets.ReceiverOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.VariableNumberToString(this.ReceiverOffset), ModelUtil.IntegerToString(_receiverOffsetRepTag))));
+            if (!ModelUtil.RepresentationMatches(this.ReceiverOffset, _receiverOffsetRepTag)) {
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.ReceiverOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.ReceiverOffset), ModelUtil.GetRepDomainId(_receiverOffsetRepTag))));
             }
             if (((this.vrMachineReceiverVerticalOffset != null) 
-                        && !ModelUtil.ValidateReferences(this.ReceiverVerticalOffset, _receiverVerticalOffsetRepTag))) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets.ReceiverVerticalOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.VariableNumberToString(this.ReceiverVerticalOffset), ModelUtil.IntegerToString(_receiverVerticalOffsetRepTag))));
+                        && !ModelUtil.RepresentationMatches(this.ReceiverVerticalOffset, _receiverVerticalOffsetRepTag))) {
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.ReceiverVerticalOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.ReceiverVerticalOffset), ModelUtil.GetRepDomainId(_receiverVerticalOffsetRepTag))));
             }
             if (((this.dtNonSteeringAxleLocation != null) 
-                        && !ModelUtil.ValidateReferences(this.NonSteeringAxleLocation, _nonSteeringAxleLocationRepTag))) {
-                errors.Add(ModelUtil.GetKeyValueString(@"IMachineOffsets.NonSteeringAxleLocation", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.DefinedTypeValueToString(this.NonSteeringAxleLocation), ModelUtil.IntegerToString(_nonSteeringAxleLocationRepTag))));
+                        && !ModelUtil.RepresentationMatches(this.NonSteeringAxleLocation, _nonSteeringAxleLocationRepTag))) {
+                errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.NonSteeringAxleLocation", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.NonSteeringAxleLocation), ModelUtil.GetRepDomainId(_nonSteeringAxleLocationRepTag))));
             }
             return true;
         }

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System;
 	using System.CodeDom.Compiler;
@@ -6,7 +6,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 	using System.Xml.Serialization;
 	using System.Collections.Generic;
 	using global::RallaRia.EIC.Models.RCD.Setup;
-	using global::RallaRia.EIC.Tools.UI.Converters;
+	using global::RallaRia.EIC.ModelsImpl.DataModels;
 	using global::RallaRia.RepresentationSystem;
 
 	[Serializable()]
@@ -33,13 +33,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			get
 			{
-				return ModelUtil.ToDefinedTypeValue(this._ConnectionType);
+				return ModelUtil.CreateDefinedTypeVal(this._ConnectionType);
 			}
 			set
 			{
-				ModelUtil.CheckIsNotNull(value, "ConnectionType");
-				ModelUtil.CheckRepresentation(value, _connTypeRepTag, "ConnectionType");
-				ModelUtil.Set(ref this._ConnectionType, value);
+				ModelUtil.VerifyNotNull(value, "ConnectionType");
+				ModelUtil.VerifyRepresentation(value, _connTypeRepTag, "ConnectionType");
+				ModelUtil.SetType(ref this._ConnectionType, value);
 			}
 		}
 
@@ -50,14 +50,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			get
 			{
-				return ModelUtil.ToVariableNumber((VariableRepresentationValueType) this.vrNonSteeringAxleToConnectionOffset);
+				return ModelUtil.CreateVariableNum((VariableRepresentationValueType) this.vrNonSteeringAxleToConnectionOffset);
 			}
 			set
 			{
-				ModelUtil.CheckIsNotNull(value, "NonSteeringAxleToConnectionOffset");
-				ModelUtil.CheckRepresentation(value, _nonSteeringAxleToConnOffsetRep, "NonSteeringAxleToConnectionOffset");
+				ModelUtil.VerifyNotNull(value, "NonSteeringAxleToConnectionOffset");
+				ModelUtil.VerifyRepresentation(value, _nonSteeringAxleToConnOffsetRep, "NonSteeringAxleToConnectionOffset");
 				this.vrNonSteeringAxleToConnectionOffset = new MachineOffsetsConnectionDistanceVrNonSteeringAxleToConnectionOffset();
-				ModelUtil.Set(this.vrNonSteeringAxleToConnectionOffset, value);
+				ModelUtil.SetType(this.vrNonSteeringAxleToConnectionOffset, value);
 			}
 		}
 
@@ -76,28 +76,28 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 		public void SetReferences()
 		{
-			ModelUtil.Init(this._ConnectionType);
-			ModelUtil.Init(this.vrNonSteeringAxleToConnectionOffset);
+			ModelUtil.ClearNamespace(this._ConnectionType);
+			ModelUtil.ClearNamespace(this.vrNonSteeringAxleToConnectionOffset);
 		}
 
 		public bool ValidateReferences(ICollection<string> errors)
 		{
 			if (this._ConnectionType == null)
 			{
-				errors.Add(ModelUtil.ReferenceErrorMsg("IConnectionDistance", String.Format(ModelsImpl.ParamIsNullErrorFmt, "ConnectionType")));
+				errors.Add(ModelUtil.FormValidationError("IConnectionDistance", String.Format(ModelsImpl.ParamIsNullErrorFmt, "ConnectionType")));
 			}
 			if (this.vrNonSteeringAxleToConnectionOffset == null)
 			{
-				errors.Add(ModelUtil.ReferenceErrorMsg("IConnectionDistance", String.Format(ModelsImpl.ParamIsNullErrorFmt, "NonSteeringAxleToConnectionOffset")));
+				errors.Add(ModelUtil.FormValidationError("IConnectionDistance", String.Format(ModelsImpl.ParamIsNullErrorFmt, "NonSteeringAxleToConnectionOffset")));
 			}
-			if (!ModelUtil.Check(this.ConnectionType, _connTypeRepTag))
+			if (!ModelUtil.RepresentationMatches(this.ConnectionType, _connTypeRepTag))
 			{
-				errors.Add(ModelUtil.ReferenceErrorMsg("IConnectionDistance.ConnectionType", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.ToString(this.ConnectionType), ModelUtil.ToString(_connTypeRepTag))));
+				errors.Add(ModelUtil.FormValidationError("IConnectionDistance.ConnectionType", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.ConnectionType), ModelUtil.GetRepDomainId(_connTypeRepTag))));
 				return false;
 			}
-			if (!ModelUtil.Check(this.NonSteeringAxleToConnectionOffset, _nonSteeringAxleToConnOffsetRep))
+			if (!ModelUtil.RepresentationMatches(this.NonSteeringAxleToConnectionOffset, _nonSteeringAxleToConnOffsetRep))
 			{
-				errors.Add(ModelUtil.ReferenceErrorMsg("IConnectionDistance.NonSteeringAxleToConnectionOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.ToString(this.NonSteeringAxleToConnectionOffset), ModelUtil.ToString(_nonSteeringAxleToConnOffsetRep))));
+				errors.Add(ModelUtil.FormValidationError("IConnectionDistance.NonSteeringAxleToConnectionOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.NonSteeringAxleToConnectionOffset), ModelUtil.GetRepDomainId(_nonSteeringAxleToConnOffsetRep))));
 				return false;
 			}
 			return true;

@@ -7,13 +7,15 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.EIC.Models.RCD.Setup;
+using RallaRia.EIC.Models.RCD.Log;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	#pragma warning disable 1591
 
+#if OLDER_COPY // older copy of BenchmarkDataTypeControlPoint (newer: DataModels/…/Common/BenchmarkDataTypeControlPoint.cs); kept out of the build
 	[GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[SerializableAttribute()]
 	[DesignerCategoryAttribute("code")]
@@ -88,11 +90,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 		#endregion
 	}
+#endif
 
 	[GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[SerializableAttribute()]
 	[DesignerCategoryAttribute("code")]
-	[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 	[XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
 	public class JobTypeJobFieldDefinitionPrescriptionLayerRef : EntityReplicationRefType, IJobPrescriptionLayerReference {
 		[XmlAttributeAttribute()]
@@ -104,19 +107,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		public JobTypeJobFieldDefinitionPrescriptionLayerRef() {}
 
 		public JobTypeJobFieldDefinitionPrescriptionLayerRef(Guid rxID, string rxRepresentation, int opID) {
-			ModelUtil.AssertNotNull(rxRepresentation, "rxRepresentation");
+			ModelUtil.VerifyNotNull(rxRepresentation, "rxRepresentation");
 
 			if (opID < 0) {
 				throw new ArgumentOutOfRangeException("OperationID");
 			}
 
-			eridRef = ModelUtil.Guid(rxID);
+			eridRef = ModelUtil.ConvertGuid(rxID);
 			representation = new XmlQualifiedName(rxRepresentation);
 			operationID = opID;
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		[DisplayName("Prescription ID")]
 		public Guid RxLayerID {
 			get {
@@ -124,12 +127,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 
 			set {
-				eridRef = ModelUtil.Guid(value);
+				eridRef = ModelUtil.ConvertGuid(value);
 			}
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		[DisplayName("Operation ID")]
 		public int OperationID {
 			get {
@@ -146,7 +149,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		[DisplayName("Prescription Representation")]
 		public string RxRepresentation {
 			get {
@@ -154,7 +157,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 
 			set {
-				ModelUtil.AssertNotNull(value, "RxRepresentation");
+				ModelUtil.VerifyNotNull(value, "RxRepresentation");
 
 				representation = new XmlQualifiedName(value);
 			}
@@ -183,7 +186,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 	[DesignerCategoryAttribute("code")]
 	[XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Loads")]
 	[XmlRootAttribute(Namespace="urn:schemas-rallaria-com:RCD:Loads", IsNullable=false)]
-	public class RCDLoadFile : ITargetStreamProcessor {
+	public class RCDLoadFile : RcdStream<RCDLoadFile>, ILoadStream, ILoad {
 
 		private const String _ns = "rcdLoads";
 		private static readonly System.Xml.Serialization.XmlSerializer _serializer;
@@ -197,16 +200,119 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		[XmlElementAttribute("FileSchemaVersion")]
 		public FileSchemaContentVersionInfoType _FileSchemaVersion;
 
+		[XmlElementAttribute("SourceApp")]
+		public SourceAppVersionInfoType _SourceApp;
+
 		[XmlElementAttribute("Setup")]
 		public SetupType _Setup;
 
 		[XmlElementAttribute("LoadIdentity")]
 		public LoadIdentityType _LoadIdentity;
 
+		public RCDLoadFile() {}
+
+		public RCDLoadFile(Guid hostID, string cardPath, string filePath, FileStreamCreator importCreator,
+			ExportFileStreamCreator exportCreator, RallaRia.EIC.ModelsImpl.Licensing.LicensedFeatures features)
+			: base(RallaRia.EIC.Models.RCD.Enums.TargetStreamType.Load, hostID, cardPath, filePath, true, true, false,
+				DefaultEncoding, importCreator, exportCreator, features) {
+			_FileSchemaVersion = new FileSchemaContentVersionInfoType(
+				new BasicVersionInfoType(SchemaVersions.LoadVersion.Major, SchemaVersions.LoadVersion.Minor),
+				new BasicVersionInfoType(SchemaVersions.RepresentationSystemContentVersion.Major, SchemaVersions.RepresentationSystemContentVersion.Minor),
+				new BasicVersionInfoType(SchemaVersions.UnitSystemContentVersion.Major, SchemaVersions.UnitSystemContentVersion.Minor));
+			_SourceApp = InstalledSourceAppVersion;
+		}
+
 		[XmlIgnore]
 		[Browsable(false)]
-		internal static System.Xml.Serialization.XmlSerializer Serializer {
+		internal static System.Xml.Serialization.XmlSerializer FileSerializer {
 			get { return _serializer; }
+		}
+
+		[XmlIgnore]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
+		public ILoad Load {
+			get { return _LoadIdentity == null ? null : this; }
+			set {
+				ModelUtil.VerifyNotNull(value, "Load");
+				_LoadIdentity = new LoadIdentityType();
+				_LoadIdentity.erid = ModelUtil.ConvertGuid(value.ID);
+				_LoadIdentity.loadNumber = value.Number;
+				_LoadIdentity.cropYear = value.CropSeason;
+				_LoadIdentity.loadNameRef = value.LoadNameID == Guid.Empty ? null : ModelUtil.ConvertGuid(value.LoadNameID);
+				_LoadIdentity.loadDestinationRef = value.LoadDestinationID == Guid.Empty ? null : ModelUtil.ConvertGuid(value.LoadDestinationID);
+				_Setup = value.Setup == null ? null : SetupType.Create(value.Setup, CurrentDisplayInfo);
+				SetReferences();
+			}
+		}
+
+		Guid ILoad.ID {
+			get { return _LoadIdentity == null || string.IsNullOrEmpty(_LoadIdentity.erid) ? Guid.Empty : new Guid(_LoadIdentity.erid); }
+		}
+
+		int ILoad.Number {
+			get { return LoadNumber; }
+		}
+
+		string ILoad.Name {
+			get { return _loadName == null ? "" : _loadName.Name; }
+		}
+
+		bool ILoad.IsResolved {
+			get { return true; }
+		}
+
+		[XmlIgnore]
+		public override RallaRia.EIC.Models.RCD.IFileSchemaVersion FileSchemaVersion {
+			get { return _FileSchemaVersion; }
+		}
+
+		[XmlIgnore]
+		public override RallaRia.EIC.Models.RCD.ISourceAppVersionInfo SourceAppVersion {
+			get { return _SourceApp; }
+		}
+
+		[XmlIgnore]
+		[Browsable(false)]
+		internal static string Prefix {
+			get { return _ns; }
+		}
+
+		protected override System.Xml.Serialization.XmlSerializer Serializer {
+			get { return _serializer; }
+		}
+
+		protected override XmlSerializerNamespaces Namespaces {
+			get { return _namespaces; }
+		}
+
+		protected override XmlSchemaSet Schemas {
+			get { return _schemas; }
+		}
+
+		protected override void SetData(RCDLoadFile file, bool isInternal) {
+			_FileSchemaVersion = file._FileSchemaVersion;
+			_SourceApp = file._SourceApp;
+			_Setup = file._Setup;
+			_LoadIdentity = file._LoadIdentity;
+		}
+
+		protected override void SetTargetStreamProperties(RCDLoadFile obj) {
+			obj.SetRcdStreamProperties(Type, Encoding);
+			obj.SetTargetStreamProperties(HostID, CardPath, FilePath, Name, CanImport, CanExport, CanValidate, CanMerge, ImportCreator, ExportCreator);
+		}
+
+		protected override void SetModelData() {
+			_SourceApp = InstalledSourceAppVersion;
+		}
+
+		public override void Release() {
+			base.Release();
+			_FileSchemaVersion = null;
+			_SourceApp = null;
+			_Setup = null;
+			_LoadIdentity = null;
+			_loadName = null;
+			_loadDestination = null;
 		}
 
 		[XmlIgnore]
@@ -226,7 +332,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		[DisplayName("Load Name")]
 		public IUserDefinedTypeInstance LoadName {
 			get {
@@ -245,7 +351,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		[DisplayName("Load Destination")]
 		public IUserDefinedTypeInstance LoadDestination {
 			get {
@@ -264,7 +370,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		[XmlIgnore]
-		[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		public ISetup Setup
 		{
 			get 
@@ -306,8 +412,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			_schemas.Compile();
 		}
 		
-		public void SetReferences()
+		public override void SetReferences()
 		{
+			if(_Setup != null)
+				_Setup.SetReferences();
+
 			Guid loadNameID = LoadNameID;
 			Guid loadDestinationID = LoadDestinationID;
 
@@ -333,7 +442,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 		}
 
-		public bool ValidateReferences(System.Collections.Generic.ICollection<string> errors)
+		public override bool ValidateReferences(System.Collections.Generic.ICollection<string> errors)
 		{
 			return true;
 		}

@@ -1,9 +1,9 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.Xml.Serialization;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.EIC.Models.RCD.Setup;
     using RallaRia.EIC.Models.RCD.Log;
     using RallaRia.EIC.Models.RCD.Enums;
@@ -13,7 +13,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+    [global::System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public abstract class OperationType : ITargetStreamProcessor {
         
         internal delegate bool ProductVerifierHandler(Guid productID);
@@ -45,8 +45,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             }
             this.id = taskID;
             this.dtOperationClass = new OperationTypeDtOperationClass();
-            this.dtOperationClass.value = new System.Xml.XmlQualifiedName(((RallaRia.RepresentationSystem.Representation)(operationClass.EnumerationMember)).DomainID);
-            this.dtOperationClass.definedTypeRepresentation = new System.Xml.XmlQualifiedName(operationClass.Representation.DomainID);
+            this.dtOperationClass.value = (((RallaRia.RepresentationSystem.Representation)(operationClass.EnumerationMember)).DomainID);
+            this.dtOperationClass.definedTypeRepresentation = (operationClass.Representation.DomainID);
         }
 
         [System.Xml.Serialization.XmlIgnore]
@@ -76,10 +76,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         
         [System.Xml.Serialization.XmlIgnore()]
         [DisplayName("Operation Class")]
-        [global::System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+        [global::System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public RallaRia.RepresentationSystem.DefinedTypeValue OperationClass {
             get {
-                return ModelUtil.GetDefinedTypeValueModel(this.dtOperationClass);
+                return ModelUtil.CreateDefinedTypeVal(this.dtOperationClass);
             }
         }
         
@@ -88,34 +88,47 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         [System.ComponentModel.TypeConverter(typeof(CollectionConverter<IOperationalValue>))]
         public IList<IOperationalValue> OperationalValues {
             get {
-                return ModelUtil.Convert<IOperationalValue>(this._OperationalValue);
+                return ModelUtil.CreateList<IOperationalValue>(this._OperationalValue);
             }
 
             set {
-                ModelUtil.AssertNotNull(value, "OperationType");
-                ModelUtil.ConvertList<OperationTypeOperationalValue,IOperationalValue>(ref this._OperationalValue, value, OperationTypeOperationalValue.From);
+                ModelUtil.VerifyNotNull(value, "OperationType");
+                ModelUtil.CopyToArray(ref this._OperationalValue, value, new ModelUtil.TypeCreator<IOperationalValue, OperationTypeOperationalValue>(OperationTypeOperationalValue.FromInterface));
             }
         }
 
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
-        [global::System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+        [global::System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         public Guid ProductID
         {
             get
             {
-                if ((this._ProductUse != null) && 
-                        (this._ProductUse._Item != null) && 
-                        (string.IsNullOrEmpty(this._ProductUse._Item.eridRef) == false)) {
-                    return new Guid(this._ProductUse._Item.eridRef);
+                if (this._ProductUse != null) {
+                    return this._ProductUse.ProductID;
                 }
                 return Guid.Empty;
             }
             set
             {
-                ModelUtil.AssertNotEmpty(value, "ProductID");
+                ModelUtil.VerifyNotEmpty(value, "ProductID");
                 this._ProductUse = new OperationTypeProductUse();
-                this._ProductUse._Item = new EntityReplicationRefType();
-                this._ProductUse._Item.eridRef = ModelUtil.ToString(value);
+                this._ProductUse.ProductID = value;
+            }
+        }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool HasProductID {
+            get { return (this._ProductUse != null) && this._ProductUse.HasProductID; }
+        }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool HasProductInfo {
+            get { return (this._ProductUse != null) && this._ProductUse.HasProductInfo; }
+        }
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public IProductInfo ProductInfo {
+            get { return (this._ProductUse != null) ? this._ProductUse.ProductInfo : null; }
+            set {
+                this._ProductUse = new OperationTypeProductUse();
+                this._ProductUse.ProductInfo = value;
             }
         }
 
@@ -130,6 +143,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             }
         }
 
+        internal void SetOperationalValues(IList<IOperationalValue> operationalValues) {
+            this.OperationalValues = operationalValues;
+        }
         internal static void CopyFieldsFrom(OperationType dest, OperationType source) {
             dest._OperationalValue = source._OperationalValue;
             dest.dtOperationClass = source.dtOperationClass;
@@ -138,7 +154,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         }
         
         public void SetReferences(ISetup setup) {
-            ModelUtil.AssertNotNull(setup, "setup");
+            ModelUtil.VerifyNotNull(setup, "setup");
             if ((this._OperationalValue != null)) {
                 OperationTypeOperationalValue[] _OperationalValueSet = this._OperationalValue;
                 int _OperationalValueSetIndex = 0;
@@ -147,7 +163,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                     tempOperationalValue.SetReferences(setup);
                 }
             }
-            ModelUtil.ResolveDomainRefs(this.dtOperationClass);
+            if (this._ProductUse != null) {
+                this._ProductUse.SetReferences();
+            }
+            ModelUtil.ClearNamespace(this.dtOperationClass);
         }
 
         public void SetReferences() {
@@ -158,7 +177,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             Guid tempProductID = this.ProductID;
             if ((tempProductID != Guid.Empty)) {
                 if ((this.ProductExists(tempProductID) == false)) {
-                    errors.Add(ModelUtil.CreateErrorText(this.ID.ToString(), "IOperation", "Missing product in setup with ID of " + tempProductID + "."));
+                    errors.Add(ModelUtil.FormValidationError(this.ID.ToString(), "IOperation", "Missing product in setup with ID of " + tempProductID + "."));
                     return false;
                 }
             }
@@ -177,22 +196,22 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         }
 
         internal static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(OperationTypeDtOperationClass operationClass) {
-            return OperationType.GetType(operationClass.value.Name, new List<IMeter>());
+            return OperationType.GetType(operationClass.value, new List<IMeter>());
         }
 
         internal static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(OperationTypeDtOperationClass operationClass, IList<IMeter> meters) {
-            return OperationType.GetType(operationClass.value.Name, meters);
+            return OperationType.GetType(operationClass.value, meters);
         }
 
         internal static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(RecordedOperationTypeDtOperationClass operationClass) {
-            return OperationType.GetType(operationClass.value.Name, new List<IMeter>());
+            return OperationType.GetType(operationClass.value, new List<IMeter>());
         }
 
         internal static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(RecordedOperationTypeDtOperationClass operationClass, IList<IMeter> meters) {
-            return OperationType.GetType(operationClass.value.Name, meters);
+            return OperationType.GetType(operationClass.value, meters);
         }
 
-        private static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(string type, IList<IMeter> meters) {
+        internal static RallaRia.EIC.Models.RCD.Enums.OperationType GetType(string type, IList<IMeter> meters) {
             switch (type) {
                 case "dtiApplication":
                     return OperationType.ScanForApplicationTypeBySensors(meters);

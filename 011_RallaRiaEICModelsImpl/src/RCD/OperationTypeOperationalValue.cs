@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System;
     using System.Xml;
     using System.Xml.Serialization;
@@ -7,7 +7,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     using System.ComponentModel;
     using RallaRia.EIC.Models.RCD;
     using RallaRia.EIC.Models.RCD.Setup;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.RepresentationSystem;
     
     [Serializable()]
@@ -53,10 +53,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
         public RallaRia.RepresentationSystem.VariableNumber VariableValue {
             get {
-                return ModelUtil.DecodeVariableNumber(this._Item as VariableRepresentationValueType);
+                return ModelUtil.CreateVariableNum(this._Item as VariableRepresentationValueType);
             }
             set {
-                ModelUtil.CheckParameterForNull(value, "VariableValue");
+                ModelUtil.VerifyNotNull(value, "VariableValue");
                 this.SetOperationValue(value);
             }
         }
@@ -65,10 +65,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         [XmlIgnore()]
         public RallaRia.RepresentationSystem.DefinedTypeValue DefinedTypeValue {
             get {
-                return ModelUtil.DecodeDefinedTypeValue(this._Item as DefinedTypeRepresentationValue1);
+                return ModelUtil.CreateDefinedTypeVal(this._Item as DefinedTypeRepresentationValue1);
             }
             set {
-                ModelUtil.CheckParameterForNull(value, "DefinedTypeValue");
+                ModelUtil.VerifyNotNull(value, "DefinedTypeValue");
                 this.SetOperationValue(value);
             }
         }
@@ -81,15 +81,15 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                 return this._instance;
             }
             set {
-                ModelUtil.CheckParameterForNull(value, "UserDefinedTypeInstance");
+                ModelUtil.VerifyNotNull(value, "UserDefinedTypeInstance");
                 this._instance = value;
                 this._Item = new EntityReplicationRefType();
-                ((EntityReplicationRefType)(this._Item)).eridRef = ModelUtil.EncodeGuidAsString(this._instance.ID);
+                ((EntityReplicationRefType)(this._Item)).eridRef = ModelUtil.ConvertGuid(this._instance.ID);
             }
         }
         
         public void SetReferences(ISetup setup) {
-            ModelUtil.CheckParameterForNull(setup, "setup");
+            ModelUtil.VerifyNotNull(setup, "setup");
             if ((this._Item != null)) {
                 if ((this._Item is EntityReplicationRefType)) {
                     EntityReplicationRefType entityReplicationRefType = ((EntityReplicationRefType)(this._Item));
@@ -131,7 +131,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             if ((this._instance == null)) {
                 if ((this._Item != null)) {
                     if ((this._Item is EntityReplicationRefType)) {
-                        errors.Add(ModelUtil.MakeProcessingError("IOperationalInfo", "Missing User-Defined Type Instance"));
+                        errors.Add(ModelUtil.FormValidationError("IOperationalInfo", "Missing User-Defined Type Instance"));
                         return false;
                     }
                 }
@@ -143,19 +143,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             this._instance = null;
             if ((value is RallaRia.RepresentationSystem.VariableNumber)) {
                 {
-                    ModelUtil.FreeUpItem(this._Item as VariableRepresentationValueType);
+                    ModelUtil.ClearNamespace(this._Item as VariableRepresentationValueType);
                     this._Item = new VariableRepresentationValueType();
                     ((VariableRepresentationValueType)(this._Item)).value = ((RallaRia.RepresentationSystem.VariableNumber)(value)).SourceValue;
                     ((VariableRepresentationValueType)(this._Item)).sourceUOM = ((RallaRia.RepresentationSystem.VariableNumber)(value)).SourceUnitOfMeasure.DomainID;
-                    ((VariableRepresentationValueType)(this._Item)).variableRepresentation = new System.Xml.XmlQualifiedName(((RallaRia.RepresentationSystem.VariableNumber)(value)).Representation.DomainID);
+                    ((VariableRepresentationValueType)(this._Item)).variableRepresentation = (((RallaRia.RepresentationSystem.VariableNumber)(value)).Representation.DomainID);
                 }
             }
             else {
                 if ((value is RallaRia.RepresentationSystem.DefinedTypeValue)) {
-                    ModelUtil.FreeUpItem(this._Item as DefinedTypeRepresentationValue);
+                    ModelUtil.ClearNamespace(this._Item as DefinedTypeRepresentationValue);
                     this._Item = new DefinedTypeRepresentationValue1();
-                    ((DefinedTypeRepresentationValue1)(this._Item)).value = new System.Xml.XmlQualifiedName(((RallaRia.RepresentationSystem.DefinedTypeValue)(value)).EnumerationMember.DomainID);
-                    ((DefinedTypeRepresentationValue1)(this._Item)).definedTypeRepresentation = new System.Xml.XmlQualifiedName(((RallaRia.RepresentationSystem.DefinedTypeValue)(value)).Representation.DomainID);
+                    ((DefinedTypeRepresentationValue1)(this._Item)).value = (((RallaRia.RepresentationSystem.DefinedTypeValue)(value)).EnumerationMember.DomainID);
+                    ((DefinedTypeRepresentationValue1)(this._Item)).definedTypeRepresentation = (((RallaRia.RepresentationSystem.DefinedTypeValue)(value)).Representation.DomainID);
                 }
             }
         }

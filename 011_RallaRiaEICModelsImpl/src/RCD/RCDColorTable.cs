@@ -1,6 +1,6 @@
 using System;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     /// <summary>
     /// Process-wide lookup table built once in the static constructor, mapping RGB triples to

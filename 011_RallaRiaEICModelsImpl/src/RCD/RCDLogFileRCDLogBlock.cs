@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System;
     using System.Collections;
@@ -6,9 +6,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     using System.ComponentModel;    // For Type Converters
     using System.Xml.Serialization;
 
-    using RallaRia.EIC.ModelsImpl.RCD.Xpath;
+    using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
     using RallaRia.EIC.Models.RCD.Log;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
 
     [Serializable()]
     [XmlType(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:LogFile")]
@@ -53,11 +53,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             throw new NotSupportedException();
         }
 
-        public void SetReferences(string cardPath, LogXpathUtil xpathUtil)
+        public void SetReferences(string cardPath, RallaRia.EIC.Models.CardModelType cardModelType, LogXpathUtil xpathUtil, bool isContractorDocRestricted)
         {
             if (null != _ConfigBlock)
             {
-                this._ConfigBlock.SetReferences(cardPath, xpathUtil);
+                this._ConfigBlock.SetReferences(cardPath, cardModelType, xpathUtil, isContractorDocRestricted);
             }
             if (null != _LogDataBlock)
             {

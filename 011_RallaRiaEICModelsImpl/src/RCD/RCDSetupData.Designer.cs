@@ -1,7 +1,8 @@
 #pragma warning disable 1591
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
+#if OLDER_COPY // older copy of EquipmentPositionType (newer: DataModels/…/Common/EquipmentPositionType.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -29,6 +30,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         other,
     }
+#endif
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -46,6 +48,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         Gas,
     }
 
+#if OLDER_COPY // older copy of ProductMixTypeMaterialClassification (newer: DataModels/…/Common/ProductMixTypeMaterialClassification.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -61,7 +64,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         Gas,
     }
+#endif
 
+#if OLDER_COPY // older copy of JobTypeStatus (newer: DataModels/…/Common/JobTypeStatus.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -83,7 +88,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         Canceled,
     }
+#endif
 
+#if OLDER_COPY // older copy of JobTypeNonLogTimeTimeRecordType (newer: DataModels/…/Common/JobTypeNonLogTimeTimeRecordType.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -96,7 +103,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         Travel,
     }
+#endif
 
+#if OLDER_COPY // older copy of JobFieldRefTypeStatus (newer: DataModels/…/Common/JobFieldRefTypeStatus.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -115,7 +124,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         Completed,
     }
+#endif
 
+#if OLDER_COPY // older copy of Item1ChoiceType (newer: DataModels/…/Common/Item1ChoiceType.cs); kept out of the build
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -128,6 +139,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         vrFunctionActivationTime,
     }
+#endif
 }
 
 #pragma warning restore 1591

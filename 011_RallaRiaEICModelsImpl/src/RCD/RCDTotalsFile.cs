@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System;
     using System.Xml.Serialization;

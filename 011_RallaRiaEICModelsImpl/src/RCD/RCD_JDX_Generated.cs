@@ -8,10 +8,9 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
 using JDEnums = RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
-using RallaRia.EIC.ModelsRemoter;
+using RallaRia.EIC.ModelsImpl.DataModels;
 
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -54,6 +53,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		public string[] _Entity;
 	}
 
+#if OLDER_COPY // older copy of FileSchemaContentVersionInfoType (newer: DataModels/…/Common/FileSchemaContentVersionInfoType.cs); kept out of the build
 	[System.Serializable]
 	[System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -106,6 +106,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 		public IVersionInfo UnitOfMeasureVersion { get { return _UnitOfMeasureVersion; } }
 	}
+#endif
 
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -124,7 +125,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		
 		/// <remarks/>
 		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public System.Xml.XmlQualifiedName variableRepresentation;
+		public string variableRepresentation;
 	}
 
 	[System.Serializable]
@@ -146,38 +147,38 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		}
 
 		public Point(JdRep.VariableNumber lon, JdRep.VariableNumber lat) {
-			ModelUtil.CheckInitArg(lon, "lon");
-			ModelUtil.CheckInitArg(lat, "lat");
-			ModelUtil.AssignVarRep(ref vrLongitude, lon);
-			ModelUtil.AssignVarRep(ref vrLatitude, lat);
+			ModelUtil.VerifyNotNull(lon, "lon");
+			ModelUtil.VerifyNotNull(lat, "lat");
+			ModelUtil.SetType(ref vrLongitude, lon);
+			ModelUtil.SetType(ref vrLatitude, lat);
 		}
 
 		/// <remarks/>
 		[XmlIgnore]
 		[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 		public JdRep.VariableNumber Latitude {
-			get { return ModelUtil.VarRep(vrLatitude); }
-			set { ModelUtil.AssignVarRep(ref vrLatitude, value); }
+			get { return ModelUtil.CreateVariableNum(vrLatitude); }
+			set { ModelUtil.SetType(ref vrLatitude, value); }
 		}
 
 		/// <remarks/>
 		[XmlIgnore]
 		[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 		public JdRep.VariableNumber Longitude {
-			get { return ModelUtil.VarRep(vrLongitude); }
-			set { ModelUtil.AssignVarRep(ref vrLongitude, value); }
+			get { return ModelUtil.CreateVariableNum(vrLongitude); }
+			set { ModelUtil.SetType(ref vrLongitude, value); }
 		}
 
 		public void SetReferences() {
-			ModelUtil.SetVarRep(vrLatitude);
-			ModelUtil.SetVarRep(vrLongitude);
+			ModelUtil.ClearNamespace(vrLatitude);
+			ModelUtil.ClearNamespace(vrLongitude);
 		}
 
 		public bool ValidateReferences(ICollection<string> errors) {
 			return true;
 		}
 
-		internal static Point Wrap(ISpatialPoint Impl) {
+		internal static Point Create(ISpatialPoint Impl) {
 			Point retVal = new Point();
 			Set(retVal, (Point)Impl);
 			return retVal;
@@ -197,13 +198,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		
 		/// <remarks/>
 		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public System.Xml.XmlQualifiedName value;
+		public string value;
 		
 		/// <remarks/>
 		[System.Xml.Serialization.XmlAttributeAttribute()]
-		public System.Xml.XmlQualifiedName definedTypeRepresentation;
+		public string definedTypeRepresentation;
 	}
 
+#if OLDER_COPY // older copy of DefinedTypeRepresentationValue1 (newer: DataModels/…/Common/RCD.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -219,7 +221,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute()]
 		public System.Xml.XmlQualifiedName definedTypeRepresentation;
 	}
+#endif
 
+#if OLDER_COPY // older copy of SpatialDataLayerReferenceType1 (newer: DataModels/…/Common/SpatialDataLayerReferenceType1.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -230,7 +234,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute(DataType="IDREF")]
 		public string spatialDataLayerID;
 	}
+#endif
 
+#if OLDER_COPY // older copy of SeedLotType (newer: DataModels/…/Common/SeedLotType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -261,7 +267,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute()]
 		public string seedOrigin;
 	}
+#endif
 
+#if OLDER_COPY // older copy of SeedLotTypeSeedWeight (newer: DataModels/…/Common/SeedLotTypeSeedWeight.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -284,7 +292,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlElementAttribute()]
 		public VariableRepresentationValueType vrWeightPer1000Seed;
 	}
+#endif
 
+#if OLDER_COPY // older copy of SectionDefinitionType (newer: DataModels/…/Common/SectionDefinitionType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -307,7 +317,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlElementAttribute("SectionWidth")]
 		public VariableRepresentationValueType _SectionWidth;
 	}
+#endif
 
+#if OLDER_COPY // older copy of SpatialDataLayerReferenceType (newer: DataModels/…/Common/SpatialDataLayerReferenceType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -318,7 +330,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute(DataType="IDREF")]
 		public string spatialDataLayerID;
 	}
+#endif
 
+#if OLDER_COPY // older copy of PhoneType (newer: DataModels/…/Common/PhoneType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -337,28 +351,36 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute()]
 		public string extension;
 	}
+#endif
 
+#if OLDER_COPY // older copy of LandUnitTypeArea (newer: DataModels/…/Common/LandUnitTypeArea.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
 	public class LandUnitTypeArea : VariableRepresentationValueType {
 	}
+#endif
 
+#if OLDER_COPY // older copy of SubFieldType (newer: DataModels/…/Common/SubFieldType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
 	public class SubFieldType : LandUnitType {
 	}
+#endif
 
+#if OLDER_COPY // older copy of OperationTypeDtOperationClass (newer: DataModels/…/Common/RCD.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
 	public class OperationTypeDtOperationClass : DefinedTypeRepresentationValue {
 	}
+#endif
 
+#if OLDER_COPY // older copy of OperationTypeProductUse (newer: DataModels/…/Common/RCD.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -369,7 +391,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlElementAttribute("ProductRef")]
 		public EntityReplicationRefType _Item;
 	}
+#endif
 
+#if OLDER_COPY // older copy of JobType (newer: DataModels/…/Common/JobType.cs); kept out of the build
 	[System.Serializable]
 	[System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -531,7 +555,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 			Impl.jobSequence = data.jobSequence;
 		}
 	}
+#endif
 
+#if OLDER_COPY // older copy of AddressType (newer: DataModels/…/Common/AddressType.cs); kept out of the build
 	[System.Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -574,7 +600,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		[System.Xml.Serialization.XmlAttributeAttribute()]
 		public string country;
 	}
+#endif
 
+#if OLDER_COPY // older copy of OperatorType (newer: DataModels/…/Common/OperatorType.cs); kept out of the build
 	[System.Serializable]
 	[System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -615,4 +643,5 @@ SignalChange(); } }
 			return retVal;
 		}
 	}
+#endif
 }

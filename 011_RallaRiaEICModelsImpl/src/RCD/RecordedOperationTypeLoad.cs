@@ -4,10 +4,10 @@ using RallaRia.EIC.Models.RCD.Setup;
 using System.Xml.Serialization;
 using System;
 using System.ComponentModel;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using System.Xml.XPath;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
     public class RecordedOperationTypeLoad : ILoad

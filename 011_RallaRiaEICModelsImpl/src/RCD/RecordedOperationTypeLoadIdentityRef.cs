@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.Xml.Serialization;
     using System;
     using System.IO;
@@ -6,7 +6,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     using RallaRia.EIC.Models.RCD.Log;
     using RallaRia.EIC.Models.RCD.Setup;
     using System.Collections.Generic;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using System.ComponentModel;
     
     
@@ -16,7 +16,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:LogFile")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-    public class RecordedOperationTypeLoadIdentityRef : ILoad, RallaRia.EIC.ModelsImpl.RCD.ITargetStreamProcessor {
+    public class RecordedOperationTypeLoadIdentityRef : ILoad, RallaRia.EIC.ModelsImpl.ITargetStreamProcessor {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -147,19 +147,23 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
             throw new NotSupportedException();
         }
         
+        public void SetReferences(string cardPath, RallaRia.EIC.Models.CardModelType cardModelType) {
+            SetReferences(cardPath);
+        }
+        
         public void SetReferences(string cardPath) {
-            string fdrName = ModelUtil.ToLower(idRef) + ".fdr";
+            string fdrName = idRef.ToLower() + ".fdr";
             if ((fdrName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)) {
                 return;
             }
-            _fdrPath = cardPath + fdrName;
+            _fdrPath = Path.Combine(cardPath, fdrName);
             if ((File.Exists(_fdrPath) == false)) {
                 return;
             }
             using (FileStream fileImport = ModelUtil.CreateImportStream(_fdrPath)) {
                 _loadFile =
                 (RCDLoadFile)ModelUtil.Deserialize(
-                    RCDLoadFile.Serializer, fileImport);
+                    RCDLoadFile.FileSerializer, fileImport);
                 if ((_loadFile != null)) {
                     _loadFile.SetReferences();
                 }

@@ -1,8 +1,8 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using RallaRia.EIC.Models.RCD.Log;
     using RallaRia.EIC.Models.RCD;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.RepresentationSystem;
     using System;
     using System.Collections.Generic;
@@ -59,7 +59,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [DisplayName("Prescription State")]
         public RallaRia.RepresentationSystem.DefinedTypeColumn RxState
         {
-            get { return ModelUtil.GetRowFromModel(this.dtPrescriptionState); }
+            get { return ModelUtil.CreateDefinedTypeCol(this.dtPrescriptionState); }
         }
 
         [XmlIgnore]
@@ -81,9 +81,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             if(this._MeterRef != null)
             {
                 foreach(RecordedOperationTypePrescriptionUseMeterRef meterRef in this._MeterRef)
-                    ModelUtil.AddMeterToListFromEquipConfigs(meterRef.idRef, this._meters, equipConfigs);
+                    { IMeter meter = ModelUtil.FindMeter(meterRef.idRef, equipConfigs); if (meter != null) this._meters.Add(meter); }
             }
-            ModelUtil.VerifyRepresentationInModel(this.dtPrescriptionState);
+            ModelUtil.ClearNamespace(this.dtPrescriptionState);
         }
 
         public bool ValidateReferences(ICollection<string> errors)

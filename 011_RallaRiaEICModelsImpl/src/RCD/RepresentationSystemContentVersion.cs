@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]

@@ -1,10 +1,11 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System;
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System.Collections.Generic;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
     using RallaRia.EIC.Tools.Util;
+    using RallaRia.Core.Util;
 
     public static class SchemaVersions {
         private static BasicVersionInfoType _RepresentationSystemVersion;

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   using System;
   using System.CodeDom.Compiler;
@@ -10,11 +10,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
   using RallaRia.EIC.Models.RCD;
   using RallaRia.EIC.Models.RCD.Enums;
   using RallaRia.EIC.Models.RCD.Setup;
-  using RallaRia.EIC.ModelsImpl.RCD.Accumulators;
-  using RallaRia.EIC.ModelsImpl.RCD.Xpath;
-  using RallaRia.EIC.Tools.UI.Converters;
+  using RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators;
+  using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
+  using RallaRia.EIC.ModelsImpl.DataModels;
+  using RallaRia.EIC.Models;
+  using RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter;
+  using RallaRia.EIC.ModelsImpl.Licensing;
   using RallaRia.EIC.Tools.Util;
-  using RallaRia.EIC.Tools.Util.Delegates;
 
   [Serializable]
   [DesignerCategoryAttribute("code")]
@@ -71,8 +73,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       string filePath, 
       FileStreamCreator importCreator,
       ExportFileStreamCreator exportCreator, 
-      LicensedFeatures features)
-      : base(TargetStreamType.Setup, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features)
+      LicensedFeatures features,
+      DisplayInfo displayInfo)
+      : base(TargetStreamType.Setup, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features, displayInfo)
     {
       _SourceApp = InstalledSourceAppVersion;
     }
@@ -114,7 +117,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       {
         ModelUtil.VerifyNotNull(value, "Setup");
         _setup = value;
-        CopyToRcdArray(ref _Setup, (SetupAccumulator)_setup);
+        CopyToRcdArray(ref _Setup, _setup, CurrentDisplayInfo);
       }
     }
 
@@ -196,7 +199,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 {
                     if (_Setup.Synchronization._NodeVersions.Length > 0)
                     {
-                        _Setup.Synchronization._NodeVersions[0].uuid = ModelUtil.ToHexString(HostID);
+                        _Setup.Synchronization._NodeVersions[0].uuid = ModelUtil.ConvertGuid(HostID);
                     }
                 }
             }
@@ -226,8 +229,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             if (_Setup != null)
             {
-                _setup = new SetupAccumulator();
-                SetupType.SetData(_setup, _Setup);
+                _setup = new SetupAccumulator((LicensedFeatures)LicensedFeatures);
+                SetupType.Set(_setup, _Setup, CurrentDisplayInfo);
             }
             else // _Setup == null
             {
@@ -237,7 +240,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         protected override MemoryStream DoMerge(System.IO.Stream first, System.IO.Stream second)
         {
-            throw new NotImplementedException();
+            throw new NotSupportedException();
         }
 
         protected override string GetImportFilePath()
@@ -253,7 +256,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         protected override void SetModelData()
         {
-            CopyToRcdArray(ref _Setup, (SetupAccumulator)_setup);
+            CopyToRcdArray(ref _Setup, _setup, CurrentDisplayInfo);
             ResolveTaskAndJobVerifiers();
             InitSourceApp();
         }
@@ -322,12 +325,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         }
 
         private static void CopyToRcdArray(ref SetupType setupType, 
-            SetupAccumulator accumulator)
+            ISetup accumulator, DisplayInfo displayInfo)
         {
             if (accumulator != null)
             {
-                setupType = new SetupType();
-                SetupType.SetData(setupType, accumulator);
+                setupType = SetupType.Create(accumulator, displayInfo);
             }
             else // accumulator == null
             {
@@ -365,5 +367,20 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
       [XmlElement("Module")]
       public RecordedOperationTypeModule _Module;
+
+      [XmlElement("TankNumber")]
+      public uint _TankNumber;
+
+      [XmlIgnore]
+      public bool _TankNumberSpecified;
+
+      [XmlElement("InoculantDosingHighRef")]
+      public EntityReplicationRefType _InoculantDosingHighRef;
+
+      [XmlElement("InoculantDosingLowRef")]
+      public EntityReplicationRefType _InoculantDosingLowRef;
+
+      [XmlElement("TankFillCalculatorRef")]
+      public RecordedOperationTypeTankFillCalculatorRef _TankFillCalculatorRef;
   }
 }

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System.Xml.Serialization;
     using System;
@@ -6,7 +6,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     using RallaRia.RepresentationSystem;
     using RallaRia.UnitSystem;
     using RallaRia.EIC.Models.RCD.Setup;
-    using RallaRia.EIC.Tools.UI.Converters;
+    using RallaRia.EIC.ModelsImpl.DataModels;
+    using RallaRia.EIC.ModelsImpl.Licensing;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -26,8 +27,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
         }
         
-        public SetupTypeBrand(Guid id, Guid hostID)
-            : base(id, hostID)
+        public SetupTypeBrand(Guid id, Guid hostID, LicensedFeatures licensedFeatures)
+            : base(id, hostID, licensedFeatures)
         {
         }
 
@@ -52,14 +53,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         internal static void Set(SetupTypeBrand target, SetupTypeBrand source)
         {
-            EntityReplicationNamedStateType.Set(target, source);
+            ModelUtil.CopyFields<EntityReplicationNamedStateType>(target, source);
             target.refID = source.refID;
             target.refIDSpecified = source.refIDSpecified;
         }
 
-        internal static SetupTypeBrand Clone(IBrand brand)
+        internal static SetupTypeBrand Create(IBrand brand)
         {
-            SetupTypeBrand type = new SetupTypeBrand(brand.ID, brand.HostID);
+            SetupTypeBrand type = new SetupTypeBrand();
             Set(type, (SetupTypeBrand)brand);
             return type;
         }

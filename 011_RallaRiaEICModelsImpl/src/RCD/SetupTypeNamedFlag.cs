@@ -1,12 +1,12 @@
 using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
+using RallaRia.EIC.ModelsImpl.Licensing;
 
 #pragma warning disable 1591
 
-using ModelUtil = RallaRia.EIC.ModelsImpl.ModelUtil<RallaRia.EIC.ModelsImpl.RCD.SetupTypeNamedFlagType>;
 
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using Ird = RallaRia.EIC.Models.RCD.Setup.IFlag;
 
 	/// <remarks/>
@@ -14,13 +14,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
-	[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public class SetupTypeNamedFlagType : FlagType, RallaRia.EIC.Models.RCD.Setup.IFlag {
         /// <remarks/>
         public SetupTypeNamedFlagType() { }
 
         /// <remarks/>
-        public SetupTypeNamedFlagType(Guid id, Guid hostID) : base(id, hostID) { }
+        public SetupTypeNamedFlagType(Guid id, Guid hostID, LicensedFeatures licensedFeatures) : base(id, hostID, licensedFeatures) { }
 
         internal new static void CopyInto(SetupTypeNamedFlagType toSet,
                                           SetupTypeNamedFlagType toCopy)
@@ -28,7 +28,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
 		    FlagType.Set(toSet, toCopy);
         }
 
-		internal static SetupTypeNamedFlagType CopyInto(Ird source) 
+		internal static SetupTypeNamedFlagType Create(Ird source) 
 	    {
             var Retval = new SetupTypeNamedFlagType();
 		    CopyInto(Retval, (SetupTypeNamedFlagType)source);
@@ -41,16 +41,16 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
-	[TypeConverter(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverter(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     public abstract class FlagType : EntityReplicationNamedStateType {
         /// <remarks/>
         protected FlagType() { }
 
         /// <remarks/>
-        protected FlagType(Guid id, Guid hostID) : base(id, hostID) { }
+        protected FlagType(Guid id, Guid hostID, LicensedFeatures licensedFeatures) : base(id, hostID, licensedFeatures) { }
 
         protected static void Set(FlagType toSet, FlagType toCopy) {
-            EntityReplicationNamedStateType.Set(toSet, toCopy);
+            ModelUtil.CopyFields<EntityReplicationNamedStateType>(toSet, toCopy);
         }
     }
 }

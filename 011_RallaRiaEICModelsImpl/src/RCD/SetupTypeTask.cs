@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models;
 using System.ComponentModel;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using System.Xml.Serialization;
 using RallaRia.EIC.Tools.UI;
 using System;
@@ -11,15 +11,15 @@ using System.Diagnostics.CodeAnalysis;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models;
 using System.ComponentModel;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.Licensing;
 
 
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     /// <remarks/>
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
-    [System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]	
+    [System.ComponentModel.TypeConverterAttribute(typeof(global::RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]	
     [System.SerializableAttribute()]
     public class SetupTypeTask : TaskBaseType, ITask {
         
@@ -27,8 +27,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         [System.Xml.Serialization.XmlAttributeAttribute()]
         [DefaultValue(true)]
         public bool active;
-        public SetupTypeTask(Guid id, Guid hostID)
-            : base(id, hostID)
+        public SetupTypeTask(Guid id, Guid hostID, LicensedFeatures licensedFeatures)
+            : base(id, hostID, licensedFeatures)
         {
             active = true;
         }
@@ -52,7 +52,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         
         internal static void Set(SetupTypeTask toSet, SetupTypeTask toCopy)
         {
-            TaskBaseType.Set(toSet , toCopy);
+            ModelUtil.CopyFields<TaskBaseType>(toSet , toCopy);
 
             toSet.active = toCopy.active;
         }

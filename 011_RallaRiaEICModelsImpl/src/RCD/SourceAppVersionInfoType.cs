@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using RallaRia.EIC.Models.RCD;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -30,9 +30,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         public SourceAppVersionInfoType( int major, int minor, int build, int revision, string name, Guid id, Guid nodeID, Guid sessionID ) : base( major, minor, build, revision )
         {
             this.nameSourceApp = name;
-            this.uuidSourceApp = ModelUtil.CreateRCD( id );
-            this.uuidSourceAppNode = ModelUtil.CreateRCD( nodeID );
-            this.uuidSession = ModelUtil.CreateRCD( sessionID );
+            this.uuidSourceApp = ModelUtil.ConvertGuid( id );
+            this.uuidSourceAppNode = ModelUtil.ConvertGuid( nodeID );
+            this.uuidSession = ModelUtil.ConvertGuid( sessionID );
         }
         [XmlIgnore]
         [Browsable( false )]

@@ -1,14 +1,13 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System;
 	using System.ComponentModel;
 	using System.Collections.Generic;
 	using RallaRia.EIC.Models.RCD;
 	using RallaRia.EIC.Models.RCD.Enums;
-	using RallaRia.EIC.Models.RCD.Parameters;
 	using RallaRia.EIC.Models.RCD.Spatial;
 	using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-	using RallaRia.EIC.Tools.UI.Converters;
+	using RallaRia.EIC.ModelsImpl.DataModels;
 	using RallaRia.GISGeneral.Interfaces;
 
     /// <remarks/>
@@ -61,7 +60,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         public SpatialCatalogSpatialItemsBoundary(String cardPath, Guid id,
             Guid hostID, BoundaryType type, Guid fieldID, IMBR mbr)
-            : base(cardPath, id, hostID, GetDirPath(fieldID), mbr)
+            : base(cardPath, null, id, hostID, GetDirPath(fieldID), mbr, Licensing.LicensedFeatures.CreateDefaultFeatureSet())
         {                 
             _type = type;
             _fieldID = fieldID;
@@ -94,15 +93,15 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             get 
             {
-                return ModelUtil.ToList<IBoundaryAttribute>(_NameIDPair);
+                return ModelUtil.CreateList<IBoundaryAttribute>(_NameIDPair);
             }
             
             set
             {
-                ModelUtil.CheckForNulls(value, "InteriorBoundaryAttributes");               
+                ModelUtil.VerifyNotNull(value, "InteriorBoundaryAttributes");               
 
-                ModelUtil.Set<SpatialCatalogSpatialItemsBoundaryNameIDPair, IBoundaryAttribute>(ref _NameIDPair, 
-                    value, SpatialCatalogSpatialItemsBoundaryNameIDPair.Create);
+                ModelUtil.CopyToArray<SpatialCatalogSpatialItemsBoundaryNameIDPair, IBoundaryAttribute>(ref _NameIDPair, 
+                    value, SpatialCatalogSpatialItemsBoundaryNameIDPair.From);
 
                 SignalChange();
             }
@@ -126,7 +125,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             set
             {
-            	ModelUtil.CheckForNulls(value, "DrivenHeadlandGroupLookups");
+            	ModelUtil.VerifyNotNull(value, "DrivenHeadlandGroupLookups");
 
                 if (value.Count > 254)
                 {
@@ -141,7 +140,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                     _HeadlandLookup[i] = new SpatialCatalogSpatialItemsBoundaryHeadlandLookup();
                     _HeadlandLookup[i]._ID = (byte)key;
                     _HeadlandLookup[i].Headland = _headlandMap[key];
-                    _HeadlandLookup[i].eridRef = ModelUtil.ConvertEntityRIDToBase64String(_headlandMap[key].ID);
+                    _HeadlandLookup[i].eridRef = ModelUtil.ConvertGuid(_headlandMap[key].ID);
                     i++;
                 }
 
@@ -167,7 +166,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             set
             {
-            	ModelUtil.CheckForNulls(value, "ShapeLayer");
+            	ModelUtil.VerifyNotNull(value, "ShapeLayer");
 
                 SpatialLayer = value;
             }
@@ -189,7 +188,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             }
             set
             {
-            	ModelUtil.CheckForNulls(value, "SpatialColumns");
+            	ModelUtil.VerifyNotNull(value, "SpatialColumns");
 
                 if (value.Count != _spatialColumnCount)
                 {
@@ -247,6 +246,123 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <summary>
         /// Import the associated data from the persistant data storage and set the ShapeLayer property.
         /// </summary>
+        /// <summary>
+        /// Takes the land bridges out of the boundary's rings: where a ring comes back to a point it
+        /// passed before, the loop between the two visits is a ring of its own (an island or a hole
+        /// that the bridge joined) when it encloses an area, and a bridge (out and back along the
+        /// same line) when it does not. The ring keeps the point once; the loops become new parts.
+        /// The part's own points are rewritten in place, the ones left over repeat its closing point.
+        /// </summary>
+        public void RemoveLandBridges()
+        {
+            ISpatialShapeLayer layer = ShapeLayer;
+            if (layer == null)
+            {
+                return;
+            }
+
+            layer.BeginUpdate();
+            try
+            {
+                layer.ResetShapeCursor();
+                while (layer.MoveToNextShape())
+                {
+                    IShape shape = layer.CurrentShape;
+                    List<IPart> parts = new List<IPart>();
+                    shape.ResetPartCursor();
+                    while (shape.MoveToNextPart())
+                    {
+                        parts.Add(shape.CurrentPart);
+                    }
+
+                    foreach (IPart part in parts)
+                    {
+                        List<IPoint> points = new List<IPoint>();
+                        part.ResetPointCursor();
+                        while (part.MoveToNextPoint())
+                        {
+                            points.Add(part.CurrentPoint);
+                        }
+
+                        List<List<double[]>> loops;
+                        List<double[]> ring = SplitLandBridges(points, out loops);
+                        if (loops.Count == 0 && ring.Count == points.Count)
+                        {
+                            continue;
+                        }
+
+                        for (int i = 0; i < points.Count; i++)
+                        {
+                            double[] xy = ring[Math.Min(i, ring.Count - 1)];
+                            points[i].SetXY(xy[0], xy[1]);
+                        }
+
+                        foreach (List<double[]> loop in loops)
+                        {
+                            IPart newPart = shape.NewPart();
+                            foreach (double[] xy in loop)
+                            {
+                                newPart.NewPoint().SetXY(xy[0], xy[1]);
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                layer.EndUpdate();
+            }
+
+            SignalChange();
+        }
+
+        private static List<double[]> SplitLandBridges(IList<IPoint> points, out List<List<double[]>> loops)
+        {
+            loops = new List<List<double[]>>();
+            List<double[]> stack = new List<double[]>();
+            int count = points.Count;
+            bool closed = count > 1 && SamePoint(Xy(points[0]), Xy(points[count - 1]));
+            if (closed)
+            {
+                count--;
+            }
+
+            for (int i = 0; i < count; i++)
+            {
+                double[] xy = Xy(points[i]);
+                int j = stack.FindIndex(delegate(double[] p) { return SamePoint(p, xy); });
+                if (j < 0)
+                {
+                    stack.Add(xy);
+                    continue;
+                }
+
+                List<double[]> loop = stack.GetRange(j, stack.Count - j);
+                stack.RemoveRange(j + 1, stack.Count - j - 1);
+                if (loop.Count >= 3)
+                {
+                    loop.Add(loop[0]);
+                    loops.Add(loop);
+                }
+            }
+
+            if (closed && stack.Count > 0)
+            {
+                stack.Add(stack[0]);
+            }
+            return stack;
+        }
+
+        private static double[] Xy(IPoint point)
+        {
+            return new double[] { point.X.SourceValue, point.Y.SourceValue };
+        }
+
+        private static bool SamePoint(double[] a, double[] b)
+        {
+            return a[0] == b[0] && a[1] == b[1];
+        }
+
         public override void ImportSpatialLayer()
         {                        
             string fileNoExt = GetSpatialFilePath();
@@ -262,7 +378,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             DataPlaneDefinition[] dataDefs = CreateDataPlaneDefs();
 
             ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(fileNoExt, dataDefs, 
-            	SpatialShapeLayerType.DATA_SHAPEPOLYGON_WITH_DATA, false, out origin);
+            	SpatialShapeLayerType.Polygon, false, ref origin);
                 
              GetData(dataDefs);
         }        
@@ -278,7 +394,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             DataPlaneDefinition[] dataDefs = CreateDataPlaneDefs();
             SetData(dataDefs);
             RCDSpatialLayerExporter.ExportShapeLayer(GetSpatialFilePath(), ShapeLayer,
-                dataDefs, SpatialShapeLayerType.DATA_SHAPEPOLYGON_WITH_DATA, false, out origin);
+                dataDefs, SpatialShapeLayerType.Polygon, false, ref origin);
         }
         
         /// <summary>
@@ -288,7 +404,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <param name="stream">The object stream for the FieldImportExport spatial data.</param>
         public void SetReferences(IVersionInfo version, IFieldImportExportStream stream)
         {
-            base.SetReferences(stream);
+            base.SetReferences(stream as TargetStream);
                         
             if (version.Major == 1)
             {                
@@ -327,13 +443,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         	
             if (_fieldID == Guid.Empty)
             {
-                errors.Add(ModelUtil.GetErrorMessage("IBoundary", "Missing field ID."));
+                errors.Add(ModelUtil.FormValidationError("IBoundary", "Missing field ID."));
                 return false;
             }
 
             if (ShapeLayer == null)
             {
-                errors.Add(ModelUtil.GetErrorMessage(ID.ToString(), "IBoundary",
+                errors.Add(ModelUtil.FormValidationError(ID.ToString(), "IBoundary",
                     String.Format(ModelsImpl.ParamIsNullErrorFmt, "ShapeLayer")));
                 return false;
             }
@@ -354,7 +470,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         internal static void Set(SpatialCatalogSpatialItemsBoundary thisBoundary, SpatialCatalogSpatialItemsBoundary other)
         {
-            SpatialItem.Set(thisBoundary, other);
+            ModelUtil.CopyFields<SpatialItem>(thisBoundary, other);
             
             thisBoundary._fieldID = other._fieldID;
             thisBoundary._HeadlandLookup = other._HeadlandLookup;
@@ -374,14 +490,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         private static String GetDirPath(Guid id)
         {
-            return String.Format("Boundary{0}", ModelUtil.ConvertEntityRIDToBase64String(id));
+            return String.Format("Boundary{0}", ModelUtil.ConvertGuid(id));
         }
 
         #region Overrides
 
         protected override String GetSpatialFilePath()
         {
-        	return System.IO.Path.Combine(CardPath, System.IO.Path.Combine(ModelUtil.ConvertEntityRIDToBase64String(_fieldID, true), FileName));
+        	return System.IO.Path.Combine(CardPath, System.IO.Path.Combine(ModelUtil.ConvertGuid(_fieldID, true), FileName));
         }
             
         #endregion
@@ -421,12 +537,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         private void SetData(DataPlaneDefinition[] data)
         {
             data[0].SpatialValue = _spatialColumns[BoundaryColumnType.Type];
-            data[1].SpatialValue = _spatialColumns[BoundaryColumnType.Identifier];
+            data[1].SpatialValue = _spatialColumns[BoundaryColumnType.NameID];
             if (_spatialColumnCount > 2)
             {
-                data[2].SpatialValue = _spatialColumns[BoundaryColumnType.Parent];
-                data[3].SpatialValue = _spatialColumns[BoundaryColumnType.HeadlandLookup];
-                data[4].SpatialValue = _spatialColumns[BoundaryColumnType.SignalLow];
+                data[2].SpatialValue = _spatialColumns[BoundaryColumnType.ParentNameID];
+                data[3].SpatialValue = _spatialColumns[BoundaryColumnType.HeadlandLookupID];
+                data[4].SpatialValue = _spatialColumns[BoundaryColumnType.SignalType];
             }
         }
 
@@ -451,25 +567,25 @@ namespace RallaRia.EIC.ModelsImpl.RCD
      
                 if (columnID == _boundaryNameIDColID)
                 {
-                    _spatialColumns[BoundaryColumnType.Identifier] = (ISpatialValueInt32)datum.SpatialValue;
+                    _spatialColumns[BoundaryColumnType.NameID] = (ISpatialValueInt32)datum.SpatialValue;
                     continue;
                 }
 
                 if (columnID == _boundaryParentIDColID)
                 {
-                    _spatialColumns[BoundaryColumnType.Parent] = (ISpatialValueInt32)datum.SpatialValue;
+                    _spatialColumns[BoundaryColumnType.ParentNameID] = (ISpatialValueInt32)datum.SpatialValue;
                     continue;
                 }
 
                 if (columnID == _boundaryHeadlandLookupIDColID)
                 {
-                    _spatialColumns[BoundaryColumnType.HeadlandLookup] = (ISpatialValueInt32)datum.SpatialValue;
+                    _spatialColumns[BoundaryColumnType.HeadlandLookupID] = (ISpatialValueInt32)datum.SpatialValue;
                     continue;
                 }
 
                 if (columnID == _boundarySignalTypeColID)
                 {
-                    _spatialColumns[BoundaryColumnType.SignalLow] = (ISpatialValueInt32)datum.SpatialValue;
+                    _spatialColumns[BoundaryColumnType.SignalType] = (ISpatialValueInt32)datum.SpatialValue;
                     continue;
                 }
             }
@@ -477,6 +593,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         #endregion
     }
 
+#if OLDER_COPY // older copy of FieldFlagCatalogConverter (newer: DataModels/RCD/XmlConverter/XmlConverter.cs); kept out of the build
     /// <summary>
 	/// Xml Schema <c>SpatialCatalog.xsd</c> version <c>1.0</c> converter.
 	/// </summary>
@@ -516,4 +633,5 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             return null;
         }
     }
+#endif
 }

@@ -1,9 +1,9 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System;
 	using System.ComponentModel;
 	using System.Xml.Serialization;
-	using RallaRia.EIC.Tools.UI.Converters;
+	using RallaRia.EIC.ModelsImpl.DataModels;
 	using RallaRia.RepresentationSystem;
 	using RallaRia.GISGeneral;
 

@@ -9,11 +9,11 @@ using System.Xml.Serialization;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.EIC.Tools.Util;
-using RallaRia.EIC.Tools.Util.Delegates;
+using RallaRia.EIC.ModelsImpl.Licensing;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     [XmlRootAttribute(Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog", IsNullable = false)]
     [XmlTypeAttribute(AnonymousType = true, Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog")]
@@ -79,7 +79,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         public SpatialCatalog(Guid hostID, string cardPath, string filePath,
             FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
-            : base(TargetStreamType.GlobalSpatialCatalog, hostID, cardPath, filePath, true, true, false,
+            : base(TargetStreamType.GlobalABCurve, hostID, cardPath, filePath, true, true, false,
                 DefaultEncoding, importCreator, exportCreator, features)
         {
             _FileSchemaVersion = _fileSchemaVersion;
@@ -113,8 +113,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             get { return _abCurves; }
             set
             {
-                ModelUtil.AssertFeature(LicensedFeatures);
-                ModelUtil.AssertNotNull(value, "ABCurves");
+                ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+                ModelUtil.VerifyNotNull(value, "ABCurves");
                 _abCurves = value;
             }
         }
@@ -257,7 +257,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         protected override void SetModelData()
         {
-            ModelUtil.ConvertList<ABCurveType, IABCurve>(ref _SpatialItems, _abCurves, ABCurveType.FromInterface, true);
+            ModelUtil.CopyToArray<ABCurveType, IABCurve>(ref _SpatialItems, _abCurves, ABCurveType.Create, true);
         }
 
         protected override void Cleanup()

@@ -1,3 +1,4 @@
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter;
 using System;
 using System.CodeDom.Compiler;
 using System.Collections;
@@ -10,12 +11,13 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.ModelsImpl.RCD.Xpath;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
 using RallaRia.EIC.Tools;
-using RXU = RallaRia.EIC.ModelsImpl.RCD.Xpath.RcdXpathUtil;
+using RXU = RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath.RcdXpathUtil;
 using System.ComponentModel;
+using RallaRia.EIC.ModelsImpl.Licensing;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	[Serializable]
 	[XmlType(AnonymousType = true,
@@ -101,10 +103,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		public SpatialCatalog2() {}//For serializer purposes.
 		
 		public SpatialCatalog2(Guid hostID, string cardPath, string filePath,
-			RallaRia.EIC.Tools.Util.Delegates.FileStreamCreator importCreator,
-			RallaRia.EIC.Tools.Util.Delegates.ExportFileStreamCreator exportCreator,
+			FileStreamCreator importCreator,
+			ExportFileStreamCreator exportCreator,
 			LicensedFeatures features)
-			: base(TargetStreamType.FieldABCurvesDoc, hostID, cardPath, filePath,
+			: base(TargetStreamType.FieldABCurve, hostID, cardPath, filePath,
 			true, true, false,
 			DefaultEncoding, importCreator, exportCreator, features)
 		{
@@ -118,6 +120,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		/// This method is used to rebuild all references
 		/// immediately after serializing this entity.
 		/// </summary>
+		public bool HasInstance(Guid instanceID)
+		{
+		    return IsField(Field, instanceID);
+		}
+
 		public override void SetReferences()
 		{
 			if (_Setup != null)
@@ -150,7 +157,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			{
 				if (_field == null)
 				{
-					errors.Add(ModelUtil.Format("IFieldABCurveStream",
+					errors.Add(ModelUtil.FormValidationError("IFieldABCurveStream",
 						ModelsImpl.FieldIsMissingError));
 					return false;
 				}
@@ -185,32 +192,32 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		[Category(_modelCategory), TypeConverter(
-			 typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter)),
+			 typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter)),
 		 XmlIgnore]
 		public IField Field
 		{
 			get { return this._field; }
 			set
 			{
-				ModelUtil.CheckNull(value, "Field");
-				this._field = SetupTypeField.From(value);
+				ModelUtil.VerifyNotNull(value, "Field");
+				this._field = SetupTypeField.Create(value);
 
 				this.MaintainSpatialItems();
-				this._SpatialItems.eridFieldRef = ModelUtil.FormatID(value.ID);
+				this._SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(value.ID);
 			}
 		}
 
 		private IList<IABCurve> _abCurves = new List<IABCurve>();
 		[Category(_modelCategory), TypeConverter(typeof(
-				RallaRia.EIC.Tools.UI.Converters.CollectionConverter<IABCurve>)),
+				RallaRia.EIC.ModelsImpl.DataModels.CollectionConverter<IABCurve>)),
 			DisplayName("AB Curves"), XmlIgnore]
 		public IList<IABCurve> ABCurves
 		{
 			get { return _abCurves; }
 			set
 			{
-				ModelUtil.OnSetCheckLicensedFeatures(LicensedFeatures);
-				ModelUtil.CheckNull(value, "ABCurves");
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+				ModelUtil.VerifyNotNull(value, "ABCurves");
 
 				_abCurves = value;
 			}
@@ -255,8 +262,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _Setup; }
 			set
 			{
-				ModelUtil.CheckNull(value, "Setup");
-				_Setup = SetupType.From(value);
+				ModelUtil.VerifyNotNull(value, "Setup");
+				_Setup = SetupType.Create(value, CurrentDisplayInfo);
 			}
 		}
 		#endregion
@@ -342,8 +349,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 			MaintainSpatialItems();
 
-			ModelUtil.Set<ABCurveType, IABCurve>(ref _SpatialItems._ABCurve, _abCurves,
-				ABCurveType.From);
+			ModelUtil.CopyToArray<ABCurveType, IABCurve>(ref _SpatialItems._ABCurve, _abCurves,
+				ABCurveType.Create);
 		}
 
 		protected override void SetTargetStreamProperties(SpatialCatalog2 obj)

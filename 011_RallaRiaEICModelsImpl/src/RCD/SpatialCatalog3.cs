@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     using System;
     using System.CodeDom.Compiler;
@@ -9,13 +9,16 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     using System.Xml.Schema;
     using System.Xml.Serialization;
     using RallaRia.EIC.Tools.Util;
+    using RallaRia.Core.Util;
     using RallaRia.RepresentationSystem;
     using RallaRia.UnitSystem;
     using RallaRia.EIC.Models.RCD.Enums;
     using RallaRia.EIC.Models.RCD;
     using RallaRia.EIC.Models.RCD.Spatial;
-    using RallaRia.EIC.Tools.Util.Delegates;
-    using RallaRia.EIC.ModelsImpl.RCD.Xpath;
+    using RallaRia.EIC.ModelsImpl.DataModels;
+    using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
+    using RallaRia.EIC.ModelsImpl.Licensing;
+    using RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.SerializableAttribute()]
@@ -84,7 +87,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         public SpatialCatalog3() {}
 
         public SpatialCatalog3(Guid hostID, string cardPath, string filePath, FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
-            : base(TargetStreamType.FieldData, hostID, cardPath, filePath, false, true, false, DefaultEncoding, importCreator, exportCreator, features)
+            : base(TargetStreamType.FieldExport, hostID, cardPath, filePath, false, true, false, DefaultEncoding, importCreator, exportCreator, features)
         {
             _FileSchemaVersion = _fileSchemaVersion;
             _SourceApp = InstalledSourceAppVersion;
@@ -120,7 +123,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		public Guid FieldID
 		{
             get { return _SpatialItems == null ? Guid.Empty : new Guid(_SpatialItems.eridFieldRef); }
-            set { EnsureSpatialItem(); _SpatialItems.eridFieldRef = ModelUtil.ToRcdString(value); }
+            set { EnsureSpatialItem(); _SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(value); }
         }
         
         [XmlIgnore,Browsable(false)]
@@ -133,7 +136,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
                 if (value != null)
                 {
-                    _SpatialItems._VarietyLocatorLayer = SpatialCatalogSpatialItemsVarietyLocatorLayer.FromVarietyLocator(value);
+                    _SpatialItems._VarietyLocatorLayer = SpatialCatalogSpatialItemsVarietyLocatorLayer.Create(value);
                     _SpatialItems._VarietyLocatorLayer.FieldID = FieldID;
                 }
                 else
@@ -147,7 +150,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		    get { return _referenceLayers; }
             set
             {
-                ModelUtil.EnsureNotNull(value, "ReferenceLayers");
+                ModelUtil.VerifyNotNull(value, "ReferenceLayers");
                 _referenceLayers = value;
             }
 	    }
@@ -158,7 +161,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             get { return _rxLayers; }
             set
             {
-    			ModelUtil.EnsureNotNull(value, "PrescriptionLayers");
+    			ModelUtil.VerifyNotNull(value, "PrescriptionLayers");
 				_rxLayers = value;
             }
         }
@@ -191,6 +194,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         #endregion
 
         #region Public Methods
+        public bool HasInstance(Guid instanceID)
+        {
+            return FieldID == instanceID;
+        }
+
         public override void SetReferences()
         {
             throw new NotSupportedException();
@@ -340,8 +348,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             if (_referenceLayers.Count > 0 || _rxLayers.Count > 0)
             {
                 EnsureSpatialItem();
-                ModelUtil.SetItemArray(ref _SpatialItems._ReferenceLayer, _referenceLayers, SpatialCatalogSpatialItemsReferenceLayer.FromReferenceLayer, true);
-                ModelUtil.SetItemArray(ref _SpatialItems._PrescriptionLayer, _rxLayers, SpatialCatalogSpatialItemsPrescriptionLayer.FromPrescriptionLayer, true);
+                ModelUtil.CopyToArray<SpatialCatalogSpatialItemsReferenceLayer, IReferenceLayer>(ref _SpatialItems._ReferenceLayer, _referenceLayers, SpatialCatalogSpatialItemsReferenceLayer.Create, true);
+                ModelUtil.CopyToArray<SpatialCatalogSpatialItemsPrescriptionLayer, IPrescriptionLayer>(ref _SpatialItems._PrescriptionLayer, _rxLayers, SpatialCatalogSpatialItemsPrescriptionLayer.Convert, true);
             }
         }
 

@@ -1,13 +1,15 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System.Collections.Generic;
 	using System.IO;
 	using System.Xml.Serialization;
 	using RallaRia.EIC.Models.RCD.Enums;
 	using RallaRia.EIC.Models.RCD.Spatial;
-	using RallaRia.EIC.ModelsImpl.RCD.Xpath;
-	using RallaRia.EIC.Tools.Util.Delegates;
+	using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
+	using RallaRia.EIC.ModelsImpl.DataModels;
 	using System.Xml.Schema;
+	using RallaRia.EIC.ModelsImpl.Licensing;
+	using RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter;
 	
 	/// <remarks/>
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -77,7 +79,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		public SpatialCatalog4(System.Guid hostID, string cardPath, string filePath,
 			FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
 			:
-			base(TargetStreamType.FIELDFLAGS, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features)
+			base(TargetStreamType.FieldFlag, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features)
 		{
 			// Set members
 			this._FileSchemaVersion = _fileSchemaVersion;
@@ -120,33 +122,33 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 				}
 				else
 				{
-					_Setup = SetupType.Create(value);
+					_Setup = SetupType.Create(value, CurrentDisplayInfo);
 				}
 			}
 		}
 		
 		[System.Xml.Serialization.XmlIgnoreAttribute()]
 		[System.ComponentModel.Category(_modelCategory)]
-		[System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+		[System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
 		public RallaRia.EIC.Models.RCD.Setup.IField Field {
 			get {
 				return _field;
 			}
 			set {
-				RallaRia.EIC.ModelsImpl.RCD.ModelUtil.CheckNull(value, "Field");
+				ModelUtil.VerifyNotNull(value, "Field");
 				_field = value;
 			}
 		}
 		
 		[System.Xml.Serialization.XmlIgnoreAttribute()]
 		[System.ComponentModel.Category(_modelCategory)]
-		[System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.Tools.UI.Converters.CollectionConverter<IFlagSessionLayer>))]
+		[System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.ModelsImpl.DataModels.CollectionConverter<IFlagSessionLayer>))]
 		public IList<IFlagSessionLayer> FlagSessionLayers {
 			get {
 				return _flagLayers;
 			}
 			set {
-				RallaRia.EIC.ModelsImpl.RCD.ModelUtil.CheckNull(value, "FlagSessionLayers");
+				ModelUtil.VerifyNotNull(value, "FlagSessionLayers");
 				_flagLayers = value;
 			}
 		}
@@ -177,6 +179,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			this._SpatialItems = null;
 		}
 		
+		public bool HasInstance(System.Guid instanceID)
+		{
+		    return IsField(Field, instanceID);
+		}
+
 		public override void SetReferences()
 		{
 			// Set references
@@ -212,7 +219,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 					{
 						return false;
 					}
-					spatialItem.AddReferences();
+					if (_Setup != null) spatialItem.SetReferences(this, _Setup);
 				}
 			}
 			return true;
@@ -275,7 +282,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			{
 				foreach (SpatialCatalogSpatialItemsFlagSessionLayer spatialItem in FlagSessionLayers)
 				{
-					spatialItem.AddReferences();
+					if (_Setup != null) spatialItem.SetReferences(this, _Setup);
 				}
 			}
 
@@ -300,8 +307,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		protected override void SetModelData()
 		{
 			InitializeSpatialCatalogSpatialItemsIfNeeded();
-			this._SpatialItems.eridFieldRef = ModelUtil.ToString(this._field.ID);        	
-			ModelUtil.SetSpatialLayers(ref _SpatialItems._FlagSessionLayer, _flagLayers, delegate(IFlagSessionLayer layer)
+			this._SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(this._field.ID);        	
+			ModelUtil.CopyToArray(ref _SpatialItems._FlagSessionLayer, _flagLayers, delegate(IFlagSessionLayer layer)
 			        	{return SpatialCatalogSpatialItemsFlagSessionLayer.Create(layer);}, true);
 		}
 		

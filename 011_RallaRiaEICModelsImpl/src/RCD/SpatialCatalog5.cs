@@ -6,18 +6,17 @@ using System.IO;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using RallaRia.EIC.Models.Enums;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.ModelsImpl.RCD.Xpath;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
 using RallaRia.EIC.Tools.Enums;
-using RallaRia.EIC.Tools.UI.Converters;
-using RallaRia.EIC.Tools.Util.Delegates;
+using RallaRia.EIC.ModelsImpl.DataModels;
+using RallaRia.EIC.ModelsImpl.Licensing;
 using Enum = System.Enum;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	#region Serialized
 
@@ -136,7 +135,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			ExportFileStreamCreator exportCreator,
 			LicensedFeatures features)
 			: base(
-				TargetStreamType.SPATIAL_CATALOG,
+				TargetStreamType.SurfaceWaterManagement,
 				hostID,
 				cardPath,
 				filePath,
@@ -179,7 +178,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		public ISetup Setup
 		{
 			get { return _Setup; }
-			set { _Setup = (value != null) ? SetupType.cast(value) : null; }
+			set { _Setup = (value != null) ? SetupType.Create(value, CurrentDisplayInfo) : null; }
 		}
 
 		[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
@@ -190,12 +189,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return (_field); }
 			set
 			{
-				ModelUtil.assert(value, "Field");
+				ModelUtil.VerifyNotNull(value, "Field");
 
 				_field = (value);
 				EnsureSpatialItems();
 
-				_SpatialItems.eridFieldRef = ModelUtil.guidHelper(value.ID);
+				_SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(value.ID);
 			}
 		}
 
@@ -210,12 +209,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._BestFitLevee : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._BestFitLevee = ContourDataType.cast(value);
+					_SpatialItems._BestFitLevee = ContourDataType.Create(value);
 					_SpatialItems._BestFitLevee.FieldID = Field.ID;
 				}
 				else
@@ -234,12 +233,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._DitchTracks : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._DitchTracks = DitchTrackType.cast(value);
+					_SpatialItems._DitchTracks = DitchTrackType.Create(value);
 					_SpatialItems._DitchTracks.FieldID = Field.ID;
 				}
 				else
@@ -258,12 +257,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._LeveeTracks : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._LeveeTracks = LeveeTrackType.cast(value);
+					_SpatialItems._LeveeTracks = LeveeTrackType.Create(value);
 					_SpatialItems._LeveeTracks.FieldID = Field.ID;
 				}
 				else
@@ -283,12 +282,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._ContourData : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._ContourData = ContourDataType.cast(value);
+					_SpatialItems._ContourData = ContourDataType.Create(value);
 					_SpatialItems._ContourData.FieldID = Field.ID;
 				}
 				else
@@ -308,12 +307,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._SurveyData : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._SurveyData = SurveyDataType.cast(value);
+					_SpatialItems._SurveyData = SurveyDataType.Create(value);
 					_SpatialItems._SurveyData.FieldID = Field.ID;
 				}
 				else
@@ -332,12 +331,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._DrainageMap : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._DrainageMap = DrainageMapDataType.cast(value);
+					_SpatialItems._DrainageMap = DrainageMapDataType.Create(value);
 					_SpatialItems._DrainageMap.FieldID = Field.ID;
 				}
 				else
@@ -356,12 +355,12 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			get { return _SpatialItems != null ? _SpatialItems._DepressionMap : null; }
 			set
 			{
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._DepressionMap = DepressionMapDataType.cast(value);
+					_SpatialItems._DepressionMap = DepressionMapDataType.Create(value);
 					_SpatialItems._DepressionMap.FieldID = Field.ID;
 				}
 				else
@@ -385,9 +384,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				// throw on restricted
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 				// throw on null
-				ModelUtil.assert(value, "BenchmarkElevationData");
+				ModelUtil.VerifyNotNull(value, "BenchmarkElevationData");
 
 				_benchmarkElevations = value;
 			}
@@ -408,9 +407,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				// throw on restricted
-				ModelUtil.assertWriteGuidanceData(LicensedFeatures);
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
 				// throw if null
-				ModelUtil.assert(value, "DitchData");
+				ModelUtil.VerifyNotNull(value, "DitchData");
 
 				_ditchData = value;
 			}
@@ -429,9 +428,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				// throw on restricted
-				ModelUtil.assert(LicensedFeatures);
+				ModelUtil.ThrowIfSurfaceWaterManagementRestricted(LicensedFeatures);
 				// throw on null
-				ModelUtil.assert(value, "DrainDesign");
+				ModelUtil.VerifyNotNull(value, "DrainDesign");
 
 				_drainDesigns = value;
 			}
@@ -474,6 +473,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		/// <summary>
 		/// Set the references.
 		/// </summary>
+		public bool HasInstance(Guid instanceID)
+		{
+		    return IsField(Field, instanceID);
+		}
+
 		public override void SetReferences()
 		{
 			if (_Setup != null)
@@ -535,7 +539,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             {
                 if (_field == null)
                 {
-                    errors.Add(ModelUtil.error("ISurfaceWaterManagementStream", ModelsImpl.FieldIsMissingError));
+                    errors.Add(ModelUtil.FormValidationError("ISurfaceWaterManagementStream", ModelsImpl.FieldIsMissingError));
                     return false;
                 }
             }
@@ -787,9 +791,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 				drainType.FieldID = Field.ID;
 
 			EnsureSpatialItems();
-			ModelUtil.set(ref _SpatialItems._DitchData, _ditchData, DitchDataType.cast, true);
-			ModelUtil.set(ref _SpatialItems._BenchmarkElevation, _benchmarkElevations, BenchmarkDataType.cast, true);
-			ModelUtil.set(ref _SpatialItems._DrainDesign, _drainDesigns, DrainDesignType.cast, true);
+			ModelUtil.CopyToArray(ref _SpatialItems._DitchData, _ditchData, DitchDataType.Create, true);
+			ModelUtil.CopyToArray(ref _SpatialItems._BenchmarkElevation, _benchmarkElevations, BenchmarkDataType.Create, true);
+			ModelUtil.CopyToArray(ref _SpatialItems._DrainDesign, _drainDesigns, DrainDesignType.Create, true);
 		}
 
 		private void EnsureSpatialItems()

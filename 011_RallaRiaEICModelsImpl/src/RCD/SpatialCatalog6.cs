@@ -9,23 +9,21 @@ using System.Xml.Serialization;
 using System.Drawing.Design;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
-using RallaRia.EIC.ModelsImpl.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RCDFileSchemaVersion = RallaRia.EIC.ModelsImpl.RCD.FileSchemaContentVersionInfoType;
+using RCDFileSchemaVersion = RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common.FileSchemaContentVersionInfoType;
 using RallaRia.EIC.Tools;
 using RallaRia.EIC.Tools.UI;
 using RallaRia.EIC.Tools.Util;
-using RallaRia.EIC.Tools.Util.Delegates;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.Tools.UI.Converters;
-using RallaRia.EIC.Tools.UI.TypeEditors;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using GLib = RallaRia.GISGeneral.Lib;
-using RallaRia.GISGeneral.Lib;
+using RallaRia.EIC.ModelsImpl.Licensing;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Converters;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	#region SpatialCatalog Class
 
@@ -110,7 +108,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		}
 
 		public SpatialCatalog6(Guid hostID, string cardPath, string filePath, FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
-            : base(TargetStreamType.GlobalStream, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features)
+            : base(TargetStreamType.Global, hostID, cardPath, filePath, true, true, false, DefaultEncoding, importCreator, exportCreator, features)
 		{
 			_FileSchemaVersion = _fileSchemaVersion;
 			_SourceApp = InstalledSourceAppVersion;
@@ -151,26 +149,45 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         [Category(_modelCategory)]
         [XmlIgnore]
+        [DisplayName("Curved Track Lines")]
+        [TypeConverter(typeof(CollectionConverter<ICurvedTrackLine>))]
+        public IList<ICurvedTrackLine> CurvedTrackLines
+        {
+            get
+            {
+                return _SpatialItems != null ? ModelUtil.CreateList<ICurvedTrackLine>(_SpatialItems._CurvedTrackLine) : new List<ICurvedTrackLine>();
+            }
+            set
+            {
+                ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+                ModelUtil.VerifyNotNull(value, "CurvedTrackLines");
+                EnsureSpatialItems();
+                SpatialCatalog6Converter.GetConverter(CurrentDisplayInfo).CopyToArray(_SpatialItems, value);
+            }
+        }
+
+        [Category(_modelCategory)]
+        [XmlIgnore]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
         [DisplayName("Curved Track Line")]
 		public ICurvedTrackLine CurvedTrackLine
 		{
 			get
 			{
-				return _SpatialItems != null ? _SpatialItems._CurvedTrackLine : null;
+				return _SpatialItems != null && _SpatialItems._CurvedTrackLine != null && _SpatialItems._CurvedTrackLine.Length > 0 ? _SpatialItems._CurvedTrackLine[0] : null;
 			}
 			set
 			{
 				// Licence check runs before any change, so a restricted licence leaves the
 				// existing curved track untouched.
-				ModelUtil.EnsureWriteGuidanceDataAccess(LicensedFeatures);
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
 
 				EnsureSpatialItems();
 
 				// A copy is stored, so later edits to the caller's object do not reach the
 				// catalog.
 				if (value != null)
-					_SpatialItems._CurvedTrackLine = CurvedTrackLineType.Copy(value);
+					_SpatialItems._CurvedTrackLine = new CurvedTrackLineType[] { CurvedTrackLineType.Create(value) };
 				else
 					_SpatialItems._CurvedTrackLine = null;
             }
@@ -190,8 +207,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			{
 				// Unlike CurvedTrackLine, the list is stored by reference; items are copied into
 				// serialized form only in SetModelData.
-				ModelUtil.EnsureWriteGuidanceDataAccess(LicensedFeatures);
-				ModelUtil.AssertNullOrObjectReference(value, "ABLines");
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+				ModelUtil.VerifyNotNull(value, "ABLines");
 
                 _abLines = value;
 			}
@@ -209,8 +226,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				ModelUtil.EnsureWriteGuidanceDataAccess(LicensedFeatures);
-				ModelUtil.AssertNullOrObjectReference(value, "CircleTracks");
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+				ModelUtil.VerifyNotNull(value, "CircleTracks");
 
 				_circleTracks = value;
 			}
@@ -264,7 +281,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 }
 
 				if (_SpatialItems._CurvedTrackLine != null)
-					_SpatialItems._CurvedTrackLine.SetReferences(this);
+					foreach (CurvedTrackLineType curve in _SpatialItems._CurvedTrackLine)
+						curve.SetReferences(this);
 			}
 		}
 
@@ -296,8 +314,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 				if (_SpatialItems._CurvedTrackLine != null)
 				{
-					if (!_SpatialItems._CurvedTrackLine.ValidateReferences(errors))
-						return false;
+					foreach (CurvedTrackLineType curve in _SpatialItems._CurvedTrackLine)
+					{
+						if (!curve.ValidateReferences(errors))
+							return false;
+					}
 				}
 			}
 
@@ -358,7 +379,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             MaintainState(
                 delegate
                 {
-                    CopySpatialItem(CurvedTrackLine, cardPath, overwrite);
+                    CopySpatialItems(CurvedTrackLines, cardPath, overwrite);
                 });
 
 			base.DoCopy(cardPath, overwrite);
@@ -376,7 +397,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			// The catalog is exported first and the curved track layer after it, so the layer
 			// follows the catalog's current state.
 			base.DoExport(stream, merge, validate);
-			ExportSpatialLayer(CurvedTrackLine);
+			ExportSpatialLayers(CurvedTrackLines);
 		}
 
 		protected override void DoImport(Stream stream, bool merge, bool validate, bool isInternal)
@@ -384,7 +405,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			// The curved track is read from the catalog only after the base import has loaded it,
 			// so the layer import depends on this order.
 			base.DoImport(stream, merge, validate, isInternal);
-			ImportSpatialLayer(CurvedTrackLine);
+			ImportSpatialLayers(CurvedTrackLines);
 		}
 
 		protected override MemoryStream DoMerge(Stream firstStream, Stream secondStream)
@@ -399,7 +420,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			MaintainState(
 				delegate
 				{
-					retVal.AddRange(GetAssociatedFiles(CurvedTrackLine));
+					retVal.AddRange(GetAssociatedFiles(CurvedTrackLines));
 				});
 
 			return retVal.ToArray();
@@ -442,8 +463,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			EnsureSpatialItems();
 
-            ModelUtil.CopyModelData(ref _SpatialItems._ABLine, _abLines, delegate(IABLine value) { return ABLineType.Copy(value); }, true);
-			ModelUtil.CopyModelData(ref _SpatialItems._CircleTrack, _circleTracks, delegate(ICircleTrack value) { return CircleType.Copy(value); }, true);
+            ModelUtil.CopyToArray(ref _SpatialItems._ABLine, _abLines, delegate(IABLine value) { return ABLineType.Create(value); }, true);
+			ModelUtil.CopyToArray(ref _SpatialItems._CircleTrack, _circleTracks, delegate(ICircleTrack value) { return CircleType.Create(value); }, true);
 		}
 		#endregion
 		#region Private members
@@ -456,7 +477,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 		private void DeleteSpatialItems()
 		{
-			DeleteSpatialItem(CurvedTrackLine);
+			DeleteSpatialItems(CurvedTrackLines);
 		}
 		#endregion
 	}

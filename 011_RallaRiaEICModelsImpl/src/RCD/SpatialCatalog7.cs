@@ -7,16 +7,19 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using RallaRia.EIC.ModelsImpl.RCD.Xpath;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.EIC.Tools.Util;
-using RallaRia.EIC.Tools.Util.Delegates;
+using RallaRia.Core.Util;
+using RallaRia.EIC.ModelsImpl.Licensing;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	[XmlType(AnonymousType=true, Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExport"), XmlRoot("SpatialCatalog", Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExport", IsNullable=false), Serializable] [GeneratedCode("xsd", "2.0.50727.42"), DesignerCategory("code")]
 	public class SpatialCatalog7 : RcdStream<SpatialCatalog7>, IFieldImportExportStream
@@ -105,7 +108,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			{
 				if (value != null)
 				{
-					_Setup = SetupType.Create(value);
+					_Setup = SetupType.Create(value, CurrentDisplayInfo);
 				}
 				else
 				{
@@ -122,31 +125,53 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				ModelUtil.ValidateRequired(value, "Field");
+				ModelUtil.VerifyNotNull(value, "Field");
 				_field = value;
 				EnsureSpatialItems();
-				_SpatialItems.eridFieldRef = ModelUtil.Base64Enocde(((IEntity<Guid>)value).ID);
+				_SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(((IEntity<Guid>)value).ID);
 			}
 		}
+		[XmlIgnore, Category("Field Import/Export Stream Model"), DisplayName("Curved Track Lines"), TypeConverter(typeof(CollectionConverter<ICurvedTrackLine>))]
+		public IList<ICurvedTrackLine> CurvedTrackLines
+		{
+			get
+			{
+				return _SpatialItems != null ? ModelUtil.CreateList<ICurvedTrackLine>(_SpatialItems._CurvedTrackLine) : new List<ICurvedTrackLine>();
+			}
+			set
+			{
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
+				ModelUtil.VerifyNotNull(value, "CurvedTrackLines");
+				EnsureSpatialItems();
+				SpatialCatalog7Converter.GetConverter(CurrentDisplayInfo).CopyToArray(_SpatialItems, value);
+				if (_SpatialItems._CurvedTrackLine != null && Field != null)
+				{
+					foreach (CurvedTrackLineType curve in _SpatialItems._CurvedTrackLine)
+						curve.FieldID = ((IEntity<Guid>)Field).ID;
+				}
+			}
+		}
+
+
 		[XmlIgnore, Category("Field Import/Export Stream Model"), DisplayName("Curved Track Line"), TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
 		public ICurvedTrackLine CurvedTrackLine
 		{
 			get
 			{
-				if (_SpatialItems == null)
+				if (_SpatialItems == null || _SpatialItems._CurvedTrackLine == null || _SpatialItems._CurvedTrackLine.Length == 0)
 				{
 					return null;
 				}
-				return _SpatialItems._CurvedTrackLine;
+				return _SpatialItems._CurvedTrackLine[0];
 			}
 			set
 			{
-				ModelUtil.ValidateLicensedFeature(LicensedFeatures);
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
 				EnsureSpatialItems();
 				if (value != null)
 				{
-					_SpatialItems._CurvedTrackLine = CurvedTrackLineType.Create(value);
-					_SpatialItems._CurvedTrackLine.FieldID = ((IEntity<Guid>)Field).ID;
+					_SpatialItems._CurvedTrackLine = new CurvedTrackLineType[] { CurvedTrackLineType.Create(value) };
+					_SpatialItems._CurvedTrackLine[0].FieldID = ((IEntity<Guid>)Field).ID;
 				}
 				else
 				{
@@ -170,9 +195,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				if (value != null && value.Type != BoundaryType.ExteriorBoundary)
+				if (value != null && value.Type != BoundaryType.Exterior)
 				{
-					throw new ArgumentException(string.Format(ModelsImpl.InvalidBoundaryTypeErrorFmt, value.Type, BoundaryType.ExteriorBoundary));
+					throw new ArgumentException(string.Format(ModelsImpl.InvalidBoundaryTypeErrorFmt, value.Type, BoundaryType.Exterior));
 				}
 				EnsureSpatialItems();
 				if (value == null)
@@ -194,7 +219,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				ModelUtil.ValidateLicensedFeature(LicensedFeatures);
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
 				_abLines = value;
 			}
 		}
@@ -207,7 +232,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				ModelUtil.ValidateLicensedFeature(LicensedFeatures);
+				ModelUtil.ThrowIfWriteGuidanceDataRestricted(LicensedFeatures);
 				_circleTracks = value;
 			}
 		}
@@ -220,7 +245,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			}
 			set
 			{
-				ModelUtil.ValidateRequired(value, "HeadlandGroups");
+				ModelUtil.VerifyNotNull(value, "HeadlandGroups");
 				if (value.Count > _maxHeadlands)
 				{
 					throw new ArgumentOutOfRangeException("HeadlandGroups", string.Format(ModelsImpl.InvalidListNumErrorFmt, "HeadlandGroups", value.Count, "0 - " + _maxHeadlands));
@@ -269,7 +294,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 		}
 		public SpatialCatalog7(Guid hostID, string cardPath, string filePath, FileStreamCreator importCreator, ExportFileStreamCreator exportCreator, LicensedFeatures features)
-			: base(TargetStreamType.SpatialCatalog, hostID, cardPath, filePath, true, true, false, RcdStream<SpatialCatalog7>.DefaultEncoding, importCreator, exportCreator, features)
+			: base(TargetStreamType.FieldImportExport, hostID, cardPath, filePath, true, true, false, RcdStream<SpatialCatalog7>.DefaultEncoding, importCreator, exportCreator, features)
 		{
 			_FileSchemaVersion = SpatialCatalog7._fileSchemaVersion;
 			_SourceApp = base.InstalledSourceAppVersion;
@@ -282,6 +307,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			_Setup = null;
 			_SpatialItems = null;
 		}
+		public bool HasInstance(Guid instanceID)
+		{
+		    return IsField(Field, instanceID);
+		}
+
 		public override void SetReferences()
 		{
 			if (_Setup != null)
@@ -327,7 +357,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 				}
 				if (_SpatialItems._CurvedTrackLine != null)
 				{
-					_SpatialItems._CurvedTrackLine.SetReferences(this);
+					foreach (CurvedTrackLineType curve in _SpatialItems._CurvedTrackLine)
+						curve.SetReferences(this);
 				}
 			}
 		}
@@ -335,7 +366,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			if (_Setup != null && _Setup.ValidateReferences(errors) && _field == null)
 			{
-				errors.Add(ModelUtil.GenerateRefValidationErrorMessage("IFieldImportExportStream", ModelsImpl.FieldIsMissingError));
+				errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", ModelsImpl.FieldIsMissingError));
 				return false;
 			}
 			if (_SpatialItems != null)
@@ -357,9 +388,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 					{
 						return false;
 					}
-					if (_SpatialItems._Boundary.Type != BoundaryType.ExteriorBoundary)
+					if (_SpatialItems._Boundary.Type != BoundaryType.Exterior)
 					{
-						errors.Add(ModelUtil.GenerateRefValidationErrorMessage("IFieldImportExportStream", string.Format(ModelsImpl.InvalidBoundaryTypeErrorFmt, _SpatialItems._Boundary.Type, BoundaryType.ExteriorBoundary)));
+						errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", string.Format(ModelsImpl.InvalidBoundaryTypeErrorFmt, _SpatialItems._Boundary.Type, BoundaryType.Exterior)));
 						return false;
 					}
 				}
@@ -374,15 +405,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 						}
 					}
 				}
-				if (_SpatialItems._CurvedTrackLine != null && !_SpatialItems._CurvedTrackLine.ValidateReferences(errors))
+				if (_SpatialItems._CurvedTrackLine != null)
 				{
-					return false;
+					foreach (CurvedTrackLineType curve in _SpatialItems._CurvedTrackLine)
+					{
+						if (!curve.ValidateReferences(errors))
+							return false;
+					}
 				}
 				if (_SpatialItems._HeadLand != null)
 				{
 					if (_SpatialItems._HeadLand.Length > 10)
 					{
-						errors.Add(ModelUtil.GenerateRefValidationErrorMessage("IFieldImportExportStream", string.Format(ModelsImpl.InvalidListNumErrorFmt, "HeadlandGroups", _SpatialItems._HeadLand.Length, "0 - " + 10)));
+						errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", string.Format(ModelsImpl.InvalidListNumErrorFmt, "HeadlandGroups", _SpatialItems._HeadLand.Length, "0 - " + 10)));
 						return false;
 					}
 					SpatialCatalogSpatialItemsHeadLand[] _HeadLand = _SpatialItems._HeadLand;
@@ -421,8 +456,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			MaintainState(delegate
 			{
-				this.CopySpatialItem(Boundary, cardPath, overwrite);
-				this.CopySpatialItem(CurvedTrackLine, cardPath, overwrite);
+				CopySpatialItem(Boundary, cardPath, overwrite);
+				CopySpatialItems(CurvedTrackLines, cardPath, overwrite);
 			});
 			base.DoCopy(cardPath, overwrite);
 		}
@@ -431,7 +466,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			MaintainState(delegate
 			{
 				DeleteSpatialItem(Boundary);
-				DeleteSpatialItem(CurvedTrackLine);
+				DeleteSpatialItems(CurvedTrackLines);
 			});
 			base.DoDelete();
 			DeleteIfContainsNoFilesOrDirectories(Path.GetDirectoryName(FilePath));
@@ -440,13 +475,13 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		{
 			base.DoExport(stream, merge, validate);
 			ExportSpatialLayer(Boundary);
-			ExportSpatialLayer(CurvedTrackLine);
+			ExportSpatialLayers(CurvedTrackLines);
 		}
 		protected override void DoImport(Stream stream, bool merge, bool validate, bool isInternal)
 		{
 			base.DoImport(stream, merge, validate, isInternal);
 			ImportSpatialLayer(Boundary);
-			ImportSpatialLayer(CurvedTrackLine);
+			ImportSpatialLayers(CurvedTrackLines);
 		}
 		protected override MemoryStream DoMerge(Stream firstStream, Stream secondStream)
 		{
@@ -457,8 +492,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			List<FileInfo> _fileList = new List<FileInfo>(base.GetAssociatedFiles());
 			MaintainState(delegate
 			{
-				_fileList.AddRange(this.GetAssociatedFiles(Boundary));
-				_fileList.AddRange(this.GetAssociatedFiles(CurvedTrackLine));
+				_fileList.AddRange(GetAssociatedFiles(Boundary));
+				_fileList.AddRange(GetAssociatedFiles(CurvedTrackLines));
 			});
 			return _fileList.ToArray();
 		}
@@ -482,9 +517,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		protected override void SetModelData()
 		{
 			EnsureSpatialItems();
-			ModelUtil.CloneList<ABLineType, IABLine>(ref _SpatialItems._ABLine, _abLines, ABLineType.Create, true);
-			ModelUtil.CloneList<CircleType, ICircleTrack>(ref _SpatialItems._CircleTrack, _circleTracks, CircleType.Create, true);
-			ModelUtil.CloneList<SpatialCatalogSpatialItemsHeadLand, IHeadlandGroup>(ref _SpatialItems._HeadLand, _headlandGroups, SpatialCatalogSpatialItemsHeadLand.Create, true);
+			ModelUtil.CopyToArray<ABLineType, IABLine>(ref _SpatialItems._ABLine, _abLines, ABLineType.Create, true);
+			ModelUtil.CopyToArray<CircleType, ICircleTrack>(ref _SpatialItems._CircleTrack, _circleTracks, CircleType.Create, true);
+			ModelUtil.CopyToArray<SpatialCatalogSpatialItemsHeadLand, IHeadlandGroup>(ref _SpatialItems._HeadLand, _headlandGroups, SpatialCatalogSpatialItemsHeadLand.Create, true);
 		}
 		protected override string GetImportFilePath()
 		{

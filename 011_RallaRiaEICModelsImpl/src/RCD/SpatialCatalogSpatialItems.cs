@@ -6,11 +6,12 @@ using System.IO;
 using System.Xml.Serialization;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-using RallaRia.EIC.ModelsImpl.RCD.Converter;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter;
 using RallaRia.GISGeneral.Interfaces;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
+#if OLDER_COPY // older copy of SpatialCatalogSpatialItemsReferenceLayer (newer: DataModels/…/Common/CustomRCDReferenceLayer.cs); kept out of the build
     [Serializable]
     [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
     [DesignerCategory("code")]
@@ -164,6 +165,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             return Path.Combine(CardPath, Path.Combine(ModelUtil.a(_fieldID, true), FileName));
         }
     }
+#endif
 
     [Serializable]
     [System.CodeDom.Compiler.GeneratedCode("xsd", "2.0.50727.42")]
@@ -185,7 +187,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         public SpatialCatalogSpatialItemsPrescriptionLayer(string cardPath, Guid id,
             Guid hostID, Guid fieldID, IMBR mbr, bool usePrescriptionName)
             :
-            base(cardPath, id, hostID, string.Empty, mbr)
+            base(cardPath, null, id, hostID, string.Empty, mbr, Licensing.LicensedFeatures.CreateDefaultFeatureSet())
         {
             FileName = getFileName(ID);
             _fieldID = fieldID;
@@ -197,7 +199,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             set
             {
-                ModelUtil.f(value);
+                ModelUtil.VerifyName(value);
                 name = value;
                 SignalChange();
             }
@@ -209,8 +211,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             set
             {
-                ModelUtil.a(value, "Data");
-                _PrescriptionDataValue = SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue.a(value);
+                ModelUtil.VerifyNotNull(value, "Data");
+                _PrescriptionDataValue = SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue.Create(value);
                 SignalChange();
             }
             get { return _PrescriptionDataValue; }
@@ -222,7 +224,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             get { return SpatialLayer as ISpatialRasterLayer; }
             set
             {
-                ModelUtil.a(value, "RasterLayer");
+                ModelUtil.VerifyNotNull(value, "RasterLayer");
                 SpatialLayer = value;
                 SignalChange();
             }
@@ -254,7 +256,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             if(Data == null)
             {
-                errors.Add(ModelUtil.a(this.ID.ToString(),
+                errors.Add(ModelUtil.FormValidationError(this.ID.ToString(),
                     "IPrescriptionLayer",
                     string.Format(ModelsImpl.ParamIsNullErrorFmt, "Data")));
                 return false;
@@ -262,7 +264,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
             if(RasterLayer == null)
             {
-                errors.Add(ModelUtil.a(ID.ToString(), "IPrescriptionLayer",
+                errors.Add(ModelUtil.FormValidationError(ID.ToString(), "IPrescriptionLayer",
                                        string.Format(ModelsImpl.ParamIsNullErrorFmt,
                                                          "RasterLayer")));
                 return false;
@@ -279,7 +281,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayer A_0,
             SpatialCatalogSpatialItemsPrescriptionLayer A_1)
         {
-            SpatialItem.Set(A_0, A_1);
+            ModelUtil.CopyFields<SpatialItem>(A_0, A_1);
 
             A_0._fieldID = A_1._fieldID;
             A_0._usePrescriptionName = A_1._usePrescriptionName;
@@ -297,14 +299,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
         private static string getFileName(Guid A_0)
         {
-            return string.Format("Prescription{0}", ModelUtil.a(A_0, true));
+            return string.Format("Prescription{0}", ModelUtil.ConvertGuid(A_0, true));
         }
 
         protected override string GetSpatialFilePath()
         {
             return _usePrescriptionName ? 
                 Path.Combine(CardPath, Path.Combine(Name, FileName)) :
-                Path.Combine(CardPath, Path.Combine(ModelUtil.a(_fieldID, true), FileName)); 
+                Path.Combine(CardPath, Path.Combine(ModelUtil.ConvertGuid(_fieldID, true), FileName)); 
         }
     }
 }

@@ -1,4 +1,4 @@
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System;
 	using RallaRia.EIC.Models.RCD.Spatial;
@@ -6,7 +6,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 	using RallaRia.EIC.Models.RCD;
 	using System.Xml.Serialization;
 	using TypeConverter = System.ComponentModel.TypeConverterAttribute;
-	using RallaRia.EIC.Tools.UI.Converters;
+	using RallaRia.EIC.ModelsImpl.DataModels;
 	using DesignerCategory = System.ComponentModel.DesignerCategoryAttribute;
 
 	/// <remarks/>
@@ -62,7 +62,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         {
             if (_headland == null)
             {
-                errors.Add(ModelUtil.FormatError(string.Format("Headland lookup id : {0}", _ID), "Missing Headland"));
+                errors.Add(ModelUtil.FormValidationError(string.Format("Headland lookup id : {0}", _ID), "Missing Headland"));
                 return false;
             }
             return true;

@@ -6,9 +6,9 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     // ╔═════════════════════════════════════════════════════════════════════╗
     // ║ BEGIN WARNING                                                       ║
@@ -93,7 +93,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             get { return _Name; }
             set
             {
-                ModelUtil.CheckForNull(value, "Name");
+                ModelUtil.VerifyNotNull(value, "Name");
                 _Name = value;
             }
         }

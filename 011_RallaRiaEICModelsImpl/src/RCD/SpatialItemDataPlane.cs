@@ -6,12 +6,12 @@ using System.Collections.Generic;
 
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.Tools.UI.Converters;
+using RallaRia.EIC.ModelsImpl.DataModels;
 
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   [Serializable]
   [XmlType(Namespace = "urn:schemas-rallaria-com:SpatialTypes")]
@@ -50,7 +50,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       }
 
       set {
-        ModelUtil.CheckNullVariable(value, "DataPlaneID");
+        ModelUtil.VerifyNotNull(value, "DataPlaneID");
         if (String.IsNullOrEmpty(value))
           throw new ArgumentException("DataPlaneID");
         this.dataPlaneID = value;
@@ -91,14 +91,14 @@ namespace RallaRia.EIC.ModelsImpl.RCD
     {
       if (this._value == null)
       {
-        errors.Add(ModelUtil.FormatErrorMessage("ISpatialDataPlane", String.Format(ModelsImpl.ParamIsNullErrorFmt,
+        errors.Add(ModelUtil.FormValidationError("ISpatialDataPlane", String.Format(ModelsImpl.ParamIsNullErrorFmt,
           "SpatialValue")));
         return false;
       }
 
       if (String.IsNullOrEmpty(this.dataPlaneID))
       {
-        errors.Add(ModelUtil.FormatErrorMessage("ISpatialDataPlane", String.Format(
+        errors.Add(ModelUtil.FormValidationError("ISpatialDataPlane", String.Format(
           ModelsImpl.ParamIsNullOrEmptyErrorFmt, "DataPlaneID")));
         return false;
       }

@@ -12,14 +12,14 @@ using RallaRia.EIC.SpatialTools;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
     /// <remarks/>
     [GeneratedCode("xsd", "2.0.50727.42")]
     [Serializable()]
     [DesignerCategory("code")]
     [TypeConverterAttribute(
-      typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+      typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
     [XmlType(Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExportWaterManagment")]
     public class SurveyDataType
       : SpatialItem
@@ -46,7 +46,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         #region ISurveyData Members
 
         [TypeConverterAttribute(
-          typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+          typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         [DisplayName(@"Shape Layer")]
         [XmlIgnore]
         public ISpatialShapeLayer ShapeLayer
@@ -104,7 +104,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         }
 
         [TypeConverterAttribute(
-          typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+          typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
         [XmlIgnore]
         public ISpatialValueRepresentationNumber ElevationSpatialValue
         {

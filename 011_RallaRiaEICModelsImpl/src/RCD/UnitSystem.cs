@@ -1,5 +1,6 @@
-namespace RallaRia.EIC.ModelsImpl.RCD {
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.Xml.Serialization;
+    using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
@@ -214,7 +215,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         public ABLineType[] _ABLine;
         
         [System.Xml.Serialization.XmlElementAttribute("CurvedTrackLine")]
-        public CurvedTrackLineType _CurvedTrackLine;
+        public CurvedTrackLineType[] _CurvedTrackLine;
         
         [System.Xml.Serialization.XmlElementAttribute("CircleTrack")]
         public CircleType[] _CircleTrack;
@@ -230,7 +231,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         public ABLineType[] _ABLine;
         
         [System.Xml.Serialization.XmlElementAttribute("CurvedTrackLine", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public CurvedTrackLineType _CurvedTrackLine;
+        public CurvedTrackLineType[] _CurvedTrackLine;
         
         [System.Xml.Serialization.XmlElementAttribute("HeadLand", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public SpatialCatalogSpatialItemsHeadLand[] _HeadLand;

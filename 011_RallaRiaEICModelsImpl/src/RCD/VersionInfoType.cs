@@ -1,14 +1,14 @@
 using RallaRia.EIC.Models.RCD;
 using System.ComponentModel;
 
-namespace RallaRia.EIC.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
   [System.SerializableAttribute()]
   [System.ComponentModel.DesignerCategoryAttribute("code")]
   [System.Xml.Serialization.XmlIncludeAttribute(typeof(SourceAppVersionInfoType))]
   [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:schemas-rallaria-com:BasicTypes")]
-  [TypeConverter(typeof(Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+  [TypeConverter(typeof(DataModels.ExpandableObjectWithoutDisplayConverter))]
   public class VersionInfoType : BasicVersionInfoType, IBuildVersionInfo
   {
 

@@ -36,6 +36,10 @@ namespace RallaRia.GISGeneral.Interfaces
 		/// </summary>
 		Point       = 0,
 		Line        = 1,
-		Polygon     = 2
+		Polygon     = 2,
+		// Other names of Line that the RCD spatial items use (flag and drain lines, levee and
+		// survey coordinate lists).
+		Polyline    = Line,
+		eCSList     = Line
 	}
 }

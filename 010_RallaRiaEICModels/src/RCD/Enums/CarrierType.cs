@@ -14,6 +14,15 @@ namespace RallaRia.EIC.Models.RCD.Enums
         WaterAndFertilizer,
         Solution_10_34_0,
         UAN_28_0_0,
-        UAN_32_0_0
+        UAN_32_0_0,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        LimeStone,
+        Miscellaneous,
+        Urea,
+        Rice,
+        Starter,
+        Dry,
+        Advantage,
     }
 }

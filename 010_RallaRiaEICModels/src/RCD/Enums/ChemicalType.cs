@@ -14,6 +14,15 @@ namespace RallaRia.EIC.Models.RCD.Enums
         GrowthRegulator,
         Herbicide,
         Insecticide,
-        NitrogenStablilizer
+        NitrogenStablilizer,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Liquid,
+        Dry,
+        Custom,
+        Solid,
+        Fumigant,
+        Gas,
+        Oil,
     }
 }

@@ -6,6 +6,10 @@ namespace RallaRia.EIC.Models.RCD.Enums
         /// Manure takes 1 implicitly.
         /// </summary>
         Fertilizer = 0,
-        Manure
+        Manure,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Custom,
+        NPK,
     }
 }

@@ -9,6 +9,10 @@ namespace RallaRia.EIC.Models.RCD.Enums
         /// Presets for creating default flags: Rocks is 0 and Weeds is 1.
         /// </summary>
         Rocks = 0,
-        Weeds
+        Weeds,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Yellow,
+        Red,
     }
 }

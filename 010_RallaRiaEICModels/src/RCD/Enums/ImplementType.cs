@@ -84,5 +84,36 @@ namespace RallaRia.EIC.Models.RCD.Enums
         /// New types belong after this member to keep earlier values unchanged.
         /// </summary>
         UnknownHead,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Auxiliary,
+        Spreader,
+        Mixer,
+        ExternalPackTank,
+        ExternalPackTankSpot,
+        Mower,
+        ModularMower,
+        EdgeMower,
+        Scythe,
+        RotaryMower,
+        PlanterSection,
+        Conditioner,
+        Wagon,
+        Baylage,
+        PlantingCart,
+        Spreader1D,
+        LoadCart,
+        CultivatorBulkTank,
+        CultivatorDryBulk,
+        CultivatorDryApplicator,
+        CultivatorFertApplicator,
+        CultivatorCarrierSection,
+        CultivatorCarrierTool,
+        CultivatorAnhydrousAmmoniaTool,
+        Toolbar,
+        Mulcher,
+        Cultivator,
+        AgitatorBox,
+        Piler,
     }
 }

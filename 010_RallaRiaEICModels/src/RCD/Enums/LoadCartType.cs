@@ -20,5 +20,10 @@ namespace RallaRia.EIC.Models.RCD.Enums
         GrainCart,
 
         BollBuggy,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Harvest,
+        Planting,
+        Fertilizer,
     }
 }

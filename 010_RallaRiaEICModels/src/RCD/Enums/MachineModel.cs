@@ -64,5 +64,30 @@ namespace RallaRia.EIC.Models.RCD.Enums
         /// Add new models below this one only.
         /// </summary>
         Tractor_4x40,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        S700,
+        S690,
+        T8300,
+        A6800,
+        S9,
+        T8,
+        S7,
+        T7,
+        G1,
+        TianDeHybrid1902GYB,
+        DongfangHongHybrid2002GKK,
+        DongfangHongHybrid2002GXB,
+        TennisCourtLinePaintingMachine,
+        StructurePrimer,
+        RacingPrimerMachine,
+        RaisedPlantActuator,
+        Raised1420,
+        Raised1620,
+        Raised1618,
+        Scott3016,
+        SpotActuator,
+        Sport1420,
+        Sport1817,
     }
 }

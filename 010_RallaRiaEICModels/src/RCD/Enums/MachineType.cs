@@ -34,5 +34,15 @@ namespace RallaRia.EIC.Models.RCD.Enums
         UtilityVehicle,
 
         CaneHarvester,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Reefer,
+        TianDeHybrid1902GYB,
+        DongfangHongHybrid2002GXB,
+        TennisCourtLinePaintingMachine,
+        RaisedPlant,
+        Spot,
+        GrassMachine,
+        AirSeeder,
     }
 }

@@ -22,5 +22,8 @@ namespace RallaRia.EIC.Models.RCD.Enums
         Gas,
 
         Liquid,
+
+        // 011's name for the unspecified classification of a product type.
+        SolutionOrSuspension = None,
     }
 }

@@ -45,6 +45,14 @@ namespace RallaRia.EIC.Models.RCD.Enums
 
         Cotton = 1048576,
 
-        SPFH = 2097152
+        SPFH = 2097152,
+
+        // Sensor bits that 011's OperationType scan adds to Harvest and Seeding.
+        Moisture = 64,
+        CropQuality = 128,
+        Yield = 256,
+        Speed = 512,
+        SeedForceDownPressure = 1024,
+        Population = 2048,
     }
 }

@@ -33,5 +33,11 @@ namespace RallaRia.EIC.Models.RCD.Enums
         GerminationRate,
 
         GmoInformation,
+
+        // The seed types that 011's CropVarietyType accepts.
+        ConventionalVarietySeed,
+        ConventionalHybridSeed,
+        BiotechVarietySeed,
+        BiotechHybridSeed,
     }
 }

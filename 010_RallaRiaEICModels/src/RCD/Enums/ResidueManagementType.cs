@@ -22,5 +22,11 @@ namespace RallaRia.EIC.Models.RCD.Enums
         ChopAndSpread,
 
         Windrow,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        NotSpecified,
+        Residue,
+        ScalpMax,
+        ScalpMaxRc,
     }
 }

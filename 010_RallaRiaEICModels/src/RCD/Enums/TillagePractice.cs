@@ -26,5 +26,11 @@ namespace RallaRia.EIC.Models.RCD.Enums
         Reduced,
 
         Conventional,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Permanent,
+        Seedbed,
+        GroundWork,
+        NotSpecified,
     }
 }

@@ -22,5 +22,11 @@ namespace RallaRia.EIC.Models.RCD.Enums
         RotaryHoe,
 
         RowCropCultivation,
+
+        // The out-of-box entries that 011's MasterSetup names.
+        Minimum,
+        NoTill,
+        Other,
+        Conventional,
     }
 }

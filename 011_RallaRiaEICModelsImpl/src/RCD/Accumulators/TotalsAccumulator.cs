@@ -7,7 +7,7 @@ using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 
-namespace RallaRia.EIC.ModelsImpl.RCD.Accumulators
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 {
 	public class TotalsAccumulator
 	{
@@ -111,7 +111,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD.Accumulators
 					{
 						foreach (ISection iSection in equipmentConfiguration.Sections)
 						{
-							if (iSection.RecordingState == RecordingState.RECORDING)
+							if (iSection.RecordingState == RecordingState.On)
 							{
 								// Time is added at most once per shape, and only when some section
 								// is recording; the breaks stop two recording sections from adding
@@ -209,7 +209,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD.Accumulators
 				{
 					foreach (ISection iSection in equipmentConfiguration.Sections)
 					{
-						if (iSection.RecordingState != RecordingState.RECORDING)
+						if (iSection.RecordingState != RecordingState.On)
 						{
 							continue;
 						}
@@ -460,7 +460,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD.Accumulators
 						// operation with no meters throws here.
 						foreach (ISection iSection in logOperation.Meters[0].Sections)
 						{
-							if (iSection.RecordingState == RecordingState.RECORDING)
+							if (iSection.RecordingState == RecordingState.On)
 							{
 								number2 = ((number2 == null) ? iSection.Width : number2.Add(iSection.Width));
 							}

@@ -1,6 +1,7 @@
 using System.IO;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 
-namespace RallaRia.EIC.ModelsImpl.RCD.Xpath
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
 {
   /// <summary>
   /// In this catalog version SpatialItems and Setup carry no namespace prefix, unlike
@@ -59,7 +60,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD.Xpath
       get
       {
         string fieldID = GetFirstName(_fieldIDQuery);
-        return ModelUtil.GetFieldID(fieldID);
+        return ModelUtil.RemoveGuidBraces(fieldID);
       }
     }
 

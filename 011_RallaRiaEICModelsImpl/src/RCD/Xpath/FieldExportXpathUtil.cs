@@ -3,14 +3,14 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 
-using RallaRia.EIC.Models.RCD.Writer;
 using RallaRia.EIC.Tools.Util;
+using RallaRia.Core.Util;
 
 using RallaRia.RepresentationSystem;
 
 using RallaRia.UnitSystem;
 
-namespace RallaRia.EIC.ModelsImpl.RCD.Xpath
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
 {
   public class FieldExportXpathUtil : XpathUtil
   {

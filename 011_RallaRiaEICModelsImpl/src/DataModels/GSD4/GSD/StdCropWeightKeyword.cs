@@ -35,7 +35,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 
             // The representation is crop specific: cotton uses weight per bale, other crops weight per bushel.
             // The file's unit of measure is passed as the source unit of measure.
-            if (reader.Crop.CropId == (int)Crop.Cotton)
+            if (reader.Crop.CropId == (int)FundamentalCropIdentifiers.Cotton)
             {
                 UnitOfMeasure uombale = UnitSystemManager.Instance.UnitOfMeasures["lb1bale-1"];
                 // The raw file value is kept as the source value in pounds per bale.

@@ -114,7 +114,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
                 // the existing TankMix instance is kept, not replaced.
                 if (operation.Product is TankMix && operation.Product.ProductId == _productID)
                 {
-                    kProductCategory cat = tankMix.ProductCategory;
+                    ProductCategory cat = tankMix.ProductCategory;
                     operation.Product.ProductCategory = cat;
                     operation.Product.ProductType = tankMix.ProductType;
                     ((TankMix)operation.Product).SolutionRate = tankMix.SolutionRate;

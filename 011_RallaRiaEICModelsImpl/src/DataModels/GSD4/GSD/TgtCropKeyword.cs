@@ -36,7 +36,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 
             // The crop is set only while it is unset, meaning CropId is 0 or NoCrop. A later
             // TgtCrop line does not override a crop already set.
-            if ((reader.Crop.CropId == 0) || (reader.Crop.CropId == (int)Crop.NoCrop))
+            if ((reader.Crop.CropId == 0) || (reader.Crop.CropId == (int)FundamentalCropIdentifiers.NoCrop))
             {
                 reader.Crop.CropId = Value;
                 // A StdCropWeight stored before the crop was known may have used the bushel
@@ -45,12 +45,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
                 if (reader.Crop.StdCropWeight != null)
                 {
                     // Need to check if the stdcropweight is of the correct representation, if not, create it
-                    if ((reader.Crop.CropId == (int)Crop.Cotton) && (String.Compare(reader.Crop.StdCropWeight.Representation.DomainID, RepresentationInstanceList.vrCropWeightBale.DomainID, true, CultureInfo.InvariantCulture) != 0))
+                    if ((reader.Crop.CropId == (int)FundamentalCropIdentifiers.Cotton) && (String.Compare(reader.Crop.StdCropWeight.Representation.DomainID, RepresentationInstanceList.vrCropWeightBale.DomainID, true, CultureInfo.InvariantCulture) != 0))
                     {
                         UnitOfMeasure uomkgm1000 = UnitSystemManager.Instance.UnitOfMeasures["lb1bale-1"];
                         reader.Crop.StdCropWeight = new VariableNumber(RepresentationInstanceList.vrCropWeightBale, uomkgm1000, reader.Crop.StdCropWeight.SourceValue);
                     }
-                    else if ((reader.Crop.CropId != (int)Crop.Cotton) && (String.Compare(reader.Crop.StdCropWeight.Representation.DomainID, RepresentationInstanceList.vrCropWeightVolume.DomainID, true, CultureInfo.InvariantCulture) != 0))
+                    else if ((reader.Crop.CropId != (int)FundamentalCropIdentifiers.Cotton) && (String.Compare(reader.Crop.StdCropWeight.Representation.DomainID, RepresentationInstanceList.vrCropWeightVolume.DomainID, true, CultureInfo.InvariantCulture) != 0))
                     {
                         UnitOfMeasure uombu = UnitSystemManager.Instance.UnitOfMeasures["lb1bu-1"];
                         reader.Crop.StdCropWeight = new VariableNumber(RepresentationInstanceList.vrCropWeightVolume, uombu, reader.Crop.StdCropWeight.SourceValue);

@@ -1,6 +1,7 @@
 using System;
 using RallaRia.UnitSystem;
 using RallaRia.RepresentationSystem;
+using RallaRia.RepresentationReference;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 {

@@ -1,19 +1,12 @@
 using System;
 using System.IO;
-using RallaRia.Common.Enums;
 using ExportImport=RallaRia.EIC.Models.GSx.Export;
 using RallaRia.EIC.Models.GSx;
 using RallaRia.EIC.Models.GSx.Enums;
-using RallaRia.EIC.Models.Information;
 using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.ModelsImpl.DataModels.GSS;
-using RallaRia.EIC.Models.GSx.Export.FarmSiteStructure;
-using RallaRia.EIC.Models.GSx.Export.FarmSiteStructure.AssociatedDataStructure;
 
-using Common = RallaRia.Common.Enums;
 
-using Ext = RallaRia.EIC.Models.GSx.Extensions.Extensions;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
 {

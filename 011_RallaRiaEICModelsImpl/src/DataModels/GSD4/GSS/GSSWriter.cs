@@ -15,6 +15,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
     using Client = RallaRia.EIC.Models.GSx.Export.Client;
     using Flag = RallaRia.EIC.Models.GSx.Export.Flag;
     using Tillage = RallaRia.EIC.Models.GSx.Export.Tillage;
+    // The card writer's enums; 010's GSx.Enums holds older copies of the same names.
+    using CropCategory = RallaRia.EIC.SaveToCard.CropCategory;
+    using CropTracer = RallaRia.EIC.SaveToCard.CropTracer;
+    using SetupFileType = RallaRia.EIC.SaveToCard.SetupFileType;
 
     public class GSSWriter : MarshalByRefObject, IWriter
     {
@@ -542,7 +546,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                     Fertilizer f = product as Fertilizer;
                     _cardWriter.SetupFileType = SetupFileType.FertilizerDescription;
                     _cardWriter.AddSecondaryDescription(new DescriptionInfo(f.FertilizerType.Tag, f.Tag, f.DisplayName));
-                    MaterialClass materialClass = f.MaterialClass;
+                    MaterialClass materialClass = (MaterialClass)f.MaterialClass;
                     _cardWriter.AddFertilizerInfo(new FertilizerInfo(f.FertilizerType.Tag, f.Tag, materialClass, f.EPARegNumber));
                 }
                 else if (product is Pesticide)
@@ -550,7 +554,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                     Pesticide p = product as Pesticide;
                     _cardWriter.SetupFileType = SetupFileType.PesticideDescription;
                     _cardWriter.AddSecondaryDescription(new DescriptionInfo(p.PesticideType.Tag, p.Tag, p.DisplayName));
-                    MaterialClass materialClass = p.MaterialClass;
+                    MaterialClass materialClass = (MaterialClass)p.MaterialClass;
                     _cardWriter.AddPesticideInfo(new PesticideInfo(p.PesticideType.Tag, p.Tag, materialClass, p.EPARegNumber, p.IsRestricted));
                 }
                 else if (product is TankMix)
@@ -999,8 +1003,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 taskPlanInfo.Area = taskOperation.TaskArea.TargetValue;
                 taskPlanInfo.AreaUnits = 0;
             }
-            // Only the first three implements are considered. Each one present overwrites
-            // Implement1, so the last of them is the one kept.
+            // Only the first three implements are considered.
             if (taskOperation.TaskImplementCollection != null)
             {
                 if (taskOperation.TaskImplementCollection.Count >= 1)
@@ -1009,11 +1012,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 2)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
+                    taskPlanInfo.Implement2 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 3)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
+                    taskPlanInfo.Implement3 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
                 }
             }
             this._cardWriter.AddTaskPlanInfo(taskPlanInfo);
@@ -1097,11 +1100,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 2)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
+                    taskPlanInfo.Implement2 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 3)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
+                    taskPlanInfo.Implement3 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
                 }
             }
             this._cardWriter.AddTaskPlanInfo(taskPlanInfo);
@@ -1146,11 +1149,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 2)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
+                    taskPlanInfo.Implement2 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 3)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
+                    taskPlanInfo.Implement3 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
                 }
             }
             this._cardWriter.AddTaskPlanInfo(taskPlanInfo);
@@ -1207,11 +1210,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 2)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
+                    taskPlanInfo.Implement2 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 3)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
+                    taskPlanInfo.Implement3 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
                 }
             }
             this._cardWriter.AddTaskPlanInfo(taskPlanInfo);
@@ -1257,11 +1260,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 2)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
+                    taskPlanInfo.Implement2 = new ImplementInfo(taskOperation.TaskImplementCollection[1].ImplementType.Tag, taskOperation.TaskImplementCollection[1].Tag);
                 }
                 if (taskOperation.TaskImplementCollection.Count >= 3)
                 {
-                    taskPlanInfo.Implement1 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
+                    taskPlanInfo.Implement3 = new ImplementInfo(taskOperation.TaskImplementCollection[2].ImplementType.Tag, taskOperation.TaskImplementCollection[2].Tag);
                 }
             }
             this._cardWriter.AddTaskPlanInfo(taskPlanInfo);

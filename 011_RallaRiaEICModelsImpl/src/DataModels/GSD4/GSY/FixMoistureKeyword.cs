@@ -4,7 +4,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSY
 
 	using System;
 	using System.Globalization;
-	using FlowPosition = RallaRia.EIC.Models.GSx.Import.FlowPosition;
 	using FixRate = RallaRia.EIC.Models.GSx.Import.FixRate;
 	using GSxModelsFileParser = RallaRia.EIC.Models.GSx.FileParser;
 

@@ -6,6 +6,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.VarietyLocator
     public enum CardFormat
     {
         MultiClient,
-        SingleClient
+        SingleClient,
+        // The card layout with a CL<client> folder for each client (as MultiClient).
+        GreenManager = MultiClient
     }
 }

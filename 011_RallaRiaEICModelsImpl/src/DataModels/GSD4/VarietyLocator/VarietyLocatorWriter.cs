@@ -315,7 +315,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.VarietyLocator
 			/// <summary>
 			/// The card format.
 			/// </summary>
-			private RallaRia.EIC.Models.GSx.Common.CardFormat _cardFormat;
+			private CardFormat _cardFormat;
 
 			/// <summary>
 			/// whether file is open

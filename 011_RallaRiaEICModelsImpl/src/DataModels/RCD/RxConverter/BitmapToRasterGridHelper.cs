@@ -5,7 +5,8 @@ using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.SpatialTools;
 using RallaRia.EIC.SpatialTools.GIS;
 using RallaRia.UnitSystem;
-using Interfaces = RallaRia.EIC.SpatialTools.Interfaces;
+using Interfaces = RallaRia.GISGeneral.Interfaces;
+using DefSpatialExtent = RallaRia.SpatialII.DefaultImplementation.DefSpatialExtent;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
 {

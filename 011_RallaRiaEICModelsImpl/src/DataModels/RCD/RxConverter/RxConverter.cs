@@ -12,10 +12,13 @@ using RallaRia.EIC.ModelsImpl.Factories;
 using RallaRia.EIC.SpatialTools;
 using RallaRia.EIC.SpatialTools.Geometry;
 using RallaRia.EIC.SpatialTools.GIS;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 using DbaseFieldDescriptor = RallaRia.EIC.SpatialTools.GIS.DbaseFieldDescriptor;
+using GisExtent = RallaRia.GISGeneral.GisExtent;
+using CoordinateProjection = RallaRia.GISGeneral.CoordinateProjection;
+using DefSpatialExtent = RallaRia.SpatialII.DefaultImplementation.DefSpatialExtent;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
 {
@@ -299,7 +302,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
       var rfErid = shapeLayer.RxFieldErid;
       var rx = _factory.CreateRxLayer(fileNameToSave, rfErid, mbr, true);
       rx.LastModified = shapeLayer.LastModified;
-      rx.GeometryType = GeometryType.Grid;
+      rx.GeometryType = GeometryType.RasterGrid;
       rx.FileName = fileNameToSave;
 
       var rxData = _factory.CreateRxData(shapeLayer.PrescriptionValue.ColumnName, shapeLayer.PrescriptionCropInputErid, shapeLayer.RxType);
@@ -684,16 +687,16 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
       VariableRepresentation rep = null;
       switch(prescriptionType)
       {
-        case PrescriptionType.PlantSpacing:
+        case PrescriptionType.ApplicationByVolume:
           rep = RepresentationManager.Instance.Representations[50] as VariableRepresentation;
           break;
-        case PrescriptionType.PopulationDensity:
+        case PrescriptionType.ApplicationByMass:
           rep = RepresentationManager.Instance.Representations[46] as VariableRepresentation;
           break;
-        case PrescriptionType.Tillage:
+        case PrescriptionType.SeedingByRate:
           rep = RepresentationManager.Instance.Representations[60] as VariableRepresentation;
           break;
-        case PrescriptionType.MiscellaneousProduct:
+        case PrescriptionType.SeedingByMass:
           rep = RepresentationManager.Instance.Representations[56] as VariableRepresentation;
           break;
       }
@@ -707,7 +710,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
     private UnitOfMeasure GetUnitOfMeasure(string domainid, VariableRepresentation representation)
     {
       UnitOfMeasure uom = null;
-      foreach(var preference in representation.UnitOfMeasureDefaults)
+      foreach(UnitOfMeasurePreference preference in representation.UnitOfMeasureDefaults)
       {
         if(preference.UnitOfMeasure.DomainID != domainid)
         {
@@ -719,7 +722,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
 
       if(uom == null)
       {
-        foreach(var system in UnitSystemManager.Instance.UnitOfMeasureSystems)
+        foreach(UnitOfMeasureSystem system in UnitSystemManager.Instance.UnitOfMeasureSystems)
         {
           var uomPreferences = representation.UnitOfMeasurePreferences[system];
           if(uomPreferences == null)

@@ -9,8 +9,7 @@ using RallaRia.UnitSystem;
 using RallaRia.EIC.SpatialTools.GIS;
 using RallaRia.EIC.SpatialTools.Geometry;
 using RallaRia.EIC.Models.RCD.Enums;
-using RepresentationSystem = RallaRia.RepresentationSystem.RepresentationSystem;
-using RallaRia.Core.Resources;
+using GisExtent = RallaRia.GISGeneral.GisExtent;
 
 using RallaRia.EIC.Models.RCD;
 
@@ -25,7 +24,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
         private RallaRia.EIC.Models.RCD.Enums.PrescriptionType _type;
         private ShapeRasterLayer _shapeRasterLayer;
         private System.Drawing.Bitmap _bitmap;
-        private RallaRia.EIC.SpatialTools.GIS.GisExtent _extent;
+        private GisExtent _extent;
         private System.Collections.Generic.List<RallaRia.RepresentationSystem.VariableNumber> _rates = new System.Collections.Generic.List<RallaRia.RepresentationSystem.VariableNumber>();
 
         private System.Data.DataTable _spatialDataTable = new System.Data.DataTable();

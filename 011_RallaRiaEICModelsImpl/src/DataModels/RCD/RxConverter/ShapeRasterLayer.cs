@@ -8,9 +8,9 @@ using System;
 using System.Collections;
 using System.Drawing;
 
-using RallaRia.Core.Resources;
 using RallaRia.EIC.Models.RCD;
-using RallaRia.EIC.Models.RCD.IO;
+using GisExtent = RallaRia.GISGeneral.GisExtent;
+using CoordinateProjection = RallaRia.GISGeneral.CoordinateProjection;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
 {

@@ -8,12 +8,11 @@ using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
 using RallaRia.RepresentationSystem;
-using RallaRia.EIC.ModelsImpl.Xsd.Serialization;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 using System.ComponentModel;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial.Utility;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial
 {
@@ -60,7 +59,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial
       {
         if (_CenterPoint != null)
         {
-          return new RallaRia.EIC.SpatialTools.Common.Point(_CenterPoint.longitude, _CenterPoint.latitude);
+          return new RallaRia.Spatial.Point(_CenterPoint.longitude, _CenterPoint.latitude);
         }
         return null;
       }

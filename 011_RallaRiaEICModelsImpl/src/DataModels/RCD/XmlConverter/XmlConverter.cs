@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using RallaRia.EIC.Models.RCD;
+using RallaRia.Core.Util;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter
 {

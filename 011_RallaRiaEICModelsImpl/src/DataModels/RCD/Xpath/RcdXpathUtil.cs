@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using RallaRia.Core.Util;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
 {

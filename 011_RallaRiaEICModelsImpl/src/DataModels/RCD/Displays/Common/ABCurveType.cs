@@ -13,6 +13,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 	using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 	using System.IO;
 	using System.Drawing;
+	using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
 	
 	/// <remarks/>
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
@@ -23,7 +24,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 	public class ABCurveType : SpatialItem, IABCurve
 	{
 		
-		private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble _slope;
+		private RallaRia.GISGeneral.Interfaces.ISpatialValueDouble _slope;
 		
 		private ITramLineAttribute _tramLineAttributes;
 
@@ -211,11 +212,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <remarks/>
 		[XmlIgnore()]
 		[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]   
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer ShapeLayer
+        public RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer ShapeLayer
         {
             get
             {
-				return SpatialLayer as RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer;
+				return SpatialLayer as RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer;
             }
             set
             {
@@ -228,7 +229,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <remarks/>
 		[XmlIgnore()]
      	[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))] 
-        public  RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble 	Slope
+        public  RallaRia.GISGeneral.Interfaces.ISpatialValueDouble 	Slope
         {
             get
             {
@@ -236,7 +237,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
             set
             {
-                this._slope = (RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble )(value);
+                this._slope = (RallaRia.GISGeneral.Interfaces.ISpatialValueDouble )(value);
                 SignalChange();
             }
         }
@@ -276,7 +277,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 			if (IsValidSpatialDir(shapePath))
 			{
 				RCDSpatialLayerExporter.ExportShapeAsPoints(shapePath, ShapeLayer, ref _slope, null,
-					RallaRia.EIC.SpatialTools.ImportExport.RCD.LayerExportMethod.IndependentImages, true);
+					RallaRia.EIC.SpatialTools.ImportExport.RCD.LayerExportMethod.MultiShapeMultiPartMultiPoints, true);
 			}
 		}
 

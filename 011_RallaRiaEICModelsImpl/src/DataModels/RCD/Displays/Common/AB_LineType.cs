@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.RepresentationSystem;
 using System.Xml.Serialization;
 using System.Collections;
@@ -17,7 +17,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class ABLineTypeAPoint : IAPoint, IEntityProcessor {
-        private Point _pt;
+        private RallaRia.Spatial.Point _pt;
         
         [XmlAttribute]
         public double latitude;
@@ -35,7 +35,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         
         public ABLineTypeAPoint(double lon, double lat)
         {
-             _pt = new Point(lon, lat);
+             _pt = new RallaRia.Spatial.Point(lon, lat);
              longitude = lon;
              latitude = lat;
         }
@@ -63,7 +63,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public void SetReferences()
         {
-            _pt = new Point(longitude, latitude);
+            _pt = new RallaRia.Spatial.Point(longitude, latitude);
         }
         
         public bool ValidateReferences(ICollection<String> errors)
@@ -104,7 +104,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:Base")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class ABLineTypeBPoint : IBPoint, IEntityProcessor {
-        private Point _pt;
+        private RallaRia.Spatial.Point _pt;
         
         [XmlAttribute]
         public double latitude;
@@ -122,7 +122,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         
         public ABLineTypeBPoint(double lon, double lat)
         {
-             _pt = new Point(lon, lat);
+             _pt = new RallaRia.Spatial.Point(lon, lat);
             latitude = lat;
             longitude = lon;
         }
@@ -150,7 +150,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public void SetReferences()
         {
-            _pt = new Point(longitude, latitude);
+            _pt = new RallaRia.Spatial.Point(longitude, latitude);
         }
         
         public bool ValidateReferences(ICollection<String> errors)

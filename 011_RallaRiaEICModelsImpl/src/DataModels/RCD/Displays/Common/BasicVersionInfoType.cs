@@ -1,5 +1,6 @@
 using System;
 using RallaRia.EIC.Models;
+using RallaRia.EIC.Models.RCD;
 using System.Xml.Serialization;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common

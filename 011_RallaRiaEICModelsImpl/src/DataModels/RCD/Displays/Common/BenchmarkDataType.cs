@@ -4,7 +4,7 @@ using System.ComponentModel;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.RepresentationSystem;
 using System.Xml.Serialization;
 

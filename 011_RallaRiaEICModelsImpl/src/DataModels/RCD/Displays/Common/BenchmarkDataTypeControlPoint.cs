@@ -2,7 +2,7 @@ using System;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Common;
+using RallaRia.Spatial;
 using RallaRia.RepresentationSystem;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -16,7 +16,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExportWaterManagment")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public class BenchmarkDataTypeControlPoint : IPoint, IEntityProcessor {
-        private Point _pt;
+        private RallaRia.Spatial.Point _pt;
         
         [XmlAttribute]
         public double latitude;
@@ -34,7 +34,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         
         public BenchmarkDataTypeControlPoint(double lon, double lat)
         {
-             _pt = new Point(lon, lat);
+             _pt = new RallaRia.Spatial.Point(lon, lat);
             longitude = lon;
             latitude = lat;
         }
@@ -62,7 +62,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public virtual void SetReferences()
         {
-            _pt = new Point(longitude, latitude);
+            _pt = new RallaRia.Spatial.Point(longitude, latitude);
         }
         
         public virtual bool ValidateReferences(ICollection<String> errors)

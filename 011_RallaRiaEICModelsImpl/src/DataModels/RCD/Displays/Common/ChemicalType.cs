@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using System.ComponentModel;
-using RallaRia.EIC.ModelsImpl.Xsd.Serialization;
 using RallaRia.RepresentationSystem;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common

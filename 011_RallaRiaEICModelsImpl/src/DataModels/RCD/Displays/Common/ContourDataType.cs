@@ -3,7 +3,7 @@ using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using System;
 using System.CodeDom.Compiler;
@@ -18,10 +18,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExportWaterManagment")]
 	[TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-	public class ContourDataType : RallaRia.EIC.ModelsImpl.SpatialItem, IContourData
+	public class ContourDataType : SpatialItem, IContourData
 	{
 		
-		private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueRepresentationNumber _elevationSpatialValue;
+		private RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber _elevationSpatialValue;
 		
 		[System.Xml.Serialization.XmlElementAttribute("ElevationColumn", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
 		public VariableRepresentationColumn _ElevationColumn;
@@ -66,6 +66,18 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set { _elevationSpatialValue = value; }
         }
 
+        public override void ImportSpatialLayer()
+        {
+            string basePath = GetSpatialFilePath();
+            if (IsValidSpatialFile(basePath + ShapeFileExtension))
+            {
+                ISpatialValueDouble noSlope = null;
+                DataPlaneDefinitionVariableRepresentation elevation = new DataPlaneDefinitionVariableRepresentation(ElevationColumn.ColumnId, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.VariableRepresentation);
+                ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(basePath, new DataPlaneDefinition[] { elevation }, SpatialShapeLayerType.Line, false, ref noSlope);
+                ElevationSpatialValue = elevation.SpatialValue as ISpatialValueRepresentationNumber;
+            }
+        }
+
         public override void ExportSpatialLayer()
         {
             string basePath = GetSpatialFilePath();
@@ -83,7 +95,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             shapeStandElevation.SpatialValue = ElevationSpatialValue;
             dataPlaneDefinitions.Add(shapeStandElevation);
 
-            RCDSpatialLayerExporter.ExportShapeLayer(basePath, ShapeLayer, dataPlaneDefinitions.ToArray(), SpatialShapeLayerType.ControlZone, false, out controlZonesSpValueDouble);
+            RCDSpatialLayerExporter.ExportShapeLayer(basePath, ShapeLayer, dataPlaneDefinitions.ToArray(), SpatialShapeLayerType.Line, false, ref controlZonesSpValueDouble);
         }
 
         public void SetReferences(ISurfaceWaterManagementStream stream)

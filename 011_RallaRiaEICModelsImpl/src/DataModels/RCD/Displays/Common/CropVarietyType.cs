@@ -5,7 +5,6 @@ using System.ComponentModel;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.ModelsImpl;
-using RallaRia.EIC.Models.RCD.MS;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.ModelsImpl.Licensing;

@@ -7,7 +7,7 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
@@ -154,7 +154,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             string shapeFile = basePath + ShapeFileExtension;
             if (IsValidSpatialFile(shapeFile))
             {
-                ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(basePath, null, SpatialShapeLayerType.Invalid, true, out _slope);
+                ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(basePath, null, SpatialShapeLayerType.Point, true, ref _slope);
             }
         }
 
@@ -167,7 +167,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
 
 
-            RCDSpatialLayerExporter.ExportShapeAsPoints(basePath, ShapeLayer, ref _slope, null, LayerExportMethod.IsoBlueLine);
+            RCDSpatialLayerExporter.ExportShapeAsPoints(basePath, ShapeLayer, ref _slope, null, LayerExportMethod.SingleShapeSinglePartMultiPoints);
         }
 
         public override System.IO.FileInfo[] GetAssociatedFiles()

@@ -59,22 +59,22 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             switch (type)
             {
-                case PrescriptionType.PrescriptionTypeApplicationRateMass:
+                case PrescriptionType.ApplicationByMass:
                     sourceUOM = "lb1ac-1";
                     targetUOM = "lb1ac-1";
                     variableRepresentation = "vrAppRateMassControl";
                     break;
-                case PrescriptionType.PrescriptionTypeApplicationRateVolume:
+                case PrescriptionType.ApplicationByVolume:
                     sourceUOM = "gal1ac-1";
                     targetUOM = "gal1ac-1";
                     variableRepresentation = "vrAppRateVolumeControl";
                     break;
-                case PrescriptionType.PrescriptionTypeSeedRateMass:
+                case PrescriptionType.SeedingByMass:
                     sourceUOM = "lb1ac-1";
                     targetUOM = "lb1ac-1";
                     variableRepresentation = "vrSeedRateMassControl";
                     break;
-                case PrescriptionType.PrescriptionTypeSeedRateSeed:
+                case PrescriptionType.SeedingByRate:
                     sourceUOM = "seeds1ac-1";
                     targetUOM = "seeds1ac-1";
                     variableRepresentation = "vrSeedRateSeedsControl";

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 using System.IO;
 using RallaRia.EIC.Models.RCD.Spatial;
 using System.Collections.Generic;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 using System.Drawing;
 using RallaRia.EIC.Models.RCD;

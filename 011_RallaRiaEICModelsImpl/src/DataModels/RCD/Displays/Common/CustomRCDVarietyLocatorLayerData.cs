@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 using RallaRia.EIC.Models;
 

@@ -2,7 +2,7 @@ using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD.Spatial;
 using System.ComponentModel;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 using RallaRia.RepresentationSystem;
 using System;

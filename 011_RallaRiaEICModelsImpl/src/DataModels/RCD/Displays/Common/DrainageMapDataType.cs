@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common

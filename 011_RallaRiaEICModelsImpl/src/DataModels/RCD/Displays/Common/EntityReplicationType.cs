@@ -1,12 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using RallaRia.EIC.Core;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.ModelsImpl.Attributes;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using System.Collections.Generic;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {

@@ -2,6 +2,7 @@
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.Xml.Serialization;
+    using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
     
     
     /// <remarks/>

@@ -6,20 +6,18 @@ using System.Collections;
 using ICompare = System.Collections.IComparer;
 
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Log;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.EIC.Models.RCD.Displays.OperatingLogScreen;
 using RallaRia.EIC.Models;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools;
 
 using RallaRia.RepresentationSystem;
 using RallaRia.RepresentationReference;
 using System.Collections.Generic;
-using jdCore = RallaRia.UnitSystem.jdCore;
 
-using NShare.UnitSystem;
 using RallaRia.UnitSystem;
 
 
@@ -65,31 +63,31 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		
 		[XmlIgnore]
 		[TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn LatitudeColumn { get { return _navReferencesBase.LatitudeColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn LatitudeColumn { get { return _navReferencesBase.LatitudeColumn; } }
 		
 		[XmlIgnore]
 		[TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn LongitudeColumn { get { return _navReferencesBase.LongitudeColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn LongitudeColumn { get { return _navReferencesBase.LongitudeColumn; } }
 		
 		[XmlIgnore]
 		[TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn HeadingColumn { get { return _navReferencesBase.HeadingColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn HeadingColumn { get { return _navReferencesBase.HeadingColumn; } }
 		
 		[XmlIgnore]
 		[DisplayName("Delta Distance"), TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn DeltaDistanceColumn { get { return _navReferencesBase.DeltaDistanceColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn DeltaDistanceColumn { get { return _navReferencesBase.DeltaDistanceColumn; } }
 		
 		[XmlIgnore]
 		[TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn ElevationColumn { get { return _navReferencesBase.ElevationColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn ElevationColumn { get { return _navReferencesBase.ElevationColumn; } }
 
 		[XmlIgnore]
 		[DisplayName("GPS Accuracy"), TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn GPSAccuracyColumn { get { return _navReferencesBase.GPSAccuracyColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn GPSAccuracyColumn { get { return _navReferencesBase.GPSAccuracyColumn; } }
 
 		[XmlIgnore]
 		[DisplayName("GPS Vertical Accuracy"), TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
-		public VariableRepresentationColumn GPSVerticalAccuracyColumn { get { return _navReferencesBase.GPSVerticalAccuracyColumn; } }
+		public RallaRia.RepresentationSystem.VariableRepresentationColumn GPSVerticalAccuracyColumn { get { return _navReferencesBase.GPSVerticalAccuracyColumn; } }
 
 		[XmlIgnore]
 		[DisplayName("Signal Type Represenation"), TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]

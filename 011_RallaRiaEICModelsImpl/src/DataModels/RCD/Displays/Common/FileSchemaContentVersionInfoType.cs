@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Common;
-using jdCore = RallaRia.UnitSystem.jdCore;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models;
 

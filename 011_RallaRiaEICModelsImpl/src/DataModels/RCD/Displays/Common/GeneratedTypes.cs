@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Common;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using jdCore = RallaRia.UnitSystem.jdCore;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models;
@@ -148,7 +146,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             if (Farm == null)
             {
                 errors.Add(ModelUtil.FormValidationError(this.ID.ToString(), "IField",
-                    string.Format(Res.Strings.ParamIsNullErrorFmt, "Farm")));
+                    string.Format(Strings.ParamIsNullErrorFmt, "Farm")));
             }
 
             return errors.Count == 0;

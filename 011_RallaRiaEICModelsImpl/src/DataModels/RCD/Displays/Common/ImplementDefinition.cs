@@ -8,7 +8,6 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.UnitSystem;
 using System.Xml.Schema;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Setup;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {

@@ -8,7 +8,6 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.UnitSystem;
 using System.Xml.Schema;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Setup;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {    
@@ -80,7 +79,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             {
 				if(value != null)
 				{
-					ModelUtil.VerifyRepresentation(value, _hitchTypeRepTag, new object[]{"dtHitchType"}); 
+					ModelUtil.VerifyRepresentation(value, _hitchTypeRepTag, "dtHitchType"); 
 				}
                 ModelUtil.SetType(ref dtHitchType, value); 
             }
@@ -175,7 +174,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             if (ImplementInGroundTurnRadius != null)
             {
-                ModelUtil.VerifyRepresentation(value, _implementInGroundTurnRadiusRepTag, new object[]{"ImplementInGroundTurnRadius"});                                
+                ModelUtil.VerifyRepresentation(value, _implementInGroundTurnRadiusRepTag, "ImplementInGroundTurnRadius");                                
             }
         }
 
@@ -188,7 +187,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         private void ValidatePhysicalWidth(VariableNumber value)
         {
             ModelUtil.VerifyNotNull(value, "PhysicalImplementWidth");
-            ModelUtil.VerifyRepresentation(value, _physicalWidthRepTag, new object[] { "PhysicalImplementWidth" });                        
+            ModelUtil.VerifyRepresentation(value, _physicalWidthRepTag, "PhysicalImplementWidth");                        
         }
 
         private void ValidateAndSetTrackSpacing(IDistanceChoice value)
@@ -262,7 +261,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set 
             { 
                 ModelUtil.VerifyNotNull(value, "Length");
-                ModelUtil.VerifyRepresentation(value, LenRepTag, new object[] { "Length" });                                
+                ModelUtil.VerifyRepresentation(value, LenRepTag, "Length");                                
                 ModelUtil.SetType(ref vrImplementLength, value); 
             }
         }
@@ -276,7 +275,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set 
             {
                 ModelUtil.VerifyNotNull(value, "FrontOffset");
-                ModelUtil.VerifyRepresentation(value, FrontOffsetRepTag, new object[] { "FrontOffset" });                                
+                ModelUtil.VerifyRepresentation(value, FrontOffsetRepTag, "FrontOffset");                                
                 ModelUtil.SetType(ref vrImplementFrontOffset, value); 
             }
         }
@@ -291,7 +290,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             {
 				if(value != null)
 				{
-					ModelUtil.VerifyRepresentation(value, CuttingEdgeOffsetRepTag, new object[] { "VerticalCuttingEdgeToGroundOffset" }); 
+					ModelUtil.VerifyRepresentation(value, CuttingEdgeOffsetRepTag, "VerticalCuttingEdgeToGroundOffset"); 
 				}
                 ModelUtil.SetType(ref vrImplementVerticalCuttingEdgeToGroundOffset, value); 
             }
@@ -306,8 +305,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set 
             {
                 ModelUtil.VerifyNotNull(value, "ControlPoint");
-                ModelUtil.VerifyRepresentation(value.InlineOffset, CpInlineOffsetRepTag, new object[] { "ControlPoint" });                                
-                ModelUtil.VerifyRepresentation(value.LateralOffset, CpLateralOffsetRepTag, new object[] { "ControlPoint" });
+                ModelUtil.VerifyRepresentation(value.InlineOffset, CpInlineOffsetRepTag, "ControlPoint");                                
+                ModelUtil.VerifyRepresentation(value.LateralOffset, CpLateralOffsetRepTag, "ControlPoint");
                 _ControlPoint = ReferencePointType.Create(value); 
             }
         }
@@ -321,8 +320,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set { 
                  if (value != null) 
                  {
-                     ModelUtil.VerifyRepresentation(value.InlineOffset, RcInlineOffsetRepTag, new object[] { "RearConnectionPointOffset" });                                                     
-                     ModelUtil.VerifyRepresentation(value.LateralOffset, RcLateralOffsetRepTag, new object[] { "RearConnectionPointOffset" });                                                                         
+                     ModelUtil.VerifyRepresentation(value.InlineOffset, RcInlineOffsetRepTag, "RearConnectionPointOffset");                                                     
+                     ModelUtil.VerifyRepresentation(value.LateralOffset, RcLateralOffsetRepTag, "RearConnectionPointOffset");                                                                         
                  }
                 _RearConnectionPointOffset = ReferencePointType.Create(value); 
             }
@@ -337,8 +336,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set { 
                 if (value != null)
                 {
-                    ModelUtil.VerifyRepresentation(value.InlineOffset, RpInlineOffsetRepTag, new object[] { "ReceiverPoint" });                                                     
-                    ModelUtil.VerifyRepresentation(value.LateralOffset, RpLateralOffsetRepTag, new object[] { "ReceiverPoint" });                                                                         
+                    ModelUtil.VerifyRepresentation(value.InlineOffset, RpInlineOffsetRepTag, "ReceiverPoint");                                                     
+                    ModelUtil.VerifyRepresentation(value.LateralOffset, RpLateralOffsetRepTag, "ReceiverPoint");                                                                         
                 }
                 _ReceiverPoint = ImplementOffsetsReceiverPoint.Create(value); 
             }

@@ -8,7 +8,7 @@ using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.Parsers.RCD.Log;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
@@ -285,7 +285,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
 			LogBlockDefCol column;
 			DefinedTypeColumn dtColumn = null;
-			VariableRepresentationColumn vrColumn = null;
+			RallaRia.RepresentationSystem.VariableRepresentationColumn vrColumn = null;
 			if (elem.IsVRColumn)
 			{
 				vrColumn = elem.VRColumn;

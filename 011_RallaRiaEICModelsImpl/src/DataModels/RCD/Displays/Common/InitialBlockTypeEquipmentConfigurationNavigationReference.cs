@@ -2,12 +2,12 @@ using System;
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System.Collections.Generic;
-	using ISpatialValueNumber = RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueNumber;
-	using ISpatialValueDefinedType = RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDefinedType;
-	using ISpatialValueRepresentationNumber = RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueRepresentationNumber;
+	using ISpatialValueNumber = RallaRia.GISGeneral.Interfaces.ISpatialValueNumber;
+	using ISpatialValueDefinedType = RallaRia.GISGeneral.Interfaces.ISpatialValueDefinedType;
+	using ISpatialValueRepresentationNumber = RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber;
 	using DefinedTypeValue = RallaRia.RepresentationSystem.DefinedTypeValue;
 	using IMachine = RallaRia.EIC.Models.RCD.Setup.IMachine;
-	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.ExpandableObjectWithoutDisplayConverter;
+	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter;
 	using NavigationReferenceBase = RallaRia.EIC.ModelsImpl.DataModels.RCD.Log.NavigationReferenceBase;
 	using System.Xml.Serialization;
 	using System.CodeDom.Compiler;

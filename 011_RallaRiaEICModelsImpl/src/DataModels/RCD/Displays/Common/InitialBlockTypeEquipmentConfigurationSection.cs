@@ -9,7 +9,7 @@ using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.SpatialTools;
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.Parsers.RCD.Log;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
@@ -66,7 +66,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				RecordingState recordingState = RecordingState.NotRecording;
+				RecordingState recordingState = RecordingState.Off;
 				if ((_RecordingStateElement != null) && _RecordingStateElement.IsDTColumn)
 				{
 					var definedTypeSpatialValue = _RecordingStateElement.DTSpatialColumn.Value as ISpatialValueDefinedType;
@@ -76,7 +76,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 						var enumMember = definedValue != null ? definedValue.EnumerationMember : null;
 						if ((definedValue != null) && (enumMember != null) && (enumMember.DomainTag == 5003))
 						{
-							recordingState = RecordingState.Recording;
+							recordingState = RecordingState.On;
 						}
 					}
 				}

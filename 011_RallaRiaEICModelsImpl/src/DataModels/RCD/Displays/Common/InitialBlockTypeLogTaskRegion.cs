@@ -9,7 +9,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 	using IMachine = RallaRia.EIC.Models.RCD.Setup.IMachine;
 	using IOperator = RallaRia.EIC.Models.RCD.Setup.IOperator;
 	using ILogConfigurationBlock = RallaRia.EIC.Models.RCD.Log.ILogConfigurationBlock;
-	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.ExpandableObjectWithoutDisplayConverter;
+	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter;
 	using LogXpathUtil = RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath.LogXpathUtil;
 	using System.Xml.Serialization;
 	using System.CodeDom.Compiler;

@@ -5,7 +5,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 	using System.Collections.Generic;
 	using IConnection = RallaRia.EIC.Models.RCD.Log.IConnection;
 	using IConnector = RallaRia.EIC.Models.RCD.Log.IConnector;
-	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.ExpandableObjectWithoutDisplayConverter;
+	using ExpandableObjectWithoutDisplayConverter = RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter;
 	using System.Xml.Serialization;
 	using System.CodeDom.Compiler;
 	using System.ComponentModel;

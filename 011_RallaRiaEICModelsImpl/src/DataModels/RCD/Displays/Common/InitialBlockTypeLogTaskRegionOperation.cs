@@ -9,7 +9,6 @@ using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Setup;
 using RallaRia.RepresentationSystem;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
@@ -120,11 +119,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     }
 
     [XmlIgnore()]
-    public OperationType Type
+    public RallaRia.EIC.Models.RCD.Enums.OperationType Type
     {
       get
       {
-        return Enums.OperationType.GetOpType(dtOperationClass, _meters);
+        return OperationType.GetType(dtOperationClass, _meters);
       }
     }
 

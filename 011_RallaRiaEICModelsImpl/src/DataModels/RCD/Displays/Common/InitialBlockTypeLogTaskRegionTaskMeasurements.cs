@@ -40,11 +40,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 switch (taskMeasurementType)
                 {
                     case InitialBlockTypeLogTaskRegionTaskMeasurementsTaskMeasurementType.observation:
-                        return TaskMeasurementType.observation;
+                        return TaskMeasurementType.Observation;
                     case InitialBlockTypeLogTaskRegionTaskMeasurementsTaskMeasurementType.weather:
-                        return TaskMeasurementType.weather;
+                        return TaskMeasurementType.Weather;
                     case InitialBlockTypeLogTaskRegionTaskMeasurementsTaskMeasurementType.machineInfo:
-                        return TaskMeasurementType.machineInfo;
+                        return TaskMeasurementType.MachineInfo;
                     default:
                         throw new NotSupportedException(taskMeasurementType.ToString());
                 }

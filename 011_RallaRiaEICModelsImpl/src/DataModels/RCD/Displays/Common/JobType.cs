@@ -12,8 +12,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     using IJobTask = RallaRia.EIC.Models.RCD.Setup.IJobTask;
     using IJobFieldDefinition = RallaRia.EIC.Models.RCD.Setup.IJobFieldDefinition;
     using IJobNote = RallaRia.EIC.Models.RCD.Setup.IJobNote;
-    using IRepObject = RallaRia.RepresentationSystem.IRepresentationItem;
-    using DefaultTypes = RallaRia.EIC.Models.RCD.Setup.DefaultTypes;
 
     /// <summary>
     /// Job class Implementation

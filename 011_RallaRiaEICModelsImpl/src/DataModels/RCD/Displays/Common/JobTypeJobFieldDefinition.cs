@@ -76,7 +76,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         public RallaRia.EIC.Models.RCD.Setup.IJobPrescriptionLayerReference PrescriptionLayerReference
         {
             get { return this._PrescriptionLayerRef; }
-            set { this._PrescriptionLayerRef = (value != null) ? JobTypeJobFieldDefinitionPrescriptionLayerRef.Create(value) : null; }
+            set { this._PrescriptionLayerRef = (value != null) ? JobTypeJobFieldDefinitionPrescriptionLayerRef.FromIJobPrescriptionLayerReference(value) : null; }
         }
 
         public override bool ValidateReferences(System.Collections.Generic.ICollection<string> errors)

@@ -11,12 +11,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     using RallaRia.EIC.Models.RCD;
     using RallaRia.EIC.Models.RCD.Spatial;
     using RallaRia.EIC.ModelsImpl;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization.Display;
     using RallaRia.EIC.ModelsImpl.Licensing;
     using RallaRia.EIC.SpatialTools;
     using RallaRia.EIC.SpatialTools.ImportExport.RCD;
-    using RallaRia.EIC.SpatialTools.Interfaces;
+    using RallaRia.GISGeneral.Interfaces;
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]

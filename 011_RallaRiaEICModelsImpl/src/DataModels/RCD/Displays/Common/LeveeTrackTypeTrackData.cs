@@ -4,19 +4,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using RallaRia.EIC.DataModels.GFI.CorridorObjects;
-using RallaRia.EIC.DataModels.RCD.CorridorObjects;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.ModelsImpl.ModelUtilities.Validators;
 using RallaRia.EIC.SaveToCard;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationReference;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
-using Point = RallaRia.EIC.DataModels.RCD.CorridorObjects.Point;
-using Data=RallaRia.EIC.ModelsImpl.RefReps.Data;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
@@ -202,7 +197,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 			}
 		}
 
-        private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble _slope;
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueDouble _slope;
         [XmlIgnore()]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
         public ISpatialValueDouble Slope
@@ -218,7 +213,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
         }
 
-        private RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer _shapeLayer;
+        private RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer _shapeLayer;
         [XmlIgnore()]
         [TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
         public ISpatialShapeLayer ShapeLayer

@@ -39,8 +39,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 				new FileStreamCreator(ModelUtil.CreateImportStream),
 				new ExportFileStreamCreator(ModelUtil.CreateExportStream),
 				new LicensedFeatures(false, false, false, false, false, false, false, false),
-				null,
-				null,
 				displayInfo);
 
 			// The culture passed here is fixed, so GetFileName resolves it to "setup_en". The
@@ -82,7 +80,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		///
 		/// <returns> The out-of-box chemical type.</returns>
 		///
-		public IProductType FindOutOfBoxChemicalType(ChemicalType type) {
+		public IProductType FindOutOfBoxChemicalType(Models.RCD.Enums.ChemicalType type) {
 			// The identifier comes from a fixed table, so the result depends on the loaded setup
 			// containing an entry with that identifier.
 			return ModelUtil.FindById(ChemicalTypes, GetOutOfBoxID(type));
@@ -98,7 +96,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		///
 		/// <returns> The out-of-box fertilizer type.</returns>
 		///
-		public IProductType FindOutOfBoxFertilizerType(FertilizerType type) {
+		public IProductType FindOutOfBoxFertilizerType(Models.RCD.Enums.FertilizerType type) {
 			return ModelUtil.FindById(FertilizerTypes, GetOutOfBoxID(type));
 		}
 
@@ -529,7 +527,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// </summary>
 		///
 		public IList<IProductType> FindOutOfBoxChemicalTypes() {
-			return CreateOutOfBoxTypes(new ModelUtil.TypeCreator<ChemicalType, IProductType>(FindOutOfBoxChemicalType));
+			return CreateOutOfBoxTypes(new ModelUtil.TypeCreator<Models.RCD.Enums.ChemicalType, IProductType>(FindOutOfBoxChemicalType));
 		}
 
 		/// <summary>
@@ -538,7 +536,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		///
 		public IList<IProductType> FindOutOfBoxFertilizerTypes() {
 			return
-				CreateOutOfBoxTypes(new ModelUtil.TypeCreator<FertilizerType, IProductType>(FindOutOfBoxFertilizerType));
+				CreateOutOfBoxTypes(new ModelUtil.TypeCreator<Models.RCD.Enums.FertilizerType, IProductType>(FindOutOfBoxFertilizerType));
 		}
 
 		/// <summary>
@@ -590,22 +588,22 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// name. Adding an enum member without a case therefore breaks the matching FindOutOfBox...
 		/// listing, except for implement models.
 		/// </summary>
-		private static Guid GetOutOfBoxID(ChemicalType type) {
-			ChemicalType tType = type;
+		private static Guid GetOutOfBoxID(Models.RCD.Enums.ChemicalType type) {
+			Models.RCD.Enums.ChemicalType tType = type;
 			switch (tType) {
-				case ChemicalType.Liquid:
+				case Models.RCD.Enums.ChemicalType.Liquid:
 					return new Guid("cdd99744-8a85-4215-8756-215a45a554c8");
-				case ChemicalType.Dry:
+				case Models.RCD.Enums.ChemicalType.Dry:
 					return new Guid("3c6cb8e5-3416-40da-ae1f-e683a028ac0e");
-				case ChemicalType.Custom:
+				case Models.RCD.Enums.ChemicalType.Custom:
 					return new Guid("7c1d277e-c1b0-4a76-94e1-ac53a630f4b1");
-				case ChemicalType.Solid:
+				case Models.RCD.Enums.ChemicalType.Solid:
 					return new Guid("e443333a-e60b-4363-87f8-acc7fcd4eca5");
-				case ChemicalType.Fumigant:
+				case Models.RCD.Enums.ChemicalType.Fumigant:
 					return new Guid("ca0687e8-8c87-4bac-8f65-20b124b82a70");
-				case ChemicalType.Gas:
+				case Models.RCD.Enums.ChemicalType.Gas:
 					return new Guid("fb436e9c-2b11-43b4-8fe8-a5e69cd4bd44");
-				case ChemicalType.Oil:
+				case Models.RCD.Enums.ChemicalType.Oil:
 					return new Guid("077df20c-74e9-43e4-a9fc-e3c666cae578");
 				default:
 					throw new NotSupportedException(type.ToString());
@@ -616,12 +614,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// Only Custom and NPK are mapped. Any other FertilizerType value throws, and so makes
 		/// FindOutOfBoxFertilizerTypes throw.
 		/// </summary>
-		private static Guid GetOutOfBoxID(FertilizerType type) {
-			FertilizerType tType = type;
+		private static Guid GetOutOfBoxID(Models.RCD.Enums.FertilizerType type) {
+			Models.RCD.Enums.FertilizerType tType = type;
 			switch (tType) {
-				case FertilizerType.Custom:
+				case Models.RCD.Enums.FertilizerType.Custom:
 					return new Guid("fd2bfe9d-51c6-46f4-98ef-d2a02d7859ea");
-				case FertilizerType.NPK:
+				case Models.RCD.Enums.FertilizerType.NPK:
 					return new Guid("eb2be46e-8876-44d4-9a05-5e2e874a8598");
 				default:
 					throw new NotSupportedException(type.ToString());
@@ -957,9 +955,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		private static Guid GetOutOfBoxID(Flags type) {
 			Flags tType = type;
 			switch (tType) {
-				case Flags.Yellow:
+				case Models.RCD.Enums.Flags.Yellow:
 					return new Guid("688c20bb-9609-4590-95c9-649ba65c06df");
-				case Flags.Red:
+				case Models.RCD.Enums.Flags.Red:
 					return new Guid("186b9781-04e3-4c8a-a872-fe9fa1493914");
 				default:
 					throw new NotSupportedException(type.ToString());

@@ -9,7 +9,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         private const string ClassColumnName = "Class";
 
-        private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueInt32 _class;
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueInt32 _class;
 
         [System.Xml.Serialization.XmlElementAttribute("ClassColumn", Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public DepressionMapDataTypeClassColumn _ClassColumn;
@@ -26,9 +26,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         [System.Xml.Serialization.XmlIgnore()]
         [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer ShapeLayer {
+        public RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer ShapeLayer {
             get {
-                return SpatialLayer as RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer;
+                return SpatialLayer as RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer;
             }
             set {
                 ModelUtil.VerifyNotNull(value, "ShapeLayer");
@@ -38,7 +38,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         [System.Xml.Serialization.XmlIgnore()]
         [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueInt32 DepressionClass {
+        public RallaRia.GISGeneral.Interfaces.ISpatialValueInt32 DepressionClass {
             get {
                 return _class;
             }
@@ -70,14 +70,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
             if (!IsValidSpatialFile(path + ShapeFileExtension))
                 return;
 
-            RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble junk = null;
+            RallaRia.GISGeneral.Interfaces.ISpatialValueDouble junk = null;
             var dataPlanes = new System.Collections.Generic.List<RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinition>();
             var classDataPlane = new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinitionInt32(ClassColumnName) { SpatialValue = _class };
             dataPlanes.Add(classDataPlane);
             ShapeLayer = RallaRia.EIC.SpatialTools.ImportExport.RCD.RCDSpatialLayerImporter.ImportShapeLayer(
                 path,
                 dataPlanes.ToArray(),
-                RallaRia.EIC.SpatialTools.Interfaces.SpatialShapeLayerType.Polygon,
+                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Polygon,
                 false,
                 ref junk);
         }
@@ -88,7 +88,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
             if (!IsValidSpatialDir(path))
                 return;
 
-            RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble junk = null;
+            RallaRia.GISGeneral.Interfaces.ISpatialValueDouble junk = null;
             var dataPlanes = new System.Collections.Generic.List<RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinition>();
             var classIdDataPlane = new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinitionInt32(DepressionClassColumnName) { SpatialValue = DepressionClass };
             dataPlanes.Add(classIdDataPlane);
@@ -96,7 +96,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
                 path,
                 ShapeLayer,
                 dataPlanes.ToArray(),
-                RallaRia.EIC.SpatialTools.Interfaces.SpatialShapeLayerType.Polyline,
+                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Polyline,
                 false,
                 ref junk);
         }

@@ -7,8 +7,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(DrainDesignType))]
     public class DitchDataType : ElevationDataType, RallaRia.EIC.Models.RCD.Spatial.IDitchData {
 
-        private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueRepresentationNumber _elevationSpatialValue;
-        private RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDefinedType _signalTypeSpatialValue;
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber _elevationSpatialValue;
+        private RallaRia.GISGeneral.Interfaces.ISpatialValueDefinedType _signalTypeSpatialValue;
         private System.Guid _ditchTrackDataSetId;
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
@@ -27,9 +27,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         [System.Xml.Serialization.XmlIgnore()]
         [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer ShapeLayer {
+        public RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer ShapeLayer {
             get {
-                return SpatialLayer as RallaRia.EIC.SpatialTools.Interfaces.ISpatialShapeLayer;
+                return SpatialLayer as RallaRia.GISGeneral.Interfaces.ISpatialShapeLayer;
             }
             set {
                 ModelUtil.VerifyNotNull(value, "ShapeLayer");
@@ -91,7 +91,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         [System.Xml.Serialization.XmlIgnore()]
         [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueRepresentationNumber ElevationSpatialValue {
+        public RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber ElevationSpatialValue {
             get {
                 return _elevationSpatialValue;
             }
@@ -102,7 +102,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 
         [System.Xml.Serialization.XmlIgnore()]
         [System.ComponentModel.TypeConverter(typeof(ExpandableObjectWithoutDisplayConverter))]
-        public RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDefinedType SignalTypeSpatialValue {
+        public RallaRia.GISGeneral.Interfaces.ISpatialValueDefinedType SignalTypeSpatialValue {
             get {
                 return _signalTypeSpatialValue;
             }
@@ -113,13 +113,31 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
         #endregion
 
         #region RallaRia.EIC.ModelsIMpl.RCD.SpatialItem implementation
+        public override void ImportSpatialLayer() {
+            string path = GetSpatialFilePath();
+            if (!IsValidSpatialFile(path + ShapeFileExtension))
+                return;
+
+            RallaRia.GISGeneral.Interfaces.ISpatialValueDouble noSlope = null;
+            var elevation = new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinitionVariableRepresentation(ElevationColumn.ColumnId, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.VariableRepresentation);
+            var signalType = new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinitionDefinedTypeRepresentation(SignalTypeColumn.ColumnId, SignalTypeColumn.DefinedRepresentation);
+            ShapeLayer = RallaRia.EIC.SpatialTools.ImportExport.RCD.RCDSpatialLayerImporter.ImportShapeLayer(
+                path,
+                new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinition[] { elevation, signalType },
+                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Polygon,
+                false,
+                ref noSlope);
+            ElevationSpatialValue = elevation.SpatialValue as RallaRia.GISGeneral.Interfaces.ISpatialValueRepresentationNumber;
+            SignalTypeSpatialValue = signalType.SpatialValue as RallaRia.GISGeneral.Interfaces.ISpatialValueDefinedType;
+        }
+
         public override void ExportSpatialLayer() {
             string path = GetSpatialFilePath();
 
             if (!IsValidSpatialDir(path))
                 return;
 
-            RallaRia.EIC.SpatialTools.Interfaces.ISpatialValueDouble junk = null;
+            RallaRia.GISGeneral.Interfaces.ISpatialValueDouble junk = null;
             var dataPlanes = new System.Collections.Generic.List<RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinition>();
             var varDataPlane = new RallaRia.EIC.SpatialTools.ImportExport.RCD.DataPlaneDefinitionVariableRepresentation(ElevationColumn.ColumnId, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.SourceUnitOfMeasure, ElevationColumn.VariableRepresentation) { SpatialValue = ElevationSpatialValue };
             dataPlanes.Add(varDataPlane);
@@ -129,7 +147,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
                 path,
                 ShapeLayer,
                 dataPlanes.ToArray(),
-                RallaRia.EIC.SpatialTools.Interfaces.SpatialShapeLayerType.Polygon,
+                RallaRia.GISGeneral.Interfaces.SpatialShapeLayerType.Polygon,
                 false,
                 ref junk);
         }

@@ -6,8 +6,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     using RallaRia.EIC.Models.RCD;
     using RallaRia.EIC.Models.RCD.ContractorDoc;
     using RallaRia.EIC.ModelsImpl;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization.Display;
     using RallaRia.RepresentationSystem;
     using System.Xml.Serialization;
     

@@ -24,7 +24,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public ProductMixType(Guid id, Guid hostID, LicensedFeatures licensedFeatures)
             : base(id, hostID, licensedFeatures) {
-            MaterialClassification = MaterialClassification.NONE;
+            MaterialClassification = MaterialClassification.None;
         }
         private const int MinComponents = 1;
         private const int MaxComponents = 6;
@@ -69,21 +69,21 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             get {
                 if (materialClassificationSpecified) {
                     switch (materialClassification) {
-                        case ProductMixTypeMaterialClassification.Dry: return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.DRY;
-                        case ProductMixTypeMaterialClassification.Gas: return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.GAS;
+                        case ProductMixTypeMaterialClassification.Dry: return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Dry;
+                        case ProductMixTypeMaterialClassification.Gas: return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Gas;
                         case ProductMixTypeMaterialClassification.Liquid:
-                            return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.LIQUID;
+                            return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Liquid;
                     }
                 }
-                return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.NONE;
+                return RallaRia.EIC.Models.RCD.Enums.MaterialClassification.None;
             }
             set {
                 materialClassificationSpecified = true;
                 switch (value) {
-                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.DRY: materialClassification = ProductMixTypeMaterialClassification.Dry; break;
-                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.GAS: materialClassification = ProductMixTypeMaterialClassification.Gas; break;
-                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.LIQUID: materialClassification = ProductMixTypeMaterialClassification.Liquid; break;
-                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.NONE: materialClassificationSpecified = false; break;
+                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Dry: materialClassification = ProductMixTypeMaterialClassification.Dry; break;
+                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Gas: materialClassification = ProductMixTypeMaterialClassification.Gas; break;
+                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.Liquid: materialClassification = ProductMixTypeMaterialClassification.Liquid; break;
+                    case RallaRia.EIC.Models.RCD.Enums.MaterialClassification.None: materialClassificationSpecified = false; break;
                 }
                 SignalChange();
             }

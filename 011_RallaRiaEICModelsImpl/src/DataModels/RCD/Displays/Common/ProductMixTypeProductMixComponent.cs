@@ -5,8 +5,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     using RallaRia.EIC.Models.RCD;
     using RallaRia.EIC.Models.RCD.Setup;
     using RallaRia.EIC.ModelsImpl;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization;
-    using RallaRia.EIC.ModelsImpl.AutoSerialization.Display;
     using RallaRia.RepresentationSystem;
 
     /// <remarks/>

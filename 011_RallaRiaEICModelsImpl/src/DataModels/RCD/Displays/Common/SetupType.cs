@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.Models.RCD.Functions;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Converters;
 using RallaRia.RepresentationSystem;
@@ -140,7 +139,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Brand);
+				return ModelUtil.CreateList<IBrand>(_Brand);
 			}
 			set
 			{
@@ -161,7 +160,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                     return new List<IChemical>(); 
                 }
 
-                return ModelUtil.CreateList(_Products._Chemical);
+                return ModelUtil.CreateList<IChemical>(_Products._Chemical);
 			}
 			set
 			{
@@ -183,7 +182,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_ChemicalType);
+				return ModelUtil.CreateList<IProductType>(_ChemicalType);
 			}
 			set
 			{
@@ -221,7 +220,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                     return new List<ICrop>();                     
                 }
 
-                return ModelUtil.CreateList(_Products._Crop);
+                return ModelUtil.CreateList<ICrop>(_Products._Crop);
 			}
 			set
 			{
@@ -248,7 +247,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Farm);
+				return ModelUtil.CreateList<IFarm>(_Farm);
 			}
 			set
 			{
@@ -269,7 +268,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                     return new List<IFertilizer>(); 
                 }
 
-                return ModelUtil.CreateList(_Products._Fertilizer);
+                return ModelUtil.CreateList<IFertilizer>(_Products._Fertilizer);
 			}
 			set
 			{
@@ -292,7 +291,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_FertilizerType);
+				return ModelUtil.CreateList<IProductType>(_FertilizerType);
 			}
 			set
 			{
@@ -308,7 +307,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Field);
+				return ModelUtil.CreateList<IField>(_Field);
 			}
 			set
 			{
@@ -323,7 +322,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_FlagTypes);
+				return ModelUtil.CreateList<IFlag>(_FlagTypes);
 			}
 			set
 			{
@@ -358,7 +357,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_ImplementModel);
+				return ModelUtil.CreateList<IImplementModel>(_ImplementModel);
 			}
 			set
 			{
@@ -374,7 +373,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_ImplementType);
+				return ModelUtil.CreateList<IImplementType>(_ImplementType);
 			}
 			set
 			{
@@ -392,7 +391,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Job);
+				return ModelUtil.CreateList<IJob>(_Job);
 			}
 			set
 			{
@@ -427,7 +426,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_MachineModel);
+				return ModelUtil.CreateList<IMachineModel>(_MachineModel);
 			}
 			set
 			{
@@ -443,7 +442,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_MachineType);
+				return ModelUtil.CreateList<IMachineType>(_MachineType);
 			}
 			set
 			{
@@ -528,7 +527,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                     return new List<IProductMix>(); 
                 }
 
-                return ModelUtil.CreateList(_Products._ProductMix);
+                return ModelUtil.CreateList<IProductMix>(_Products._ProductMix);
             }
             set
             {
@@ -551,7 +550,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Sequence);
+				return ModelUtil.CreateList<ISequence>(_Sequence);
 			}
 			set
 			{
@@ -567,7 +566,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_Task);
+				return ModelUtil.CreateList<ITask>(_Task);
 			}
 			set
 			{
@@ -583,7 +582,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return ModelUtil.CreateList(_UserDefinedType);
+				return ModelUtil.CreateList<IUserDefinedType>(_UserDefinedType);
 			}
 			set
 			{
@@ -601,7 +600,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
             {
-                return ModelUtil.CreateList(_ProductDetails);
+                return ModelUtil.CreateList<IProductDetail>(_ProductDetails);
 			}
 			set
 			{
@@ -628,7 +627,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             {
                 if (_Products != null)
                 {
-                    return ModelUtil.CreateList(_Products._TankFillCalculatorMix);
+                    return ModelUtil.CreateList<ITankFillCalculatorMix>(_Products._TankFillCalculatorMix);
                 }
 
                 return new List<ITankFillCalculatorMix>(); 

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Setup;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Setup;
 using System.Xml.Schema;
 using RallaRia.EIC.ModelsImpl.Licensing;
 

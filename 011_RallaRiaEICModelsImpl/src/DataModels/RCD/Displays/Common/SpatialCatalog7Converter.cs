@@ -20,7 +20,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             else if (displayInfo == DisplayInfo.Current_Command_Center)
             {
                 // Command Center gets its own converter, which only copies curved track lines.
-                return new ModelsImpl.DataModels.RCD.Displays.Converters.SpatialCatalog7SduaCurrentConverter();
+                return new DataModels.RCD.Displays.Converters.SpatialCatalog7SduaCurrentConverter();
             }
             else
             {

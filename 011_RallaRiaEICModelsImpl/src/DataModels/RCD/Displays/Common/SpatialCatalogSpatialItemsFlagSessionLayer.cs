@@ -6,14 +6,12 @@ using System.Globalization;
 using System.IO;
 using System.Xml.Serialization;
 using RallaRia.EIC.Models;
-using RallaRia.EIC.Models.Resources;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.Enums;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
-using RallaRia.EIC.ModelsImpl.DataModels.RCD.Setup.DefaultLevels;
 using RallaRia.EIC.ModelsImpl.Licensing;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.EIC.SpatialTools.ImportExport.RCD;
 using RallaRia.UnitSystem;
 
@@ -80,7 +78,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         }
 
         [XmlIgnore]
-        public FlagType FlagType
+        public RallaRia.EIC.Models.RCD.Enums.FlagType FlagType
         {
             get { return GetFlagType( flagMode ); }
 
@@ -88,9 +86,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             {
                 switch ( value )
                 {
-                    case FlagType.Point: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point; break;
-                    case FlagType.Area: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area; break;
-                    case FlagType.Line: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line; break;
+                    case Models.RCD.Enums.FlagType.Point: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point; break;
+                    case Models.RCD.Enums.FlagType.Area: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area; break;
+                    case Models.RCD.Enums.FlagType.Line: flagMode = SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line; break;
                     default: throw new NotSupportedException();
                 }
                 SignalChange();
@@ -144,7 +142,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             DataPlaneDefinition[] dataPlanes = null;
 
-            if ( FlagType == FlagType.Area && !string.IsNullOrEmpty( widthDataPlaneID ) )
+            if ( FlagType == Models.RCD.Enums.FlagType.Area && !string.IsNullOrEmpty( widthDataPlaneID ) )
             {
                 dataPlanes =  new DataPlaneDefinition[1];
                 dataPlanes[0] = new DataPlaneDefinitionNumber( widthDataPlaneID,
@@ -154,10 +152,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             ISpatialValueDouble slope = null;
 
-            if ( FlagType == FlagType.Line || FlagType == FlagType.Area )
+            if ( FlagType == Models.RCD.Enums.FlagType.Line || FlagType == Models.RCD.Enums.FlagType.Area )
             {
                 ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer( spatialFilePath, dataPlanes, SpatialShapeLayerType.Polyline, false, ref slope );
-                if ( dataPlanes != null && dataPlanes.Length > 0 && FlagType == FlagType.Area )
+                if ( dataPlanes != null && dataPlanes.Length > 0 && FlagType == Models.RCD.Enums.FlagType.Area )
                     _width = dataPlanes[0].SpatialValue as ISpatialValueNumber;
             }
             else
@@ -175,12 +173,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             switch ( FlagType )
             {
-                case FlagType.Line:
-                case FlagType.Area:
+                case Models.RCD.Enums.FlagType.Line:
+                case Models.RCD.Enums.FlagType.Area:
                     ExportAreaOrLineFlag( spatialFilePath, dataPlaneDefinitions, slope );
                     break;
-                case FlagType.Point:
-                    RCDSpatialLayerExporter.ExportShapeAsPoints( spatialFilePath, ShapeLayer, ref slope, dataPlaneDefinitions );
+                case Models.RCD.Enums.FlagType.Point:
+                    RCDSpatialLayerExporter.ExportShapeAsPoints( spatialFilePath, ShapeLayer, ref slope, dataPlaneDefinitions, LayerExportMethod.SingleShapeSinglePartMultiPoints );
                     break;
                 default:
                     break;
@@ -189,7 +187,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         private void ExportAreaOrLineFlag( string spatialFilePath, DataPlaneDefinition[] dataPlaneDefinitions, ISpatialValueDouble slope )
         {
-            if ( !string.IsNullOrEmpty( widthDataPlaneID ) && _width != null && FlagType == FlagType.Area )
+            if ( !string.IsNullOrEmpty( widthDataPlaneID ) && _width != null && FlagType == Models.RCD.Enums.FlagType.Area )
             {
                 dataPlaneDefinitions = new DataPlaneDefinition[1];
                 DataPlaneDefinitionNumber widthDefinition = new DataPlaneDefinitionNumber( widthDataPlaneID,
@@ -253,19 +251,19 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public override FileInfo[] GetAssociatedFiles()
         {
-            if ( FlagType != FlagType.Area )
+            if ( FlagType != Models.RCD.Enums.FlagType.Area )
                 return new FileInfo[] { base.GetAssociatedFiles()[1] };
             else
                 return base.GetAssociatedFiles();
         }
 
-        private static FlagType GetFlagType( SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode )
+        private static RallaRia.EIC.Models.RCD.Enums.FlagType GetFlagType( SpatialCatalogSpatialItemsFlagSessionLayerFlagMode mode )
         {
             switch ( mode )
             {
-                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area: return FlagType.Area;
-                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line: return FlagType.Line;
-                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point: return FlagType.Point;
+                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.area: return Models.RCD.Enums.FlagType.Area;
+                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.line: return Models.RCD.Enums.FlagType.Line;
+                case SpatialCatalogSpatialItemsFlagSessionLayerFlagMode.point: return Models.RCD.Enums.FlagType.Point;
                 default: throw new NotSupportedException( mode.ToString() );
             }
         }

@@ -12,9 +12,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     using System.IO;
     using RallaRia.Core.Util;
     using System.Collections.Generic;
-    using RallaRia.EIC.ModelsImpl.Attributes;
     using RallaRia.EIC.ModelsImpl.Licensing;
-    using RallaRia.EIC.SpatialTools.Interfaces;
+    using RallaRia.GISGeneral.Interfaces;
+    using Strings = RallaRia.EIC.ModelsImpl.Strings;
     using ISpatialItem = RallaRia.EIC.Models.RCD.Spatial.ISpatialItem;
 
 #pragma warning disable 1591

@@ -1,5 +1,5 @@
 using RallaRia.EIC.SpatialTools;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {

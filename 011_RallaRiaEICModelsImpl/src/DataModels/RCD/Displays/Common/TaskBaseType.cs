@@ -324,7 +324,7 @@ public abstract class TaskBaseType : EntityReplicationNamedType {
                 int firstGroupId = operationList[0].GroupID;
                 foreach (IOperation operation in operationList)
                 {
-                    if (operation.Type != OperationType.Planting)
+                    if (operation.Type != Models.RCD.Enums.OperationType.Seeding)
                     {
                         errors.Add(ModelUtil.FormValidationError(ID.ToString(), "ITask", Strings.IllegalSplintPlantingOperationError));
                         break;

@@ -4,7 +4,7 @@ using System.Diagnostics.CodeAnalysis;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.SpatialTools;
 using RallaRia.EIC.SpatialTools.Dynamics;
-using RallaRia.EIC.SpatialTools.Interfaces;
+using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 

@@ -7,7 +7,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     using RallaRia.EIC.Models.RCD.Spatial;
     using RallaRia.EIC.SpatialTools;
     using RallaRia.EIC.SpatialTools.Dynamics;
-    using RallaRia.EIC.SpatialTools.Interfaces;
+    using RallaRia.GISGeneral.Interfaces;
     using RallaRia.RepresentationSystem;
     using RallaRia.UnitSystem;
 

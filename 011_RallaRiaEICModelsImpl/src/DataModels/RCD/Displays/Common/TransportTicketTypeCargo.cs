@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using RallaRia.EIC.Models.RCD.Common;
-using RallaRia.EIC.Models.RCD.Displays.Common;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD.Spatial;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
+using RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial;
 
 namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Converters
 {

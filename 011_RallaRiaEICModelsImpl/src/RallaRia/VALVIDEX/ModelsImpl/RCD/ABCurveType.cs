@@ -8,13 +8,13 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 	using RallaRia.VALVIDEX.Models.RCD.Spatial;
 	using RallaRia.VALVIDEX.Models.RCD;
 	using RallaRia.VALVIDEX.SpatialTools.ImportExport.RCD;
-	using RallaRia.VALVIDEX.Tools;
-	using RallaRia.VALVIDEX.Tools.UI.Converters;
+	using RallaRia.EIC.Tools;
+	using RallaRia.EIC.Tools.UI.Converters;
 	using RallaRia.GISGeneral.Interfaces;
 	using RallaRia.RepresentationSystem;
 
 	[Serializable]
-	[TypeConverterAttribute(typeof(RallaRia.VALVIDEX.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverterAttribute(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
 	[DesignerCategoryAttribute("code")]
 	[XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:SpatialCatalog:Base")]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]

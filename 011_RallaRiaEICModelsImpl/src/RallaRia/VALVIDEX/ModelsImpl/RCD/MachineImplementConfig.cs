@@ -1,9 +1,9 @@
-namespace RallaRia.VALVIDEX.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System.Collections.Generic;
 	using System.ComponentModel;
-	using RallaRia.VALVIDEX.Models.RCD.Log;
-	using RallaRia.VALVIDEX.Tools.UI.Converters;
+	using RallaRia.EIC.Models.RCD.Log;
+	using RallaRia.EIC.ModelsImpl.DataModels;
 
 	[TypeConverterAttribute(typeof(ExpandableObjectWithoutDisplayConverter))]
 	public class MachineImplementConfig : IMachineImplementConfiguration

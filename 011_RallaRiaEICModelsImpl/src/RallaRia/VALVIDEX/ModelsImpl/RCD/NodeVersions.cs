@@ -1,4 +1,4 @@
-namespace RallaRia.VALVIDEX.ModelsImpl.RCD
+namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 {
 	using System.Xml.Serialization;
 	using System.ComponentModel;

@@ -4,11 +4,11 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 	using System.ComponentModel;
 	using System;
 	using RallaRia.VALVIDEX.Models.RCD.Setup;
-	using RallaRia.VALVIDEX.Tools.UI.Converters;
+	using RallaRia.EIC.Tools.UI.Converters;
 
 	[Serializable]
 	[XmlIncludeAttribute(typeof(OperatorType))]
-	[TypeConverterAttribute(typeof(RallaRia.VALVIDEX.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
+	[TypeConverterAttribute(typeof(RallaRia.EIC.Tools.UI.Converters.ExpandableObjectWithoutDisplayConverter))]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
 	[XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
 	[DesignerCategoryAttribute("code")]
