@@ -274,13 +274,14 @@ namespace RallaRia.EIC.ModelsImpl.ModelCreators
         }
 
         /// <summary>
-        /// A field's prescription catalog under the given file name (ExportOnly.SpatialCatalog when
-        /// no name is given).
+        /// A global prescription's catalog: ExportOnly.SpatialCatalog in the folder named after the
+        /// prescription, where a layer made with usePrescriptionName writes its raster (the field's
+        /// folder when no name is given).
         /// </summary>
         public IFieldExportStream CreateGlobalRxStream(Guid fieldId, string name)
         {
-            string fileName = string.IsNullOrEmpty(name) ? SpatialCatalogNames.ExportOnlyCatalog : name;
-            return CreateFieldExportStream(_cardPath, Path.Combine(FieldPath(fieldId), fileName), _displayInfo);
+            string folder = string.IsNullOrEmpty(name) ? FieldPath(fieldId) : Path.Combine(_cardPath, name);
+            return CreateFieldExportStream(_cardPath, Path.Combine(folder, SpatialCatalogNames.ExportOnlyCatalog), _displayInfo);
         }
 
         public virtual ISetupStream CreateSetupStream(string cardPath, string filePath, DisplayInfo currentDisplayInfo)

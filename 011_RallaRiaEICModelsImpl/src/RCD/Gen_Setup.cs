@@ -323,8 +323,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
       toSet._Area = toCopy._Area;
     }
 		
-    public virtual void SetReferences(ISetup setup)
+    public override void SetReferences(ISetup setup)
     {
+      base.SetReferences(setup);
       if (this._Area != null)
       {
         ModelUtil.ClearNamespace(ref _Area.variableRepresentation);

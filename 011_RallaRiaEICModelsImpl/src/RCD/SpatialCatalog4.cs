@@ -211,7 +211,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 		
 		public override bool ValidateReferences(System.Collections.Generic.ICollection<string> errors) {
-			if (_SpatialItems != null)
+			if (_SpatialItems != null && _SpatialItems._FlagSessionLayer != null)
 			{
 				foreach (SpatialCatalogSpatialItemsFlagSessionLayer spatialItem in _SpatialItems._FlagSessionLayer)
 				{

@@ -27,7 +27,8 @@ namespace RallaRia.Core.Util
         protected XpathUtil(Stream stream, bool resetStream)
         {
             long position = resetStream ? stream.Position : 0;
-            _navigator = new XPathDocument(stream).CreateNavigator();
+            // The caller keeps the stream: reading the document must not close it.
+            _navigator = new XPathDocument(XmlReader.Create(stream, new XmlReaderSettings { CloseInput = false })).CreateNavigator();
             if (resetStream)
             {
                 stream.Position = position;
