@@ -3,11 +3,8 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using TorraNor.COM.UOM;
-using RallaRia.RepresentationSystem.Quantities.Unit;
-using RallaRia.RepresentationSystem.Dimensions.Conversion;
 
 using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.EIC.Models.ModelTerms;
 
 namespace TorraNor.FODDs.eicFOD
 {

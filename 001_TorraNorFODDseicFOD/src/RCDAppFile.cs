@@ -328,7 +328,7 @@ namespace TorraNor.FODDs.eicFOD
                         // carry it.
                         if (sec != null)
                         {
-                            if (sec.RecordingState == RallaRia.EIC.Models.RCD.Enums.RecordingState.Recording)
+                            if (sec.RecordingState == RallaRia.EIC.Models.RCD.Enums.RecordingState.On)
                             {
                                 bool en = true;
                                 regionLoader.SetComponentUseEngaged(sensor.ComponentUse.Key, en);
@@ -1310,13 +1310,11 @@ namespace TorraNor.FODDs.eicFOD
             {
                 switch (materialClass)
                 {
-                    case MaterialClassification.LiquidPm:
+                    case MaterialClassification.Liquid:
                         return MPS_UOM_Units.MPS_UOM_SPECIAL_5;
-                    case MaterialClassification.SolidDryPm:
+                    case MaterialClassification.Dry:
                         return MPS_UOM_Units.MPS_UOM_SPECIAL_8;
-                    case MaterialClassification.NonmonitoredPm:
-                        return MPS_UOM_Units.MPS_UOM_TON;
-                    case MaterialClassification.Undefined:
+                    case MaterialClassification.None:
                         return MPS_UOM_Units.MPS_UOM_NONE;
                     default:
                         return MPS_UOM_Units.MPS_UOM_NONE;
@@ -1331,9 +1329,9 @@ namespace TorraNor.FODDs.eicFOD
         {
             switch (materialClass)
             {
-                case MaterialClassification.LiquidPm:
+                case MaterialClassification.Liquid:
                     return FODM_ProductForms.PRODUCT_FORM_LIQUID;
-                case MaterialClassification.SolidDryPm:
+                case MaterialClassification.Dry:
                     return FODM_ProductForms.PRODUCT_FORM_SOLID;
                 default:
                     return FODM_ProductForms.PRODUCT_FORM_NONE;

@@ -432,7 +432,7 @@ namespace TorraNor.FODDs.eicFOD
 											// cState keeps the state of the last section seen, and
 											// stays as it was on the previous shape when no yield
 											// meter has rates.
-											if(s.RecordingState==RecordingState.RECORDING_ON)
+											if(s.RecordingState==RecordingState.On)
 											{
 												cState=true;
 												// Section width is divided by 10 and then loaded

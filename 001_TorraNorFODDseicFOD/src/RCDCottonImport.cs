@@ -11,13 +11,11 @@ using Microsoft.Win32;
 using TorraNor.COM.FODM;
 using TorraNor.COM.UOM;
 
-using RallaRia.RepresentationSystem.Quantities.Unit;
 
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.ModelsImpl.Factories;
 using RallaRia.EIC.Models.RCD.Log;
-using RallaRia.EIC.Models.ModelTerms;
 
 namespace TorraNor.FODDs.eicFOD
 {

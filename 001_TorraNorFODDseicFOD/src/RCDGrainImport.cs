@@ -175,7 +175,7 @@ namespace TorraNor.FODDs.eicFOD
 
         GS2ModelFactory factory = GS2ModelFactory.Create(folder + @"\RCD", _hostID);
         RcdCardModel cardModel = factory.CreateCardModel();
-        _streams = cardModel.GetStreams(TargetStreamType.HarvestFile);
+        _streams = cardModel.GetStreams(TargetStreamType.Log);
 
         if (_streams != null)
         {

@@ -8,12 +8,12 @@ namespace TorraNor.FODDs.eicFOD
     public static class Common
     {
         /// <summary>
-        /// Throws if ProgID is not registered, since GetTypeFromProgID then returns null.
+        /// Throws if ProgID is not registered. Interaction.CreateObject does COM activation on
+        /// Windows and, under Mono, creates the loaded class whose ProgId fits.
         /// </summary>
         public static object CreateObject(string ProgID)
         {
-            Type factoryType = Type.GetTypeFromProgID(ProgID);
-            object instance = Activator.CreateInstance(factoryType);
+            object instance = Microsoft.VisualBasic.Interaction.CreateObject(ProgID);
             return instance;
         }
 

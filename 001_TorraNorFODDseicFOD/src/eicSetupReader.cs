@@ -215,6 +215,7 @@ namespace TorraNor.FODDs.eicFOD
 					// parsed from its own contents only.
 					xmlDoc.XmlResolver			= null;
 					xmlDoc.Load(reader);
+					reader.Close();
 					
 					// Rebuilt for each file because an XmlNamespaceManager is tied to the
 					// NameTable of the document it was made from.
@@ -391,12 +392,14 @@ namespace TorraNor.FODDs.eicFOD
 			try
 				{
 				string				commaString			= "";
-				//Instantiate the Model Factory to read the GS2 boundary.
-				RallaRia.EIC.ModelsImpl.Factories.GS2ModelFactory factory = RallaRia.EIC.ModelsImpl.Factories.GS2ModelFactory.Create(filename, new Guid());
+				//Instantiate the Model Factory to read the GS2 boundary: its card path is the RCD
+				//folder that holds the setup file and the field folders.
+				RallaRia.EIC.ModelsImpl.Factories.GS2ModelFactory factory = RallaRia.EIC.ModelsImpl.Factories.GS2ModelFactory.Create(Directory.GetParent(filename).ToString(), new Guid());
 
 				//Create the Boundary from the Factory. NOTE: I have to create a MBR, odvy the MBR doesn't matter since we are goign to read from a shape.
-				RallaRia.EIC.Models.RCD.Spatial.IBoundary shapeBoundary = factory.CreateBoundary(RallaRia.EIC.Models.RCD.Enums.BoundaryType.Undefined, 
-					new Guid(), CreateDefaultMBR(factory));
+				// The field's erid places the boundary's files in the field's folder.
+				RallaRia.EIC.Models.RCD.Spatial.IBoundary shapeBoundary = factory.CreateBoundary(RallaRia.EIC.Models.RCD.Enums.BoundaryType.Exterior, 
+					erid, CreateDefaultMBR(factory));
 				//Get the fileName
 				shapeBoundary.FileName = GetBoundaryFilename(erid, filename);
 				// An empty name means the field's catalog has no Boundary entry, so there is
@@ -468,6 +471,7 @@ namespace TorraNor.FODDs.eicFOD
 				XmlDocument			xmlDoc		= new XmlDocument();
 				xmlDoc.XmlResolver				= null;
 				xmlDoc.Load(reader);
+				reader.Close();
 				
 				//Get the boundary FileName
 				XmlNodeList		xmlNodes	= xmlDoc.GetElementsByTagName("Boundary");
@@ -543,10 +547,10 @@ namespace TorraNor.FODDs.eicFOD
 					}
 				}
 
-			// The type table is rebuilt from the same MachineType elements, so implements resolve
+			// The type table is rebuilt from the ImplementType elements, so implements resolve
 			// implementTypeRef against it.
 			machtyps.Clear();
-			xmlNodes	= xmlDoc.GetElementsByTagName("MachineType");
+			xmlNodes	= xmlDoc.GetElementsByTagName("ImplementType");
 			foreach(XmlNode node in xmlNodes)
 				{
 				machtyps.Add((Guid)Common.XML_ValueFromAttribute("erid", node, new Guid()),
@@ -611,8 +615,7 @@ namespace TorraNor.FODDs.eicFOD
 							uom, FODM_ProductTypes.fodmProductTypeFertilizer, prodForm, null);
 						product.GUID = product.Key;
 						subType = "";
-						// The attribute name is used as spelled here and must match the file.
-						if (fertTyps.TryGetValue((Guid)Common.XML_ValueFromAttribute("fertillizerTypeRef", node, new Guid()), out subType))
+						if (fertTyps.TryGetValue((Guid)Common.XML_ValueFromAttribute("fertilizerTypeRef", node, new Guid()), out subType))
 							{
 							product.SubType = subType;
 							}

@@ -21,7 +21,7 @@ namespace TorraNor.GS2.GS2SetupReader
                 if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
                     string strCardRoot = folderBrowserDialog1.SelectedPath;
-                    string strSetupFile = strCardRoot + "\\RCD\\Setup.fds";
+                    string strSetupFile = strCardRoot + "\\RCD\\setup.fds";
                     if (System.IO.File.Exists(strSetupFile))
                     {
                         // Refresh so the wait cursor shows before the blocking work starts on the
@@ -130,12 +130,12 @@ namespace TorraNor.GS2.GS2SetupReader
             rkLastFolder.Close();
         }
         /// <summary>
-        /// An unregistered ProgID gives a null type, and CreateInstance then throws.
+        /// An unregistered ProgID throws. Interaction.CreateObject does COM activation on Windows
+        /// and, under Mono, creates the loaded class whose ProgId fits.
         /// </summary>
         public static object CreateObject(string ProgID)
         {
-            Type type = Type.GetTypeFromProgID(ProgID);
-            object obj = Activator.CreateInstance(type);
+            object obj = Microsoft.VisualBasic.Interaction.CreateObject(ProgID);
             return obj;
         }
 
