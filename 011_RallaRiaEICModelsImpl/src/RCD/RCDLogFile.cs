@@ -89,6 +89,13 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             get { return _RCDLogHeader == null ? null : _RCDLogHeader.SourceAppVersion; }
         }
 
+        /// <summary>The log as the card names it: client/farm/field of its setup, then its name.</summary>
+        [XmlIgnore]
+        public override string Alias
+        {
+            get { return GetAlias(Name, delegate(Stream stream) { return new LogXpathUtil(stream); }); }
+        }
+
         [XmlIgnore]
         [Category(_modelCategory)]
         public string Language
@@ -480,6 +487,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 string timeColumn = HasColumn(defRow, region.TimeColumnName) ? region.TimeColumnName : null;
                 foreach (LogBlockDataRow row in binary.DataRows)
                 {
+                    // The point first: without latency the values are set on the point's row.
+                    if (longitude != null && latitude != null)
+                    {
+                        layer.AddXY(row.GetDouble(longitude), row.GetDouble(latitude));
+                    }
                     if (timeColumn != null)
                     {
                         layer.Time = start.AddMilliseconds(row.GetDouble(timeColumn));
@@ -487,10 +499,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                     foreach (SpatialValueMap value in map.Values)
                     {
                         SetValue(value, row);
-                    }
-                    if (longitude != null && latitude != null)
-                    {
-                        layer.AddXY(row.GetDouble(longitude), row.GetDouble(latitude));
                     }
                     layer.DataRowComplete();
                 }
