@@ -231,6 +231,7 @@ namespace TorraNor.FODDs.eicFOD
 					ReadOperators(loader, xmlDoc);
 					ReadMachines(loader, xmlDoc);
 					ReadFertilizers(loader, xmlDoc);
+					ReadChemicals(loader, xmlDoc);
 
 					return true;
 					}

@@ -621,9 +621,10 @@ namespace RallaRia.EIC.Models.GSx.Import
 				{
 					operation.Status = (DefinedTypeValue)_operationStatus[operation.OperId];
 				}
-				// Harvest operations ignore any stored depth.
+				// Harvest and Spraying operations ignore any stored depth.
 				if (_operationDepth.Contains(operation.OperId) 
-					&& operation.OperType != OperType.Harvest )
+					&& operation.OperType != OperType.Harvest 
+					&& operation.OperType != OperType.Spraying )
 				{
 					// Seeding and Tillage get their own depth representation. Every other
 					// operation type falls back to the application height target.

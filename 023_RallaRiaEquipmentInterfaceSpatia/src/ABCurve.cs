@@ -371,7 +371,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         private static void EnsureWithinFolder(string dirPath, string filePath)
         {
-            string root = System.IO.Path.GetFullPath(dirPath).TrimEnd('\\', '/') + "\\";
+            string root = System.IO.Path.GetFullPath(dirPath).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
             string full = System.IO.Path.GetFullPath(filePath);
             if (!full.StartsWith(root, StringComparison.OrdinalIgnoreCase))
             {

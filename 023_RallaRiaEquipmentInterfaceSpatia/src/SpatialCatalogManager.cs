@@ -55,9 +55,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             appendStandardFilePath = false;
           }
         }
-        // A path already ending in "\RCD" is kept as given, so setting it twice does not append
-        // the setup folder twice.
-        if (!_cardPath.EndsWith("\\RCD"))
+        // A path already ending in "<separator>RCD" is kept as given, so setting it twice does not
+        // append the setup folder twice.
+        if (!_cardPath.EndsWith(Path.DirectorySeparatorChar + "RCD"))
         {
           if (appendStandardFilePath)
           {
@@ -221,7 +221,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
       {
         // The card-level ABCurves file sits directly under the RCD folder; any other ABCurves file
         // lies in a field folder and is read as that field's curves.
-        if(filePath.Contains("\\RCD\\ABCurves.SpatialCatalog"))
+        if(filePath.Contains(Path.DirectorySeparatorChar + "RCD" + Path.DirectorySeparatorChar + "ABCurves.SpatialCatalog"))
         {
           _abcurveGlobalCatalog = ReadABCurveGlobalCatalog(filePath);
         }

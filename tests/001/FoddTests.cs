@@ -30,6 +30,9 @@ namespace RallaRia.Tests.Fodm
                 FertilizerType nitrogen = new FertilizerType("Nitrogen", Guid.NewGuid(), Modified, Node, 1);
                 s.FertilizerTypes.Add(nitrogen);
                 s.Fertilizers.Add(new Fertilizer("Urea", Guid.NewGuid(), Modified, Node, true, null, "", MaterialClassification.Dry, 7, nitrogen));
+                ChemicalType herbicide = new ChemicalType("Herbicide", Guid.NewGuid(), Modified, Node, 2);
+                s.ChemicalTypes.Add(herbicide);
+                s.Chemicals.Add(new Chemical("Glyphosate", Guid.NewGuid(), Modified, Node, true, null, "", MaterialClassification.Liquid, 8, false, herbicide));
                 Crop corn = new Crop(1, Modified, Node, "Corn", true, null, null, null, null, null, null);
                 CropVariety hybrid = new CropVariety("P1234", Guid.NewGuid(), Modified, Node, true, 3, null, false, false, new DefaultLot(new SeedWeight()));
                 corn.CropVarieties.Add(hybrid);
@@ -57,6 +60,9 @@ namespace RallaRia.Tests.Fodm
                 Assert.Equal("Tractor", summary.Machines[machine.Erid.ToString()].SubType);
                 Assert.Equal("Planter", summary.Machines[planter.Erid.ToString()].SubType);
                 Assert.Equal("Nitrogen", summary.Products[s.Fertilizers[0].Erid.ToString()].SubType);
+                IfoProduct glyphosate = summary.Products[s.Chemicals[0].Erid.ToString()];
+                Assert.Equal("Herbicide", glyphosate.SubType);
+                Assert.Equal(FODM_ProductTypes.fodmProductTypeChemial, glyphosate.ProductType);
                 Assert.Equal(FODM_ProductTypes.fodmProductTypeCommodity, summary.Products["P:1"].ProductType);
                 Assert.Equal("C:1", summary.Products[hybrid.Erid.ToString()].SubType);
                 Assert.Contains("P:1", ((foCrop)summary.Crops["C:1"]).Commodities);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.Models.GSx.Export;
@@ -129,13 +130,11 @@ namespace RallaRia.Tests.GSx
             Assert.Contains("Description\t1060\tUndefined Flag 6", setup);
         }
 
-        [Fact]
-        public void PrescriptionAndVarietyLocatorAreWrittenWithTheirIndexes()
+        /// <summary>A one-block prescription of 150 (default 100) of product 12 on the field.</summary>
+        static Prescription NewPrescription(Field field, string name)
         {
-            string card = NewCard();
-            Field field = NewField();
             var rx = new Prescription(field, (VariableRepresentation)RepresentationManager.Instance.Representations["vrAppRateMassTarget"]);
-            rx.Name = "Spring N";
+            rx.Name = name;
             rx.Product = new Fertilizer(new FertilizerType(4, "Urea", "Urea"), 12, "Urea 46", "Urea 46");
             rx.MinLatitude = Deg("vrLatitude", 41.5);
             rx.MaxLatitude = Deg("vrLatitude", 41.501);
@@ -145,8 +144,16 @@ namespace RallaRia.Tests.GSx
             rx.VerticalBlockCount = 1;
             rx.DefaultRate = new VariableNumber("vrAppRateMassTarget", rx.SourceUnitOfMeasure, 100);
             rx.AddRate(new VariableNumber("vrAppRateMassTarget", rx.SourceUnitOfMeasure, 150));
+            return rx;
+        }
+
+        [Fact]
+        public void PrescriptionAndVarietyLocatorAreWrittenWithTheirIndexes()
+        {
+            string card = NewCard();
+            Field field = NewField();
             var model = new GSxExportModelRoot();
-            model.PrescriptionCollection.Add(rx);
+            model.PrescriptionCollection.Add(NewPrescription(field, "Spring N"));
             new GSPStream(Guid.NewGuid(), card, Path.Combine(card, "rx.gsp"), null, null, Open) { Model = model }.Export();
 
             string rxFolder = Path.Combine(card, "CL00000a", "pfrx");
@@ -175,6 +182,27 @@ namespace RallaRia.Tests.GSx
             Assert.Contains("HBlocks 2", written);
             Assert.Equal(written.IndexOf("Variety 5") + ("Variety 5" + Environment.NewLine).Length + 1 + 200, written.Length);
             Assert.StartsWith("3 7 2 2024 00000001.vpx", Ascii(Path.Combine(vpxFolder, "vpx1_0.gsx")).Substring(32));
+        }
+
+        [Fact]
+        public void PrescriptionsExportedAgainKeepTheirFilesAndWholeNamesInTheIndex()
+        {
+            string card = NewCard();
+            Field spring = NewField();
+            var fall = new Field(spring.Farm, 8, "Front 80", "Front 80");
+            spring.Farm.FieldCollection.Add(fall);
+            var model = new GSxExportModelRoot();
+            model.PrescriptionCollection.Add(NewPrescription(spring, "Spring N"));
+            model.PrescriptionCollection.Add(NewPrescription(fall, "Fall P"));
+            for (int i = 0; i < 2; i++)
+                new GSPStream(Guid.NewGuid(), card, Path.Combine(card, "rx.gsp"), null, null, Open) { Model = model }.Export();
+
+            string rxFolder = Path.Combine(card, "CL00000a", "pfrx");
+            Assert.Equal(new[] { "00000001.gsp", "00000002.gsp" }, Array.ConvertAll(Directory.GetFiles(rxFolder, "*.gsp"), Path.GetFileName).OrderBy(f => f));
+            string[] index = Ascii(Path.Combine(rxFolder, "rx5_0.gsx")).Substring(32).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, index.Length);
+            Assert.EndsWith("00000001.gsp Spring N", index[0]);
+            Assert.EndsWith("00000002.gsp Fall P", index[1]);
         }
 
         static byte[] BigEndian(int value)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
+using RallaRia.EIC.Models.RCD.ContractorDoc;
 using RallaRia.EIC.Models.RCD.Log;
 using RallaRia.EIC.Models.RCD.Setup;
 using RallaRia.EIC.Models.RCD.Spatial;
@@ -10,6 +11,7 @@ using RallaRia.EIC.ModelsImpl.DataModels;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Converters;
 using RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath;
+using RallaRia.EIC.ModelsImpl.Factories;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using Xunit;
 
@@ -205,6 +207,35 @@ namespace RallaRia.Tests.RcdStreams
                 Assert.Throws<LicenseFeatureRestrictedException>(() => water(restricted).BestFitLevee = null);
                 curves(Open).ABCurves = new List<IABCurve>();
                 water(Open).BestFitLevee = null;
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
+        public void CardModel_FindsATransportLogByTheFieldOfItsTicket_AndNotByAnother()
+        {
+            string card = NewCard();
+            try
+            {
+                IField field;
+                SetupType setup = NewSetup(Open, out field);
+                string machine = Path.Combine(card, "Machine", Guid.NewGuid().ToString());
+                Directory.CreateDirectory(machine);
+                TransportLogFile log = new TransportLogFile(Host, card, Path.Combine(machine, "log1.bpt"),
+                    ModelUtil.CreateImportStream, ModelUtil.CreateExportStream, Open);
+                var location = new TransportTicketTypeLocationUserDefinedLocation { _ItemElementName = ItemChoiceType1.FieldRef,
+                    _Item = new EntityReplicationRefType { eridRef = field.ID.ToString() } };
+                log._RCDTransportLogBlock = new[] { new RCDTransportLogFileRCDTransportLogBlock { _ConfigBlock =
+                    new RCDTransportLogFileRCDTransportLogBlockConfigBlock { _Setup = setup,
+                        _Ticket = new TransportTicketType { _Location = new TransportTicketTypeLocation { _Item = location } } } } };
+                log.Export();
+
+                RcdCardModel model = GS2ModelFactory.Create(card, Host).CreateCardModel();
+                Assert.Equal(log.FilePath, ((TransportLogFile)Assert.Single(model.FindByFieldID(field.ID), s => s is ITransportLogStream)).FilePath);
+                Assert.DoesNotContain(model.FindByFieldID(Guid.NewGuid()), s => s is ITransportLogStream);
             }
             finally
             {

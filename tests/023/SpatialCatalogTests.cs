@@ -211,5 +211,33 @@ namespace RallaRia.Tests.SpatialCatalog
             Assert.Null(manager.FieldImportExportCatalogs[0].Exception);
             Assert.IsAssignableFrom<System.Xml.XmlException>(manager.FieldFlagCatalogs[0].Exception);
         }
+
+        [Fact]
+        public void ManagerReadsTheCardLevelABCurvesCatalogAsTheGlobalCurves()
+        {
+            var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueDouble slope = track.AddSpatialValueDouble();
+            // One curve of three points: a slope of 999.9 starts it, the point (-999.9, -999.9) ends it.
+            foreach (double[] xys in new[] { new[] { -93.05, 41.02, 999.9 }, new[] { -93.04, 41.02, 0 }, new[] { -93.03, 41.02, 0 }, new[] { -999.9, -999.9, 0 } })
+            {
+                track.NewShape().NewPart().NewPoint().SetXY(xys[0], xys[1]);
+                slope.Value = xys[2];
+            }
+            var global = new ABCurveGlobalCatalog();
+            global.ABCurves.Add(new ABCurve("Curve A", Guid.NewGuid(), Modified, Node, GeometryType.Point, "ABCurve1", 1, null,
+                Vn("vrEastShiftComponent", 0, "m"), Vn("vrNorthShiftComponent", 0, "m"),
+                new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.05, "arcdeg")),
+                new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.03, "arcdeg")), Vn("vrHeading", 90, "arcdeg")) { ShapeLayer = track, Slope = slope });
+            global.Store(card);
+
+            var manager = new SpatialCatalogManager(Path.Combine(card, "RCD"), new Parameters());
+            manager.ReadAll(true);
+
+            Assert.Equal(Path.Combine(card, "RCD"), manager.CardPath);
+            Assert.Null(manager.ABCurveGlobalCatalog.Exception);
+            Assert.Equal("Curve A", manager.ABCurveGlobalCatalog.ABCurves[0].Name);
+            Assert.Equal(4, manager.ABCurveGlobalCatalog.ABCurves[0].ShapeLayer.ShapeCount); // the three points and the end marker
+            Assert.Equal(0, manager.ABCurveFieldImportExportCatalogs.Count);
+        }
     }
 }

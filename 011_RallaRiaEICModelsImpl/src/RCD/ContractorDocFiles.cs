@@ -264,8 +264,18 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         protected override XmlSchemaSet Schemas { get { return _schemas; } }
 
+        /// <summary>Whether a ticket of the log names the given field as its location.</summary>
         public bool HasInstance(Guid instanceID)
         {
+            foreach (ITransportLogBlock block in LogBlocks)
+            {
+                ITransportTicket ticket = block.ConfigBlock == null ? null : block.ConfigBlock.Ticket;
+                if (ticket != null && ticket.IsUserDefinedLocation && ticket.UserDefinedLocation.IsField
+                    && ticket.UserDefinedLocation.Field.ID == instanceID)
+                {
+                    return true;
+                }
+            }
             return false;
         }
 

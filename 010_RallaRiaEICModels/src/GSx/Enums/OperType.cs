@@ -27,6 +27,8 @@ namespace RallaRia.EIC.Models.GSx.Enums
         YieldMapData = Harvest,
         MoistureMapData = Moisture,
         HarvestYieldFlow = Harvest,
-        HarvestYieldMoisture = Moisture
+        HarvestYieldMoisture = Moisture,
+        // Named by the GSx import model's depth rule (004 Crop.cs); no reader sets it.
+        Spraying = 28
     }
 }

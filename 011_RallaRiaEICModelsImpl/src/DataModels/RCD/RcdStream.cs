@@ -310,12 +310,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD
         /// </summary>
         internal static bool CanCopySpatialItems(ILicensedFeatures features, bool isInternal)
         {
-            return isInternal || features == null || !features.ReadGuidanceDataRestricted;
+            return isInternal || (features != null && !features.ReadGuidanceDataRestricted);
         }
 
         internal static bool CanCopySurfaceWaterManagementItems(ILicensedFeatures features, bool isInternal)
         {
-            return isInternal || features == null || !features.SurfaceWaterManagementRestricted;
+            return isInternal || (features != null && !features.SurfaceWaterManagementRestricted);
         }
 
         /// <summary>

@@ -810,7 +810,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 				stringParameters = stringLine.Split(new char[] {' '});
 
 				// Strips the trailing newline characters that were kept while reading the line.
-				indexFileEntry.PrescriptionName = stringParameters[0].Trim(Environment.NewLine.ToCharArray());
+				indexFileEntry.PrescriptionName = stringLine.Trim(Environment.NewLine.ToCharArray());
 
 				return indexFileEntry;
 			}
