@@ -188,9 +188,10 @@ namespace RallaRia.Tests.PridaLio
 
             main.ConvertRows(card);
 
-            // The prescription's catalog and raster (.fdShape with its .fdData) share the folder named after it.
+            // The prescription's catalog and raster (.fdShape with its .fdData) share a field folder.
+            string folder = Assert.Single(Directory.GetDirectories(Path.Combine(card, "RCD")));
             foreach (string file in new[] { "ExportOnly.SpatialCatalog", "field.fdShape", "field.fdData" })
-                Assert.True(File.Exists(Path.Combine(card, "RCD", "field", file)), file);
+                Assert.True(File.Exists(Path.Combine(folder, file)), file);
         }
     }
 }

@@ -185,7 +185,7 @@ namespace RallaRia.Tests.GSx
         }
 
         /// <summary>A polygon shapefile (degrees) of one small square a rate, each with its dBase value RATE.</summary>
-        static void WriteShapefile(string dir, string name, params double[] rates)
+        internal static void WriteShapefile(string dir, string name, params double[] rates)
         {
             string shp = Path.Combine(dir, name + ".shp");
             int n = rates.Length;
@@ -229,16 +229,17 @@ namespace RallaRia.Tests.GSx
             IRxInfo info = converter.GetRxInfo(card, "two.shp", PrescriptionType.ApplicationByMass, "RATE", 5, 10, "kg1ha-1");
             Assert.Equal(new[] { 80.0, 120.5 }, new System.Collections.Generic.SortedSet<double>(info.Legend.Keys));
             converter.Convert(card, "two.shp", PrescriptionType.ApplicationByMass, "RATE", 5, 10, "kg1ha-1");
-            // A global Rx: its catalog and its raster share the folder named after it.
-            Assert.Contains("120.5", File.ReadAllText(Path.Combine(rcd, "two", "ExportOnly.SpatialCatalog")));
-            Assert.True(File.Exists(Path.Combine(rcd, "two", "two.fdShape")) && File.Exists(Path.Combine(rcd, "two", "two.fdData")));
+            // A global Rx: its catalog and its raster share a field folder.
+            string folder = Assert.Single(Directory.GetDirectories(rcd));
+            Assert.Contains("120.5", File.ReadAllText(Path.Combine(folder, "ExportOnly.SpatialCatalog")));
+            Assert.True(File.Exists(Path.Combine(folder, "two.fdShape")) && File.Exists(Path.Combine(folder, "two.fdData")));
 
             var rates = new double[255];
             for (int i = 0; i < rates.Length; i++)
                 rates[i] = i;
             WriteShapefile(card, "many", rates);
             Assert.Throws<ArgumentOutOfRangeException>(() => converter.Convert(card, "many.shp", PrescriptionType.ApplicationByMass, "RATE", 5, 10, "kg1ha-1"));
-            Assert.False(Directory.Exists(Path.Combine(rcd, "many")));
+            Assert.Single(Directory.GetDirectories(rcd));
         }
 
         [Fact]

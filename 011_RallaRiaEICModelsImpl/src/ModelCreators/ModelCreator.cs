@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.RCD;
 using RallaRia.EIC.Models.RCD.ContractorDoc;
@@ -185,6 +187,23 @@ namespace RallaRia.EIC.ModelsImpl.ModelCreators
             return Path.Combine(_cardPath, fieldId.ToString());
         }
 
+        /// <summary>
+        /// The field of a prescription. One with no field but a name gets a field folder named by
+        /// the MD5 hash of its name (as a stream's ID is the hash of its file): its layer and its
+        /// catalog meet in that folder, and converting the same name again replaces it.
+        /// </summary>
+        private static Guid RxFieldId(Guid fieldId, string name)
+        {
+            if (fieldId != Guid.Empty || string.IsNullOrEmpty(name))
+            {
+                return fieldId;
+            }
+            using (MD5 md5 = MD5.Create())
+            {
+                return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(name)));
+            }
+        }
+
         private static FileStreamCreator ImportCreator
         {
             get { return new FileStreamCreator(ModelUtil.CreateImportStream); }
@@ -228,9 +247,14 @@ namespace RallaRia.EIC.ModelsImpl.ModelCreators
             return CreateFieldExportStream(field.ID);
         }
 
+        /// <summary>
+        /// The catalog in the field's folder, naming the field as its eridFieldRef.
+        /// </summary>
         public IFieldExportStream CreateFieldExportStream(Guid fieldId)
         {
-            return CreateFieldExportStream(_cardPath, Path.Combine(FieldPath(fieldId), SpatialCatalogNames.ExportOnlyCatalog), _displayInfo);
+            IFieldExportStream stream = CreateFieldExportStream(_cardPath, Path.Combine(FieldPath(fieldId), SpatialCatalogNames.ExportOnlyCatalog), _displayInfo);
+            ((SpatialCatalog3)stream).FieldID = fieldId;
+            return stream;
         }
 
         public IFieldImportExportStream CreateFieldImportExportStream(IField field)
@@ -274,14 +298,12 @@ namespace RallaRia.EIC.ModelsImpl.ModelCreators
         }
 
         /// <summary>
-        /// A global prescription's catalog: ExportOnly.SpatialCatalog in the folder named after the
-        /// prescription, where a layer made with usePrescriptionName writes its raster (the field's
-        /// folder when no name is given).
+        /// A global prescription's catalog: ExportOnly.SpatialCatalog in the field folder of
+        /// <see cref="RxFieldId"/>, where a layer made with usePrescriptionName writes its raster.
         /// </summary>
         public IFieldExportStream CreateGlobalRxStream(Guid fieldId, string name)
         {
-            string folder = string.IsNullOrEmpty(name) ? FieldPath(fieldId) : Path.Combine(_cardPath, name);
-            return CreateFieldExportStream(_cardPath, Path.Combine(folder, SpatialCatalogNames.ExportOnlyCatalog), _displayInfo);
+            return CreateFieldExportStream(RxFieldId(fieldId, name));
         }
 
         public virtual ISetupStream CreateSetupStream(string cardPath, string filePath, DisplayInfo currentDisplayInfo)
@@ -1337,9 +1359,14 @@ namespace RallaRia.EIC.ModelsImpl.ModelCreators
             return CreateRxLayer(Guid.NewGuid(), name, fieldId, mbr, usePrescriptionName);
         }
 
+        /// <summary>
+        /// With usePrescriptionName the name picks the field folder (<see cref="RxFieldId"/>) that
+        /// the card model scans; the raster is written there.
+        /// </summary>
         private IPrescriptionLayer CreateRxLayer(Guid id, string name, Guid fieldId, IMBR mbr, bool usePrescriptionName)
         {
-            IPrescriptionLayer layer = new SpatialCatalogSpatialItemsPrescriptionLayer(_cardPath, id, _hostId, fieldId, mbr, usePrescriptionName);
+            IPrescriptionLayer layer = new SpatialCatalogSpatialItemsPrescriptionLayer(_cardPath, id, _hostId,
+                usePrescriptionName ? RxFieldId(fieldId, name) : fieldId, mbr, false);
             layer.Name = name;
             return layer;
         }
