@@ -17,7 +17,7 @@ namespace RallaRia.PridaLio
 	{
 		private System.Windows.Forms.DataGridView _grid;
 		private System.Windows.Forms.DataGridViewTextBoxColumn chShapeFile;
-		private System.Windows.Forms.DataGridViewTextBoxColumn chTemplateName;
+		private System.Windows.Forms.DataGridViewComboBoxColumn chTemplateName;
 		private System.Windows.Forms.DataGridViewComboBoxColumn chRxColumnList;
 		private System.Windows.Forms.DataGridViewTextBoxColumn chRxColumn;
 		private System.Windows.Forms.DataGridViewTextBoxColumn chPrescriptionType;
@@ -65,6 +65,8 @@ namespace RallaRia.PridaLio
 		/// </summary>
 		public void SetTemplate(DataGridViewRow row, DataRow template)
 		{
+			// A template cell may show only a name it offers, so it offers the list as it is now.
+			ListTemplates(row);
 			row.Cells["chTemplateName"].Value = Program.TemplateName;
 			row.Cells["chRxColumn"].Value = row.Cells["chRxColumnList"].Value = template["RxColumn"];
 			row.Cells["chPrescriptionType"].Value = template["PrescriptionType"];
@@ -72,6 +74,23 @@ namespace RallaRia.PridaLio
 			row.Cells["chDefaultRate"].Value = template["DefaultRate"];
 			row.Cells["chLossOfGPSRate"].Value = template["LossOfGPSRate"];
 			row.Tag = template;
+		}
+
+		/// <summary>
+		/// Offers in the row's template cell the names in the template list as the file holds them
+		/// now, and returns the list.
+		/// </summary>
+		private DataTable ListTemplates(DataGridViewRow row)
+		{
+			DataSet templateList = new DataSet("TemplateList");
+			templateList.ReadXml(Program.TemplateListPath, XmlReadMode.ReadSchema);
+			DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)row.Cells["chTemplateName"];
+			cell.Items.Clear();
+			foreach (DataRow template in templateList.Tables["Template"].Rows)
+			{
+				cell.Items.Add(template["Templatename"]);
+			}
+			return templateList.Tables["Template"];
 		}
 
 		/// <summary>
@@ -138,6 +157,29 @@ namespace RallaRia.PridaLio
 			}
 		}
 
+		private void _grid_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+		{
+			// Only the template cell is edited.
+			e.Cancel = e.ColumnIndex != chTemplateName.Index;
+			if (!e.Cancel)
+			{
+				ListTemplates(_grid.Rows[e.RowIndex]);
+			}
+		}
+
+		private void _grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			// The picked template is handed over as Done in the edit form hands over its row.
+			DataGridViewRow row = _grid.Rows[e.RowIndex];
+			DataRow[] templates = ListTemplates(row).Select("Templatename='" + Convert.ToString(row.Cells["chTemplateName"].Value).Replace("'", "''") + "'");
+			if (templates.Length > 0)
+			{
+				Program.TemplateRow = templates[0];
+				Program.TemplateName = (string)templates[0]["Templatename"];
+				SetTemplate(row, Program.TemplateRow);
+			}
+		}
+
 		private void _convertButton_Click(object sender, EventArgs e)
 		{
 			if (_folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
@@ -170,7 +212,7 @@ namespace RallaRia.PridaLio
 		{
 			this._grid = new System.Windows.Forms.DataGridView();
 			this.chShapeFile = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.chTemplateName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.chTemplateName = new System.Windows.Forms.DataGridViewComboBoxColumn();
 			this.chRxColumnList = new System.Windows.Forms.DataGridViewComboBoxColumn();
 			this.chRxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.chPrescriptionType = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -198,9 +240,10 @@ namespace RallaRia.PridaLio
 			this._grid.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._grid.MultiSelect = false;
 			this._grid.Name = "_grid";
-			this._grid.ReadOnly = true;
 			this._grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this._grid.TabIndex = 1;
+			this._grid.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._grid_CellBeginEdit);
+			this._grid.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._grid_CellEndEdit);
 			this.chShapeFile.HeaderText = "Shapefile";
 			this.chShapeFile.Name = "chShapeFile";
 			this.chShapeFile.Width = 200;

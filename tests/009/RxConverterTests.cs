@@ -192,5 +192,37 @@ namespace RallaRia.Tests.PridaLio
             foreach (string file in new[] { "ExportOnly.SpatialCatalog", "field.fdShape", "field.fdData" })
                 Assert.True(File.Exists(Path.Combine(card, "RCD", "field", file)), file);
         }
+
+        [Fact]
+        public void ARowTakesASavedTemplateFromItsTemplateCellAndConvertsWithIt()
+        {
+            MainForm main;
+            string dir;
+            EditForm form = GoodEditForm(out main, out dir);
+            Set(form, "_lossOfGPSRateTextBox", "90");
+            Set(form, "_defaultRateTextBox", "100");
+            Set(form, "_templateNameTextBox", "North N 2025");
+            Assert.Null(Done(form));
+
+            // A second row picks the template saved in this run in its Template cell.
+            main.AddShapeFile(Path.Combine(dir, "field.shp"));
+            main.Show();
+            DataGridView grid = Get<DataGridView>(main, "_grid");
+            DataGridViewRow row = grid.Rows[1];
+            grid.CurrentCell = row.Cells["chTemplateName"];
+            Assert.True(grid.BeginEdit(false));
+            ((ComboBox)grid.EditingControl).SelectedIndex = 0;
+            Assert.True(grid.EndEdit());
+            Assert.Equal(new object[] { "North N 2025", "RATE", "100", "90" },
+                new[] { row.Cells["chTemplateName"].Value, row.Cells["chRxColumnList"].Value, row.Cells["chDefaultRate"].Value, row.Cells["chLossOfGPSRate"].Value });
+
+            string card = Path.Combine(dir, "card");
+            Directory.CreateDirectory(Path.Combine(card, "RCD"));
+            main.ConvertRows(card);
+            main.Close();
+            string catalog = File.ReadAllText(Path.Combine(card, "RCD", "field", "ExportOnly.SpatialCatalog"));
+            Assert.Contains("<rcdscfld:OutOfFieldRate value=\"100\" sourceUOM=\"lb1ac-1\"", catalog);
+            Assert.Contains("<rcdscfld:LossOfGPSRate value=\"90\" sourceUOM=\"lb1ac-1\"", catalog);
+        }
     }
 }
