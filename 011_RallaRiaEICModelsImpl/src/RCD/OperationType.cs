@@ -14,7 +14,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:schemas-rallaria-com:RCD:Setup")]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [global::System.ComponentModel.TypeConverterAttribute(typeof(RallaRia.EIC.ModelsImpl.DataModels.ExpandableObjectWithoutDisplayConverter))]
-    public abstract class OperationType : ITargetStreamProcessor {
+    public abstract class OperationType : ITargetStreamProcessor, IRcdEntityProcessor {
         
         internal delegate bool ProductVerifierHandler(Guid productID);
 

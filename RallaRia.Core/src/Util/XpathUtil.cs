@@ -51,17 +51,17 @@ namespace RallaRia.Core.Util
         }
 
         /// <summary>
-        /// The value of the first node the query finds, or null when it finds none (or there is
-        /// no query).
+        /// The value of the first node the query finds, or an empty string when it finds none (or
+        /// there is no query).
         /// </summary>
         protected string GetFirstName(string query)
         {
             if (string.IsNullOrEmpty(query))
             {
-                return null;
+                return string.Empty;
             }
             XPathNodeIterator itr = GetIterator(query);
-            return itr.MoveNext() ? itr.Current.Value : null;
+            return itr.MoveNext() ? itr.Current.Value : string.Empty;
         }
     }
 }
