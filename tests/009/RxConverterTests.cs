@@ -221,7 +221,7 @@ namespace RallaRia.Tests.PridaLio
             Directory.CreateDirectory(Path.Combine(card, "RCD"));
             main.ConvertRows(card);
             main.Close();
-            string catalog = File.ReadAllText(Path.Combine(card, "RCD", "field", "ExportOnly.SpatialCatalog"));
+            string catalog = File.ReadAllText(Path.Combine(Assert.Single(Directory.GetDirectories(Path.Combine(card, "RCD"))), "ExportOnly.SpatialCatalog"));
             Assert.Contains("<rcdscfld:OutOfFieldRate value=\"100\" sourceUOM=\"lb1ac-1\"", catalog);
             Assert.Contains("<rcdscfld:LossOfGPSRate value=\"90\" sourceUOM=\"lb1ac-1\"", catalog);
         }
