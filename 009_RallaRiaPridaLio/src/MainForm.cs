@@ -65,8 +65,12 @@ namespace RallaRia.PridaLio
 		/// </summary>
 		public void SetTemplate(DataGridViewRow row, DataRow template)
 		{
-			// A template cell may show only a name it offers, so it offers the list as it is now.
-			ListTemplates(row);
+			// A template cell may show only a name it offers; opening it offers the whole list anew.
+			DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)row.Cells["chTemplateName"];
+			if (!cell.Items.Contains(Program.TemplateName))
+			{
+				cell.Items.Add(Program.TemplateName);
+			}
 			row.Cells["chTemplateName"].Value = Program.TemplateName;
 			row.Cells["chRxColumn"].Value = row.Cells["chRxColumnList"].Value = template["RxColumn"];
 			row.Cells["chPrescriptionType"].Value = template["PrescriptionType"];
