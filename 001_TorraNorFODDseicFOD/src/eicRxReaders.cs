@@ -9,8 +9,8 @@ using NetTopologySuite.IO.Esri;
 
 using RallaRia.EquipmentInterface.SpatialCatalog;
 using RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.GISGeneral.Interfaces;
-using RallaRia.UnitSystem;
 
 using TorraNor.COM.FODM;
 
@@ -18,9 +18,9 @@ namespace TorraNor.FODDs.eicFOD
 {
 	/// <summary>
 	/// Collects the prescriptions of field folders (their ExportOnly.SpatialCatalog) and writes each
-	/// one as an ESRI shapefile beside its catalog: one square a grid cell, with the cell's rate in
-	/// the column "Rate". eicSetupReader reads the catalog of every field it reads; the GS2 Setup
-	/// Reader reads one folder's.
+	/// one as an ESRI shapefile beside its catalog: one square a grid cell inside the prescription,
+	/// with the cell's rate in the column "Rate". eicSetupReader reads the catalog of every field it
+	/// reads; the GS2 Setup Reader reads one folder's.
 	/// </summary>
 	public class eicRxReaders
 	{
@@ -103,12 +103,14 @@ namespace TorraNor.FODDs.eicFOD
 
 		private static void ConvertToShapefile(string folder, PrescriptionLayer layer)
 			{
-			// The grid's rates are read as numbers in the prescription's source unit.
+			// The grid holds a one-byte code a cell, and the prescription's table gives each code's rate.
 			PrescriptionDataValue rx = layer.PrescriptionDataValue;
-			UnitOfMeasure uom = UnitSystemManager.Instance.UnitOfMeasures[rx.SourceUOM];
-			DataPlaneDefinition[] planes = new DataPlaneDefinition[] { new DataPlaneDefinitionNumber(rx.DataPlaneID, uom, uom) };
-			ISpatialRasterLayer grid = RCDSpatialLayerImporter.ImportRasterLayer(Path.Combine(folder, layer.FileName), planes);
-			ISpatialValueNumber rate = (ISpatialValueNumber)planes[0].SpatialValue;
+			string file = Path.Combine(folder, layer.FileName);
+			ISpatialRasterLayer grid = RCDSpatialLayerImporter.ImportRasterLayer(file, null);
+			ColumnReader codes = new ColumnReader();
+			codes.Open(file);
+			for (SpatialColumnDef column = codes.ReadColumn(); column.ColumnID != rx.DataPlaneID; column = codes.ReadColumn())
+				codes.ReadRow();
 
 			GeometryFactory factory = new GeometryFactory();
 			List<IFeature> features = new List<IFeature>();
@@ -118,9 +120,16 @@ namespace TorraNor.FODDs.eicFOD
 				{
 				for (int column = 0; column < grid.CellColumnCount; column++)
 					{
+					double rate;
+					try
+						{
+						rate = rx[codes.ReadRow().UInt8_T_Val];
+						}
+					catch (NullReferenceException)
+						{
+						continue;	// a code the table doesn't hold lies outside the prescription
+						}
 					grid.SetCurrentCell(column, row);
-					if (!grid.CellValid)
-						continue;
 					IPoint center = grid.CurrentCellCenter;
 					double x = center.X.SourceValue;
 					double y = center.Y.SourceValue;
@@ -129,11 +138,12 @@ namespace TorraNor.FODDs.eicFOD
 						new Coordinate(x + halfWidth, y + halfHeight), new Coordinate(x + halfWidth, y - halfHeight),
 						new Coordinate(x - halfWidth, y - halfHeight) });
 					AttributesTable attributes = new AttributesTable();
-					attributes.Add("Rate", rate.Value.SourceValue);
+					attributes.Add("Rate", rate);
 					features.Add(new Feature(cell, attributes));
 					}
 				}
 
+			codes.Close();
 			string name = layer.Name.Length > 0 ? layer.Name : Path.GetFileNameWithoutExtension(layer.FileName);
 			foreach (char c in Path.GetInvalidFileNameChars())
 				name = name.Replace(c, '_');

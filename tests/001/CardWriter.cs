@@ -15,7 +15,7 @@ namespace RallaRia.Tests.Fodm
 {
     // Writes a card folder with the project's own writers: RCD\setup.fds (020), and for the
     // field RCD\<field>\ImportExport.SpatialCatalog with a boundary and ExportOnly.SpatialCatalog
-    // with a 3 x 2 prescription (023).
+    // with a 3 x 2 prescription (023): a code a cell and the codes' rates, as 011 writes them.
     internal class CardWriter : IDisposable
     {
         internal static readonly DateTime Modified = new DateTime(2020, 5, 1, 12, 0, 0);
@@ -88,14 +88,15 @@ namespace RallaRia.Tests.Fodm
             var extent = new DefSpatialExtent();
             extent.Set(new BaseNumber(41.1, Uom("arcdeg")), new BaseNumber(41.0, Uom("arcdeg")), new BaseNumber(-93.0, Uom("arcdeg")), new BaseNumber(-93.1, Uom("arcdeg")));
             var raster = new DefRasterGridLayer(extent, 3, 2);
-            ISpatialValueNumber rate = raster.AddSpatialValue(Uom("kg1ha-1"), Uom("kg1ha-1"));
+            ISpatialValueInt32 code = raster.AddSpatialValueInt32();
+            var value = new PrescriptionDataValue { DataPlaneID = "Rate", SpatialValue = code, SourceUOM = "kg1ha-1", TargetUOM = "kg1ha-1", VariableRepresentation = "vrAppRateMassTarget" };
             for (int row = 0; row < 2; row++)
                 for (int column = 0; column < 3; column++)
                 {
                     raster.SetCurrentCell(column, row);
-                    rate.Value = new BaseNumber(100 + 10 * (row * 3 + column), Uom("kg1ha-1"));
+                    code.Value = row * 3 + column;
+                    value.AddRateValue((byte)code.Value, 100 + 10 * code.Value);
                 }
-            var value = new PrescriptionDataValue { DataPlaneID = "Rate", SpatialValue = rate, SourceUOM = "kg1ha-1", TargetUOM = "kg1ha-1", VariableRepresentation = "vrAppRateMassTarget" };
             var catalog = new FieldExportCatalog(Field.Erid);
             catalog.PrescriptionLayers.Add(new PrescriptionLayer(Guid.NewGuid(), Modified, Node, "Nitrogen", GeometryType.RasterGrid, "Rx1", null, value) { PrescriptionRasterLayer = raster });
             catalog.Store(Card);

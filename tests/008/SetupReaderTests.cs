@@ -4,10 +4,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using NetTopologySuite.Features;
+using NetTopologySuite.Geometries;
 using NetTopologySuite.IO.Esri;
+using RallaRia.EIC.ModelsImpl.Factories;
 using RallaRia.Tests.Fodm;
 using TorraNor.GS2.GS2SetupReader;
 using Xunit;
+using PrescriptionType = RallaRia.EIC.Models.RCD.Enums.PrescriptionType;
 
 namespace RallaRia.Tests.SetupReader
 {
@@ -72,6 +76,37 @@ namespace RallaRia.Tests.SetupReader
                 var cells = Shapefile.ReadAllFeatures(Path.Combine(card.FieldFolder, "Nitrogen.shp"));
                 Assert.Equal(100d, cells.Min(c => (double)c.Attributes["Rate"]), 6);
             }
+        }
+
+        [Fact]
+        public void ReadCatalogGivesEachCellOfAConvertedPrescriptionItsZonesRate()
+        {
+            string card = Path.Combine(Path.GetTempPath(), "rx008_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(card, "RCD"));
+            try
+            {
+                // Two zones, west 120.5 and east 150.25 over the south half only: the north-east
+                // quarter of the grid lies outside the prescription.
+                var factory = new GeometryFactory();
+                Func<double, double, double, Feature> zone = (east, north, rate) => new Feature(factory.ToGeometry(
+                    new Envelope(east - 0.001, east, 42.0, north)), new AttributesTable { { "RATE", rate } });
+                Feature[] zones = { zone(-93.499, 42.001, 120.5), zone(-93.498, 42.0005, 150.25) };
+                Shapefile.WriteAllFeatures(zones, Path.Combine(card, "north40.shp"));
+                GS2ModelFactory.Create(Path.Combine(card, "RCD"), Guid.NewGuid()).CreateRxConverter()
+                    .Convert(card, "north40.shp", PrescriptionType.ApplicationByMass, "RATE", 5, 10, "lb1ac-1");
+                string folder = Directory.GetDirectories(Path.Combine(card, "RCD")).Single();
+
+                Click("cmdReadBrowser_Click", "LastCatalogFolder", folder);
+
+                var cells = Shapefile.ReadAllFeatures(Path.Combine(folder, "north40.shp"));
+                // Each square has the rate of the zone its centre lies in, or a cell's size (0.0001°)
+                // from; none lies farther outside.
+                Assert.All(cells, c => Assert.Contains(zones, z => (double)z.Attributes["RATE"] == (double)c.Attributes["Rate"]
+                    && z.Geometry.Distance(c.Geometry.Centroid) < 0.0001));
+                Assert.Contains(cells, c => (double)c.Attributes["Rate"] == 150.25);
+                Assert.Contains(cells, c => (double)c.Attributes["Rate"] == 120.5);
+            }
+            finally { Directory.Delete(card, true); }
         }
 
         [Fact]
