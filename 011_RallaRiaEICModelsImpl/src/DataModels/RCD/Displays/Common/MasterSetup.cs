@@ -413,7 +413,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		///
 		public IList<IChemical> FindOutOfBoxCarrierChemicals() {
 			// Lists the carrier chemicals found for every CarrierType value. An unmapped value
-			// throws NotSupportedException.
+			// is skipped.
 			return
 				CreateOutOfBoxTypes(new ModelUtil.TypeCreator<CarrierType, IChemical>(FindOutOfBoxChemicalCarrier));
 		}
@@ -429,8 +429,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		/// <summary>
-		/// Lists the predefined machine models. Unlike the implement models, an unmapped
-		/// MachineModel value makes this throw NotSupportedException.
+		/// Lists the predefined machine models. An unmapped MachineModel value is skipped, as
+		/// for the implement models.
 		/// </summary>
 		public IList<IMachineModel> FindOutOfBoxMachineModels() {
 			return
@@ -445,7 +445,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		///
 		public IList<IImplementType> FindOutOfBoxImplementTypes() {
 			// Lists the implement types for every ImplementType value. An ImplementType member
-			// without a case in GetOutOfBoxID makes this throw.
+			// without a case in GetOutOfBoxID is skipped.
 			return
 				CreateOutOfBoxTypes(new ModelUtil.TypeCreator<ImplementType, IImplementType>(FindOutOfBoxImplementType));
 		}
@@ -457,7 +457,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <returns> The out-of-box machine types.</returns>
 		///
 		public IList<IMachineType> FindOutOfBoxMachineTypes() {
-			// Lists the machine types for every MachineType value. An unmapped value throws.
+			// Lists the machine types for every MachineType value. An unmapped value is skipped.
 			return
 				CreateOutOfBoxTypes(new ModelUtil.TypeCreator<MachineType, IMachineType>(FindOutOfBoxMachineType));
 		}
@@ -585,8 +585,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <summary>
 		/// Each GetOutOfBoxID overload maps an enum value to the fixed identifier of its entry in
 		/// the embedded setup. A value with no case throws NotSupportedException with the value's
-		/// name. Adding an enum member without a case therefore breaks the matching FindOutOfBox...
-		/// listing, except for implement models.
+		/// name. The matching FindOutOfBox... listing skips an enum member without a case.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Models.RCD.Enums.ChemicalType type) {
 			Models.RCD.Enums.ChemicalType tType = type;
@@ -611,8 +610,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		/// <summary>
-		/// Only Custom and NPK are mapped. Any other FertilizerType value throws, and so makes
-		/// FindOutOfBoxFertilizerTypes throw.
+		/// Only Custom and NPK are mapped. Any other FertilizerType value throws, and
+		/// FindOutOfBoxFertilizerTypes skips it.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Models.RCD.Enums.FertilizerType type) {
 			Models.RCD.Enums.FertilizerType tType = type;
@@ -949,8 +948,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		/// <summary>
-		/// Only Yellow and Red are mapped. Any other Flags value throws, and so makes
-		/// FindOutOfBoxFlags throw.
+		/// Only Yellow and Red are mapped. Any other Flags value throws, and FindOutOfBoxFlags
+		/// skips it.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Flags type) {
 			Flags tType = type;
@@ -977,15 +976,20 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <summary>
 		/// Builds one entry per value of the enum TK, in the order Enum.GetValues returns them
 		/// (sorted by underlying value). Null results from the creator are dropped, so the list
-		/// holds only the entries the loaded setup contains. An exception from the creator is not
-		/// caught here, so any creator that throws for an unmapped value aborts the whole listing.
+		/// holds only the entries the loaded setup contains. A value that the creator refuses with
+		/// NotSupportedException (one with no out-of-box identifier) is skipped too.
 		/// </summary>
 		private static IList<T> CreateOutOfBoxTypes<TK, T>(ModelUtil.TypeCreator<TK, T> creator) where T : class {
 			List<T> tList = new List<T>();
 			Array types = Enum.GetValues(typeof (TK));
 			foreach (object type in types) {
 				var tType = (TK) type;
-				T t = creator(tType);
+				T t;
+				try {
+					t = creator(tType);
+				} catch (NotSupportedException) {
+					continue;
+				}
 				if (t != null) {
 					tList.Add(t);
 				}
