@@ -37,11 +37,11 @@ namespace TorraNor.FODDs.eicFOD
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.Load(fileName);
             XmlNamespaceManager nsmgr = BuildNameSpaceManager(xmlDoc);
-            // Matches ABLine with and without the default namespace, but CurvedTrackLine only
-            // without it, so curved lines in a namespaced catalog are not found.
+            // Matches ABLine and CurvedTrackLine with and without the default namespace.
             string xpath = "/ns:SpatialCatalog/ns:SpatialItems/ABLine | " +
                 "/ns:SpatialCatalog/ns:SpatialItems/ns:ABLine | " +
-                "/ns:SpatialCatalog/ns:SpatialItems/CurvedTrackLine";
+                "/ns:SpatialCatalog/ns:SpatialItems/CurvedTrackLine | " +
+                "/ns:SpatialCatalog/ns:SpatialItems/ns:CurvedTrackLine";
             // Returns an empty list, never null, when nothing matches.
             XmlNodeList nodes = xmlDoc.SelectNodes(xpath,nsmgr);
             return nodes;
