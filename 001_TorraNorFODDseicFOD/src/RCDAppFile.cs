@@ -211,6 +211,7 @@ namespace TorraNor.FODDs.eicFOD
             catch (System.Exception exc)
             {
                 System.Diagnostics.Debug.WriteLine(exc.Message);
+                retVal = false;
             }
             return retVal;
         }
