@@ -189,6 +189,7 @@ namespace TorraNor.FODDs.eicFOD
 			catch(Exception ex)
 			{
 				System.Diagnostics.Debug.WriteLine(ex.Message);
+				cont=false;
 			}
 			return cont;
 		}
