@@ -56,7 +56,7 @@ namespace TorraNor.FODDs.eicFOD
             IFormatProvider ifp = System.Globalization.NumberFormatInfo.InvariantInfo;
             object val = null;
             System.Xml.XmlNode childNode = XML_SearchForChild(tag, xmlNode);
-            if (childNode != null)
+            if (childNode != null && childNode.FirstChild != null)
             {
                 // When the child's first node has children of its own, its inner markup is
                 // returned rather than only its text.
