@@ -172,6 +172,8 @@ namespace TorraNor.FODDs.eicFOD
 
 			foreach(IfoFile file in files)
 				{
+				if (!file.Selected)
+					continue;
 				currentFile++;
 				if (callback != null)
 					callback.Progress((double)currentFile * 100);
@@ -435,15 +437,14 @@ namespace TorraNor.FODDs.eicFOD
 									RallaRia.GISGeneral.Interfaces.IPoint boundpoint = part.CurrentPoint;
 
 									builder.Append(commaString);
-									builder.Append(boundpoint.X.SourceValue);
+									builder.Append(Convert.ToString(boundpoint.X.SourceValue, System.Globalization.CultureInfo.InvariantCulture));
 									builder.Append(" ");
-									builder.Append(boundpoint.Y.SourceValue);
+									builder.Append(Convert.ToString(boundpoint.Y.SourceValue, System.Globalization.CultureInfo.InvariantCulture));
 									commaString = ",";
 									}
+								// Closes the ring of each part.
+								builder.Append(")");
 								}
-							// Closes the ring group of each shape. A shape's parts are not closed
-							// one by one.
-							builder.Append(")");
 							}
 						builder.Append(")");
 						return builder.ToString();
