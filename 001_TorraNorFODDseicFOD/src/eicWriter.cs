@@ -142,12 +142,11 @@ namespace TorraNor.FODDs.eicFOD
       return PublishResources(oSummary);
     }
     /// <summary>
-    /// The mask is dropped here and the call goes through PublishResources, which forwards without
-    /// a mask or flags.
+    /// The mask is passed straight through to the inner publisher.
     /// </summary>
     public bool Publish(IfoSummary3 oSummary, FODM_PublishMasks eMask)
     {
-      return PublishResources(oSummary);
+      return _publisher.Publish(oSummary, eMask);
     }
     /// <summary>
     /// Only this overload passes the mask and flags straight through to the inner publisher.
