@@ -30,7 +30,7 @@ namespace TorraNor.FODDs.eicSub2300
 			doc.Load(fileName);
 			XmlNamespaceManager nsManager = BuildNameSpaceManager(doc);
 			// Matches ABLine with or without the default namespace.
-			string xpath = "/ns:SpatialCatalog/ns:SpatialItems/ABLine | /ns:SpatialCatalog/ns:SpatialItems/ns:ABLine | /ns:SpatialCatalog/ns:SpatialItems/CurvedTrackLine";
+			string xpath = "/ns:SpatialCatalog/ns:SpatialItems/ABLine | /ns:SpatialCatalog/ns:SpatialItems/ns:ABLine | /ns:SpatialCatalog/ns:SpatialItems/CurvedTrackLine | /ns:SpatialCatalog/ns:SpatialItems/ns:CurvedTrackLine";
 			XmlNodeList lines = doc.SelectNodes(xpath, nsManager);
 			return lines;
 		}
