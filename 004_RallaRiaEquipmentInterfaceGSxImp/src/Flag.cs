@@ -252,8 +252,8 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
         /// <summary>
         /// The copy gets its number, feature type, shape type, start time and setup id but no
-        /// shapes. Setting StartTime marks the copy's time as specified even when the source's was
-        /// not. The copy is added to parent before being returned.
+        /// shapes. The start time is copied only when the source's was specified.
+        /// The copy is added to parent before being returned.
         /// </summary>
         public object Clone(ProcSeason parent)
         {
@@ -263,7 +263,8 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
             // Reading ShapeType throws when the source has no layer yet, so cloning an unshaped
             // flag fails.
             flag.ShapeType = ShapeType;
-            flag.StartTime = StartTime;
+            if (StartTimeSpecified)
+                flag.StartTime = StartTime;
             flag.SetupFlagId = SetupFlagId;
             parent.AddFlag(flag);
             return flag;
