@@ -404,7 +404,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
       // constructor adds the clone to targetTaskRegion.
       var oper = new Operation(OperId, OperType, targetTaskRegion,
                                SpatialValueDepth.SourceUnitOfMeasure, this);
-      oper.Carrier = Carrier;
+      if (CarrierSpecified) oper.Carrier = Carrier;
       oper.MasterOperID = MasterOperID;
       oper.QuantityLoaded = QuantityLoaded;
       foreach (var p in Pests)
