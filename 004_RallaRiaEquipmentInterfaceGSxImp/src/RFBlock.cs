@@ -41,7 +41,9 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
             if (Parent is HarvestLoad)
             {
-                // If obj2 has a parent that is not a HarvestLoad, this cast throws.
+                // A block whose parent is not a HarvestLoad is not equal to this one.
+                if (!(obj2.Parent is HarvestLoad))
+                    return false;
                 HarvestLoad l = (HarvestLoad)obj2.Parent;
                 return obj2.RFID == RFID && l == (HarvestLoad)Parent;
             }
@@ -51,12 +53,12 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
             }
         }
         /// <summary>
-        /// The parent's hash is included only when the parent is a TaggedEntity. A null RFID throws
+        /// The parent's hash is included only when the parent is a HarvestLoad. A null RFID throws
         /// here.
         /// </summary>
         public override int GetHashCode()
         {
-            if (Parent is TaggedEntity)
+            if (Parent is HarvestLoad)
                 return Parent.GetHashCode() ^ RFID.GetHashCode();
             else
                 return RFID.GetHashCode();
