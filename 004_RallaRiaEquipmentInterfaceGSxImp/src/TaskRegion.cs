@@ -625,20 +625,19 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
         public void Clear()
         {
-            // Operation and Section return new lists built from the tables, so clearing those
-            // returned lists does not change the tables. Only the Clear calls on each element and
-            // on the Load affect this region.
+            // Operation and Section return new lists built from the tables, so the tables
+            // themselves are cleared here after each element has been cleared.
             foreach (Operation operation in Operation)
             {
                 operation.Clear();
             }
-            Operation.Clear();
+            _operationHashTable.Clear();
 
             foreach (Section section in Section)
             {
                 section.Clear();
             }
-            Section.Clear();
+            _sectionsHashTable.Clear();
 
             if (Load != null)
             {
@@ -809,8 +808,11 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
             _residueSpecified = taskRegion._residueSpecified;
             // The Operator setter already sets the parent. The operator is shared with the source
             // region and not cloned, so after this call it points to this region as its parent.
-            Operator = taskRegion.Operator;
-            Operator.SetParent(this);
+            if (null != taskRegion.Operator)
+            {
+                Operator = taskRegion.Operator;
+                Operator.SetParent(this);
+            }
             RecordControl = taskRegion.RecordControl;
             _recordControlSpecified = taskRegion._recordControlSpecified;
             Width = taskRegion.Width;
