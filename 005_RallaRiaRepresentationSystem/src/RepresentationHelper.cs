@@ -476,9 +476,10 @@ namespace RallaRia.RepresentationSystem
 		{
 			if(_worker != null)
 			{
-				// If the worker has no result, this throws; for example, an empty numeric worker
-				// after Clear returns null.
-				return _worker.GetResult().ToString();
+				// If the worker has no result, an empty string is returned; for example, an empty
+				// numeric worker after Clear returns null.
+				IValueType result = _worker.GetResult();
+				return result != null ? result.ToString() : string.Empty;
 			}
 			return string.Empty;
 		}
