@@ -289,10 +289,10 @@ namespace RallaRia.RepresentationSystem
 
 		private void GetMinMaxValue(out double minValue, out double maxValue, bool round)
 		{
-			if(round)
+			if(round && this.FractionalDigits >= 0)
 			{
 				// Rounding uses FractionalDigits, which may be derived. If it returns the sentinel
-				// -1, Math.Round throws ArgumentOutOfRangeException.
+				// -1, the values are returned unrounded.
 				minValue = Math.Round(_minValue, this.FractionalDigits);
 				maxValue = Math.Round(_maxValue, this.FractionalDigits);
 			}
