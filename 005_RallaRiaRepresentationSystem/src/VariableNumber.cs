@@ -1735,9 +1735,9 @@ namespace RallaRia.RepresentationSystem
 			if (_targetNotSet)
 				SetTarget();
 
-			// The hash combines the target value and the domain tag. It changes whenever the value
-			// or target unit changes.
-			return TargetValue.GetHashCode() ^ Representation.DomainTag.GetHashCode();
+			// The hash uses the domain tag only, so numbers that Equals treats as equal share a
+			// hash whatever their target unit.
+			return Representation.DomainTag.GetHashCode();
 		}
 	}
 }
