@@ -137,7 +137,8 @@ namespace TorraNor.GS2.GS2GLCopier
             Point point = gridDest.PointToClient(new Point(e.X, e.Y));
             // Reads the DomainInfo passed to DoDragDrop in InitializeDragDrop.
             DomainInfo sourceInfo = e.Data.GetData(typeof(DomainInfo)) as DomainInfo;
-            CompleteDragDrop(point, sourceInfo);
+            if (sourceInfo != null)
+                CompleteDragDrop(point, sourceInfo);
         }
 
         private void btnApply_Click(object sender, EventArgs e)
@@ -422,7 +423,7 @@ namespace TorraNor.GS2.GS2GLCopier
             HitTestInfo ht = gridDest.HitTest(clientPoint);
             // Returning None outside valid rows keeps DragDrop from firing there. Selecting the
             // row gives hover feedback.
-            if (ht.Type != HitTestTypeEnum.ColumnHeader)
+            if ((ht.Type != HitTestTypeEnum.ColumnHeader) && (ht.Row > -1))
             {
                 Row row = gridDest.Rows[ht.Row];
                 if (RowIsValidDropTarget(row))
