@@ -246,7 +246,7 @@ namespace RallaRia.PridaLio
 		/// <param name="e">The arguments for units comboox selectedchanged event.</param>
 		private void _unitsComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (this._unitsComboBox.Text != "(Select)")
+			if (this._unitsComboBox.Text != "(Select)" && this._unitsComboBox.SelectedIndex != -1)
 			{
 				// "(Select)" is the only string item; every other entry was added as a unit
 				// object.
@@ -361,14 +361,14 @@ namespace RallaRia.PridaLio
 			
 			// When the form was not opened from MainForm, this combo box is hidden and has no
 			// items, so its Text is empty and this check passes.
-			if (returnValue && this._rxColumnNameComboBox.Text == "(Select)")
+			if (returnValue && (this._rxColumnNameComboBox.Text == "(Select)" || (_sender is MainForm && this._rxColumnNameComboBox.SelectedIndex == -1)))
 			{
 				System.Windows.Forms.MessageBox.Show(this, Strings.RxColumnNotSelected, Strings.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				returnValue = false;
 				this._rxColumnNameComboBox.Focus();
 			}
 			
-			if (returnValue && this._unitsComboBox.Text == "(Select)")
+			if (returnValue && (this._unitsComboBox.Text == "(Select)" || this._unitsComboBox.SelectedIndex == -1))
 			{
 				System.Windows.Forms.MessageBox.Show(this, Strings.UnitsNotSelected, Strings.MessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				returnValue = false;
