@@ -72,7 +72,7 @@ namespace RallaRia.EIC.Models.GSx.Common
                 while (reader.BaseStream.Position < reader.BaseStream.Length)
                 {
                     stringBuilder.Append(Convert.ToChar(reader.ReadByte()));
-                    if (stringBuilder.Length > Environment.NewLine.Length)
+                    if (stringBuilder.Length >= Environment.NewLine.Length)
                     {
                         if (String.Compare(stringBuilder.ToString(stringBuilder.Length - Environment.NewLine.Length, Environment.NewLine.Length), Environment.NewLine, false, CultureInfo.InvariantCulture) == 0)
                         {
@@ -81,7 +81,7 @@ namespace RallaRia.EIC.Models.GSx.Common
                     }
                 }
 
-                string farmRow = stringBuilder.ToString();
+                string farmRow = stringBuilder.ToString().TrimEnd(Environment.NewLine.ToCharArray());
                 string[] separatedFarm = farmRow.Split(' ');
                 if (separatedFarm.Length < 3 && farmRow.Length > 0)
                 {
