@@ -282,6 +282,9 @@ namespace RallaRia.EIC.Models.GSx.Common
                 case "bu1ac-1":
                     gsdUOM = TargetUnit.BushelsPerAcre;
                     break;
+                case "bu1ha-1":
+                    gsdUOM = TargetUnit.BushelsPerHectare;
+                    break;
                 case "ml1ha-1":
                     gsdUOM = TargetUnit.MillilitersPerHectare;
                     break;
