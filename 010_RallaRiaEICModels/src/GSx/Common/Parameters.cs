@@ -205,7 +205,7 @@ namespace RallaRia.EIC.Models.GSx.Common
 
             // Name comparison is ordinal-culture and case-sensitive.
             return (String.Compare(p.Name, Name, false, CultureInfo.InvariantCulture) == 0
-                        && p.Value == Value);
+                        && Equals(p.Value, Value));
         }
 
 
@@ -277,9 +277,8 @@ namespace RallaRia.EIC.Models.GSx.Common
             }
 
             Parameter p = (Parameter)obj;
-            // This name is compared with the other's display name, not its name, so a.CompareTo(b)
-            // and b.CompareTo(a) need not be opposite. A null Name throws here.
-            return this.Name.CompareTo(p.DisplayName);
+            // This name is compared with the other's name; a null Name sorts before any other name.
+            return String.Compare(this.Name, p.Name);
         }
 
 
