@@ -447,8 +447,8 @@ public bool Contains(Machine value)
     /// <exception cref="ArgumentException">The index is equal to or greater than the length of the collection.-or-The number of elements in the source collection is greater than the available space from arrayIndex to the end of the destination array.-or-The type of the source collection cannot be cast automatically to the type of the destination array.</exception>
     public virtual void CopyTo(Machine[] array)
     {
-        // Throws for a zero-length target, even when the list is empty, because index 0 must be
-        // below the array length.
+        // Throws for a zero-length target only when the list is not empty, since there is then
+        // no room for the items.
         CheckTargetArray(array, 0);
 
         Array.Copy(_array, array, _count);
@@ -860,8 +860,8 @@ public virtual void TrimToSize()
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
             
-            // This also rejects any target of length 0, even when there is nothing to copy.
-            if(arrayIndex >= array.Length)
+            // An index equal to the length is allowed; the space check below covers any items.
+            if(arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
