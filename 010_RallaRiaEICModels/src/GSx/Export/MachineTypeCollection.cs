@@ -442,7 +442,7 @@ public bool Contains(MachineType value)
     /// <exception cref="ArgumentException">The index is equal to or greater than the length of the collection.-or-The number of elements in the source collection is greater than the available space from arrayIndex to the end of the destination array.-or-The type of the source collection cannot be cast automatically to the type of the destination array.</exception>
     public virtual void CopyTo(MachineType[] array)
     {
-        // Throws for a zero-length target, even when the list is empty.
+        // A zero-length target is accepted only when the list is empty.
         CheckTargetArray(array, 0);
 
         Array.Copy(_array, array, _count);
@@ -848,8 +848,8 @@ public virtual void TrimToSize()
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
             
-            // This also rejects any target of length 0.
-            if(arrayIndex >= array.Length)
+            // An index equal to the length passes here; the space check below then allows it only when nothing is copied.
+            if(arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
