@@ -63,9 +63,9 @@ namespace RallaRia.EIC.Models.GSx.FileParser
         {
             try
             {
-                // Two null records compare as unequal here, unlike the usual rule for ==.
+                // Two null records compare as equal; a null and a non-null record as unequal.
                 if (((object)record1 == null) || (object)record2 == null)
-                    return false;
+                    return ReferenceEquals(record1, record2);
                 else
                     return record1.Equals(record2);
             }
