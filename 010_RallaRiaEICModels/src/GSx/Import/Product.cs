@@ -83,7 +83,11 @@ namespace RallaRia.EIC.Models.GSx.Import
 		public int ProductId
 		{
 			get { return _productId; }
-			set { _productId = value; }
+			set
+			{
+				_productId = value;
+				_productIdSpecified = true;
+			}
 		}
 
 		/// <summary>
