@@ -29,11 +29,10 @@ namespace RallaRia.EIC.Models.GSx.Import
             }
 
             TaggedEntity taggedEntity = (TaggedEntity)obj;
-            if (this.Parent is TaggedEntity)
+            if (this.Parent is TaggedEntity || taggedEntity.Parent is TaggedEntity)
             {
-                // The cast throws InvalidCastException if the other entity's parent is some other
-                // HeirarchicalEntity type.
-                TaggedEntity parentEntity = (TaggedEntity)taggedEntity.Parent;
+                // Either entity having a tagged parent requires both to share that same parent.
+                TaggedEntity parentEntity = taggedEntity.Parent as TaggedEntity;
                 return taggedEntity.Tag == Tag &&
                         object.ReferenceEquals(parentEntity, Parent);
             }
