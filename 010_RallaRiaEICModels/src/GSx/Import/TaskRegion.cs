@@ -1386,8 +1386,11 @@ namespace RallaRia.EIC.Models.GSx.Import
             this.NoPoints = taskRegion.NoPoints;
             this.Residue = taskRegion.Residue;
             this._residueSpecified = taskRegion._residueSpecified;
-            this.Operator = taskRegion.Operator;
-            this.Operator.SetParent(this);
+            if (null != taskRegion.Operator)
+            {
+                this.Operator = taskRegion.Operator;
+                this.Operator.SetParent(this);
+            }
             this.RecordControl = taskRegion.RecordControl;
             this._recordControlSpecified = taskRegion._recordControlSpecified;
 
@@ -1403,7 +1406,7 @@ namespace RallaRia.EIC.Models.GSx.Import
                 kvpOperation.Value.Clone(this);
             }
 
-            foreach (KeyValuePair<int, Section> kvpSection in this.SectionsTable)
+            foreach (KeyValuePair<int, Section> kvpSection in taskRegion.SectionsTable)
             {
                 kvpSection.Value.Clone(this);
             }
