@@ -72,7 +72,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSB
             }
             // Needs exactly eight digits, year then month then day, for example "20130415"; any
             // other shape throws FormatException.
-            _date = DateTime.ParseExact(args, "yyyyMMdd", CultureInfo.CurrentCulture);
+            _date = DateTime.ParseExact(args, "yyyyMMdd", CultureInfo.InvariantCulture);
 
         }
     }
