@@ -146,6 +146,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSB
 
             // The queue is emptied so records from an earlier Open are not processed again.
             ProcessorQueue.Clear();
+            _enumerator = null;
    
             // open the data model as an Import model
             _gsbDataModel = new GsxImportModelRoot(stream.ProviderName, stream.ProviderID, stream.ProviderVersion);
