@@ -69,7 +69,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
             // would collide. It is only changed when the counter is at or below the display
             // number. For example, with a counter of 2 and flag 5, the counter becomes 6. With a
             // counter of 7, it is left alone.
-            if(PointFlagKeyword.FlagId >= this._displayNumber)        
+            if(PointFlagKeyword.FlagId <= this._displayNumber)        
             {
                 PointFlagKeyword.FlagId = this._displayNumber + 1;
             }
