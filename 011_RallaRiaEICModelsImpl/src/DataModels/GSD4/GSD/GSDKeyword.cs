@@ -165,7 +165,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
             base.Process(parser, parameters);
             // Only an exact eight-digit year-month-day date is accepted; for example "20240131"
             // parses, and anything else throws.
-            Value = DateTime.ParseExact(parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
+            Value = DateTime.ParseExact(this.Parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
         }
     }
 
