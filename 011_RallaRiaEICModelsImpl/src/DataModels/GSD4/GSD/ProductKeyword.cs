@@ -90,8 +90,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
                if (assign.Entity == AssignEntity.Product)
                   if (assign.ID == operation.Product.ProductId)
                   {
-                     // Product Assign entries set the machine name, and the last match wins.
-                     reader.Machine.Name = assign.Name;
+                     // Product Assign entries set the product name, and the last match wins.
+                     operation.Product.ProductName = assign.Name;
                   }
             }
 
