@@ -1330,6 +1330,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSS
             _domainTable.Add(typeof(ModuleID), _moduleIDList);
 
             // Table positions are significant, don't modify!
+            _methodTable.Clear();
             _methodTable.Insert(0, new EntityMethodInfo("WriteClientEntity", typeof(RallaRia.EIC.Models.GSx.Export.Client)));
             _methodTable.Insert(1, new EntityMethodInfo("WriteCropEntity", typeof(Crop)));
             _methodTable.Insert(2, new EntityMethodInfo("WriteCarrierEntity", typeof(Carrier)));
