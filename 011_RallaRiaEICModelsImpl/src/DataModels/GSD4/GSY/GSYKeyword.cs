@@ -385,7 +385,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSY
 
 			// Exactly eight digits are required, for example "20230915". Any other layout throws
 			// FormatException.
-			Value = DateTime.ParseExact(parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
+			Value = DateTime.ParseExact(Parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
 		}
 
 		#endregion
