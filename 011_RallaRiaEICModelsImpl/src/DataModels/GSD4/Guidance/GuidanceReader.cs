@@ -96,9 +96,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.Guidance
         /// Reads one entity from the input stream.
         /// </summary>
         public bool Read() {
-            // This fails if Open has not built _root, either because Open returned early or was
+            // This returns false if Open has not built _root, either because Open returned early or was
             // never called.
             if (_enumerator == null) {
+                if (_root == null) {
+                    return false;
+                }
                 _enumerator = _root.GetEnumerator();
             }
 
@@ -129,7 +132,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.Guidance
             }
 
             // When the RestrictGuidance parameter is "true" (in any case), Open returns before
-            // creating the root. ReadAll then returns null, and Read fails.
+            // creating the root. ReadAll then returns null, and Read returns false.
             if (Parameters["RestrictGuidance"] != null && string.Compare(Parameters["RestrictGuidance"].ToString(), "true", true, CultureInfo.InvariantCulture) == 0) {
                 return;
             }
