@@ -254,6 +254,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set
             {
                 ModelUtil.VerifyNotNull(value, "TramLineAttribte");
+                this._TramLineAttributes = value as TramLineAttributeType ?? ModelUtil.CreateShallowCopy<TramLineAttributeType>(value);
                 this._tramLineAttributes = value;
                 SignalChange();
             }
