@@ -91,6 +91,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 if (value == null)
                 {
                     _DefaultLot = null;
+                    SignalChange();
                     return;
                 }
 
