@@ -45,6 +45,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 :base(cardPath, displayInfo, id, hostId, licensedFeatures)
         {
             this._name = name;
+            this.name = name;
             FileName = CreateFileName("CurveTrack");
         }
 
@@ -134,6 +135,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set
             {
                 _name = value;
+                name = value;
                 SignalChange();
             }
         }
