@@ -131,7 +131,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         [XmlIgnore]
         public IDictionary<Guid, byte> ProductAliasMap
         {
-            get { return _cropInputAliasMap; }
+            get
+            {
+                if (_cropInputAliasMap.Count == 0 && _CropInputAlias != null)
+                {
+                    foreach (SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValueCropInputAlias alias in _CropInputAlias)
+                    {
+                        _cropInputAliasMap[new Guid(alias.eridCropInputRef)] = alias.cropInputAlias;
+                    }
+                }
+                return _cropInputAliasMap;
+            }
             set
             {
                 ModelUtil.VerifyNotNull(value, "CropInputAliasMap");
