@@ -68,8 +68,13 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         internal static DefaultLotType Create(IDefaultSeedLot entity)
         {
 
+            if (entity == null)
+            {
+                return null;
+            }
+
             DefaultLotType newDefLot = new DefaultLotType();
-            Set(newDefLot, (DefaultLotType)entity);
+            newDefLot.SeedWeight = entity.SeedWeight;
 
             return newDefLot;
         }
