@@ -126,7 +126,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		public string Comment
 		{
 			get { return _comment; }
-			set { _comment = value; }
+			set { _comment = value; _Comment = value; SignalChange(); }
 		}
 		#endregion
 
