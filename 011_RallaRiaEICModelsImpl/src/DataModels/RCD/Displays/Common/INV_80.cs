@@ -260,7 +260,6 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
             set
             {
-                if (value != 0) throw new System.ArgumentOutOfRangeException("value");
                 if ((value < 0) || (value > UInt16.MaxValue))
                 {
                     throw new System.ArgumentOutOfRangeException("value");
