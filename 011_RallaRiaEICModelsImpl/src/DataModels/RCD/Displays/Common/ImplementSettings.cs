@@ -393,14 +393,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 }
             }
 
-            if (!ModelUtil.RepresentationMatches(ControlPoint.InlineOffset, CpInlineOffsetRepTag))
+            if (_ControlPoint != null && !ModelUtil.RepresentationMatches(ControlPoint.InlineOffset, CpInlineOffsetRepTag))
             {
                 errors.Add(ModelUtil.FormValidationError("IImplementOffsets.ControlPoint.InlineOffset", string.Format(Strings.InvalidRepDomainIdErrorFmt,
                                                          ModelUtil.GetRepDomainId(ControlPoint.InlineOffset),
                                                          ModelUtil.GetRepDomainId(CpInlineOffsetRepTag))));
             }
 
-            if (!ModelUtil.RepresentationMatches(ControlPoint.LateralOffset, CpLateralOffsetRepTag))
+            if (_ControlPoint != null && !ModelUtil.RepresentationMatches(ControlPoint.LateralOffset, CpLateralOffsetRepTag))
             {
                 errors.Add(ModelUtil.FormValidationError("IImplementOffsets.ControlPoint.LateralOffset", string.Format(Strings.InvalidRepDomainIdErrorFmt,
                                                          ModelUtil.GetRepDomainId(ControlPoint.LateralOffset),
