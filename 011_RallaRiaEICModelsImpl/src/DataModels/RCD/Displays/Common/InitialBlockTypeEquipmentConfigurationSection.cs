@@ -188,6 +188,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 score = HighScore;
                 return true;
             }
+            if ((prev.Width == null) || (curr.Width == null))
+            {
+                return false;
+            }
             if (prev.Width.IsEqual(curr.Width))
 			{
 				if (EquipmentElementBase.IsMatch(prev._RecordingStateElement, curr._RecordingStateElement)
@@ -230,7 +234,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 			DefinedTypeColumn dtColumn = elem.DTColumn;
 			LogBlockDefCol column = defRow[dtColumn.ColumnId];
 			string name = string.Format("Section{0}_State", ID + 1);
-			if ((column == null) || spatialMap.ContainsKey(column.Name))
+			if ((column == null) || spatialMap.ContainsKey(name))
 			{
 				return;
 			}
