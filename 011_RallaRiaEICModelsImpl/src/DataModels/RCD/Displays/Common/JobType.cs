@@ -75,6 +75,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                 _JobNote[0].lastModified = DateTime.Now;
                 _JobNote[0].sourceNode = ModelUtil.ConvertGuid(HostID);
                 _JobNote[0].timeStamp = _JobNote[0].lastModified;
+                _jobNotes = ModelUtil.CreateList<IJobNote>(_JobNote);
                 this.SignalChange();
             }
         }
@@ -232,7 +233,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             base.SetReferences(setup);
 
-            _JobTask.SetReferences(setup);
+            if (_JobTask != null) _JobTask.SetReferences(setup);
             ModelUtil.SetReferences(_JobFieldDefinition, setup);
             ModelUtil.SetReferences(_JobNote, setup);
             _fieldDefinitions = ModelUtil.CreateList<IJobFieldDefinition>(_JobFieldDefinition);
