@@ -71,7 +71,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
         public override void SetReferences(RallaRia.EIC.Models.RCD.Setup.ISetup setup) {
             base.SetReferences(setup);
 			
-            _client = setup.FindClient(new System.Guid(clientRef));
+            if (clientRef != null) {
+                _client = setup.FindClient(new System.Guid(clientRef));
+            }
         }
 
         public override bool ValidateReferences(System.Collections.Generic.ICollection<string> errors) {
