@@ -20,7 +20,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public static bool operator ==(SimplePoint pointA, SimplePoint pointB)
         {
-            // Both points must be non-null. Tolerance equality is not transitive.
+            // A null point equals only another null. Tolerance equality is not transitive.
+            if (ReferenceEquals(pointA, null) || ReferenceEquals(pointB, null))
+            {
+                return ReferenceEquals(pointA, pointB);
+            }
             return Math.Abs(pointA.X - pointB.X) < Epsilon && Math.Abs(pointA.Y - pointB.Y) < Epsilon;
         }
 
