@@ -549,7 +549,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 							// We need something to differentiate log 200ms from log 1000
 						else if (1000 == timeDifference)
 						{
-							if (2 == _timeHistory.TimeMatches)
+							if (1 == _timeHistory.TimeMatches)
 							{
 								if (1 == previousMatches)                        
 								{
