@@ -93,6 +93,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 			set
 			{
 				_isoName = value;
+				_ISOName = value;
 			}
 		}
 		
@@ -106,6 +107,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 			set
 			{
 				_tankName = value;
+				_TankName = value;
 			}
 		}
 		
@@ -119,6 +121,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 			set
 			{
 				_configName = value;
+				_ConfigName = value;
 			}
 		}
 
