@@ -98,6 +98,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             set
             {
                 this.active = value;
+                this.activeSpecified = true;
             }
         }
 
