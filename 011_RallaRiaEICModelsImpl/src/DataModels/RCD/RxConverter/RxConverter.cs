@@ -497,7 +497,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
 
     /// <summary>
     /// Rings with fewer than 3 vertices cannot form an area and are ignored. Each later exterior
-    /// ring replaces the region rather than adding to it. Interior rings are cut out as holes.
+    /// ring is added to the region. Interior rings are cut out as holes.
     /// </summary>
     private Region GetRegion(MyPolygon polygon)
     {
@@ -522,7 +522,14 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.RxConverter
           var gPath = new System.Drawing.Drawing2D.GraphicsPath();
           gPath.AddPolygon(points.ToArray());
 
-          retVal = new Region(gPath);
+          if(retVal == null)
+          {
+            retVal = new Region(gPath);
+          }
+          else
+          {
+            retVal.Union(gPath);
+          }
         }
       }
 
