@@ -131,6 +131,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Spatial
       set {
         ModelUtil.VerifyNotNull(value, "TramLineAttribte");
         _tramLineAttributes = value;
+        _TramLineAttributes = value as TramLineAttributeType ?? ModelUtil.CreateShallowCopy<TramLineAttributeType>(value);
         this.SignalChange();
       }
     }
