@@ -19,8 +19,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.XmlConverter
             {
                 foreach (XmlNode child in node.ChildNodes)
                 {
-                    // Attributes is null for non-element children such as text or comments, and
-                    // enumerating it then throws.
+                    // Attributes is null for non-element children such as text or comments, so
+                    // those children are skipped.
+                    if (child.Attributes == null)
+                        continue;
                     foreach (XmlAttribute attr in child.Attributes)
                     {
                         if (attr.Name == "value")
