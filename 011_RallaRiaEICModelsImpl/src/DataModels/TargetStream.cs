@@ -1058,11 +1058,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
 
         private static void Truncate(Stream stream, long start)
         {
-            // Sets the length to the bytes written since startPos, counted from the start of the
-            // stream, not the end. Example: startPos 100, Position 350 gives length 250. The
-            // result matches the written size only when startPos is 0, as it is for a fresh file
-            // from the export creator.
-            stream.SetLength(stream.Position - start);
+            // Sets the length to the end of this export, so content before startPos is kept and
+            // any older bytes past the written data are dropped. Example: startPos 100, Position
+            // 350 gives length 350.
+            stream.SetLength(stream.Position);
         }
 
         /// <summary>
