@@ -86,7 +86,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSB
 			// The text must be exactly eight digits in year, month, day order, for example
 			// "20031225" becomes 25 December 2003; any other shape throws FormatException. The
 			// time part of the result is midnight.
-			myDate = DateTime.ParseExact( parameters, "yyyyMMdd", CultureInfo.CurrentCulture );
+			myDate = DateTime.ParseExact( parameters, "yyyyMMdd", CultureInfo.InvariantCulture );
 		}
 	}
 }
