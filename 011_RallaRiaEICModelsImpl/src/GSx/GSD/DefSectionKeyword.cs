@@ -396,7 +396,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
                                       CultureInfo.InvariantCulture.NumberFormat);
       // Keeps PointFlagKeyword.FlagId above every flag ID read so far; with FlagId at 5 and a flag
       // of 5, FlagId becomes 6. A FlagId already above the flag ID is left as it is.
-      if (PointFlagKeyword.FlagId >= flagID)
+      if (PointFlagKeyword.FlagId <= flagID)
       {
         PointFlagKeyword.FlagId = flagID + 1;
       }
