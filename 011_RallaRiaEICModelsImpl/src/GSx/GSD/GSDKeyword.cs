@@ -251,7 +251,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
             base.Process(parser, parameters);
             // Only the exact form yyyyMMdd is accepted, for example "20230415"; any other layout
             // throws FormatException.
-            Value = DateTime.ParseExact(parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
+            Value = DateTime.ParseExact(this.Parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
         }
     }
 
@@ -278,7 +278,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
         public override void Process(Parser parser, string parameters)
         {
             base.Process(parser, parameters);
-            this.Value = parameters;
+            this.Value = this.Parameters;
         }        
     }
 }
