@@ -482,7 +482,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 					// m_productId.
 					if (assign.Entity == AssignEntity.Product && assign.ID == operation.Product.ProductId)
 					{
-						reader.Machine.Name = assign.Name;
+						operation.Product.ProductName = assign.Name;
 					}
 				}
 			}
