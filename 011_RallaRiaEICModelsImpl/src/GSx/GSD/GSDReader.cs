@@ -987,8 +987,8 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 		/// <returns>True if an entity was read.</returns>
 		public bool Read()
 		{
-			// The enumerator is created on the first Read and is never reset. A later Open keeps
-			// enumerating the earlier root.
+			// The enumerator is created on the first Read after each Open, which clears it so
+			// that the new root is enumerated.
 			if (m_entityEnumerator == null)
 				m_entityEnumerator = m_gsxImportModelRoot.GetEnumerator();
 
@@ -1109,6 +1109,12 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 
 			// Not using CropTracer yet
 			m_cropTracerOn = false;
+
+			// Elevation is read in dm until the columns say otherwise
+			m_useCmForElevation = false;
+
+			// Read starts enumerating the new root
+			m_entityEnumerator = null;
 
 			// Create the flag map and the ICDataMap map
 			m_infrequentlyChangingDataMap = new ICDataMap();
