@@ -480,11 +480,11 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 							signature.ReadSignature(reader);
 							// Entries are read one per line right after the signature until the
 							// end of the stream.
-							IndexFileEntry entry = this.ReadEntryFormat6a(reader);
+							IndexFileEntry entry = this.ReadNextValidEntryFormat6a(reader);
 							while (entry != null)
 							{
 								this.entries.Add(entry);
-								entry = this.ReadEntryFormat6a(reader);
+								entry = this.ReadNextValidEntryFormat6a(reader);
 							}
 						}
 						catch (EndOfStreamException) {}
@@ -519,6 +519,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 
 				fileInfo = new FileInfo(System.IO.Path.Combine(this.filePath, INDEX_FILENAME08));
 				output = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Write, FileShare.Write);
+				output.SetLength(0);
 				newEntry = new IndexFileEntry();
 				newEntry.FarmId					= prescription.Field.Farm.Tag;
 				newEntry.FieldId				= prescription.Field.Tag;
@@ -660,6 +661,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 								this.entries.Add(entry);
 							}
 						}
+						entry = this.ReadEntryFormat08(reader);
 					}
 				}
 				finally
@@ -753,7 +755,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 				string					entryContents = null;
 				string[]				terms = null;
 
-				if (reader.BaseStream.Length >= reader.BaseStream.Position)
+				if (reader.BaseStream.Position >= reader.BaseStream.Length)
 					return null;
 				entry = new IndexFileEntry();
 				builder = new StringBuilder(256);
@@ -776,12 +778,30 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 					ExceptionManager.Throw(new FormatException(ModelsImpl.NotEnoughParameters));
 				entry.FarmId				= Convert.ToInt32(terms[0]);
 				entry.FieldId				= Convert.ToInt32(terms[1]);
-				entry.PrescriptionFileName	= terms[6];
-				entry.PrescriptionName		= terms[7];
-				entry.PrescriptionName.Trim(Environment.NewLine.ToCharArray());
+				entry.PrescriptionFileName	= terms[2];
+				entry.PrescriptionName		= terms[3];
+				entry.PrescriptionName = entry.PrescriptionName.Trim(Environment.NewLine.ToCharArray());
 				return entry;
 			}
 		
+			/// <summary>
+			/// Reads the next entry that parses, passing over lines that do not.
+			/// </summary>
+			/// <param name="reader">This is the binary reader that is attached to the index file.</param>
+			private IndexFileEntry ReadNextValidEntryFormat6a(BinaryReader reader)
+			{
+				while (reader.BaseStream.Position < reader.BaseStream.Length)
+				{
+					try
+					{
+						return this.ReadEntryFormat6a(reader);
+					}
+					catch (FormatException) {}
+					catch (InvalidCastException) {}
+				}
+				return null;
+			}
+
 			/// <summary>
 			/// The function is used to find a unique prescription file name in a given path.
 			/// </summary>
@@ -1037,7 +1057,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 				// Parameters are trimmed before conversion so spaces after the keyword do not
 				// break the parse.
 				parameters = parameters.Trim();
-				this.Value = Convert.ToDouble(parameters);
+				this.Value = Convert.ToDouble(parameters, (new CultureInfo("en-US")).NumberFormat);
 				this.Parameters = parameters;
 			}
 
