@@ -1181,8 +1181,8 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
             // add crop tracer info
             cardWriter.AddCropTracerInfo( new CropTracerInfo( task.Tag, CropTracer.None ) );
 
-            // The operation collection must be non-null. WriteTaskTemplateEntity checks this
-            // before calling, but the field plan path in WriteClientEntity does not.
+            // The operation collection may be null, in which case no plan rows are written.
+            if( task.TaskOperationCollection != null )
             foreach( TaskOperation taskOperation in task.TaskOperationCollection )
             {
                 OperType operationType = taskOperation.OperationCategory;
@@ -1302,13 +1302,13 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 2 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
+                    taskPlan.Implement2 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 1 ].Tag
                                                                 );
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 3 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
+                    taskPlan.Implement3 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 2 ].Tag
                                                                 );
                 }
@@ -1411,13 +1411,13 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 2 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
+                    taskPlan.Implement2 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 1 ].Tag
                                                                 );
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 3 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
+                    taskPlan.Implement3 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 2 ].Tag
                                                                 );
                 }
@@ -1475,13 +1475,13 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 2 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
+                    taskPlan.Implement2 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 1 ].Tag
                                                                 );
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 3 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
+                    taskPlan.Implement3 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 2 ].Tag
                                                                 );
                 }
@@ -1550,13 +1550,13 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 2 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
+                    taskPlan.Implement2 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 1 ].Tag
                                                                 );
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 3 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
+                    taskPlan.Implement3 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 2 ].Tag
                                                                 );
                 }
@@ -1612,13 +1612,13 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSS
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 2 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
+                    taskPlan.Implement2 = new ImplementInfo( taskOperation.TaskImplementCollection[ 1 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 1 ].Tag
                                                                 );
                 }
                 if( taskOperation.TaskImplementCollection.Count >= 3 )
                 {
-                    taskPlan.Implement1 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
+                    taskPlan.Implement3 = new ImplementInfo( taskOperation.TaskImplementCollection[ 2 ].ImplementType.Tag,
                                                                  taskOperation.TaskImplementCollection[ 2 ].Tag
                                                                 );
                 }
