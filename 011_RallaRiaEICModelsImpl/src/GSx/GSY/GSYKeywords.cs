@@ -339,7 +339,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
         {
             base.Process(parser, parameters);
             this.Value = DateTime.ParseExact(
-                parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
+                this.Parameters, "yyyyMMdd", CultureInfo.InvariantCulture);
         }
     }
 
@@ -370,7 +370,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
         public override void Process(Parser parser, string parameters)
         {
             base.Process(parser, parameters);
-            this.Value = parameters;
+            this.Value = this.Parameters;
         }
     }
 
@@ -806,7 +806,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
         public override void Process(Parser parser, string parameters)
         {
             base.Process(parser, parameters);
-            if (!Enum.IsDefined(typeof(FixRate), this.Parameters.ToLower(CultureInfo.InvariantCulture)))
+            if (!Array.Exists(Enum.GetNames(typeof(FixRate)), name => string.Equals(name, this.Parameters, StringComparison.OrdinalIgnoreCase)))
             {
                 ExceptionManager.Throw(new ArgumentException(string.Format(CultureInfo.CurrentCulture, ModelsImpl.UnexpectedFixRateValue, this.KeywordName, this.Parameters)));
             }
