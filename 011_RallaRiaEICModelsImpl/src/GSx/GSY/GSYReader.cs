@@ -627,6 +627,8 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
 					this.binaryColumnElevation = binaryColumns.GetColumnFromValueName(BinaryColumn.ValueNames.Elevation);
 					this.binaryColumnX = binaryColumns.GetColumnFromValueName(BinaryColumn.ValueNames.X);
 					this.binaryColumnY = binaryColumns.GetColumnFromValueName(BinaryColumn.ValueNames.Y);
+					// Cleared only once the column lookups have run on a processed record.
+					this.firstRecord = false;
 				}
 
 				this.HandleBinaryParameters(binaryRecord, this.fileAbsoluteTime);
@@ -642,10 +644,6 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
 				this.fileAbsoluteTime = this.fileAbsoluteTime + 1000;
 			}
 			
-			// Cleared even when the record was skipped, so column lookups only happen on the very
-			// first record; if that record is null or the region has no points, the X and Y
-			// columns stay null and later records fail.
-			this.firstRecord = false;
 		}
 
 		/// <summary>
@@ -674,6 +672,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSY
 			// turn without carrying state over.
 			this.rootModel = new GsxImportModelRoot(stream.ProviderName, stream.ProviderID, stream.ProviderVersion);
 			this.fileName = stream.FilePath;
+			this.enumerator = null;
 			this.pointCount = 1;
 			this.pointsAssignedToTaskRegion = false;
 			this.firstRecord = true;
