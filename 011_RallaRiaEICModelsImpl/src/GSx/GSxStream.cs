@@ -176,9 +176,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
         /// <param name="validate"></param>
         public override void Export(bool merge, bool validate)
         {
-            // The merge and validate arguments are ignored; CanMerge and CanValidate are used
-            // instead.
-            Export((Stream)null, CanMerge, CanValidate);
+            // The merge and validate arguments apply only where CanMerge and CanValidate allow
+            // them.
+            Export((Stream)null, merge && CanMerge, validate && CanValidate);
         }
 
         /// <summary>
