@@ -75,8 +75,12 @@ namespace RallaRia.EIC.ModelsImpl.GSx.Guidance
             // Make the enumerator if we need to
             if (_enumerator == null)
             {
-                // This is null when Open returned early or was never called, and then this line
-                // throws.
+                // This is null when Open returned early or was never called, and then there is
+                // nothing to read.
+                if (_rootModel == null)
+                {
+                    return false;
+                }
                 _enumerator = _rootModel.GetEnumerator();
             }
 
