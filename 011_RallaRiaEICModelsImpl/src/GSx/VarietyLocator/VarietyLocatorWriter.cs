@@ -334,12 +334,12 @@ namespace RallaRia.EIC.ModelsImpl.GSx.VarietyLocator
 			{
 				foreach (BinaryColumn binaryColumn in binaryRecord.BinaryColumns.Columns)
 				{
-					// The value is stored in the current cell first and the cursor is then
-					// advanced, so consecutive columns fill consecutive cells.
+					// The cursor is advanced first and the value is then stored in that cell,
+					// so consecutive columns fill consecutive cells.
+					_VarietyLocator.Grid.MoveNext();
+
 					_VarietyLocator.Grid.SetCellValue( 
 						(int)binaryRecord.Values[ binaryColumn.ValueIndex ] );
-
-					_VarietyLocator.Grid.MoveNext();
 				}
 			}
 
@@ -927,7 +927,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.VarietyLocator
 			{
 				parameters = parameters.Trim();
 
-				Value = System.Convert.ToDouble( parameters );
+				Value = System.Convert.ToDouble( parameters, new CultureInfo( "en-US" ).NumberFormat );
 				Parameters = parameters;
 			}
 		}
