@@ -104,8 +104,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 				while (spatialLayer.MoveToNextShape())
 				{
 					bool flag = false;
-					// Counts every shape in every block, whether or not any section was recording;
-					// the tillage depth average uses this count as its divisor.
+					// Counts every shape in every block, whether or not any section was recording.
 					this.numLogBlocks++;
 					foreach (IEquipmentConfiguration equipmentConfiguration in iLogBlock.ConfigBlock.EquipmentConfigurations)
 					{
@@ -316,10 +315,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 		public INumber GetAverageWetYield(INumber totalWetWeight, INumber areaWorked)
 		{
 			INumber number = null;
-			if (totalWetWeight != null && areaWorked != null && areaWorked.TargetValue > 0.0)
+			if (totalWetWeight != null && areaWorked != null && areaWorked.TargetValue > 0.0 && this.weight != null)
 			{
-				// This divides by the crop weight without checking it for null; the total wet
-				// yield getter does check it.
+				// This divides by the crop weight, which the condition above requires to be set.
 				INumber number2 = new BaseNumber(totalWetWeight.TargetValue, totalWetWeight.TargetUnitOfMeasure) / new BaseNumber(this.weight.SourceValue, this.weight.SourceUnitOfMeasure);
 				number = new BaseNumber(number2.SourceValue, number2.SourceUnitOfMeasure) / new BaseNumber(areaWorked.TargetValue, areaWorked.TargetUnitOfMeasure);
 				number = new BaseNumber(number.SourceValue, number.SourceUnitOfMeasure, number.SourceUnitOfMeasure);
@@ -330,7 +328,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 		public INumber GetTotalDryYield(INumber totalDryWeight)
 		{
 			INumber number = null;
-			if (totalDryWeight != null)
+			if (totalDryWeight != null && this.weight != null)
 			{
 				number = new BaseNumber(totalDryWeight.TargetValue, totalDryWeight.TargetUnitOfMeasure) / new BaseNumber(this.weight.SourceValue, this.weight.SourceUnitOfMeasure);
 				number = new BaseNumber(number.SourceValue, number.SourceUnitOfMeasure, number.SourceUnitOfMeasure);
@@ -426,10 +424,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 		public INumber GetProductivity(INumber areaWorked)
 		{
 			INumber number = null;
-			if (areaWorked != null)
+			if (areaWorked != null && this.elapsedTime != null)
 			{
 				// Elapsed time is treated as milliseconds. If no section ever recorded it is still
-				// null, and this line throws.
+				// null, and no productivity is given.
 				INumber hours = new BaseNumber(this.elapsedTime.SourceValue, UnitSystemManager.Instance.UnitOfMeasures["ms"], UnitSystemManager.Instance.UnitOfMeasures["hr"]);
 				if (hours.TargetValue > 0.0)
 				{
@@ -511,11 +509,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 			// non-positive total.
 			if (totalWetWeight != null && this.wtAccumulator.Count > 0 && totalWetWeight.SourceValue > 0.0 && this.moistureAccumulator.Count > 0)
 			{
-				for (int i = 0; i < this.wtAccumulator.Count; i++)
+				for (int i = 0; i < this.wtAccumulator.Count && i < this.moistureAccumulator.Count; i++)
 				{
 					// Weighted average: each weight sample is paired by index with the moisture
-					// sample. This relies on both lists being filled in the same order and to the
-					// same length; a shorter moisture list throws on indexing.
+					// sample. This relies on both lists being filled in the same order; pairing
+					// stops at the end of the shorter list.
 					num += this.wtAccumulator[i].SourceValue * this.moistureAccumulator[i].SourceValue;
 				}
 				BaseNumber baseNumber = new BaseNumber(num, this.wtAccumulator[0].SourceUnitOfMeasure, totalWetWeight.SourceUnitOfMeasure);
@@ -532,8 +530,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 			INumber number = null;
 			if (this.wtAccumulator.Count > 0 && this.locAccumulator.Count > 0)
 			{
-				number = new BaseNumber(1.0, this.locAccumulator[0].TargetUnitOfMeasure);
-				for (int i = 0; i < this.wtAccumulator.Count; i++)
+				number = new BaseNumber(1.0, this.locAccumulator[0].SourceUnitOfMeasure);
+				for (int i = 0; i < this.wtAccumulator.Count && i < this.locAccumulator.Count; i++)
 				{
 					// Length of cut is averaged by weight, using the same index pairing with the
 					// weight samples as the moisture average.
@@ -566,9 +564,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 				{
 					num += this.dialAccumulator[i].SourceValue;
 				}
-				// The depth sum is divided by the count of all shapes seen, not by the number of
-				// depth samples, so shapes without a depth reading lower the average.
-				number = new BaseNumber(num / (double)this.numLogBlocks, this.dialAccumulator[0].SourceUnitOfMeasure, UnitSystemManager.Instance.UnitOfMeasures[this.unitMasks["TillageDepth"].ToString()]);
+				// The depth sum is divided by the number of depth samples, so shapes without a
+				// depth reading do not lower the average.
+				number = new BaseNumber(num / (double)this.dialAccumulator.Count, this.dialAccumulator[0].SourceUnitOfMeasure, UnitSystemManager.Instance.UnitOfMeasures[this.unitMasks["TillageDepth"].ToString()]);
 			}
 			return number;
 		}
@@ -588,9 +586,13 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 					INumber value = new BaseNumber(spatialLayer.DeltaTime.Value.SourceValue, spatialLayer.DeltaTime.Value.SourceUnitOfMeasure, UnitSystemManager.Instance.UnitOfMeasures["sec"]);
 					foreach (ITaskMeasurement taskMeasurement in taskRegion.TaskMeasurements)
 					{
-						if (taskMeasurement.Meter.TargetElement != null && taskMeasurement.Meter.TargetElement.IsVRColumn && taskMeasurement.Meter.TargetElement.Representation.DomainID == "vrFuelRatePerHour")
+						if (taskMeasurement.Meter.TargetElement != null && taskMeasurement.Meter.TargetElement.IsVRColumn && taskMeasurement.Meter.TargetElement.Representation.DomainID == "vrFuelRatePerHour" && taskMeasurement.Meter.TargetElement.VRSpatialColumn.Value != null)
 						{
 							INumber value2 = ((ISpatialValueRepresentationNumber)taskMeasurement.Meter.TargetElement.VRSpatialColumn.Value).Value;
+							if (value2 == null)
+							{
+								continue;
+							}
 							if (number == null)
 							{
 								// Builds a zero in time times rate units the first time a fuel
@@ -613,7 +615,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 		public INumber GetWetThroughput(INumber totalWetWeight)
 		{
 			INumber number = null;
-			if (totalWetWeight != null)
+			if (totalWetWeight != null && this.elapsedTime != null)
 			{
 				INumber hours = new BaseNumber(this.elapsedTime.SourceValue, UnitSystemManager.Instance.UnitOfMeasures["ms"], UnitSystemManager.Instance.UnitOfMeasures["hr"]);
 				if (hours.TargetValue > 0.0)
@@ -631,7 +633,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 			if (this.wtAccumulator.Count > 0 && this.ioAccumulator.Count > 0)
 			{
 				number = new BaseNumber(0.0, this.wtAccumulator[0].SourceUnitOfMeasure) * new BaseNumber(0.0, this.ioAccumulator[0].TargetUnitOfMeasure);
-				for (int i = 0; i < this.wtAccumulator.Count; i++)
+				for (int i = 0; i < this.wtAccumulator.Count && i < this.ioAccumulator.Count; i++)
 				{
 					number = number.Add(new BaseNumber(this.wtAccumulator[i].SourceValue, this.wtAccumulator[i].SourceUnitOfMeasure) * new BaseNumber(this.ioAccumulator[i].TargetValue, this.ioAccumulator[i].TargetUnitOfMeasure));
 				}
@@ -793,15 +795,15 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 							{
 								// The delta time is taken in seconds and multiplied by a per-time
 								// productivity rate.
-								INumber value = new BaseNumber(spatialLayer.DeltaTime.Value.SourceValue, UnitSystemManager.Instance.UnitOfMeasures["sec"]);
+								INumber value = new BaseNumber(spatialLayer.DeltaTime.Value.SourceValue, spatialLayer.DeltaTime.Value.SourceUnitOfMeasure, UnitSystemManager.Instance.UnitOfMeasures["sec"]);
 								INumber number2 = null;
 								string domainID = string.Empty;
 								if (iMeter.MeasuredElement != null && ((IEquipmentElement)iMeter.MeasuredElement).IsVRColumn)
 								{
-									number2 = ((ISpatialValueRepresentationNumber)((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value).Value;
+									number2 = (((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value == null) ? null : ((ISpatialValueRepresentationNumber)((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value).Value;
 									domainID = ((IEquipmentElement)iMeter.MeasuredElement).Representation.DomainID;
 								}
-								else if (iMeter.MeteredElement != null && iMeter.MeteredElement.IsVRColumn)
+								else if (iMeter.MeteredElement != null && iMeter.MeteredElement.IsVRColumn && iMeter.MeteredElement.VRSpatialColumn.Value != null)
 								{
 									number2 = ((ISpatialValueRepresentationNumber)iMeter.MeteredElement.VRSpatialColumn.Value).Value;
 									domainID = iMeter.MeteredElement.Representation.DomainID;
@@ -810,7 +812,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 								// other rate meters are ignored.
 								if (number2 != null && (domainID == "vrBaleProductivity" || domainID == "vrSeedsProductivity" || domainID == "vrAreaProductivity" || domainID == "vrVolumeProductivity"))
 								{
-									value2 = new BaseNumber(value.SourceValue * number2.SourceValue, number2.SourceUnitOfMeasure);
+									value2 = new BaseNumber(value.TargetValue * number2.SourceValue, number2.SourceUnitOfMeasure);
 								}
 							}
 							if (value2 != null)
@@ -845,10 +847,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 								string domainID = string.Empty;
 								if (iMeter.MeasuredElement != null && ((IEquipmentElement)iMeter.MeasuredElement).IsVRColumn)
 								{
-									number3 = ((ISpatialValueRepresentationNumber)((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value).Value;
+									number3 = (((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value == null) ? null : ((ISpatialValueRepresentationNumber)((IEquipmentElement)iMeter.MeasuredElement).VRSpatialColumn.Value).Value;
 									domainID = ((IEquipmentElement)iMeter.MeasuredElement).Representation.DomainID;
 								}
-								else if (iMeter.MeteredElement != null && iMeter.MeteredElement.IsVRColumn)
+								else if (iMeter.MeteredElement != null && iMeter.MeteredElement.IsVRColumn && iMeter.MeteredElement.VRSpatialColumn.Value != null)
 								{
 									number3 = ((ISpatialValueRepresentationNumber)iMeter.MeteredElement.VRSpatialColumn.Value).Value;
 									domainID = iMeter.MeteredElement.Representation.DomainID;
