@@ -125,10 +125,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         /// <remarks/>
         public void SetReferences()
         {
-            vrSeedsPerContainer.SetRepresentation();
-            vrSeedsPerWeight.SetRepresentation();
-            vrWeightPer1000Seed.SetRepresentation();
-            vrWeightPerContainer.SetRepresentation();
+            if (vrSeedsPerContainer != null) vrSeedsPerContainer.SetRepresentation();
+            if (vrSeedsPerWeight != null) vrSeedsPerWeight.SetRepresentation();
+            if (vrWeightPer1000Seed != null) vrWeightPer1000Seed.SetRepresentation();
+            if (vrWeightPerContainer != null) vrWeightPerContainer.SetRepresentation();
         }
 
         /// <remarks/>
