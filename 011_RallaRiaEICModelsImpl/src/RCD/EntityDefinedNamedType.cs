@@ -48,8 +48,9 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			id = identifier;
 			sourceNode = ModelUtil.GuidOrEmptyToString( hostID );
 
-			// Primes the host GUID cache and stamps the creation time as the last change.
-			UpdateCachedVariables();
+			// Stores the host GUID without marking the cache initialized, so a sourceNode set later
+			// by deserialization is parsed on first read; stamps the creation time as the last change.
+			_hostID = hostID;
 			SignalChange();
 		}
 
