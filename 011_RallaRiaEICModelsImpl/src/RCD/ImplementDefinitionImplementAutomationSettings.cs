@@ -189,8 +189,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             }
             dtHeadlandCoverageSetting.SetDomainID();
             dtPassableCoverageSetting.SetDomainID();
-            dtSkipPattern.SetDomainID();
-            vrEndTurnOffset.SetRepresentation();
+            if (dtSkipPattern != null) dtSkipPattern.SetDomainID();
+            if (vrEndTurnOffset != null) vrEndTurnOffset.SetRepresentation();
             vrTurnRadius.SetRepresentation();
         }
 
