@@ -111,7 +111,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public IMeter GetMeter(int id)
         {
-            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration)
+            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration ?? new InitialBlockTypeEquipmentConfiguration[0])
             {
                 if (init._Meter != null)
                 {
@@ -129,7 +129,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public ISection GetSection(int id)
         {
-            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration)
+            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration ?? new InitialBlockTypeEquipmentConfiguration[0])
             {
                 if (init._Section != null)
                 {
@@ -147,7 +147,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         public IConnector GetConnector(Guid id)
         {
-            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration)
+            foreach (InitialBlockTypeEquipmentConfiguration init in _EquipmentConfiguration ?? new InitialBlockTypeEquipmentConfiguration[0])
             {
                 if (init._Connector != null)
                 {
@@ -215,7 +215,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
         private INavigationReference FindActiveNavigationRef()
         {
-            foreach (IEquipmentConfiguration eq in _EquipmentConfiguration)
+            foreach (IEquipmentConfiguration eq in _EquipmentConfiguration ?? new InitialBlockTypeEquipmentConfiguration[0])
             {
                 INavigationReference r = eq.ActiveNavigationReference;
                 if (r != null)
