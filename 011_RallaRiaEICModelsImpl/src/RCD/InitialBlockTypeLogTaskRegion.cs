@@ -39,7 +39,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         [System.Xml.Serialization.XmlElementAttribute("OperatorRef")]
         public EntityReplicationRefType _OperatorRef;
         
-        [System.Xml.Serialization.XmlArrayAttribute()]
+        [System.Xml.Serialization.XmlArrayAttribute("MachineImplementConfiguration")]
         [System.Xml.Serialization.XmlArrayItemAttribute("Connection", IsNullable=false)]
         public InitialBlockTypeLogTaskRegionConnection[] _MachineImplementConfiguration;
         
