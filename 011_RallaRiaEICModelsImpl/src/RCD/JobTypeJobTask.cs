@@ -56,6 +56,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 {
                     this.relatedTask = ModelUtil.SerializeID(this._relatedTask.ID);
                 }
+                else
+                {
+                    this.relatedTask = null;
+                }
                 this.SignalChange();
             }
             get
