@@ -140,7 +140,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 			}
 
 			set {
-				if (operationID < 0) {
+				if (value < 0) {
 					throw new ArgumentOutOfRangeException("OperationID");
 				}
 
