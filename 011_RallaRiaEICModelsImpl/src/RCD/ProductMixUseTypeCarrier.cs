@@ -26,7 +26,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         public IProduct Product
         {
             get { return _product; }
-            set { _product = value; }
+            set { _product = value; cropInputComponentRef = value == null ? null : value.ID.ToString("B"); }
         }
 
         [XmlIgnore]
