@@ -514,9 +514,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common {
 #endregion
 		public void SetReferences(RallaRia.EIC.Models.RCD.Setup.ISetup setup) {
 			ModelUtil.CheckInitArg(setup, "setup");
-			this._JobTask.SetReferences(setup);
-			foreach (JobTypeJobFieldDefinition fieldDef in this._JobFieldDefinition) {
-				fieldDef.SetReferences(setup);
+			if (this._JobTask != null) this._JobTask.SetReferences(setup);
+			if (this._JobFieldDefinition != null) {
+				foreach (JobTypeJobFieldDefinition fieldDef in this._JobFieldDefinition) {
+					fieldDef.SetReferences(setup);
+				}
 			}
 		}
 
