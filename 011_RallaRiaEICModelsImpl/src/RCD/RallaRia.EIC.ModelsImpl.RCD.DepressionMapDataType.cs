@@ -142,7 +142,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 // shape file...
                 ISpatialValueDouble valueNT = null;
                 List<DataPlaneDefinition> requestedCols = new List<DataPlaneDefinition>();
-                DataPlaneDefinitionInt32 datCol_int = new DataPlaneDefinitionInt32(_depressionClassColumnName);
+                DataPlaneDefinitionInt32 datCol_int = new DataPlaneDefinitionInt32(DepressionClassColumnName);
                 datCol_int.SpatialValue = _class;
                 requestedCols.Add(datCol_int);
                 ShapeLayer = RCDSpatialLayerImporter.ImportShapeLayer(path, requestedCols.ToArray(), SpatialShapeLayerType.Unknown, false, ref valueNT);//signal change is in the setter of shape layer
