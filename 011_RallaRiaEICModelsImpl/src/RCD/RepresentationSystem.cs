@@ -17,7 +17,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         [System.Xml.Serialization.XmlElementAttribute("ContentVersion")]
         public RepresentationSystemContentVersion _ContentVersion;
         
-        [System.Xml.Serialization.XmlArrayAttribute()]
+        [System.Xml.Serialization.XmlArrayAttribute("VariableGroups")]
         [System.Xml.Serialization.XmlArrayItemAttribute("VariableGroup", IsNullable=false)]
         public RepresentationSystemVariableGroup[] _VariableGroups;
         
