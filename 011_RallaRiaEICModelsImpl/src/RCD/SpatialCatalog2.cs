@@ -153,8 +153,13 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
 		public override bool ValidateReferences(ICollection<string> errors)
 		{
-			if (_Setup != null && _Setup.ValidateReferences(errors))
+			if (_Setup != null)
 			{
+				if (!_Setup.ValidateReferences(errors))
+				{
+					return false;
+				}
+
 				if (_field == null)
 				{
 					errors.Add(ModelUtil.FormValidationError("IFieldABCurveStream",
