@@ -122,7 +122,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         [Browsable(false)]
 		public Guid FieldID
 		{
-            get { return _SpatialItems == null ? Guid.Empty : new Guid(_SpatialItems.eridFieldRef); }
+            get { return _SpatialItems == null || String.IsNullOrEmpty(_SpatialItems.eridFieldRef) ? Guid.Empty : new Guid(_SpatialItems.eridFieldRef); }
             set { EnsureSpatialItem(); _SpatialItems.eridFieldRef = ModelUtil.ConvertGuid(value); }
         }
         
