@@ -535,8 +535,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// <returns></returns>
 		public override bool ValidateReferences(ICollection<string> errors)
 		{
-            if (_Setup != null && _Setup.ValidateReferences(errors))
+            if (_Setup != null)
             {
+                if (!_Setup.ValidateReferences(errors))
+                    return false;
                 if (_field == null)
                 {
                     errors.Add(ModelUtil.FormValidationError("ISurfaceWaterManagementStream", ModelsImpl.FieldIsMissingError));
