@@ -364,7 +364,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 		public override bool ValidateReferences(ICollection<string> errors)
 		{
-			if (_Setup != null && _Setup.ValidateReferences(errors) && _field == null)
+			if (_Setup != null && !_Setup.ValidateReferences(errors))
+			{
+				return false;
+			}
+			if (_Setup != null && _field == null)
 			{
 				errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", ModelsImpl.FieldIsMissingError));
 				return false;
