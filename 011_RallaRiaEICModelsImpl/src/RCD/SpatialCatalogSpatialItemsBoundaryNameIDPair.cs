@@ -138,7 +138,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
                                  SpatialCatalogSpatialItemsBoundaryNameIDPair source)
         {
             destination.ID = source.ID;
-            destination.Name = source.Name;
+            destination._Name = source._Name;
             destination.passable = source.passable;
             destination.useDrivenHeadland = source.useDrivenHeadland;
         }
