@@ -21,7 +21,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 
 
 		public SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValue() {}
-		public SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValue(string planeID) {}
+		public SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValue(string planeID) : base(planeID) {}
 
 
 		#region Exposed properties
