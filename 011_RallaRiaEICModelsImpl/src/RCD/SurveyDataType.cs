@@ -93,12 +93,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             get
             {
-                return _elevationQualitySpatialValue;
+                return _elevationQualityValue;
             }
 
             set
             {
-                _elevationQualitySpatialValue = value;
+                _elevationQualityValue = value;
                 SignalChange();
             }
         }
