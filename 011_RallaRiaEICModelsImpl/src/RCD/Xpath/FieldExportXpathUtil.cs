@@ -197,8 +197,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
               {
                 if (lookupIt.Current.LocalName == encodedValue)
                 {
-                  // With self included, the lookup element itself is visited. It yields an entry
-                  // keyed by empty encodedValue if it has no such attribute.
+                  // With self included, the lookup element itself is visited. It yields no entry
+                  // if it has no encodedValue attribute.
                   XPathNodeIterator subIt = lookupIt.Current.SelectDescendants(XPathNodeType.Element, true);
                   while (subIt.MoveNext())
                   {
@@ -206,7 +206,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
                     name = subIt.Current.GetAttribute("encodedValue", string.Empty);
 
                     // The first occurrence of an encoded value wins, and repeats are dropped.
-                    if (!layers.ContainsKey(name))
+                    if (name.Length > 0 && !layers.ContainsKey(name))
                     {
                       layers.Add(name, string.Format("{0} {1}", value, uom));
                     }
