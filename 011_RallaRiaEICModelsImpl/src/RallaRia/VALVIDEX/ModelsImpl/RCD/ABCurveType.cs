@@ -349,8 +349,8 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 			SpatialItem.Set(A_0, A_1);
 			A_0._fieldID = A_1._fieldID;
 			A_0._slope = A_1._slope;
-			A_0.APoint = A_1.APoint;
-			A_0.BPoint = A_1.BPoint;
+			A_0._APoint = A_1._APoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(A_1._APoint) : null;
+			A_0._BPoint = A_1._BPoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(A_1._BPoint) : null;
 			A_0.name = A_1.name;
 			A_0.vrEastShiftComponent = A_1.vrEastShiftComponent;
 			A_0.vrHeading = A_1.vrHeading;
