@@ -198,6 +198,13 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 		{
 			get
 			{
+				if (_rates.Count == 0 && _ValueLookup != null)
+				{
+					List<double> rates = new List<double>(_ValueLookup.Length);
+					for (int i = 0; i < _ValueLookup.Length; i++)
+						rates.Add(_ValueLookup[i].value);
+					_rates = rates;
+				}
 				return _rates.AsReadOnly();
 			}
 			set
