@@ -264,7 +264,7 @@ namespace RallaRia.EIC.ModelsImpl
                 long ret = 0L;
                 foreach (FileInfo fi in GetAssociatedFiles())
                 {
-                    ret += fi.Length;
+                    ret += fi.Exists ? fi.Length : 0L;
                 }
                 return ret;
             }
@@ -1060,9 +1060,9 @@ namespace RallaRia.EIC.ModelsImpl
 
         private static void SeekErrantExportProducts(Stream stream, long initialStreamPosition)
         {
-            // The length becomes the number of bytes written since export began. For example, a
-            // stream that started at position 100 and ended at 350 is cut to 250 bytes.
-            stream.SetLength(stream.Position - initialStreamPosition);
+            // The length is cut at the end of the written data, dropping older bytes past it. For
+            // example, a stream that started at position 100 and ended at 350 is cut to 350 bytes.
+            stream.SetLength(stream.Position);
         }
 
         private static bool IsFileStream(Stream stream, bool success)
