@@ -184,11 +184,12 @@ namespace RallaRia.VALVIDEX.SpatialTools.Common
 			Part clone = new Part(this);
 
 			// Each exclusion goes back through Exclude, so it is checked again against the copied
-			// boundary. The clone holds the same exclusion objects as this part, not copies of
-			// them.
+			// boundary. The clone holds copies of the exclusion objects where they can be cloned,
+			// so moving one part does not move the other's exclusions.
 			foreach (IPolygon exclusion in this.Exclusions)
 			{
-				clone.Exclude(exclusion);
+				ICloneable cloneable = exclusion as ICloneable;
+				clone.Exclude(cloneable != null ? (IPolygon) cloneable.Clone() : exclusion);
 			}
 
 			return clone;
@@ -210,7 +211,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.Common
 			// stored objects, so moving them moves the held exclusions.
 			foreach (IPolygon exclusion in this.Exclusions)
 			{
-				// Because Clone shares exclusion objects, moving here also moves them for any
+				// Clone copies exclusion objects, so moving here does not move those of any
 				// clone made from this part.
 				exclusion.Move(deltaLon, deltaLat);
 			}
