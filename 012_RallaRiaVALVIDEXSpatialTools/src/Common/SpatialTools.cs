@@ -572,7 +572,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.PostProcess
                 northing.TargetUnitOfMeasure = this.unitOfMeasure;
                 if (northing.TargetValue >= this.south && northing.TargetValue <= this.north)
                 {
-                    row = (int)System.Math.Floor((northing.TargetValue - this.south) / this.cellHeight);
+                    row = System.Math.Min((int)System.Math.Floor((northing.TargetValue - this.south) / this.cellHeight), this.rowCount - 1);
                 }
             }
             return row;
@@ -591,7 +591,7 @@ namespace RallaRia.VALVIDEX.SpatialTools.PostProcess
                 easting.TargetUnitOfMeasure = this.unitOfMeasure;
                 if (easting.TargetValue >= this.west && easting.TargetValue <= this.east)
                 {
-                    column = (int)System.Math.Floor((easting.TargetValue - this.west) / this.cellWidth);
+                    column = System.Math.Min((int)System.Math.Floor((easting.TargetValue - this.west) / this.cellWidth), this.columnCount - 1);
                 }
             }
             return column;
