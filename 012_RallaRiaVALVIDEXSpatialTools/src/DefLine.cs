@@ -143,7 +143,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 					double slope = (by2.TargetValue - by1.TargetValue) / (bx2.TargetValue - bx1.TargetValue);
 					double y_intercept = by1.TargetValue - slope*bx1.TargetValue;
 					
-					if(bnPointY <= max && bnPointY > min)
+					if(bnPointY <= max && bnPointY >= min)
 					{
 						if(xmax >= bnPointX || xmin >= bnPointX )
 						{
