@@ -138,12 +138,20 @@ namespace RallaRia.VALVIDEX.SpatialTools
 			{
 				ISpatialExtent ext = new DefSpatialExtent();
 				SpatialExtentOperator e = new SpatialExtentOperator(ext);
-				// Computing the extent runs the shape cursor to the end and leaves it past the
-				// last shape.
-				ResetShapeCursor();
-				while(MoveToNextShape())
+				// Computing the extent runs the shape cursor to the end, then puts it back where
+				// it was.
+				DefShapeLayerBookmark bookmark = new DefShapeLayerBookmark(this, _currentRowIndex, _currentRow, _spatialValues);
+				try
 				{
-					e.Extend( CurrentShape.Extent );
+					ResetShapeCursor();
+					while(MoveToNextShape())
+					{
+						e.Extend( CurrentShape.Extent );
+					}
+				}
+				finally
+				{
+					bookmark.Restore();
 				}
 				return ext;
 			}
