@@ -27,15 +27,15 @@ namespace RallaRia.VALVIDEX.SpatialTools
             _east = extent.East;
             _west = extent.West;
 
-            // Throws if the source extent has no South value.
-            _uomTarget = _south.TargetUnitOfMeasure;
+            // Leaves the target unit unset if the source extent has no South value.
+            _uomTarget = _south != null ? _south.TargetUnitOfMeasure : null;
         }
 
         public BaseNumber North
         {
             get
             {
-                if (_uomTarget != null)
+                if (_uomTarget != null && _north != null)
                 {
                     // This changes the stored boundary object itself, so a caller holding the same
                     // BaseNumber sees its target unit change as well.
@@ -68,7 +68,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
         {
             get
             {
-                if (_uomTarget != null)
+                if (_uomTarget != null && _south != null)
                 {
                     _south.TargetUnitOfMeasure = _uomTarget;
                 }
@@ -98,7 +98,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
             get
             {
 
-                if (_uomTarget != null)
+                if (_uomTarget != null && _east != null)
                 {
                     _east.TargetUnitOfMeasure = _uomTarget;
                 }
@@ -127,7 +127,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
         {
             get
             {
-                if (_uomTarget != null)
+                if (_uomTarget != null && _west != null)
                 {
                     _west.TargetUnitOfMeasure = _uomTarget;
                 }
