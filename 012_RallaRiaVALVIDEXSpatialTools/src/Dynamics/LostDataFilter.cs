@@ -23,6 +23,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
 
         private BaseNumber m_distance;
         private BaseNumber m_distanceRange;
+        private int m_stepsLeft;
         MultiVariableTimeShifter m_Timeshifter;
 
 
@@ -184,6 +185,15 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
             {
                 return;
             }
+            m_stepsLeft--;
+            // The last step hands back whatever remains, so the total always ends at zero.
+            if (m_stepsLeft <= 0)
+            {
+                number.AddInPlace(m_distance);
+                m_distance = null;
+                m_distanceRange = null;
+                return;
+            }
             number.AddInPlace(m_distanceRange);
             m_distance.SubtractInPlace(m_distanceRange);
             // The total is rounded to 14 places because ten subtractions of a tenth seldom give an
@@ -216,17 +226,18 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
                 // it, for example 30 gives a step of 3.
                 m_distance = new BaseNumber(number.SourceValue, number.SourceUnitOfMeasure);
                 m_distanceRange = new BaseNumber(m_distance.SourceValue / 10.0, m_distance.SourceUnitOfMeasure);
+                m_stepsLeft = 10;
             }
             else
             {
                 m_distance.AddInPlace(number);
 
-                // The reading is converted into the unit of the step before a tenth of it is
-                // added, so the two amounts are in the same unit.
+                // The reading is converted into the unit of the step, and the step becomes a
+                // tenth of the remaining total.
                 number.TargetUnitOfMeasure = m_distanceRange.SourceUnitOfMeasure;
 
-                var tenth = number.TargetValue / 10.0;
-                m_distanceRange.AddInPlace(tenth);
+                m_distanceRange = new BaseNumber(m_distance.SourceValue / 10.0, m_distance.SourceUnitOfMeasure);
+                m_stepsLeft = 10;
             }
             return true;
         }
