@@ -487,7 +487,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
             DataValueInstance dviHarvest = _harvestTimeIndexer.CurrentValue;
             DataValueInstance dviDistance = _distanceTimeIndexer.CurrentValue;
             DataValueInstance dviX = _xTimeIndexer.CurrentValue;
-            DataValueInstance dviY = _xTimeIndexer.CurrentValue;
+            DataValueInstance dviY = _yTimeIndexer.CurrentValue;
 
             if (dviHarvest != null)
             {
@@ -618,7 +618,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
 
                             // The dispersal is committed only when the outgoing point is valid.
                             // Otherwise the accumulator keeps the grain for a later reading.
-                            if (CheckTargetPointValidity(GetCompositeStatus(GetCachedSectionStatusValue), _dvDistance.CachedValue, _newHarvestPooledNumber, _dvX.CachedValue, _dvX.CachedValue))
+                            if (CheckTargetPointValidity(GetCompositeStatus(GetCachedSectionStatusValue), _dvDistance.CachedValue, _newHarvestPooledNumber, _dvX.CachedValue, _dvY.CachedValue))
                             {
                                 // The result is copied back onto the cached reading itself, so the
                                 // outgoing data value carries the spread grain.
@@ -631,7 +631,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
 
                 // The validity check is repeated on the trailing, cached value. That reading may
                 // still be invalid and then goes back to the accumulator in full.
-                if (!CheckTargetPointValidity(GetCompositeStatus(GetCachedSectionStatusValue), _dvDistance.CachedValue, numCachedHarvest, _dvX.CachedValue, _dvX.CachedValue))
+                if (!CheckTargetPointValidity(GetCompositeStatus(GetCachedSectionStatusValue), _dvDistance.CachedValue, numCachedHarvest, _dvX.CachedValue, _dvY.CachedValue))
                 {
                     if (!NorvaZo.IsNull(numCachedHarvest))
                     {
