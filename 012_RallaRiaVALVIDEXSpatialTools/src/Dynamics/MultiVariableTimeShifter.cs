@@ -262,8 +262,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
 			{
 				if(dataExitFilter.IsDependantOn((IDataExitFilter)_dataExitFilters[i]))
 				{
-					insertLocation = i;
-					break;
+					insertLocation = i + 1;
 				}
 			}
 
@@ -294,8 +293,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
 			{
 				if(dataEnterFilter.IsDependantOn((IDataEnterFilter)_dataEnterFilters[i]))
 				{
-					insertLocation = i;
-					break;
+					insertLocation = i + 1;
 				}
 			}
 
@@ -422,12 +420,13 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
         public bool Time(out long time)
 		{
 			// Returns the cached time again on every call until AddTime clears the cache, but
-			// removes the queued entry only once per call while the removal flag stays set.
+			// removes the queued entry only on the first call.
 			if(_cacheLoaded)
 			{
 				time = _cachedTime;
 				if(_cachedTimeRemove)
 				{
+					_cachedTimeRemove = false;
 					_times.RemoveAt(0);
 					// this is to save method call - for performance.
 					if(_times.Count > 0)
