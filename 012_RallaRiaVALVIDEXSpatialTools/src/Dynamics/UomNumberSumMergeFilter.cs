@@ -23,7 +23,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
                 double targetFactor = 0.5;
                 INumber n3 = dvi2.Value as INumber;
                 if (dvi1.Time != dvi2.Time)
-                    targetFactor = (double)(dviIncoming.Time - dvi1.Time) / (double)(dvi1.Time - dvi2.Time);
+                    targetFactor = (double)(dviIncoming.Time - dvi1.Time) / (double)(dvi2.Time - dvi1.Time);
 
                 // Both values are put in the target reading's own unit before adding, so no unit
                 // mix enters the sum.
