@@ -86,9 +86,9 @@ namespace RallaRia.EIC.SpatialTools.GIS
 					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
 					text = Encoding.UTF7.GetString (array).Replace ("\0", "").Trim ();
 					double result;
-					// Numbers are parsed with the current culture, so the decimal separator
-					// depends on the machine.
-					if (double.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result)) {
+					// Numbers are parsed with the invariant culture, as dBase stores a dot as the
+					// decimal separator.
+					if (double.TryParse (text, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out result)) {
 						dictionary [_dbaseColumns [j].FieldName] = result;
 					}
 					break;
@@ -121,7 +121,7 @@ namespace RallaRia.EIC.SpatialTools.GIS
 					text = Encoding.UTF8.GetString (array);
 					
 					float result6;
-					if (float.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result6)) {
+					if (float.TryParse (text, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out result6)) {
 						dictionary [_dbaseColumns [j].FieldName] = result6;
 					}
 					break;
@@ -140,6 +140,10 @@ namespace RallaRia.EIC.SpatialTools.GIS
 					if (DateTime.TryParseExact (text, "yyyyMMdd", CultureInfo.CurrentCulture.DateTimeFormat, DateTimeStyles.None, out result9)) {
 						dictionary [_dbaseColumns [j].FieldName] = result9;
 					}
+					break;
+				case "System.Byte[]":
+					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
+					dictionary [_dbaseColumns [j].FieldName] = array;
 					break;
 				}
 			}
