@@ -57,14 +57,20 @@ namespace RallaRia.EIC.SpatialTools.GIS
 			}
 
 			// If the ranges overlap, the one with the lower minimum comes first; equal minimums
-			// put the first range after the second.
+			// put the range with the lower maximum first.
 			if(secondRange.FilterMin.SourceValue 
-				<= firstRange.FilterMin.SourceValue)
+				< firstRange.FilterMin.SourceValue)
 			{ 
 				return 1; 
 			}
 
-			return -1; 
+			if(firstRange.FilterMin.SourceValue 
+				< secondRange.FilterMin.SourceValue)
+			{ 
+				return -1; 
+			}
+
+			return (firstRange.FilterMax.SourceValue < secondRange.FilterMax.SourceValue) ? -1 : 1; 
 		}
 	}
 }
