@@ -58,12 +58,12 @@ namespace RallaRia.EIC.SpatialTools.Geometry
         {
             FileStream fs = File.Open(filePath, FileMode.Open);
             Image img = Image.FromStream(fs);
-            fs.Close();
             image = new Bitmap(img);
+            fs.Close();
 
             readWorldFile(filePath);
             // set the input image extent
-            srcExtent.XMin = wf.Easting - wf.XScale;
+            srcExtent.XMin = wf.Easting;
             srcExtent.XMax = wf.Easting + image.Width * wf.XScale;
             srcExtent.YMax = wf.Northing;
             // YScale is negative (WorldFile rejects positives), so YMin ends up below Northing.
