@@ -71,7 +71,7 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
                 }
             }
             SpatialRowValue spatialRowValue = new SpatialRowValue();
-            spatialRowValue.UInt32_T_Val = localWriteValue;
+            spatialRowValue.UInt32_T_Val = (uint)localWriteValue;
             writer.WriteRow(spatialRowValue);
         }
 
