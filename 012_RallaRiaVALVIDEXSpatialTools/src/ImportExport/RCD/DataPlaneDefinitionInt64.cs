@@ -51,9 +51,8 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
                 {
                     SpatialRowValue spatialRowValue = columnReader.ReadRow();
                     spatialRasterLayer.SetCurrentCell(x, y);
-                    // Raster cells come from the 32-bit unsigned field; shape rows come from the
-                    // 16-bit field.
-                    spatialValueInt32.Value = (int)spatialRowValue.UInt32_T_Val;
+                    // Raster cells and shape rows both come from the 16-bit field.
+                    spatialValueInt32.Value = Convert.ToInt32(spatialRowValue.UInt16_T_Val);
                 }
             }
         }
