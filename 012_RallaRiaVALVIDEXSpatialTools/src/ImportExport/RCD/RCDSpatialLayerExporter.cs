@@ -323,10 +323,10 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
 							break;
 						}
 
-						// A new part list is created only at a marker, so points that come before
-						// the first marker are added to the list created earlier, which is never
-						// stored in the dictionary.
-						if (Math.Round(currentSlope, 1) == 999.9)
+						// A new part list is created at a marker, or when the current shape has no
+						// part yet, so points that come before the first marker start a part of
+						// their own.
+						if (Math.Round(currentSlope, 1) == 999.9 || pointListByPartDictionary.Count == 0)
 						{
 							pointList = new List<SpatialPoint>(16);
 							pointListByPartDictionary.Add(partKey, pointList);
