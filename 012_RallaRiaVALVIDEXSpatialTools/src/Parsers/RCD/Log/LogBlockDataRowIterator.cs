@@ -139,9 +139,8 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 								break;
 
 							default:
-								// This is raised as EndOfStreamException, so the catch below ends
-								// enumeration quietly instead of propagating.
-								throw new EndOfStreamException(string.Format(
+								// An unknown row type is reported as corrupt data.
+								throw new InvalidDataException(string.Format(
 									SpatialTools.InvalidEnumeratedTypeErrorFmt, rowType));
 						}
 					}
@@ -201,7 +200,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 		static void ProcessInfrequentlyChangingColumns(LogBlockDefRow defRow, LogBlockRedefRow reDefRow)
 		{
 			// Carried-forward values have no row to go into until a data row has been read.
-			if(defRow.PreviousRow == null)
+			if(defRow.CurrentRow == null)
 				return;
 
 			for(int i = 0; i < defRow.Columns.Count; ++i)
@@ -235,7 +234,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
 					}  // switch(reDefRow.Columns[i].RedefinitionType)
 
 					// Redefinition columns are matched to definition columns by index.
-					defRow.PreviousRow[i] = buffer;
+					defRow.CurrentRow[i] = buffer;
 				}
 			}	// for(i)
 		}
