@@ -56,8 +56,14 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
         /// <param name="stream">The stream.</param>
         internal static void Skip(Stream stream)
         {
-            // skip encoding type (2) and length (2)
-            stream.Seek(2 + 2, SeekOrigin.Current);
+            // skip encoding type (2), then read length (2)
+            stream.Seek(2, SeekOrigin.Current);
+            short headerLen = ReadLength(stream);
+            if (headerLen != NormalHeaderLen)
+            {
+                stream.Seek(headerLen, SeekOrigin.Current);
+                return;
+            }
 
             // Skip signature
             short len = ReadLength(stream);
