@@ -107,7 +107,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
         /// <value>The offset.</value>
         public long Offset
         {
-            get { return _offsets.Count <= _currIndex ? 0 : _offsets[_currIndex]; }
+            get { return _currIndex <= 0 || _offsets.Count < _currIndex ? 0 : _offsets[_currIndex - 1]; }
         }
 
         /// <summary>
