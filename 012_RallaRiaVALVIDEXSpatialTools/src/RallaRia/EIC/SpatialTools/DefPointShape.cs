@@ -178,8 +178,7 @@ namespace RallaRia.EIC.SpatialTools
         #endregion
 
         /// <summary>
-        /// Raw stored values in source units are written here, unlike the line and polygon shapes,
-        /// which write target-unit values.
+        /// Target-unit values are written here, matching the line and polygon shapes.
         /// </summary>
         public byte[] GetAsWKB()
         {
@@ -195,15 +194,15 @@ namespace RallaRia.EIC.SpatialTools
             {
                 writer.Write((byte)1);
                 writer.Write((int)WkbGeometryType.Point);
-                writer.Write((double)_row[this._parent.XCoordinateColumn.Ordinal]);
-                writer.Write((double)_row[this._parent.YCoordinateColumn.Ordinal]);
+                writer.Write((double)X.TargetValue);
+                writer.Write((double)Y.TargetValue);
             }
             else
             {
                 writer.Write((byte) 1);
                 writer.Write((int) WkbGeometryType.PointZ);
-                writer.Write((double) _row[_parent.XCoordinateColumn.Ordinal]);
-                writer.Write((double) _row[_parent.YCoordinateColumn.Ordinal]);
+                writer.Write((double) X.TargetValue);
+                writer.Write((double) Y.TargetValue);
                 writer.Write((double)_z);
             }
 
