@@ -31,9 +31,8 @@ namespace RallaRia.EIC.SpatialTools
             }
 
             _parent = parent;
-            // The cursor starts at the layer's current shape index, not at -1; reset it before
-            // iterating.
-            _currentIndex = parent.CurrentShapeIndex;
+            // The cursor starts before the first part.
+            _currentIndex = -1;
         }
 
         #endregion
