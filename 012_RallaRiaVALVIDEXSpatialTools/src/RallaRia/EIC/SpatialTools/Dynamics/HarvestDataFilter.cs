@@ -182,6 +182,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics {
             get { return _backFillDelay; }
             set {
                 _backFillDelay = value;
+                _backFillDelay.TargetUnitOfMeasure = _logInterval.TargetUnitOfMeasure;
                 CalcMaxBackFillInstances();
             }
         }
@@ -300,7 +301,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics {
             DataValueInstance currentHarvest = _harvestTimeIndexer.CurrentValue;
             DataValueInstance currentDistance = _distanceTimeIndexer.CurrentValue;
             DataValueInstance currentX = _xTimeIndexer.CurrentValue;
-            DataValueInstance currentY = _xTimeIndexer.CurrentValue;
+            DataValueInstance currentY = _yTimeIndexer.CurrentValue;
 
             if (currentHarvest != null) {
                 // The same instance is not processed twice, which would move its harvest into the
@@ -383,7 +384,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics {
                             // Otherwise the accumulator keeps it for a later point.
                             if (CheckTargetPointValidity(_dvStatus.CachedValue, _dvDistance.CachedValue
                                 , _newHarvestPooledNumber
-                                , _dvX.CachedValue, _dvX.CachedValue)) {
+                                , _dvX.CachedValue, _dvY.CachedValue)) {
                                 outgoing.SetSource(_newHarvestPooledNumber.SourceUnitOfMeasure
                                     , _newHarvestPooledNumber.SourceValue);
                                 CommitDispersal(dispersal);
@@ -396,7 +397,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics {
                 // added, back to the accumulator, and is nulled so it is not reported.
                 if (!CheckTargetPointValidity(_dvStatus.CachedValue, _dvDistance.CachedValue
                     , outgoing
-                    , _dvX.CachedValue, _dvX.CachedValue)) {
+                    , _dvX.CachedValue, _dvY.CachedValue)) {
                     if (!NorvaZo.IsNull(outgoing)) {
                         // All dispersal hasn't been committed. Dump the rest into the accumulator
                         if (outgoing.SourceValue > 0) {
