@@ -258,7 +258,7 @@ namespace RallaRia.EIC.SpatialTools.GIS
 						else
 						{
 							//If none of the above, see if we are reading any string and add the character
-							if(WKTChar == ' ' || WKTChar == '\t' || WKTChar == '\r' || WKTChar == '\n')
+							if((WKTChar == ' ' || WKTChar == '\t' || WKTChar == '\r' || WKTChar == '\n') && !readingString)
 							{
 								//Ignore the charater
 							}
