@@ -120,6 +120,12 @@ namespace RallaRia.EIC.SpatialTools
             }
             else
             {
+                // -1 means no entry covers the current row yet, so it already reads as invalid.
+                if (CurrentICValueIndex == -1)
+                {
+                    return;
+                }
+
                 if ((CurrentICValueIndex < 0) || (CurrentICValueIndex >= Values.Count))
                 {
                     throw new System.ApplicationException(SpatialTools.ICIndexOutOfRange);
