@@ -99,10 +99,9 @@ namespace RallaRia.EIC.SpatialTools
                     throw new ApplicationException(SpatialTools.RasterLayerCellOutOfBounds);
                 }
 
-                // Only the grid mask is checked, not this layer's own mask, so a cell set through
-                // another layer reads back this layer's stored double, which is 0 if never
-                // written.
-                if (_rasterLayer.IsCellValid(column, row))
+                // Both the grid mask and this layer's own mask must be set for the cell
+                // to read back this layer's stored double.
+                if (_rasterLayer.IsCellValid(column, row) && _mask[column, row])
                 {
                     VariableNumber number;
 
