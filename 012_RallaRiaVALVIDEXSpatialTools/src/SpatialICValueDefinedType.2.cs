@@ -10,7 +10,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
     /// <summary>
     /// An ICSpatialValue containing a Defined Type
     /// </summary>
-    public class SpatialICValueDefinedType : ICSpatialValue, ISpatialValueDefinedType
+    public partial class SpatialICValueDefinedType : ICSpatialValue, ISpatialValueDefinedType
     {
         /// <summary>
         /// Holds a DefinedTypeValue for one data type index. A null value marks it as null.

@@ -9,7 +9,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 	/// <summary>
 	/// Integrated Circuit implementation of a DefSpatialValueDefinedType
 	/// </summary>
-	public class SpatialICValueDefinedType : ICSpatialValue, ISpatialValueDefinedType
+	public partial class SpatialICValueDefinedType : ICSpatialValue, ISpatialValueDefinedType
 	{
 		/// <summary>
 		/// The representation of this value
