@@ -120,10 +120,23 @@ namespace RallaRia.VALVIDEX.SpatialTools
 						if(((ValueIndex) Values[CurrentICValueIndex]).IsNull() || 
 							(((DefinedTypeValueIndex) Values[CurrentICValueIndex]).Value).CompareTo( value ) != 0)
 						{
-							// Inserting right after the current entry keeps the list ordered by
-							// row as long as rows are filled in order.
-							Values.Insert( CurrentICValueIndex + 1, new DefinedTypeValueIndex( CurrentRowIndex, value ) );
-							CurrentICValueIndex++;
+							ValueIndex oldIndex = (ValueIndex) Values[CurrentICValueIndex];
+							// Later rows that the old entry still covers keep the old value.
+							if((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex) Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+							{
+								Values.Insert( CurrentICValueIndex + 1, new DefinedTypeValueIndex( CurrentRowIndex + 1, ((DefinedTypeValueIndex) oldIndex).Value ) );
+							}
+							if(oldIndex.RowIndex == CurrentRowIndex)
+							{
+								Values[CurrentICValueIndex] = new DefinedTypeValueIndex( CurrentRowIndex, value );
+							}
+							else
+							{
+								// Inserting right after the current entry keeps the list ordered by
+								// row as long as rows are filled in order.
+								Values.Insert( CurrentICValueIndex + 1, new DefinedTypeValueIndex( CurrentRowIndex, value ) );
+								CurrentICValueIndex++;
+							}
 						}
 
 					}
