@@ -46,7 +46,11 @@ namespace RallaRia.VALVIDEX.SpatialTools
                 {
                     throw new ApplicationException(SpatialTools.IncorrectICRowIndex);
                 }
-                ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number.TargetUnitOfMeasure = _uomTarget;
+                // A missing cell is reported as a null number.
+                if (!((ValueIndex)Values[CurrentICValueIndex]).IsNull())
+                {
+                    ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number.TargetUnitOfMeasure = _uomTarget;
+                }
                 return ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number;
             }
             set
