@@ -64,6 +64,10 @@ namespace RallaRia.VALVIDEX.SpatialTools
                 {
                     throw new ApplicationException(SpatialTools.IncorrectICRowIndex);
                 }
+                if (((ValueIndex)Values[CurrentICValueIndex]).IsNull())
+                {
+                    return null;
+                }
                 ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number.TargetUnitOfMeasure = _uomTarget;
                 return ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number;
             }
