@@ -9,10 +9,10 @@ namespace RallaRia.EIC.Tools.UI
 	public class DataGridCache
 	{
 		/// <summary>
-		/// Static, so the page size is shared by every instance and by DataPage's static boundary
-		/// math.
+		/// Per instance, so each cache keeps its own page size; DataPage's static boundary math
+		/// receives it as an argument.
 		/// </summary>
-		private static int _rowsPerPage;
+		private int _rowsPerPage;
 		private DataPage[] _cachePages;
 		private IDataRetriever _dataRetriever;
 
@@ -63,22 +63,22 @@ namespace RallaRia.EIC.Tools.UI
 			_cachePages = new[]
 			                    {
 			                        new DataPage(
-			                            _dataRetriever.Retrieve(DataPage.MapToLowerBoundary(0),
-			                                                    _rowsPerPage), 0),
+			                            _dataRetriever.Retrieve(DataPage.MapToLowerBoundary(0, _rowsPerPage),
+			                                                    _rowsPerPage), 0, _rowsPerPage),
 			                        new DataPage(
 			                            _dataRetriever.Retrieve(
-			                                DataPage.MapToLowerBoundary(_rowsPerPage),
-			                                _rowsPerPage), _rowsPerPage)
+			                                DataPage.MapToLowerBoundary(_rowsPerPage, _rowsPerPage),
+			                                _rowsPerPage), _rowsPerPage, _rowsPerPage)
 			                    };
 		}
 
 		private object RetrieveAndCacheData(int rowIndex, int columnIndex)
 		{
 			DataTable table = _dataRetriever.Retrieve(
-				DataPage.MapToLowerBoundary(rowIndex), _rowsPerPage);
+				DataPage.MapToLowerBoundary(rowIndex, _rowsPerPage), _rowsPerPage);
 			// The ref local writes the new page straight into the chosen array slot.
 			ref DataPage unused = ref _cachePages[GetIndexToUnusedPage(rowIndex)];
-			unused = new DataPage(table, rowIndex);
+			unused = new DataPage(table, rowIndex, _rowsPerPage);
 			// Recursing lets the newly cached page serve the read through the normal lookup.
 			return Retrieve(rowIndex, columnIndex);
 		}
@@ -119,11 +119,11 @@ namespace RallaRia.EIC.Tools.UI
 			private readonly int _lowestIndex;
 			private readonly int _highestIndex;
 
-			public DataPage(DataTable table, int rowIndex)
+			public DataPage(DataTable table, int rowIndex, int rowsPerPage)
 			{
 				_table = table;
-				_lowestIndex = MapToLowerBoundary(rowIndex);
-				_highestIndex = MapToUpperBoundary(rowIndex);
+				_lowestIndex = MapToLowerBoundary(rowIndex, rowsPerPage);
+				_highestIndex = MapToUpperBoundary(rowIndex, rowsPerPage);
 			}
 
 			public DataTable Table
@@ -141,16 +141,16 @@ namespace RallaRia.EIC.Tools.UI
 				get { return _highestIndex; }
 			}
 
-			public static int MapToLowerBoundary(int rowIndex)
+			public static int MapToLowerBoundary(int rowIndex, int rowsPerPage)
 			{
 				// Integer division floors to the page start, so 250 / 100 * 100 = 200.
-				return rowIndex / _rowsPerPage * _rowsPerPage;
+				return rowIndex / rowsPerPage * rowsPerPage;
 			}
 
-			private static int MapToUpperBoundary(int rowIndex)
+			private static int MapToUpperBoundary(int rowIndex, int rowsPerPage)
 			{
 				// Last row of the page, for example 200 + 100 - 1 = 299.
-				return MapToLowerBoundary(rowIndex) + _rowsPerPage - 1;
+				return MapToLowerBoundary(rowIndex, rowsPerPage) + rowsPerPage - 1;
 			}
 		}
 	}
