@@ -117,6 +117,7 @@ namespace RallaRia.EIC.Tools.UI
             else
             {
                 var processes = new List<Process>();
+                processName = System.IO.Path.GetFileNameWithoutExtension(processName);
                 // Processes are matched by name, and the ".vshost" variant also finds a copy
                 // running under the Visual Studio hosting process.
                 processes.AddRange(Process.GetProcessesByName(processName));
