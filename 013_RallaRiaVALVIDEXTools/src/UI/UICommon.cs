@@ -177,7 +177,7 @@ namespace RallaRia.EIC.Tools.UI
         [StructLayout(LayoutKind.Sequential)]
         private struct COPYDATASTRUCT
         {
-            public int dwData;
+            public IntPtr dwData;
             public int cbData;
             public IntPtr lpData;
         }
@@ -194,10 +194,10 @@ namespace RallaRia.EIC.Tools.UI
             IntPtr copyData = IntPtr.Zero;
             try
             {
-                objCopyDataStruct.dwData = 0;
-                // The extra 1 counts the ANSI terminator, which assumes one byte per character.
-                objCopyDataStruct.cbData = data.Length + 1;
-                objCopyDataStruct.lpData = Marshal.StringToHGlobalAnsi(
+                objCopyDataStruct.dwData = IntPtr.Zero;
+                // The extra 1 counts the terminator, and each UTF-16 character takes two bytes.
+                objCopyDataStruct.cbData = (data.Length + 1) * 2;
+                objCopyDataStruct.lpData = Marshal.StringToHGlobalUni(
                     data);
                 copyData = Marshal.AllocHGlobal(
                     Marshal.SizeOf(typeof (COPYDATASTRUCT)));
@@ -261,8 +261,8 @@ namespace RallaRia.EIC.Tools.UI
         {
             var rcvData = (COPYDATASTRUCT) Marshal.PtrToStructure(
                 m.LParam, typeof (COPYDATASTRUCT));
-            // Reads ANSI text up to the first null terminator.
-            return Marshal.PtrToStringAnsi(rcvData.lpData);
+            // Reads UTF-16 text up to the first null terminator.
+            return Marshal.PtrToStringUni(rcvData.lpData);
         }
 
         public static bool IsActivateMessage(string message)
