@@ -28,6 +28,7 @@ namespace RallaRia.EquipmentInterface.Archive
     private long _archiveSize = -1;
     private string _archivePath = String.Empty;
     private string _manifestPath = String.Empty;
+    private readonly object _syncRoot = new object();
 
     #region PUBLIC PROPERTIES
 
@@ -164,6 +165,8 @@ namespace RallaRia.EquipmentInterface.Archive
       if ( archiveEntry.IsValid() )
       {
         // if it does not already exist, then add it
+        lock ( _syncRoot )
+        {
         if ( !Contains( archiveEntry ) )
         {
           // The file name is set before Pack so the row below records it.
@@ -178,6 +181,7 @@ namespace RallaRia.EquipmentInterface.Archive
 
           // Rewrites the whole manifest after every add.
           Flush();
+        }
         }
       }
       else
@@ -201,7 +205,11 @@ namespace RallaRia.EquipmentInterface.Archive
       if ( archiveEntry.IsValid() )
       {
         // Find the named entry in the archive
-        DataRow entry = FindEntry( archiveEntry );
+        DataRow entry;
+        lock ( _syncRoot )
+        {
+          entry = FindEntry( archiveEntry );
+        }
 
         // Item in archive was found, remove from archive
         if ( entry != null )
@@ -227,9 +235,12 @@ namespace RallaRia.EquipmentInterface.Archive
       ParamUtils.AuditObjectNull( "ArchiveEntry", archiveEntry );
 
       bool retVal = false;
-      if ( FindEntry( archiveEntry ) != null )
+      lock ( _syncRoot )
       {
-        retVal = true;
+        if ( FindEntry( archiveEntry ) != null )
+        {
+          retVal = true;
+        }
       }
       return retVal;
     }
@@ -589,8 +600,9 @@ namespace RallaRia.EquipmentInterface.Archive
           {
             DataRow dr = items[i];
             // The stored name is cut at the probe's comma position. A stored name shorter than
-            // index makes Substring throw.
-            string archiveName = index > 0 ? ((String) dr["EntryName"]).Substring(0, index) : String.Empty;
+            // index does not match.
+            string storedName = (String) dr["EntryName"];
+            string archiveName = index > 0 ? (storedName.Length >= index ? storedName.Substring(0, index) : null) : String.Empty;
             if (String.Compare(strippedName, archiveName, StringComparison.InvariantCulture) != 0)
             {
               items.Remove(dr);
@@ -745,6 +757,8 @@ namespace RallaRia.EquipmentInterface.Archive
     /// </summary>
     private void FileWatcherDeleted(object sender, FileSystemEventArgs e)
     {
+      lock ( _syncRoot )
+      {
       string dirName = Path.GetDirectoryName(e.FullPath);
       // Matches either the archive folder itself or a direct child of it.
       if (String.Compare(ArchivePath, e.FullPath, true, CultureInfo.CurrentCulture) == 0 ||
@@ -766,13 +780,16 @@ namespace RallaRia.EquipmentInterface.Archive
             string query = string.Format( CultureInfo.InvariantCulture, "EntryFileName = '{0}'", fileName.Replace( "'", "''" ) );
             DataRow entry = FindEntry( query );
 
-            if ( entry != null )
+            // Packing rewrites a zip by deleting and writing it again, and Add holds the lock
+            // until its row is added, so a zip that exists again keeps its row.
+            if ( entry != null && !File.Exists( e.FullPath ) )
             {
               _storage.Tables["ArchiveEntry"].Rows.Remove( entry );
               Flush();
             }
           }
         }
+      }
       }
     }
 
