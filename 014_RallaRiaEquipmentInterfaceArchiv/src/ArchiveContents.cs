@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Security;
@@ -161,8 +162,16 @@ namespace RallaRia.EquipmentInterface.Archive
         _crc = 0;
         _zipArchive.BeginUpdate();
         DirectoryInfo root = DataElement as DirectoryInfo;
-        ProcessDirectory( _zipArchive, mainZipFile, root );
+        var zippedCopies = new List<AbstractFile>();
+        ProcessDirectory( _zipArchive, zippedCopies, root );
         _zipArchive.EndUpdate();
+
+        // The CRCs are read once the update is written, by the copies' names in the zip.
+        foreach ( AbstractFile zippedCopy in zippedCopies )
+        {
+          var zippedFile = new ZippedFile(mainZipFile, zippedCopy.FullName);
+          _crc += zippedFile.Crc32;
+        }
       }
       // This is set for any DataElement; for other types _crc keeps its previous value, -1 at
       // first.
@@ -254,9 +263,9 @@ namespace RallaRia.EquipmentInterface.Archive
     /// Recursively puts items in a folder into the archive
     /// </summary>
     /// <param name="myZip">The zip archive we will be packing too</param>
-    /// <param name="zipFile">The zip file we will pack too</param>
+    /// <param name="zippedCopies">Receives the copies made in the zip</param>
     /// <param name="directory">The current directory being packed</param>
-    private void ProcessDirectory( ZipArchive myZip, DiskFile zipFile, DirectoryInfo directory )
+    private void ProcessDirectory( ZipArchive myZip, List<AbstractFile> zippedCopies, DirectoryInfo directory )
     {
       // The zip folder is named after the full directory path; unpacking keeps only its last
       // folder.
@@ -266,16 +275,13 @@ namespace RallaRia.EquipmentInterface.Archive
       foreach ( FileInfo fi in directory.GetFiles() )
       {
         DiskFile sourceFile = new DiskFile( fi.FullName );
-        sourceFile.CopyTo( folder, true );
-
-        var zippedFile = new ZippedFile(zipFile, sourceFile.FullName);
-        _crc += zippedFile.Crc32;
+        zippedCopies.Add( sourceFile.CopyTo( folder, true ) );
       }
 
       // For each sub directory we repeat our self to add all the files into the zip.
       foreach ( DirectoryInfo subDirectory in directory.GetDirectories() )
       {
-        ProcessDirectory( myZip, zipFile, subDirectory );
+        ProcessDirectory( myZip, zippedCopies, subDirectory );
       }
     }
 

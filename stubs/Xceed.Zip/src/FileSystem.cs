@@ -21,11 +21,11 @@ namespace Xceed.FileSystem
     public abstract string FullName { get; }
 
     /// <summary>
-    /// Copies this file into the folder, under its own name.
+    /// Copies this file into the folder, under its own name, and returns the copy.
     /// </summary>
-    public void CopyTo( AbstractFolder destinationFolder, bool replaceExistingFiles )
+    public AbstractFile CopyTo( AbstractFolder destinationFolder, bool replaceExistingFiles )
     {
-      destinationFolder.ReceiveFile( this, replaceExistingFiles );
+      return destinationFolder.ReceiveFile( this, replaceExistingFiles );
     }
   }
 
@@ -36,7 +36,7 @@ namespace Xceed.FileSystem
   {
     public abstract AbstractFolder CreateFolder( string folderName );
 
-    internal abstract void ReceiveFile( AbstractFile file, bool replaceExistingFiles );
+    internal abstract AbstractFile ReceiveFile( AbstractFile file, bool replaceExistingFiles );
   }
 
   /// <summary>

@@ -48,9 +48,11 @@ namespace Xceed.Zip
       return new ZippedFolder( Archive, path );
     }
 
-    internal override void ReceiveFile( AbstractFile file, bool replaceExistingFiles )
+    internal override AbstractFile ReceiveFile( AbstractFile file, bool replaceExistingFiles )
     {
-      Archive.Add( ZipArchive.Combine( _path, file.Name ), file.FullName, replaceExistingFiles );
+      string name = ZipArchive.Combine( _path, file.Name );
+      Archive.Add( name, file.FullName, replaceExistingFiles );
+      return new ZippedFile( Archive.ZipFile, name );
     }
   }
 
@@ -69,6 +71,12 @@ namespace Xceed.Zip
     }
 
     private readonly AbstractFile _zipFile;
+
+    internal AbstractFile ZipFile
+    {
+      get { return _zipFile; }
+    }
+
     private readonly Dictionary<string, Entry> _pending = new Dictionary<string, Entry>( StringComparer.OrdinalIgnoreCase );
     private readonly List<string> _pendingOrder = new List<string>();
     private int _updateLevel;
