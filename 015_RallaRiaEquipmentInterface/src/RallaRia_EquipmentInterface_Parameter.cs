@@ -229,7 +229,7 @@ namespace RallaRia.EquipmentInterface
             Parameter temp = (Parameter)obj;
             
             // Only Name is compared, using the current culture.
-            return Name.CompareTo(temp.Name);
+            return String.Compare(Name, temp.Name);
         }
 
         /// <summary>
