@@ -385,10 +385,9 @@ namespace RallaRia.EquipmentInterface
 
 		public sealed override int GetHashCode()
 		{
-			// The hash reads _entryInfo.EntryName, which DisplayName and EntryName can change, so
-			// a stream whose display name changes after it is placed in a hashed collection may no
-			// longer be found there.
-			return _name.GetHashCode() ^ _entryInfo.EntryName.GetHashCode();
+			// The hash reads only _name, which is set once at construction, so it stays stable
+			// while the stream is held in a hashed collection.
+			return _name.GetHashCode();
 		}
 
 		/// <summary>
