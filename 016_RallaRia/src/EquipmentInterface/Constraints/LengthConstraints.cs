@@ -196,7 +196,7 @@ namespace RallaRia.EquipmentInterface.Constraints
   }
 
   /// <summary>
-  /// Counts the digits on both sides of the first '.', after each side is parsed as an int.
+  /// Counts the digits on both sides of the first '.'; the left part is parsed as a number and the right part keeps its leading zeros.
   /// </summary>
   [Serializable]
   public class TotalDigitsConstraint : LengthConstraint
@@ -232,7 +232,7 @@ namespace RallaRia.EquipmentInterface.Constraints
       // part.
       string numString = property.ToString();
       string[] splitNumbers = numString.Split(new Char[] { '.' });
-      int leftNumber = int.Parse(splitNumbers[0]);
+      decimal leftNumber = decimal.Parse(splitNumbers[0], NumberStyles.Integer);
 
       // Re-formatting the parsed left part drops leading zeros and keeps a minus sign, so "-012"
       // becomes "-12", three characters.
@@ -240,7 +240,7 @@ namespace RallaRia.EquipmentInterface.Constraints
       if (splitNumbers.Length > 1)
       {
         int rightNumber = int.Parse(splitNumbers[1]);
-        total += rightNumber.ToString(CultureInfo.InvariantCulture);
+        total += rightNumber.ToString(CultureInfo.InvariantCulture).PadLeft(splitNumbers[1].Trim().Length, '0');
       }
       // For example "12.5" becomes "125", three characters, so a limit of 3 passes and 2 fails.
       if (total.Length > this.Length)
@@ -261,7 +261,7 @@ namespace RallaRia.EquipmentInterface.Constraints
   }
 
   /// <summary>
-  /// Counts only the digits after the first '.', after that part is parsed as an int.
+  /// Counts only the digits after the first '.', keeping that part's leading zeros.
   /// </summary>
   [Serializable]
   public class FractionDigitsConstraint : LengthConstraint
@@ -302,7 +302,7 @@ namespace RallaRia.EquipmentInterface.Constraints
       }
       int rightNumber = int.Parse(splitNumbers[1]);
 
-      string total = rightNumber.ToString(CultureInfo.InvariantCulture);
+      string total = rightNumber.ToString(CultureInfo.InvariantCulture).PadLeft(splitNumbers[1].Trim().Length, '0');
       // For example "3.25" gives "25", two characters, so a limit of 2 passes and 1 fails.
       if (total.Length > this.Length)
       {
