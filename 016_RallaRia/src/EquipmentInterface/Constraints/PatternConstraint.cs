@@ -75,9 +75,9 @@ namespace RallaRia.EquipmentInterface.Constraints
       string value = property.ToString();
 			
 
-      // Regex.Match looks for the pattern anywhere in the text, so without ^ and $ anchors a
-      // partial match passes, for example "\d+" accepts "ab12".
-      Match m = Regex.Match(value, this.Pattern);
+      // Regex.Match looks for the pattern anywhere in the text, so the pattern is wrapped in
+      // start and end anchors to require the whole value to match, for example "\d+" rejects "ab12".
+      Match m = Regex.Match(value, @"\A(?:" + this.Pattern + @")\z");
 
       return m.Success;
     }
