@@ -108,8 +108,13 @@ namespace RallaRia.EquipmentInterface.Constraints
             break;
         }
       }
-      catch( System.InvalidCastException ex )
+      catch( System.Exception ex )
       {
+				if( !( ex is System.InvalidCastException || ex is System.FormatException || ex is System.OverflowException ) )
+				{
+					throw;
+				}
+
 				string type = property.GetType().ToString();
 
 				string data = property.ToString();
