@@ -157,12 +157,6 @@ namespace RallaRia.Spatial {
 				return false;
 			}
 
-			for (int i=0; i<base.Count; i++) {
-				if (this[i].Intersects(shape))	{
-					return false;
-				}
-			}
-
 			// A composite or complex shape is contained only if each of its members is contained.
 			// The method calls itself on each member.
 			if (shape is ICompositeShape || shape is IComplexShape) {
