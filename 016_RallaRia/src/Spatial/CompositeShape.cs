@@ -156,12 +156,6 @@ namespace RallaRia.Spatial {
 				return false;
 			}
 
-			for (int i=0; i<base.Count; i++) {
-				if (this[i].Intersects(shape)) {
-					return false;
-				}
-			}
-
 			// A collection of shapes is contained only if every one of its members is contained.
 			// The method calls itself on each member.
 			if (shape is ICompositeShape || shape is IComplexShape) {
