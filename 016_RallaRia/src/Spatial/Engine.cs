@@ -31,10 +31,9 @@ namespace RallaRia.Spatial
 			double deltaY2 = vector2[1].Latitude - vector2[0].Latitude;
 			double deltaY1 = vector1[1].Latitude - vector1[0].Latitude;
 			
-			// The dot product is compared without Math.Abs, so any negative product also counts as
-			// orthogonal; the threshold is Epsilon squared because the product is in squared
-			// units.
-			return deltaX2 * deltaX1 + deltaY2 * deltaY1 < Math.Pow(Epsilon, 2);
+			// The absolute dot product is compared; the threshold is Epsilon squared because the
+			// product is in squared units.
+			return Math.Abs(deltaX2 * deltaX1 + deltaY2 * deltaY1) < Math.Pow(Epsilon, 2);
 		}
 		
 		// collinear vectors
@@ -82,22 +81,9 @@ namespace RallaRia.Spatial
 				
 			#region Distance computation
 			// general case:
-			// Lets compute the ordinate equation of (D) passing by (MP) 
-			
-			// Lets compute equation of (D) 
-			double meanSlope = (deltaX1-deltaX2) / (deltaY2-deltaY1); 
-			// The line through the point runs perpendicular to the segment: its slope is -dx/dy of
-			// the segment, and the intercept is chosen so that it passes through the point.
-			double mIntercept = cpy - meanSlope*cpx;
-			
-			// These are the heights of the perpendicular line at each endpoint's longitude. The
-			// endpoints lie on opposite sides of that line exactly when the foot of the
-			// perpendicular falls within the segment.
-			double deltaY = meanSlope * deltaX1 + mIntercept;
-			double deltaY3 = meanSlope * deltaX2 + mIntercept;
-			
-			// Check if the (MP) perp (D) could intersect the given segment area.
-			if (((deltaY1 > deltaY) && (deltaY2 <= deltaY3)) || ((deltaY1 <= deltaY) && (deltaY2 > deltaY3)))
+			// Check if the (MP) perp (D) could intersect the given segment area: the foot of the
+			// perpendicular falls within the segment when both endpoint angles are not obtuse.
+			if (((cpx - deltaX1) * (deltaX2 - deltaX1) + (cpy - deltaY1) * (deltaY2 - deltaY1) >= 0) && ((cpx - deltaX2) * (deltaX1 - deltaX2) + (cpy - deltaY2) * (deltaY1 - deltaY2) >= 0))
 				// If so, minimal distance is equal to the heigth of the triangle 
 				// <p1,p2,p3> with p1 the point, p2 and p3 the extremities of the
 				// given segment;
@@ -262,7 +248,7 @@ namespace RallaRia.Spatial
 				double xmax2 = Math.Max(mlgx1, mlgx2); double xmin2 = Math.Min(mlgx1, mlgx2);
 				// xcom is the midpoint of the shared longitude range. The two lines are compared
 				// there, and if they agree the segments overlap and that point is returned.
-				double xcom = Math.Abs((Math.Max(xmin1, xmin2) + Math.Min(xmax1, xmax2)) / 2);
+				double xcom = (Math.Max(xmin1, xmin2) + Math.Min(xmax1, xmax2)) / 2;
 				double yseg1cf = meanSlope1 * xcom + intercept1;
 				double yseg2cf = meanSlope2 * xcom + intercept2;
 
@@ -378,14 +364,29 @@ namespace RallaRia.Spatial
 			PolygonSegments(polygon, segments);
 
 			// Once the box check passes, the rectangle counts as inside only if no edge of the
-			// polygon touches it.
+			// polygon touches it and one of its corners lies inside the polygon.
 			for (int i = 0; i < segments.Count; i++)
 			{
 				if (SegmentIntersectsRectangle((IPoint[])segments[i], rectangle))
 					return false;
 			}
 
-			return true;
+			return PointInSegments(segments, rectangle.SouthWest);
+		}
+
+		// parity test of a point against a closed set of segments
+		private static bool PointInSegments(ArrayList segments, IPoint point)
+		{
+			bool inside = false;
+			foreach (IPoint[] segment in segments)
+			{
+				double ymax = Math.Max(segment[0].Latitude, segment[1].Latitude);
+				double ymin = Math.Min(segment[0].Latitude, segment[1].Latitude);
+				if ((point.Latitude <= ymax) && (point.Latitude > ymin) &&
+					((segment[0].Longitude - segment[1].Longitude) * (point.Latitude - segment[1].Latitude) / (segment[0].Latitude - segment[1].Latitude) + segment[1].Longitude >= point.Longitude))
+					inside = !inside;
+			}
+			return inside;
 		}
 		
 		// inclusion of a segment in a rectangle
@@ -437,16 +438,16 @@ namespace RallaRia.Spatial
 			// Test intersection with BoundingBox sides
 
 			// compute segment parameters
-			double meanSlope = Math.Abs((dely2 - dely1) / (delx2 - delx1)); 
+			double meanSlope = (dely2 - dely1) / (delx2 - delx1); 
 			double intercept = (dely1 * delx2 - delx1 * dely2) / (delx2 - delx1);
 			
 			// check left side first
-			xComp = (xmaxcp - intercept) / meanSlope;
+			xComp = Math.Max((xmaxcp - intercept) / meanSlope, (xmincp - intercept) / meanSlope);
 			if (ymincp > xComp)
 				return false;
 			
 			// then right side
-			xComp = (xmincp - intercept) / meanSlope;
+			xComp = Math.Min((xmaxcp - intercept) / meanSlope, (xmincp - intercept) / meanSlope);
 			if (ymaxcp < xComp)
 				return false;
 			
