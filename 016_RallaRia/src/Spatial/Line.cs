@@ -71,11 +71,11 @@ namespace RallaRia.Spatial
 		
 		public virtual void Insert(IPoint point, IPoint insertBefore)
 		{
-			if (point == null && insertBefore == null)
+			if (point == null)
 				ExceptionManager.Throw(new ArgumentNullException("point/insertBefore", String.Format(System.Globalization.CultureInfo.CurrentCulture, Strings.ObjectRequired, "IPoint")));
 			
 			// If insertBefore is not in the list, IndexOf returns -1 and ArrayList.Insert throws.
-			// A null point is let through when insertBefore is not null.
+			// A null point is always rejected.
 			base.Items.Insert(base.Items.IndexOf(insertBefore), point);
             BaseBoundingRectangle = null;
 		}
