@@ -58,7 +58,7 @@ namespace RallaRia.Spatial
 				return Engine.Identical(this, shape as IPoint);
 			
 			if (shape is IPart)
-				return Engine.PointInPart(new Part(shape as IPolygon), this);
+				return Engine.PointInPart(shape as IPart, this);
 			
 			if (shape is IPolygon)
 				return Engine.PointInPart(new Part(shape as IPolygon), this);
