@@ -93,6 +93,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
         {
             DefPolygon polygon=new DefPolygon(this);
             _polygons.Add(polygon);
+            _currentIndex=_polygons.Count-1;
             return polygon;
         }
 
