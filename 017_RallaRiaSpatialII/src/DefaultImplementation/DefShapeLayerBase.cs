@@ -102,14 +102,15 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		/// </summary>
 		public ISpatialExtent Extent
 		{
-			// Walking the shapes moves the layer cursor, so reading Extent leaves the cursor past
-			// the last shape rather than where the caller had it.
+			// Walking the shapes moves the layer cursor, so the cursor is bookmarked first and
+			// restored to where the caller had it before returning.
 			get
 			{
 				// With no shapes the loop never runs and the extent is returned as created.
 				ISpatialExtent extent = new DefSpatialExtent();
 				SpatialExtentOperator extentOp = new SpatialExtentOperator(extent);
 
+				ISpatialShapeLayerBookmark bookmark = GetBookmark();
 				ResetShapeCursor();
 
 				while (MoveToNextShape())
@@ -117,6 +118,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 					extentOp.Extend(CurrentShape.Extent);
 				}
 
+				bookmark.Restore();
 				return extent;
 			}
 		}
