@@ -309,7 +309,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 			// object itself.
 			get 
 			{ 
-				if (_uomTarget != null)
+				if (_uomTarget != null && _north != null)
 				{
 					_north.TargetUnitOfMeasure = _uomTarget;
 				}
@@ -342,7 +342,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		{
 			get 
 			{ 
-				if (_uomTarget != null)
+				if (_uomTarget != null && _south != null)
 				{
 					_south.TargetUnitOfMeasure = _uomTarget;
 				}
@@ -373,7 +373,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		{
 			get 
 			{ 
-				if (_uomTarget != null)
+				if (_uomTarget != null && _east != null)
 				{
 					_east.TargetUnitOfMeasure = _uomTarget;
 				}
@@ -404,7 +404,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		{
 			get 
 			{ 
-				if (_uomTarget != null)
+				if (_uomTarget != null && _west != null)
 				{
 					_west.TargetUnitOfMeasure = _uomTarget;
 				}
