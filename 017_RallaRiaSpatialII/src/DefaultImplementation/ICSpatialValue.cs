@@ -155,12 +155,10 @@ namespace RallaRia.SpatialII.DefaultImplementation
             _currentRowIndex++;
             // Advances to the next entry only once its starting row is reached; entries must be
             // sorted by RowIndex.
-            if (_currentICValueIndex < _values.Count - 1)
+            while (_currentICValueIndex < _values.Count - 1
+                && ((ValueIndex)_values[_currentICValueIndex + 1]).RowIndex <= _currentRowIndex)
             {
-                if (((ValueIndex)_values[_currentICValueIndex + 1]).RowIndex <= _currentRowIndex)
-                {
-                    _currentICValueIndex++;
-                }
+                _currentICValueIndex++;
             }
         }
 
