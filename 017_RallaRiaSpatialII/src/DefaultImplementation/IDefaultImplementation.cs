@@ -90,6 +90,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 // earlier than the entry's row means the cursor and the list are out of step.
                 if (CurrentRowIndex < ((ValueIndex)Values[CurrentICValueIndex]).RowIndex) ExceptionManager.Throw(new ApplicationException(Strings.IncorrectICRowIndex));
 
+                if (((ValueIndex)Values[CurrentICValueIndex]).IsNull()) return null;
                 ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number.TargetUnitOfMeasure = _uomTarget;
                 // The target unit assigned on the line above changes the stored BaseNumber object
                 // itself. Every holder of that object sees the new target unit.
@@ -594,6 +595,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 
                 if (CurrentRowIndex < ((ValueIndex)Values[CurrentICValueIndex]).RowIndex) ExceptionManager.Throw(new ApplicationException(Strings.IncorrectICRowIndex));
                 
+                if (((ValueIndex)Values[CurrentICValueIndex]).IsNull()) return null;
                 ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number.TargetUnitOfMeasure = _uomTarget;
                 return ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number;
                     
