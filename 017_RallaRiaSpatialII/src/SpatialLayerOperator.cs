@@ -115,7 +115,8 @@ namespace RallaRia.SpatialII
                                 IList intersectionPolygons = SimpleIntersection(polygonA, polygonB);
                                 // A new output shape is made for each result ring and only the
                                 // last one is returned. A null list from fewer than three vertices
-                                // is not handled by this loop.
+                                // gives no output shape.
+                                if (intersectionPolygons != null)
                                 foreach (ArrayList polygon in intersectionPolygons)
                                 {
                                     outputShape = shapeLayer.NewShape();
