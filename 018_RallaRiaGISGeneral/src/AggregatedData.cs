@@ -280,7 +280,7 @@ namespace RallaRia.GISGeneral
             {
                 orderBy += sortColumns[iSortColumns].ToString();
                 if (iSortColumns < sortColumns.Count - 1) orderBy += ",";
-                sortColumnsFlattened.Columns.Add(sortColumns[iSortColumns].ToString(), Type.GetType("System.String"));
+                sortColumnsFlattened.Columns.Add(sortColumns[iSortColumns].ToString(), Type.GetType("System.Object"));
             }
 
             for (int iDiscreteValues = 0; iDiscreteValues < _discreteValues.Count; iDiscreteValues++)
