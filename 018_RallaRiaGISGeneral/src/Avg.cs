@@ -61,13 +61,13 @@ namespace RallaRia.GISGeneral
         }
 
         /// <summary>
-        /// The default "avg" name is only made when the name is an explicitly empty string.
+        /// The default "avg" name is made when the name is null or empty.
         /// </summary>
         public string Name
         {
             get
             {
-                if (_name == string.Empty)
+                if (string.IsNullOrEmpty(_name))
                 {
                     _name = "avg" + _argument.Name;
                 }
@@ -93,14 +93,14 @@ namespace RallaRia.GISGeneral
         }
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T secondValue = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T secondValue = secondRow.GetTypedValue<T>(Name);
             return firstValue.Equals(secondValue);
         }
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T second = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T second = secondRow.GetTypedValue<T>(Name);
             return firstValue.CompareTo(second);
         }
         public bool IsNull
