@@ -123,9 +123,9 @@ namespace RallaRia.GISGeneral
             Double longOriginRadians = longOrigin * CONST_DEG2RAD;
 
             /* compute zone number */
-            zoneNumber = (int)((longitude + 180) / 6) + 1;
+            zoneNumber = (toZone == -1) ? (int)((longitude + 180) / 6) + 1 : Math.Abs(toZone);
 
-            if (latitude < 0)
+            if ((latitude < 0 && toZone < 0) || (latitude > 0 && (toZone != -1 && toZone < 0)))
             {
                 zoneNumber = -1 * zoneNumber;
             }
