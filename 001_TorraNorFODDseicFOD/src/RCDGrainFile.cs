@@ -112,7 +112,7 @@ namespace TorraNor.FODDs.eicFOD
 
 		/// <summary>
 		/// Reads the harvest blocks into the loader; fileIdx is this file's progress offset (100
-		/// units a file). Returns false when the callback asks to stop.
+		/// units a file). Returns false when the callback asks to stop or the read fails.
 		/// </summary>
 		public bool Read(IfoSummaryLoader3 loader,IfoCallBack callback,int fileIdx)
 		{
@@ -153,6 +153,7 @@ namespace TorraNor.FODDs.eicFOD
 			catch(Exception ex)
 			{
 				System.Diagnostics.Debug.WriteLine(ex.Message);
+				cont=false;
 			}
 			return cont;
 		}
