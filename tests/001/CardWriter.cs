@@ -49,8 +49,9 @@ namespace RallaRia.Tests.Fodm
                 file.Serialize(writer, new VersionInfo(1, 1));
         }
 
-        // The field's catalog with a square boundary and, when asked, a curved track line.
-        internal void WriteFieldCatalog(Guid field, bool withTrack)
+        // The field's catalog with a square boundary (and, when asked, a square hole in it) and,
+        // when asked, a curved track line.
+        internal void WriteFieldCatalog(Guid field, bool withTrack, bool withHole = false)
         {
             var catalog = new FieldImportExportCatalog(field) { Setup = new Setup() };
             var polygons = new DefPolygonShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
@@ -59,9 +60,16 @@ namespace RallaRia.Tests.Fodm
                 BoundaryType = polygons.AddSpatialValueInt32(), BoundaryNameId = polygons.AddSpatialValueInt32(),
                 ParentBoundaryId = polygons.AddSpatialValueInt32(), HeadlandLookupId = polygons.AddSpatialValueInt32(),
                 SignalType = polygons.AddSpatialValueInt32() };
-            IPart ring = polygons.NewShape().NewPart();
+            IShape shape = polygons.NewShape();
+            IPart ring = shape.NewPart();
             foreach (double[] xy in new[] { new[] { -93.1, 41.0 }, new[] { -93.0, 41.0 }, new[] { -93.0, 41.1 }, new[] { -93.1, 41.1 } })
                 ring.NewPoint().SetXY(xy[0], xy[1]);
+            if (withHole)
+            {
+                IPart hole = shape.NewPart();
+                foreach (double[] xy in new[] { new[] { -93.06, 41.04 }, new[] { -93.06, 41.06 }, new[] { -93.04, 41.06 }, new[] { -93.04, 41.04 } })
+                    hole.NewPoint().SetXY(xy[0], xy[1]);
+            }
             boundary.BoundaryType.Value = 0; boundary.BoundaryNameId.Value = 1; boundary.ParentBoundaryId.Value = 0;
             boundary.HeadlandLookupId.Value = 0; boundary.SignalType.Value = 0;
             boundary.NameIdPairs.Add(1, new BoundaryAttributes { Id = 1, Name = "Outer", Passable = true });

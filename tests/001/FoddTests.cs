@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -66,6 +67,25 @@ namespace RallaRia.Tests.Fodm
                 Assert.Equal(FODM_ProductTypes.fodmProductTypeCommodity, summary.Products["P:1"].ProductType);
                 Assert.Equal("C:1", summary.Products[hybrid.Erid.ToString()].SubType);
                 Assert.Contains("P:1", ((foCrop)summary.Crops["C:1"]).Commodities);
+            }
+        }
+
+        [Fact]
+        public void BoundaryOfAFieldWithAHoleIsValidWktUnderACommaLocale()
+        {
+            using (CardWriter card = new CardWriter())
+            {
+                card.WriteSetup();
+                card.WriteFieldCatalog(card.Field.Erid, false, true);
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    IfoSummary3 summary = new eicSetupReader().ReadSetupFile(card.SetupPath);
+                    Assert.Equal("POLYGON((-93.1 41,-93 41,-93 41.1,-93.1 41.1),(-93.06 41.04,-93.06 41.06,-93.04 41.06,-93.04 41.04))",
+                        summary.Domains[card.Field.Erid.ToString()].BoundaryWKT);
+                }
+                finally { CultureInfo.CurrentCulture = culture; }
             }
         }
 
