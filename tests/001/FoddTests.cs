@@ -90,6 +90,23 @@ namespace RallaRia.Tests.Fodm
         }
 
         [Fact]
+        public void SetupFileThatIsNotSelectedIsNotRead()
+        {
+            using (CardWriter card = new CardWriter())
+            {
+                card.WriteSetup();
+                eicSetupReader reader = new eicSetupReader();
+                foDeviceLoader device = new foDeviceLoader();
+                foSummaryLoader loader = new foSummaryLoader();
+                Assert.True(reader.ValidateFolder(device, card.Card, null));
+                device.Device.Files[1].Selected = false;
+
+                Assert.False(reader.ReadFiles(loader, device.Device.Files, null));
+                Assert.Equal(0, loader.Summary.Domains.Count);
+            }
+        }
+
+        [Fact]
         public void CardFolderWithoutRcdIsRefused()
         {
             string folder = Path.Combine(Path.GetTempPath(), "card001_" + Guid.NewGuid().ToString("N"));
