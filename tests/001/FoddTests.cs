@@ -107,6 +107,20 @@ namespace RallaRia.Tests.Fodm
         }
 
         [Fact]
+        public void CurvedLineInTheCatalogsNamespaceIsFound()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "card001_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "ImportExport.SpatialCatalog"), "<SpatialCatalog xmlns=\"urn:schemas-rallaria-com:RCD:SpatialCatalog\">" +
+                    "<SpatialItems><CurvedTrackLine name=\"Curve1\" fileName=\"Curve1.fdShape\" /></SpatialItems></SpatialCatalog>");
+                Assert.True(new eicSetupReader().GuidanceLinesExist(folder));
+            }
+            finally { Directory.Delete(folder, true); }
+        }
+
+        [Fact]
         public void CardFolderWithoutRcdIsRefused()
         {
             string folder = Path.Combine(Path.GetTempPath(), "card001_" + Guid.NewGuid().ToString("N"));
