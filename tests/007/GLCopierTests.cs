@@ -139,6 +139,16 @@ namespace RallaRia.Tests.GLCopier
         }
 
         [Fact]
+        public void TextDroppedOnAFieldIsIgnored()
+        {
+            C1FlexGrid dest = Load("gridDest", Card("dest", "Map"));
+            Point point = dest.PointToScreen(PointOn(dest, Find(dest, "Map")));
+
+            Call("gridDest_DragDrop", dest, new DragEventArgs(new DataObject("some text"), 0, point.X, point.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            Assert.Empty((Dictionary<string, string>)Get("m_destToSourceLinks"));
+        }
+
+        [Fact]
         public void DropOnAFieldThatHasLinesIsRefused()
         {
             C1FlexGrid src = Load("gridSrc", Card("src", "Lines"));
