@@ -49,10 +49,10 @@ namespace RallaRia.Tests.PridaLio
             return shown;
         }
 
-        /// <summary>A one-square polygon shapefile (WGS84 degrees) with the dBase column RATE = 120.5.</summary>
-        static string MakeShapefile(string dir)
+        /// <summary>A one-square polygon shapefile (WGS84 degrees) with the dBase column RATE (or the one named) = 120.5.</summary>
+        static string MakeShapefile(string dir, string name = "field", string column = "RATE")
         {
-            string shp = Path.Combine(dir, "field.shp");
+            string shp = Path.Combine(dir, name + ".shp");
             double x0 = -93.5, y0 = 42.0, x1 = -93.49, y1 = 42.01;
             Action<BinaryWriter, int> header = (w, words) =>
             {
@@ -75,7 +75,7 @@ namespace RallaRia.Tests.PridaLio
             using (var w = new BinaryWriter(File.Create(Path.ChangeExtension(shp, ".dbf"))))
             {
                 w.Write(new byte[] { 3, 124, 1, 1 }); w.Write(1); w.Write((short)65); w.Write((short)9); w.Write(new byte[20]);
-                w.Write(Encoding.ASCII.GetBytes("RATE".PadRight(11, '\0'))); w.Write((byte)'N'); w.Write(0); w.Write((byte)8); w.Write((byte)1); w.Write(new byte[14]);
+                w.Write(Encoding.ASCII.GetBytes(column.PadRight(11, '\0'))); w.Write((byte)'N'); w.Write(0); w.Write((byte)8); w.Write((byte)1); w.Write(new byte[14]);
                 w.Write((byte)0x0D); w.Write(Encoding.ASCII.GetBytes("    120.5")); w.Write((byte)0x1A);
             }
             return shp;
@@ -141,6 +141,25 @@ namespace RallaRia.Tests.PridaLio
             var set = new DataSet();
             set.ReadXml(Program.TemplateListPath, XmlReadMode.ReadSchema);
             Assert.Equal(0, set.Tables["Template"].Rows.Count);
+        }
+
+        [Fact]
+        public void TemplateWhoseRxColumnTheRowLacksIsNotSavedWithoutOne()
+        {
+            MainForm main;
+            string dir;
+            EditForm form = GoodEditForm(out main, out dir);
+            Set(form, "_templateNameTextBox", "Corn N");
+            Assert.Null(Done(form));
+
+            // A shapefile without the column RATE takes the template; its edit form must ask for a column.
+            main.AddShapeFile(MakeShapefile(dir, "other", "N_RATE"));
+            DataGridViewRow row = Get<DataGridView>(main, "_grid").Rows[1];
+            main.SetTemplate(row, Program.TemplateRow);
+            var again = new EditForm(main, row);
+            Set(again, "_templateNameTextBox", "Corn N 2");
+            Assert.Equal("Select an Rx column.", Done(again));
+            Assert.Null(Program.TemplateRow);
         }
 
         [Fact]
