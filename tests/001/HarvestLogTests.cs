@@ -104,6 +104,26 @@ namespace RallaRia.Tests.Fodm
         }
 
         [Fact]
+        public void HarvestLogWhoseDataIsGoneFailsTheImport()
+        {
+            foreach (string context in new[] { "Cotton", "" })
+                using (CardWriter card = new CardWriter())
+                {
+                    Guid variety = WriteSetup(card, "Corn");
+                    Write(card, "Harvest", Meter(1, "Yield", "vrYieldMass", "lb"), Operation("dtiHarvest", variety, 1),
+                        Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
+                    eicYield yield = (eicYield)Microsoft.VisualBasic.Interaction.CreateObject("eicFOD.eicYield");
+                    yield.Context = context;
+                    foDeviceLoader device = new foDeviceLoader();
+                    Assert.True(yield.ValidateFolder(device, card.Card, null));
+
+                    // The card's log data goes away between listing and reading.
+                    System.IO.File.Delete(System.IO.Path.Combine(card.Card, "RCD", "Harvest.fdd"));
+                    Assert.False(yield.ReadFiles(new foSummaryLoader(), device.Device.Files, null));
+                }
+        }
+
+        [Fact]
         public void AsAppliedLogIsImported()
         {
             using (CardWriter card = new CardWriter())
