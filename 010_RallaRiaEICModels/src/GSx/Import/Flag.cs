@@ -158,9 +158,9 @@ namespace RallaRia.EIC.Models.GSx.Import
          // ShapeType is copied through its setter, which gives the clone a new empty layer; the
          // source flag's points, width and delta time are not copied.
          flag.ShapeType = this.ShapeType;
-         // Assigning StartTime marks the clone's time as specified even when the source never had
-         // one.
-         flag.StartTime = StartTime;
+         // The start time is copied only when the source's was specified.
+         if (StartTimeSpecified)
+            flag.StartTime = StartTime;
          flag.SetupFlagId = SetupFlagId;
          
          // The clone is registered with the given season as part of cloning; the parent must not
