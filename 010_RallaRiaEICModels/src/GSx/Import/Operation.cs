@@ -426,9 +426,8 @@ namespace RallaRia.EIC.Models.GSx.Import
 				((ISpatialValueUomNumber)SpatialValueDepth).SourceUnitOfMeasure,
 				this);
 
-			// Setting Carrier unconditionally makes CarrierSpecified true on the clone, even when
-			// it was false here.
-			op.Carrier = this.Carrier;
+			if (this.CarrierSpecified)
+				op.Carrier = this.Carrier;
 			op.MasterOperID = this.MasterOperID;
 			op.QuantityLoaded = this.QuantityLoaded;
 
