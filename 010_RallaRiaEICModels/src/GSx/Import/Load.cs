@@ -240,11 +240,14 @@ namespace RallaRia.EIC.Models.GSx.Import
             return false;
          }
 
-         // When this block belongs to a harvest load, the other block's parent is cast to
-         // HarvestLoad, so an other block with a parent of another type throws
-         // InvalidCastException.
+         // When this block belongs to a harvest load, an other block whose parent is not a
+         // harvest load is not equal to it.
          if (Parent is HarvestLoad)
          {
+            if (!(((RFBlock)obj).Parent is HarvestLoad))
+            {
+               return false;
+            }
             HarvestLoad rfBlockParent = (HarvestLoad)((RFBlock)obj).Parent;
             return ((RFBlock)obj).RFID == RFID && rfBlockParent == Parent;
          }
@@ -253,8 +256,8 @@ namespace RallaRia.EIC.Models.GSx.Import
 
       public override int GetHashCode()
       {
-         // A null RFID throws here; the RFID alone is used unless the parent is a TaggedEntity.
-         if (Parent is TaggedEntity)
+         // A null RFID throws here; the RFID alone is used unless the parent is a HarvestLoad.
+         if (Parent is HarvestLoad)
          {
             return Parent.GetHashCode() ^ RFID.GetHashCode();
          }
