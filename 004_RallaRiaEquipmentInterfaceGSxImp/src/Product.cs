@@ -19,8 +19,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
     private string _productTypeName = string.Empty;
 
     /// <summary>
-    /// IDs of zero or less leave ProductIdSpecified false. The ProductId setter never changes this
-    /// flag.
+    /// IDs of zero or less leave ProductIdSpecified false. The ProductId setter sets this flag.
     /// </summary>
     public Product(int productId)
     {
@@ -84,7 +83,7 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
     public int ProductId
     {
       get { return _productId; }
-      set { _productId = value; }
+      set { _productId = value; _productIdSpecified = true; }
     }
     public bool ProductIdSpecified
     {
