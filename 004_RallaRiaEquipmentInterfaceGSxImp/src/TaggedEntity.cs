@@ -36,17 +36,12 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 			}
 
 			TaggedEntity te = (TaggedEntity)obj;
-			// The other object's parent is compared only when this entity's parent is tagged. If
-			// it is not, two entities with the same tag are equal whatever the other's parent is,
-			// so equality can be asymmetric.
-			if ( Parent is TaggedEntity)
+			// When either entity's parent is tagged, both must have that same parent.
+			if ( Parent is TaggedEntity || te.Parent is TaggedEntity)
 			{
-				// This cast throws InvalidCastException when the other object's parent is neither
-				// null nor a TaggedEntity.
-				TaggedEntity parent = (TaggedEntity)te.Parent;
-				// The == on TaggedEntity compares references; it does not call Equals, so parents
-				// must be the same instance.
-				return te.Tag == Tag && parent == (TaggedEntity)Parent;
+				TaggedEntity parent = te.Parent as TaggedEntity;
+				// The parents are compared by reference, so they must be the same instance.
+				return te.Tag == Tag && object.ReferenceEquals(parent, Parent);
 			} 
 			return te.Tag == Tag;
 		}
