@@ -73,10 +73,9 @@ namespace RallaRia.EIC.Models.GSx.Common
                     // Each byte is cast straight to a char, so only single-byte text is read
                     // correctly.
                     stringBuilder.Append(Convert.ToChar(reader.ReadByte()));
-                    // A line ends when the builder ends with Environment.NewLine. The check runs
-                    // only once there is content before the newline, so a blank line is added to
-                    // the next row.
-                    if (stringBuilder.Length > Environment.NewLine.Length)
+                    // A line ends when the builder ends with Environment.NewLine, so a blank line
+                    // is a row of its own.
+                    if (stringBuilder.Length >= Environment.NewLine.Length)
                     {
                         if (String.Compare(stringBuilder.ToString(stringBuilder.Length - Environment.NewLine.Length, Environment.NewLine.Length), Environment.NewLine, false, CultureInfo.InvariantCulture) == 0)
                         {
@@ -85,7 +84,7 @@ namespace RallaRia.EIC.Models.GSx.Common
                     }
                 }
 
-                farmRow = stringBuilder.ToString();
+                farmRow = stringBuilder.ToString().TrimEnd(Environment.NewLine.ToCharArray());
                 separatedFarm = farmRow.Split(' ');
                 // Any non-empty row needs at least three space-separated parts, a keyword, a tag
                 // and a name, or parsing stops with an exception.
