@@ -537,9 +537,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, (object)arrayIndex, Models.argumentNegative);
             }
-            // Rejects arrayIndex == Length even when the list is empty, so an empty list cannot
-            // copy into an empty array.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
