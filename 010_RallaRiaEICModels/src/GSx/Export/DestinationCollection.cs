@@ -404,9 +404,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             if (arrayIndex < 0) {
                 throw new System.ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
-            // arrayIndex must lie inside the target even when the list is empty, so copying into a
-            // zero-length array throws.
-            if (arrayIndex >= array.Length) {
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length) {
                 throw new System.ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
             // The target needs room for all Count items starting at arrayIndex.
