@@ -536,9 +536,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
 
-            // Rejects an arrayIndex equal to the length even when there is nothing to copy, so an
-            // empty target array always throws here.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
 
             // Written as a subtraction so that _count plus arrayIndex is never computed and cannot
