@@ -533,9 +533,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
 
-            // An arrayIndex equal to the target length is rejected even when there is nothing to
-            // copy, so an empty target always throws.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
 
             // Subtracting avoids computing _count plus arrayIndex, which could overflow.
