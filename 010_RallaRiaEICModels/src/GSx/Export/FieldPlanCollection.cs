@@ -283,8 +283,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         public virtual void CopyTo(FieldPlan[] array)
         {
-            // Both overloads require Count items to fit from arrayIndex on. arrayIndex must also
-            // fall inside the target, so an empty target array always throws.
+            // Both overloads require Count items to fit from arrayIndex on.
             CheckTargetArray(array, 0);
             Array.Copy(_array, array, _count);
         }
@@ -533,7 +532,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
-            if (arrayIndex >= array.Length)
+            if (arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
