@@ -370,8 +370,8 @@ namespace RallaRia.EIC.Models.GSx.Export
                 throw new ArgumentException(Models.argumentMultidimensional, Models.array);
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
-            // arrayIndex must point inside the target, even when there are no items to copy.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             // The target must have room for every item from arrayIndex on. Copying 5 items into a
             // 6-long array at index 2 is rejected, because only 4 slots remain.
@@ -770,7 +770,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                 throw new ArgumentException(Models.argumentMultidimensional, Models.array);
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
-            if (arrayIndex >= array.Length)
+            if (arrayIndex > array.Length)
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             if (_count > array.Length - arrayIndex)
                 throw new ArgumentException(Models.argumentSectionCollection, Models.array);
