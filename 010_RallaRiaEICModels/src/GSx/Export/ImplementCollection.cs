@@ -544,8 +544,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
-            // Validate parameter: Check if arrayIndex greater than or equal to target array length
-            if (arrayIndex >= array.Length)
+            // Validate parameter: Check if arrayIndex greater than target array length
+            if (arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
