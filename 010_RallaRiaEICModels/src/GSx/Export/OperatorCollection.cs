@@ -509,8 +509,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 			if (arrayIndex < 0) {
 				throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);;;
 			}
-			// Throws even when the list is empty if arrayIndex equals the array length.
-			if (arrayIndex >= array.Length) {
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length) {
 				throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);;
 			}
 			  
