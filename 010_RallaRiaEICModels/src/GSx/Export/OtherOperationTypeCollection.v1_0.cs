@@ -581,8 +581,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
-            // A target array of length 0 is always rejected, even when the list is empty.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
