@@ -476,8 +476,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, (object)arrayIndex, Models.argumentNegative);
             }
-            // Even when the collection is empty, arrayIndex must point inside the target array.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             }
