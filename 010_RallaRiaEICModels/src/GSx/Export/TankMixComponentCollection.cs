@@ -445,8 +445,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 				throw new ArgumentOutOfRangeException(Models.arrayIndex,
 													  arrayIndex,
 													  Models.argumentNegative);
-			// This also rejects an empty target array, even when the list is empty.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				throw new ArgumentException(Models.argumentArrayLength,
 											Models.arrayIndex);
 			// The target must have room for every live item from arrayIndex onward.
