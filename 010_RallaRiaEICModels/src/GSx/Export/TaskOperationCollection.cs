@@ -308,9 +308,8 @@ namespace RallaRia.EIC.Models.GSx.Export
                 throw new ArgumentException(Models.argumentMultidimensional, Models.array);
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
-            // An arrayIndex equal to the array length is rejected even when the list is empty, so
-            // the target needs a slot at arrayIndex.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
             if (_count > array.Length - arrayIndex)
                 throw new ArgumentException(Models.argumentSectionCollection, Models.array);
