@@ -590,8 +590,8 @@ namespace RallaRia.EIC.Models.GSx.Export
         throw new ArgumentException(Models.argumentMultidimensional, Models.array);
       if (arrayIndex < 0)
         throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
-      // This also rejects an empty target array, even when the collection itself is empty.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
         throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
       // The whole collection must fit after arrayIndex. For example, a target of length 10 at
       // index 4 takes at most 6 items.
