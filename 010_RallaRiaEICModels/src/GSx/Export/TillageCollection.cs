@@ -571,8 +571,8 @@ namespace RallaRia.EIC.Models.GSx.Export
         throw new ArgumentException(Models.argumentMultidimensional, Models.array);
       if (arrayIndex < 0)
         throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
-      // This also rejects an empty target array, even when there is nothing to copy.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
         throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
       // The whole collection must fit after arrayIndex.
       if (_count > array.Length - arrayIndex)
