@@ -390,9 +390,8 @@ namespace RallaRia.EIC.Models.GSx.Export {
       if (arrayIndex < 0) {
         throw new ArgumentOutOfRangeException(Models.arrayIndex, (object) arrayIndex, Models.argumentNegative);
       }
-      // Rejects arrayIndex == array.Length even when the list is empty, so copying an empty list
-      // still needs a spot inside the target.
-      if (arrayIndex >= array.Length) {
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length) {
         throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
       }
       if (_count > array.Length - arrayIndex) {
