@@ -374,8 +374,8 @@ namespace RallaRia.EIC.Models.GSx.Export {
       if (arrayIndex < 0) {
         throw new ArgumentOutOfRangeException(Models.arrayIndex, (object) arrayIndex, Models.argumentNegative);
       }
-      // arrayIndex must be inside the target even when nothing is copied.
-      if (arrayIndex >= array.Length) {
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length) {
         throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex);
       }
       if (_count > array.Length - arrayIndex) {
