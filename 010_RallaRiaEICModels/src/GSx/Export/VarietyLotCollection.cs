@@ -669,9 +669,8 @@ namespace RallaRia.EIC.Models.GSx.Export
             if (array == null) { throw new ArgumentNullException(Models.array); }
             if (array.Rank > 1) { throw new ArgumentException(Models.argumentMultidimensional, Models.array); }
             if (arrayIndex < 0) { throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative); }
-            // Rejects a start index equal to the length even when Count is zero, so copying an
-            // empty list to an empty array throws.
-            if (arrayIndex >= array.Length) { throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex); }
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length) { throw new ArgumentException(Models.argumentArrayLength, Models.arrayIndex); }
             // Ensures the whole live range fits after arrayIndex.
             if (_count > (array.Length - arrayIndex)) { throw new ArgumentException(Models.argumentSectionCollection, Models.array); }
         }
