@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using RallaRia.EIC.Models;
 using RallaRia.EIC.Models.GSx;
+using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.Models.GSx.FileParser;
 using RallaRia.EIC.Models.GSx.Import;
 using RallaRia.RepresentationSystem;
@@ -220,6 +221,21 @@ namespace RallaRia.Tests.Models
             Assert.NotEqual(DisplayInfo.Current_GS3_2630, DisplayInfo.Current_GS3_2630_Cooperator);
             Assert.Equal(DisplayName.GSD4, DisplayInfo.GetCurrentDisplayInfo(DisplayName.GSD4).DisplayName);
             Assert.Throws<NotSupportedException>(() => DisplayInfo.GetPreviousDisplayInfo(DisplayName.GreenStar_2600));
+        }
+
+        [Fact]
+        public void FarmAndFieldAfterABlankLineAreFound()
+        {
+            string dir = NewDir();
+            using (var writer = new BinaryWriter(File.Create(Path.Combine(dir, "names3_0.gss"))))
+            {
+                new Signature(false).WriteSignature(writer);
+                string nl = Environment.NewLine;
+                writer.Write(Encoding.ASCII.GetBytes("Farm 1 North" + nl + "Field 1 A" + nl + nl + "Farm 2 South Lot" + nl + "Field 7 B" + nl));
+            }
+            FarmEntity farm = (FarmEntity)new FarmFile(dir).ReadEntity(2);
+            Assert.Equal("South Lot", farm.Name);
+            Assert.Equal("B", farm.GetField(7).Name);
         }
 
         [Fact]
