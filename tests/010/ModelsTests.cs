@@ -239,6 +239,20 @@ namespace RallaRia.Tests.Models
         }
 
         [Fact]
+        public void CopyFromCopiesTheSectionsOfARegionWithoutOperator()
+        {
+            UnitOfMeasure cm = UnitSystemManager.Instance.UnitOfMeasures["cm"];
+            var task = new Task();
+            var source = new TaskRegion("a.gsd", 1, true, cm, cm, null);
+            task.AddTaskRegion(source);
+            new Section(3, source, null);
+            var copy = new TaskRegion("a.gsd", 2, true, cm, cm, null);
+            copy.CopyFrom(source);
+            Assert.NotNull(copy.GetSection(3));
+            Assert.Null(copy.Operator);
+        }
+
+        [Fact]
         public void NullLatencyTaskRegionStoresEachRowAtOnce()
         {
             UnitOfMeasure cm = UnitSystemManager.Instance.UnitOfMeasures["cm"];
