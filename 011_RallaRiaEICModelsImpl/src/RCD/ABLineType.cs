@@ -67,6 +67,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
       set
       {
         ModelUtil.VerifyNotNull(value, "TramLineAttribute");
+        _TramLineAttributes = value as TramLineAttributeType ?? ModelUtil.CreateShallowCopy<TramLineAttributeType>(value);
         _tramLineAttributes = value;
         SignalChange();
       }
@@ -186,6 +187,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
       toSet.vrABLineEastShiftComponent = toCopy.vrABLineEastShiftComponent;
       toSet.vrABLineHeading = toCopy.vrABLineHeading;
       toSet.vrABLineNorthShiftComponent = toCopy.vrABLineNorthShiftComponent;
+      toSet._TramLineAttributes = toCopy._TramLineAttributes;
     }
 
     internal static ABLineType Create(IABLine toCopy)
