@@ -58,8 +58,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         }
         internal static DefaultLotType CreateMe( IDefaultSeedLot toCopy )
         {
+            if ( toCopy == null )
+                return null;
             DefaultLotType ret = new DefaultLotType();
-            Set( ret, (DefaultLotType)toCopy );
+            ret.SeedWeight = toCopy.SeedWeight;
             return ret;
         }
     }
