@@ -143,6 +143,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 				if ((value == null))
 				{
 					_DefaultLot = null;
+					SignalChange();
 				}
 				else
 				{
