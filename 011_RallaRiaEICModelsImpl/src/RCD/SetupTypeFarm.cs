@@ -85,7 +85,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             ModelUtil.CheckParamIsNotNull(setup, "setup");
             foreach (IClient cl in setup.Clients)
             {
-                if (cl.ID == new Guid(clientRef))
+                if (clientRef != null && cl.ID == new Guid(clientRef))
                 {
                     _client = cl;
                     break;
