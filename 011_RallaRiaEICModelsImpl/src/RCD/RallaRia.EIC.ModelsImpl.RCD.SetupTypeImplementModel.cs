@@ -69,10 +69,6 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                 return this.implementModelId;
             }
             set {
-                if (value != 0)
-                {
-                    throw new ArgumentOutOfRangeException("ModelID");
-                }
                 if (0 > value)
                 {
                     throw new ArgumentOutOfRangeException("ModelID");
