@@ -295,7 +295,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                     {
                         // A one second step after a single timestamp means one record per second,
                         // so no correction is needed.
-                        if (m_TimeHistory.TimeMatches == 2 && timeMatches == 1
+                        if (m_TimeHistory.TimeMatches == 1 && timeMatches == 1
                             && m_Filter is FiveHertzQuarterSecondResolutionTimeCorrectionFilter)
                         {
                             m_Filter = FilterFactory(TimeCorrectionFilterType.NullCorrectionFilter, m_TimeHistory);
