@@ -741,8 +741,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 		{
 			if (_enumerator == null)
 			{
-				// Enumeration starts from the root on first use and is not reset, so a second pass
-				// needs a new reader.
+				// Enumeration starts from the root on first use and is reset by Open, so a second
+				// pass needs a new Open.
 				_enumerator = _root.GetEnumerator();
 			}
 			if (_enumerator.MoveNext())
@@ -828,6 +828,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 		private void Initialize(GSxStream stream)
 		{
 			_root = new GsxImportModelRoot(stream.ProviderName, stream.ProviderID, stream.ProviderVersion);
+			_enumerator = null;
 			this._fileName = stream.FilePath;
 			_nextTaskRegionID = 1;
 			_pointsAssignedToTaskRegion = false;
