@@ -581,6 +581,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSY
                     stream.ProviderName,
                     stream.ProviderID,
                     stream.ProviderVersion);
+            _enumerator = null;
 
             _fileName = stream.FilePath;
             _nextTaskRegionID = 1;
