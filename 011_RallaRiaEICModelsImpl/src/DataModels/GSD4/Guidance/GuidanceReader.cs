@@ -26,8 +26,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.Guidance
         object _currentObject = null;
 
         /// <summary>
-        /// Created on the first Read and never reset, so the model can be enumerated only once per
-        /// reader.
+        /// Created on the first Read and reset when Open builds a new root, so the model can be
+        /// enumerated once per Open.
         /// </summary>
         System.Collections.IEnumerator _enumerator = null;
 
@@ -140,6 +140,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.Guidance
             // The root is created even when the file name matches neither kind, so an unrecognized
             // file gives an empty model.
             _root = new GsxImportModelRoot(stream.ProviderName, stream.ProviderID, stream.ProviderVersion);
+            _enumerator = null;
 
             FileInfo file = new FileInfo(stream.FilePath);
 
