@@ -110,6 +110,22 @@ namespace RallaRia.Tests.GSx
         }
 
         [Fact]
+        public void LogFileNamesItsProductAndReadsADateAfterTwoBlanks()
+        {
+            string card = NewCard();
+            string gsd = WriteGsx(Path.Combine(card, "pfdata"), "a.gsd",
+                "Date  20240131|Farm 3|Field 7|Lat 41.5|Lon -93.25|Rate 1 10 0|RateID 1 1 0 0 0|Assign Product 5 Corn Seed|Product 1 5|",
+                0, 0, 10, 100, 100, 20);
+            var log = new GSDStream(Guid.NewGuid(), card, gsd, p => File.OpenRead(p), null, Open);
+            log.Import();
+            var season = log.Model.Client[0].Farm[0].Field[0].ProcSeason[0];
+            Assert.Equal(new DateTime(2024, 1, 31), season.Date);
+            var operation = Assert.Single(Assert.Single(season.Crop[0].Task[0].TaskRegion).Operation);
+            Assert.Equal(5, operation.Product.ProductId);
+            Assert.Equal("Corn Seed", operation.Product.ProductName);
+        }
+
+        [Fact]
         public void GssSetupIsWrittenFromTheExportModel()
         {
             string card = NewCard();
