@@ -67,5 +67,21 @@ namespace RallaRia.Tests.ModelsImplCore
                 Directory.Delete(Path.GetDirectoryName(rcd), true);
             }
         }
+
+        [Fact]
+        public void GS2Factory_CreatesAnImplementModelWithItsModelId()
+        {
+            string rcd = Path.Combine(NewCard(), "RCD");
+            try
+            {
+                Directory.CreateDirectory(rcd);
+                GS2ModelFactory factory = GS2ModelFactory.Create(rcd, Guid.NewGuid());
+                Assert.Equal(5, factory.CreateImplementModel("Planter 16", 5, factory.CreateImplementType("Planter")).ModelID);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(rcd), true);
+            }
+        }
     }
 }
