@@ -741,8 +741,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 		{
 			if (_enumerator == null)
 			{
-				// Enumeration starts from the root on first use and is reset by Open, so a second
-				// pass needs a new Open.
+				// Enumeration starts from the root on the first Read after each Open, which clears
+				// it so that the new root is enumerated.
 				_enumerator = _root.GetEnumerator();
 			}
 			if (_enumerator.MoveNext())
@@ -835,6 +835,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 			_firstAscii = true;
 			_time = 0;
 			_cropTracerOn = false;
+			_elevationCM = false;
 			_icDataMap = new ICDataMap();
 			_flagLayerMap = new FlagLayerMap();
 			_dtYearBase = new DateTime(DateTime.Now.Year,1,1,0,0,0,0);
@@ -888,8 +889,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
 			// Setup our _taskRegion
 			FileInfo fi = new FileInfo(_fileName);
 			// The first region takes ID 1, then the counter moves on, so clones start at 2. This
-			// runs before any record is read, so _elevationCM still holds its value from before
-			// this file.
+			// runs before any record is read, so elevation is in dm until the columns say otherwise.
 			_taskRegion = new TaskRegion(fi.Name, NextTaskRegionID, nullLatencyEngine, _elevationCM ? _uomCm : _uomDm, _uomCm, null);
 			_nextTaskRegionID ++;
 			_task.AddTaskRegion(_taskRegion);
