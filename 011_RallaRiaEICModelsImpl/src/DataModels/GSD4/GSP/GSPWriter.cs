@@ -536,6 +536,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 				// The file must already exist, because FileMode.Open does not create it. Open
 				// creates it when it is missing.
 				FileStream fileStream = new FileStream(indexFileInfo.FullName, FileMode.Open, FileAccess.Write, FileShare.Write);
+				fileStream.SetLength(0);
 				BinaryWriter binaryWriter = null;
 
 				// Create the new index entry and add it into the file if it is not present
@@ -704,6 +705,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
                                 _indexEntries.Add(entry);
 							}
 						}
+						entry = ReadLegacyIndexEntry(reader);
 					}
 				}
 				finally
@@ -820,7 +822,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 			/// </summary>
             private IndexFileEntry ReadLegacyIndexEntry(BinaryReader reader)
 			{
-				if (reader.BaseStream.Length >= reader.BaseStream.Position)
+				if (reader.BaseStream.Position >= reader.BaseStream.Length)
 				{
 					return null;
 				}
@@ -854,9 +856,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 				// Read out each piece of information into the prescription index entry
 				indexFileEntry.FarmId = Convert.ToInt32(stringParameters[0]);	
 				indexFileEntry.FieldId = Convert.ToInt32(stringParameters[1]);
-                indexFileEntry.PrescriptionFileName = stringParameters[6];
-				indexFileEntry.PrescriptionName = stringParameters[7]; 
-                indexFileEntry.PrescriptionName.Trim(Environment.NewLine.ToCharArray());
+                indexFileEntry.PrescriptionFileName = stringParameters[2];
+				indexFileEntry.PrescriptionName = stringParameters[3]; 
+                indexFileEntry.PrescriptionName = indexFileEntry.PrescriptionName.Trim(Environment.NewLine.ToCharArray());
 
 				return indexFileEntry;
 			}
@@ -1123,7 +1125,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 			public void Process(FileParser.Parser parser, string parameters)
 			{
 				parameters = parameters.Trim();
-				Value = Convert.ToDouble(parameters);
+				Value = Convert.ToDouble(parameters, new CultureInfo("en-US").NumberFormat);
 				Parameters = parameters;
 			}
 			#endregion
