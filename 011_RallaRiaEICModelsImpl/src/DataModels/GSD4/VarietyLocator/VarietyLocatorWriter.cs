@@ -261,10 +261,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.VarietyLocator
 			{
 				foreach (BinaryColumn binaryColumn in binaryRecord.BinaryColumns.Columns)
 				{
-					// The value is set before MoveNext, so each column fills the current cell and
-					// then advances. This mirrors the order WriteBinary uses to emit the cells.
-					VarietyLocator.Grid.SetCellValue((int) binaryRecord.Values[binaryColumn.ValueIndex]);
+					// MoveNext comes before the value is set, so each column advances and then fills
+					// that cell. This mirrors the order WriteBinary uses to emit the cells.
 					VarietyLocator.Grid.MoveNext();
+					VarietyLocator.Grid.SetCellValue((int) binaryRecord.Values[binaryColumn.ValueIndex]);
 				}
 			}
 			/// <summary>
