@@ -188,6 +188,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
       toSet.vrABLineHeading = toCopy.vrABLineHeading;
       toSet.vrABLineNorthShiftComponent = toCopy.vrABLineNorthShiftComponent;
       toSet._TramLineAttributes = toCopy._TramLineAttributes;
+      toSet._tramLineAttributes = toCopy._tramLineAttributes;
     }
 
     internal static ABLineType Create(IABLine toCopy)
