@@ -38,6 +38,10 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             {
                 foreach (XmlNode child in operationalValue.ChildNodes)
                 {                  
+                    // Attributes is null for non-element children such as text or comments, so
+                    // those children are skipped.
+                    if (child.Attributes == null)
+                        continue;
                     foreach (XmlAttribute attribute in child.Attributes)
                     {
                         String val = attribute.Value;
