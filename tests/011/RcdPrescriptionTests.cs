@@ -52,5 +52,59 @@ namespace RallaRia.Tests.RcdStreams
             Assert.InRange(rx.PrescriptionRasterLayer.Extent.North.SourceValue, 42.001, 42.002);
             Assert.Equal(180.5, rx.PrescriptionDataValue.MaximumRate.SourceValue, 6);
         }
+
+        [Fact]
+        public void EveryPartOfAMultiPartFieldIsDrawnInThePrescriptionBitmap()
+        {
+            string card = Path.Combine(Path.GetTempPath(), "rx011_" + Guid.NewGuid().ToString("N"));
+            string rcd = Path.Combine(card, "RCD");
+            Directory.CreateDirectory(rcd);
+            // One record, RATE = 120.5, of two squares 0.001° wide with a 0.002° gap between them.
+            string shp = Path.Combine(card, "parts.shp");
+            double[] bounds = { -93.5, 42.0, -93.496, 42.001 };
+            Action<BinaryWriter, int> header = (w, words) =>
+            {
+                w.Write(BigEndian(9994)); w.Write(new byte[20]); w.Write(BigEndian(words)); w.Write(1000); w.Write(5);
+                foreach (double d in bounds) w.Write(d);
+                w.Write(new byte[32]);
+            };
+            using (var w = new BinaryWriter(File.Create(shp)))
+            {
+                header(w, 160);
+                w.Write(BigEndian(1)); w.Write(BigEndian(106)); w.Write(5);
+                foreach (double d in bounds) w.Write(d);
+                w.Write(2); w.Write(10); w.Write(0); w.Write(5);
+                foreach (double x0 in new[] { -93.5, -93.497 })
+                    foreach (double d in new[] { x0, 42.0, x0, 42.001, x0 + 0.001, 42.001, x0 + 0.001, 42.0, x0, 42.0 }) w.Write(d);
+            }
+            using (var w = new BinaryWriter(File.Create(Path.ChangeExtension(shp, ".shx"))))
+            {
+                header(w, 54);
+                w.Write(BigEndian(50)); w.Write(BigEndian(106));
+            }
+            using (var w = new BinaryWriter(File.Create(Path.ChangeExtension(shp, ".dbf"))))
+            {
+                w.Write(new byte[] { 3, 124, 1, 1 }); w.Write(1); w.Write((short)65); w.Write((short)9); w.Write(new byte[20]);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("RATE".PadRight(11, '\0'))); w.Write((byte)'N'); w.Write(0); w.Write((byte)8); w.Write((byte)1); w.Write(new byte[14]);
+                w.Write((byte)0x0D); w.Write(System.Text.Encoding.ASCII.GetBytes("    120.5")); w.Write((byte)0x1A);
+            }
+
+            IRxConverter converter = GS2ModelFactory.Create(rcd, Guid.NewGuid()).CreateRxConverter();
+            IRxInfo info = converter.GetRxInfo(card, "parts.shp", PrescriptionType.ApplicationByMass, "RATE", 5, 10, "kg1ha-1");
+
+            // Both squares take the rate's colour; the gap between them stays white.
+            System.Drawing.Bitmap bitmap = info.PrescriptionBitmap;
+            int rate = info.Legend[120.5].ToArgb(), y = bitmap.Height / 2;
+            Assert.Equal(rate, bitmap.GetPixel(bitmap.Width / 8, y).ToArgb());
+            Assert.Equal(System.Drawing.Color.White.ToArgb(), bitmap.GetPixel(bitmap.Width / 2, y).ToArgb());
+            Assert.Equal(rate, bitmap.GetPixel(bitmap.Width * 7 / 8, y).ToArgb());
+        }
+
+        static byte[] BigEndian(int value)
+        {
+            byte[] bytes = BitConverter.GetBytes(value);
+            Array.Reverse(bytes);
+            return bytes;
+        }
     }
 }
