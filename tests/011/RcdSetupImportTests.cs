@@ -62,6 +62,41 @@ namespace RallaRia.Tests.RcdStreams
         }
 
         [Fact]
+        public void TramLinesOfGlobalGuidanceLines_AreSavedAndReadBack()
+        {
+            string rcd = NewRcdFolder();
+            try
+            {
+                GS2ModelFactory factory = GS2ModelFactory.Create(rcd, Guid.NewGuid());
+                Func<string, UnitOfMeasure> uom = id => UnitSystemManager.Instance.UnitOfMeasures[id];
+                Func<string, DefinedTypeValue> saved = id =>
+                {
+                    DefinedRepresentation save = (DefinedRepresentation)RepresentationManager.Instance.Representations[id];
+                    return new DefinedTypeValue(save, save.EnumerationMembers["dtiNonRallaRia2"]);
+                };
+                IABLine line = factory.CreateABLine("AB", factory.CreateAPoint(-93.1, 42.0), factory.CreateBPoint(-93.0, 42.0), saved("dtABLineSaveMethod"),
+                    new VariableNumber("vrABLineHeading", uom("arcdeg"), 90), new VariableNumber("vrEastShiftComponent", uom("m"), 0), new VariableNumber("vrNorthShiftComponent", uom("m"), 0));
+                ICircleTrack circle = factory.CreateCircleTrack("Pivot", new RallaRia.Spatial.Point(-93.05, 42.01), saved("dtCircleSaveMethod"),
+                    new VariableNumber("vrRadiusOffset", uom("m"), 0), new VariableNumber("vrRadialHeading", uom("arcdeg"), 0), new VariableNumber("vrRadialShift", uom("m"), 0));
+                line.TramLineAttribute = factory.CreateTramLineAttribute(2, 36);
+                circle.TramLineAttribute = factory.CreateTramLineAttribute(1, 24);
+                IGlobalStream written = factory.CreateGlobalStream();
+                written.ABLines = new List<IABLine> { line };
+                written.CircleTracks = new List<ICircleTrack> { circle };
+                written.Export();
+
+                IGlobalStream read = GS2ModelFactory.Create(rcd, Guid.NewGuid()).CreateGlobalStream();
+                read.Import(false, true);
+                Assert.Equal(36, Assert.Single(read.ABLines).TramLineAttribute.TramSpacing);
+                Assert.Equal(24, Assert.Single(read.CircleTracks).TramLineAttribute.TramSpacing);
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(rcd), true);
+            }
+        }
+
+        [Fact]
         public void OlderImportExportCatalog_InTheDefaultNamespace_ImportsConverted()
         {
             string rcd = NewRcdFolder();
