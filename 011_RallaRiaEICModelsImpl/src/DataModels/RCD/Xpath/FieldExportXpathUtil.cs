@@ -238,8 +238,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
                                 if (rateMapItr.Current.LocalName == rxRateQuery)
                                 {
                                     // Passing true includes the lookup element itself, so its own
-                                    // value and encodedValue attributes are read too, usually as
-                                    // empty strings keyed by an empty encodedValue.
+                                    // value and encodedValue attributes are read too; it yields no
+                                    // entry if it has no encodedValue attribute.
                                     XPathNodeIterator rateItr = rateMapItr.Current.SelectDescendants(XPathNodeType.Element, true);
                                     while (rateItr.MoveNext())
                                     {
@@ -247,7 +247,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
                                         string encodedValue = rateItr.Current.GetAttribute("encodedValue", string.Empty);
                                         // The first entry for an encoded value wins; duplicates
                                         // are dropped silently.
-                                        if (!rxRates.ContainsKey(encodedValue))
+                                        if (encodedValue.Length > 0 && !rxRates.ContainsKey(encodedValue))
                                         {
                                             rxRates.Add(encodedValue, string.Format("{0} {1}", pValue, sUom));
                                         }
