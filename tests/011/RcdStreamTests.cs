@@ -192,6 +192,36 @@ namespace RallaRia.Tests.RcdStreams
         }
 
         [Fact]
+        public void LogFile_WithABlockWithoutEquipmentConfiguration_IsReadAndFindsNoMeter()
+        {
+            string card = NewCard();
+            try
+            {
+                string fdl = Path.Combine(card, "log1.fdl");
+                File.WriteAllText(fdl,
+                    "<rcdlog:RCDLogFile xmlns:rcdlog=\"urn:schemas-rallaria-com:RCD:LogFile\" xmlns:rcdsetup=\"urn:schemas-rallaria-com:RCD:Setup\">" +
+                    "<rcdlog:RCDLogHeader><rcdlog:FieldRef eridRef=\"" + Guid.NewGuid() + "\"/></rcdlog:RCDLogHeader>" +
+                    "<rcdlog:RCDLogBlock><rcdlog:ConfigBlock><rcdlog:Setup/>" +
+                    "<rcdlog:LogTaskRegion taskRegionId=\"" + Guid.NewGuid() + "\" timeStamp=\"2020-05-01T10:00:00Z\" cropYear=\"2020\">" +
+                    "<rcdlog:Operation id=\"1\"/></rcdlog:LogTaskRegion>" +
+                    "</rcdlog:ConfigBlock></rcdlog:RCDLogBlock></rcdlog:RCDLogFile>");
+
+                RCDLogFile log = new RCDLogFile(Host, card, fdl, ModelUtil.CreateImportStream, ModelUtil.CreateExportStream, Open);
+                log.Import(false, true);
+
+                ILogConfigurationBlock block = Assert.Single(log.LogBlocks).ConfigBlock;
+                Assert.Null(block.ActiveNavigationReference);
+                Assert.Null(block.GetMeter(1));
+                Assert.Null(block.GetSection(1));
+                Assert.Null(block.GetConnector(Guid.NewGuid()));
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
         public void Catalogs_RefuseWhatTheLicenceRestricts_AndTakeItWhenOpen()
         {
             string card = NewCard();
