@@ -222,6 +222,26 @@ namespace RallaRia.Tests.RcdStreams
         }
 
         [Fact]
+        public void Boundary_TakesAnInteriorAttributeWithoutAName()
+        {
+            string card = NewCard();
+            try
+            {
+                GS2ModelFactory factory = GS2ModelFactory.Create(card, Host);
+                IBoundary boundary = factory.CreateBoundary(RallaRia.EIC.Models.RCD.Enums.BoundaryType.Exterior, Guid.NewGuid(), factory.CreateMBR(42.01, 42, -93, -93.01));
+                boundary.InteriorBoundaryAttributes = new List<IBoundaryAttribute> { factory.CreateBoundaryAttribute(3, false) };
+
+                IBoundaryAttribute attribute = Assert.Single(boundary.InteriorBoundaryAttributes);
+                Assert.Equal(3, attribute.ID);
+                Assert.Null(attribute.Name);
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
         public void Catalogs_RefuseWhatTheLicenceRestricts_AndTakeItWhenOpen()
         {
             string card = NewCard();
