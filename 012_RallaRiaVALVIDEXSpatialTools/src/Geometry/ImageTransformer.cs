@@ -89,8 +89,8 @@ namespace RallaRia.EIC.SpatialTools.Geometry
         {
             FileStream fs = File.Open(filePath, FileMode.Open);
             Image img = Image.FromStream(fs);
-            fs.Close();
             image = new Bitmap(img);
+            fs.Close();
             this.srcExtent = extent;
             this.projection = projection;
             this.srcProjection = this.projection.Zone;
@@ -111,7 +111,6 @@ namespace RallaRia.EIC.SpatialTools.Geometry
         {
             FileStream fs = File.Open(filePath, FileMode.Open);
             Image img = Image.FromStream(fs);
-            fs.Close();
             if (maximumCellSizeRequired == -1)
             {
                 image = new Bitmap(img);
@@ -148,6 +147,7 @@ namespace RallaRia.EIC.SpatialTools.Geometry
                 }
                 
             }
+            fs.Close();
             this.srcExtent = extent;
             this.projection = projection;
             this.srcProjection = this.projection.Zone;
