@@ -38,9 +38,8 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
                 {
                     SpatialRowValue spatialRowValue = columnReader.ReadRow();
                     spatialRasterLayer.SetCurrentCell(x, y);
-                    // Raster cells are taken from the 32-bit unsigned field, whereas shape rows
-                    // are taken from the 8-bit field.
-                    spatialValueInt32.Value = (int)spatialRowValue.UInt32_T_Val;
+                    // Raster cells and shape rows both come from the 8-bit field.
+                    spatialValueInt32.Value = spatialRowValue.UInt8_T_Val;
                 }
             }
         }
