@@ -31,9 +31,8 @@ namespace RallaRia.EIC.SpatialTools
             }
 
             _parent = parent;
-            // The cursor starts at the layer's current shape index rather than at -1; call
-            // ResetPartCursor before walking the parts.
-            _currentIndex = parent.CurrentShapeIndex;
+            // The cursor starts before the first part.
+            _currentIndex = -1;
         }
 
         #endregion
