@@ -11,7 +11,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
     /// <summary>
     /// An ICSpatialValue containing an Int32.
     /// </summary>
-    public class SpatialICValueInt32 : ICSpatialValue, ISpatialValueInt32
+    public partial class SpatialICValueInt32 : ICSpatialValue, ISpatialValueInt32
     {
         #region SpatialINT32Data auxillary class
 
