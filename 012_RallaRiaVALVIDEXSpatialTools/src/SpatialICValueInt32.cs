@@ -7,7 +7,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 	/// Run-length compressed integer column. A new run is started only when the written value
 	/// changes.
 	/// </summary>
-	public class SpatialICValueInt32 : ICSpatialValue, ISpatialValueInt32
+	public partial class SpatialICValueInt32 : ICSpatialValue, ISpatialValueInt32
 	{
 		public SpatialICValueInt32(DefShapeLayerBase spatialLayer) : base(spatialLayer)
 		{
