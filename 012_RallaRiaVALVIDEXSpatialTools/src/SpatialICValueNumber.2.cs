@@ -9,7 +9,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
     /// <summary>
     /// An ICSpatialValue containing a UnitOfMeasure
     /// </summary>
-    public class SpatialICValueNumber : ICSpatialValue, ISpatialValueNumber
+    public partial class SpatialICValueNumber : ICSpatialValue, ISpatialValueNumber
     {
         /// <summary>
         /// Holds a BaseNumber for one data type index. A null number marks the value as null.
