@@ -9,7 +9,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 	/// Run-length compressed number column. Values holds one entry per run, keyed by the row where
 	/// the run starts, and CurrentICValueIndex points at the run covering the current row.
 	/// </summary>
-	public class SpatialICValueNumber : ICSpatialValue, ISpatialValueNumber
+	public partial class SpatialICValueNumber : ICSpatialValue, ISpatialValueNumber
 	{
 		public SpatialICValueNumber(DefShapeLayerBase spatialLayer, UnitOfMeasure uomSource, UnitOfMeasure uomTarget) : base(spatialLayer)
 		{
