@@ -9,7 +9,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
     /// <summary>
     /// An ICSpatialValue containing a RepresentationNumber
     /// </summary>
-    public class SpatialICValueRepresentationNumber : ICSpatialValue, ISpatialValueRepresentationNumber
+    public partial class SpatialICValueRepresentationNumber : ICSpatialValue, ISpatialValueRepresentationNumber
     {
         /// <summary>
         /// Holds a VariableNumber for one data type index. A null number marks the value as null.
