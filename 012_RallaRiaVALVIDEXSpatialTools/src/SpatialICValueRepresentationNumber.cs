@@ -10,7 +10,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 	/// Run-length compressed column of VariableNumber values that follows the same run rules as the
 	/// base-number variant. Each run holds one VariableNumber shared by every row it covers.
 	/// </summary>
-	public class SpatialICValueRepresentationNumber : ICSpatialValue, ISpatialValueRepresentationNumber
+	public partial class SpatialICValueRepresentationNumber : ICSpatialValue, ISpatialValueRepresentationNumber
 	{
         public SpatialICValueRepresentationNumber(DefShapeLayerBase spatialLayer, VariableRepresentation variableRepresentation, UnitOfMeasure uomSource, UnitOfMeasure uomTarget) : base(spatialLayer)
         {
