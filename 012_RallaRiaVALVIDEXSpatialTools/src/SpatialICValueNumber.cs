@@ -95,6 +95,17 @@ namespace RallaRia.VALVIDEX.SpatialTools
                 // example, writing 5, 5, 7 on rows 0 to 2 stores runs at rows 0 and 2.
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number.Compare(value) != 0)
                 {
+                    ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old run still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, new BaseNumberValueIndex(CurrentRowIndex + 1, ((BaseNumberValueIndex)oldIndex).Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new BaseNumberValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     // Inserting right after the current run keeps the list ordered by start row,
                     // provided rows are written in ascending order.
                     Values.Insert(CurrentICValueIndex + 1, new BaseNumberValueIndex(CurrentRowIndex, value));
