@@ -113,6 +113,17 @@ namespace RallaRia.VALVIDEX.SpatialTools
                 // 4 on rows 0 to 3 leaves two runs, starting at rows 0 and 3.
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number.Compare(value) != 0)
                 {
+                    ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old run still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, new VariableNumberValueIndex(CurrentRowIndex + 1, ((VariableNumberValueIndex)oldIndex).Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new VariableNumberValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     // Placing the new run right after the current one keeps start rows ascending,
                     // as long as rows are written in order.
                     Values.Insert(CurrentICValueIndex + 1, new VariableNumberValueIndex(CurrentRowIndex, value));
