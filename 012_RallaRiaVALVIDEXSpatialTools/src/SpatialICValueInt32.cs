@@ -62,6 +62,17 @@ namespace RallaRia.VALVIDEX.SpatialTools
                 // stores runs at rows 0 and 2.
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || ((Int32ValueIndex)Values[CurrentICValueIndex]).Number != value)
                 {
+                    Int32ValueIndex oldIndex = (Int32ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old run still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, oldIndex.IsNull() ? new Int32ValueIndex(CurrentRowIndex + 1) : new Int32ValueIndex(CurrentRowIndex + 1, oldIndex.Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new Int32ValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     Values.Insert(CurrentICValueIndex + 1, new Int32ValueIndex(CurrentRowIndex, value));
                     CurrentICValueIndex += 1;
                 }
