@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using RallaRia.EIC.SpatialTools.Dynamics;
 using RallaRia.EIC.SpatialTools.Geometry;
 using RallaRia.EIC.SpatialTools.GIS;
@@ -137,6 +139,46 @@ namespace RallaRia.Tests.SpatialTools
             Assert.Equal(42, polygon.AttributeValues["RATE"]);
             Assert.NotNull(shapeFile.ProjectionFile);
             Assert.True(geometries.CheckCoordinateRange(-180, 180, -90, 90));
+        }
+
+        [Fact]
+        public void DbaseNumbersWithDecimalsAreReadWhateverTheCulture()
+        {
+            string dbf = Path.Combine(TempDir(), "rates.dbf");
+            using (var w = new BinaryWriter(File.Create(dbf)))
+            {
+                w.Write(new byte[] { 3, 124, 1, 1 });
+                w.Write(1);
+                w.Write((short)97);
+                w.Write((short)13);
+                w.Write(new byte[20]);
+                foreach (var field in new[] { Tuple.Create("RATE", 'N'), Tuple.Create("SEED", 'F') })
+                {
+                    w.Write(Encoding.ASCII.GetBytes(field.Item1.PadRight(11, '\0')));
+                    w.Write((byte)field.Item2);
+                    w.Write(0);
+                    w.Write((byte)6);
+                    w.Write((byte)2);
+                    w.Write(new byte[14]);
+                }
+                w.Write((byte)0x0D);
+                w.Write(Encoding.ASCII.GetBytes("   12.5  2.25"));
+            }
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var dbase = new DbaseFile(dbf);
+                Dictionary<string, object> row = dbase.GetDataRow(0);
+                dbase.Close();
+                Assert.Equal(12.5, row["RATE"]);
+                Assert.Equal(2.25f, row["SEED"]);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
