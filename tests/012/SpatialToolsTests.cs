@@ -7,6 +7,8 @@ using System.Threading;
 using RallaRia.EIC.SpatialTools.Dynamics;
 using RallaRia.EIC.SpatialTools.Geometry;
 using RallaRia.EIC.SpatialTools.GIS;
+using RallaRia.EIC.SpatialTools.ImportExport.RCD;
+using RallaRia.EquipmentInterface.SpatialProcessor;
 using RallaRia.EIC.SpatialTools.Parsers.RCD.Log;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.RepresentationReference;
@@ -179,6 +181,32 @@ namespace RallaRia.Tests.SpatialTools
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void CurvePointsBeforeAnyPartMarkerSurviveImportAndExport()
+        {
+            string path = Path.Combine(TempDir(), "ABCurve1");
+            var shapes = new ShapeWriter();
+            shapes.Open(path, false, 1);
+            shapes.WriteShape(1);
+            shapes.WritePart(3);
+            for (int i = 0; i < 3; i++)
+                shapes.WritePoint(new SpatialPoint(-93 + i * 0.001, 42, 0));
+            shapes.Close();
+
+            ISpatialValueDouble slope = null;
+            ISpatialShapeLayer layer = RCDSpatialLayerImporter.ImportShapeLayer(path, null, SpatialShapeLayerType.Point, true, ref slope, true);
+            string copy = Path.Combine(Path.GetDirectoryName(path), "ABCurve2");
+            RCDSpatialLayerExporter.ExportShapeAsPoints(copy, layer, ref slope, null, LayerExportMethod.MultiShapeMultiPartMultiPoints, true);
+
+            var reader = new ShapeReader();
+            reader.Open(copy);
+            Assert.Equal(1, reader.ShapeCount);
+            Assert.True(reader.ReadShape());
+            Assert.True(reader.ReadPart());
+            Assert.Equal(3, reader.PointCount);
+            reader.Close();
         }
 
         [Fact]
