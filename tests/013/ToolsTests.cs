@@ -105,6 +105,15 @@ namespace RallaRia.Tests.Tools
             Assert.Equal(new[] { 0, 10, 20, 0 }, pages.Calls);
         }
 
+        [Fact]
+        public void GridCachesKeepTheirOwnPageSize()
+        {
+            var first = new DataGridCache(new Pages(), 10);
+            var second = new DataGridCache(new Pages(), 5);
+            Assert.Equal(15, first.Retrieve(15, 0));
+            Assert.Equal(7, second.Retrieve(7, 0));
+        }
+
         public class Probe : Form
         {
             public static int Started;
