@@ -60,6 +60,28 @@ namespace RallaRia.Tests.Archive
     }
 
     [Fact]
+    public void EntryWithTheSameContentsAndALongerNameIsAddedBesideAShortName()
+    {
+      string root = NewFolder();
+      string field = Directory.CreateDirectory( Path.Combine( root, "Field" ) ).FullName;
+      File.WriteAllText( Path.Combine( field, "a.txt" ), "alpha" );
+      DefArchiveEntry first = FolderEntry( field );
+      first.EntryName = "N";
+      var second = new DefArchiveEntry { EntryName = "North,2", EntryType = EntryType.Guidance,
+        ContentDate = new DateTime( 2008, 6, 1 ), EntryDate = DateTime.Now };
+      second.EntryContents = new ArchiveContents( second, new DirectoryInfo( field ) );
+
+      using ( var archive = new RallaRia.EquipmentInterface.Archive.Archive { ArchivePath = Path.Combine( root, "Archive" ) } )
+      {
+        archive.Add( first );
+        Assert.False( archive.Contains( second ) );
+        archive.Add( second );
+        Assert.True( archive.Contains( second ) );
+        Assert.Equal( new[] { "N", "North,2" }, archive.GetArchiveContents().Select( e => e.EntryName ).OrderBy( n => n ) );
+      }
+    }
+
+    [Fact]
     public void WrongOrMissingEntryIsRefused()
     {
       string root = NewFolder();
