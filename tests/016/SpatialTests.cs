@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using RallaRia.EquipmentInterface.Constraints;
 using RallaRia.EquipmentInterface.Domain;
+using RallaRia.EquipmentInterface.Exceptions;
 using RallaRia.Spatial;
 using Xunit;
 
@@ -43,6 +44,16 @@ namespace RallaRia.Tests.Spatial
         }
 
         [Fact]
+        public void ConstraintsCountDigitsAndMatchTheWholeValue()
+        {
+            Assert.True(new TotalDigitsConstraint(11).Validate("12345678901"));
+            Assert.False(new TotalDigitsConstraint(3).Validate("1.005"));
+            Assert.False(new FractionDigitsConstraint(1).Validate("1.05"));
+            Assert.False(new PatternConstraint(@"\d+").Validate("ab12"));
+            Assert.Throws<ValidationException>(() => new RangeConstraint(RangeType.MinInclusive, 2).Validate("two"));
+        }
+
+        [Fact]
         public void CertifiedNamesCompareIgnoringCase()
         {
             var a = new CertifiedName("Pump", "AB12");
@@ -77,6 +88,25 @@ namespace RallaRia.Tests.Spatial
             Assert.Empty(part.Exclusions);
             Assert.True(part.Contains(new Point(3, 3)));
             Assert.Throws<ArgumentException>(() => part.Include(hole));
+        }
+
+        [Fact]
+        public void ShapesInsideAMemberAreContainedAndHolesAreNotHit()
+        {
+            Part part = Square(0, 10);
+            part.Exclude(Square(2, 4));
+            Assert.False(new Point(3, 3).Intersects(part));
+            Assert.True(new Point(6, 6).Intersects(part));
+
+            var complex = new ComplexShape(new IPart[] { Square(0, 10), Square(20, 30) });
+            Assert.True(complex.Contains(new Point(5, 5)));
+            Assert.True(complex.Contains(Square(2, 3)));
+            var composite = new CompositeShape(new IShape[] { Square(0, 10), new Point(20, 20) });
+            Assert.True(composite.Contains(new Point(5, 5)));
+            Assert.True(composite.Contains(Square(2, 3)));
+
+            Assert.True(new Point(5, 0).Intersects(new Line(new IPoint[] { new Point(0, 0), new Point(10, 0) })));
+            Assert.True(new Rectangle(4, -5, 5, -4).Intersects(new Line(new IPoint[] { new Point(0, 0), new Point(10, -10) })));
         }
 
         class Location : ILocation
