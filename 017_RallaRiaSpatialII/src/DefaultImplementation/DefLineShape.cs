@@ -91,9 +91,9 @@ namespace RallaRia.SpatialII.DefaultImplementation
         /// <returns></returns>
         public IPart NewPart()
         {
-            // The part is only appended; the cursor does not move to it.
             DefLine line=new DefLine(this);
             _lines.Add(line);
+            _currentIndex=_lines.Count-1;
             return line;
         }
 
