@@ -285,9 +285,9 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                // A generated name is built only when the name is an empty string, for example
+                // A generated name is built when the name is null or empty, for example
                 // "recordCount" followed by the argument's name.
-                if (this._name == string.Empty)
+                if (string.IsNullOrEmpty(this._name))
                 {
                     this._name = "recordCount" + this._argument.Name;
                 }
@@ -334,8 +334,8 @@ namespace RallaRia.GISGeneral
         {
             // The rows are read through the column named after this expression, so its results
             // must already be stored in a column of that name with element type T.
-            var f = firstRow.GetTypedValue<T>(this._name);
-            var s = secondRow.GetTypedValue<T>(this._name);
+            var f = firstRow.GetTypedValue<T>(this.Name);
+            var s = secondRow.GetTypedValue<T>(this.Name);
             return f.Equals(s);
         }
 
@@ -347,8 +347,8 @@ namespace RallaRia.GISGeneral
         /// <returns>The result of compare rows, use IComparable interface.</returns>
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            var f = firstRow.GetTypedValue<T>(this._name);
-            var s = secondRow.GetTypedValue<T>(this._name);
+            var f = firstRow.GetTypedValue<T>(this.Name);
+            var s = secondRow.GetTypedValue<T>(this.Name);
             return f.CompareTo(s);
         }
 
@@ -622,7 +622,7 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                if (this._name == string.Empty)
+                if (string.IsNullOrEmpty(this._name))
                 {
                     // The default name prefixes "sum" to the argument's name, for example
                     // "sumdepth".
@@ -676,8 +676,8 @@ namespace RallaRia.GISGeneral
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
             // The rows are read from the stored column named after this sum, typed as T.
-            var f = firstRow.GetTypedValue<T>(this._name);
-            var s = secondRow.GetTypedValue<T>(this._name);
+            var f = firstRow.GetTypedValue<T>(this.Name);
+            var s = secondRow.GetTypedValue<T>(this.Name);
             return f.Equals(s);
         }
 
@@ -689,8 +689,8 @@ namespace RallaRia.GISGeneral
         /// <returns>The result of compare rows, use IComparable interface.</returns>
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            var f = firstRow.GetTypedValue<T>(this._name);
-            var s = secondRow.GetTypedValue<T>(this._name);
+            var f = firstRow.GetTypedValue<T>(this.Name);
+            var s = secondRow.GetTypedValue<T>(this.Name);
             return f.CompareTo(s);
         }
 
