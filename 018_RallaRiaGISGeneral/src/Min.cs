@@ -62,9 +62,8 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                // The name is built from the column name only when it was explicitly set to an
-                // empty string; a name that was never set stays null.
-                if (_name == string.Empty)
+                // The name is built from the column name when it is null or empty.
+                if (string.IsNullOrEmpty(_name))
                 {
                     _name = "Min_" + _columnValue.Name;
                 }
@@ -81,16 +80,15 @@ namespace RallaRia.GISGeneral
         }
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
-            // Reads the result column by the stored name, so Name must be set or read before rows
-            // are compared.
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T secondValue = secondRow.GetTypedValue<T>(_name);
+            // Reads the result column by the name.
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T secondValue = secondRow.GetTypedValue<T>(Name);
             return firstValue.Equals(secondValue);
         }
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T second = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T second = secondRow.GetTypedValue<T>(Name);
             return firstValue.CompareTo(second);
         }
         public bool IsNull
