@@ -64,9 +64,8 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                // Only an explicitly empty name gets the "Max_" default; a null name is returned
-                // unchanged.
-                if (_name == string.Empty)
+                // A null or empty name gets the "Max_" default.
+                if (string.IsNullOrEmpty(_name))
                 {
                     _name = "Max_" + _columnValue.Name;
                 }
@@ -83,16 +82,15 @@ namespace RallaRia.GISGeneral
         }
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
-            // The rows are read by the stored name, so the name must already hold the result
-            // column's name.
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T secondValue = secondRow.GetTypedValue<T>(_name);
+            // The rows are read by the name, which is the result column's name.
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T secondValue = secondRow.GetTypedValue<T>(Name);
             return firstValue.Equals(secondValue);
         }
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T second = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T second = secondRow.GetTypedValue<T>(Name);
             return firstValue.CompareTo(second);
         }
         public bool IsNull
