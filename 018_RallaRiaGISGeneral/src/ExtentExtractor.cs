@@ -42,7 +42,7 @@ namespace RallaRia.GISGeneral
         public string Name
         {
             get { 
-                if(_name == string.Empty)
+                if(string.IsNullOrEmpty(_name))
                 {
                     _name = "Extent";
                 }
