@@ -55,8 +55,8 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                // The default name is made only when the name is an explicitly empty string.
-                if (_name == string.Empty)
+                // The default name is made when the name is null or empty.
+                if (string.IsNullOrEmpty(_name))
                 {
                     _name = "sum" + _argument.Name;
                 }
@@ -83,14 +83,14 @@ namespace RallaRia.GISGeneral
         }
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T secondValue = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T secondValue = secondRow.GetTypedValue<T>(Name);
             return firstValue.Equals(secondValue);
         }
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            T firstValue = firstRow.GetTypedValue<T>(_name);
-            T second = secondRow.GetTypedValue<T>(_name);
+            T firstValue = firstRow.GetTypedValue<T>(Name);
+            T second = secondRow.GetTypedValue<T>(Name);
             return firstValue.CompareTo(second);
         }
 
