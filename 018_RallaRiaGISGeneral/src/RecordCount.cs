@@ -49,7 +49,7 @@ namespace RallaRia.GISGeneral
         {
             get
             {
-                if (_name == string.Empty)
+                if (string.IsNullOrEmpty(_name))
                 {
                     _name = "rowcount_" + _recordValue.Name;
                 }
