@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.SpatialII;
 using RallaRia.SpatialII.DefaultImplementation;
@@ -76,6 +77,75 @@ namespace RallaRia.Tests.SpatialII
 
             Assert.True(SpatialLayerOperator.IsPointInPolygonShape(square, new DefPointStandAlone(new BaseNumber(5, M), new BaseNumber(15, M))));
             Assert.False(SpatialLayerOperator.IsPointInPolygonShape(square, new DefPointStandAlone(new BaseNumber(15, M), new BaseNumber(5, M))));
+        }
+
+        [Fact]
+        public void ReadingTheExtentWhileIteratingKeepsTheCurrentShape()
+        {
+            var points = new DefPointShapeLayer(M, M);
+            ISpatialValueDouble pv = points.AddSpatialValueDouble();
+            ISpatialValueNumber iv = points.AddSpatialICValue(M, M);
+            foreach (double x in new[] { 1.0, 2.0, 3.0 })
+            {
+                ((IPointShape)points.NewShape()).SetXY(x, x);
+                pv.Value = x;
+                iv.Number = new BaseNumber(10 * x, M);
+            }
+
+            var seen = new List<double>();
+            points.ResetShapeCursor();
+            while (points.MoveToNextShape())
+            {
+                Assert.Equal(3.0, points.Extent.East.SourceValue, 9);
+                seen.Add(pv.Value + iv.Number.SourceValue);
+            }
+            Assert.Equal(new[] { 11.0, 22.0, 33.0 }, seen);
+        }
+
+        [Fact]
+        public void ICValueClearedRightAfterItWasSetReadsAsAGap()
+        {
+            var points = new DefPointShapeLayer(M, M);
+            ISpatialValueNumber rate = points.AddSpatialICValue(M, M);
+            ((IPointShape)points.NewShape()).SetXY(0, 0);
+            rate.Number = new BaseNumber(5, M);
+            ((IPointShape)points.NewShape()).SetXY(1, 1);
+            rate.Number = new BaseNumber(7, M);
+            rate.Number = null;
+            Assert.False(rate.IsValid());
+            Assert.Null(rate.Number);
+            ((IPointShape)points.NewShape()).SetXY(2, 2);
+
+            var valid = new List<bool>();
+            points.ResetShapeCursor();
+            while (points.MoveToNextShape())
+            {
+                valid.Add(rate.IsValid());
+                if (!rate.IsValid()) Assert.Null(rate.Number);
+            }
+            Assert.Equal(new[] { true, false, false }, valid);
+        }
+
+        [Fact]
+        public void NewPartOfALaterShapeBecomesItsCurrentPart()
+        {
+            foreach (ISpatialShapeLayer layer in new ISpatialShapeLayer[] { new DefPolygonShapeLayer(M, M), new DefLineShapeLayer(M, M) })
+            {
+                layer.NewShape().NewPart();
+                IShape second = layer.NewShape();
+                IPart part = second.NewPart();
+                Assert.Same(part, second.CurrentPart);
+            }
+        }
+
+        [Fact]
+        public void IntersectionWithATwoPointRingGivesNoShape()
+        {
+            var polygons = new DefPolygonShapeLayer(M, M);
+            ISpatialValueDouble gv = polygons.AddSpatialValueDouble();
+            IShape square = AddShape(polygons, gv, 1, 0, 0, 10, 0, 10, 20, 0, 20);
+            IShape sliver = AddShape(polygons, gv, 1, 0, 0, 5, 5);
+            Assert.Null(SpatialLayerOperator.SimpleIntersection(square, sliver, polygons));
         }
     }
 }
