@@ -52,6 +52,19 @@ namespace RallaRia.Tests.GISGeneral
         }
 
         [Fact]
+        public void AggregatesWithoutAnAliasGetDefaultNames()
+        {
+            SpatialDataTable totals = new SpatialDataTableHelper().GetAggregate(YieldTable(),
+                "[crop], avg([yield]), sum([yield]), min([yield]), max([yield])", "[crop]", null);
+            Assert.Equal(2, totals.RowCount);
+            var byCrop = new Dictionary<int, double[]>();
+            foreach (SpatialRow row in totals.Rows)
+                byCrop[(int)row["crop"]] = new[] { (double)row["avgyield"], (double)row["sumyield"], (double)row["min_yield"], (double)row["max_yield"] };
+            Assert.Equal(new[] { 15.0, 30.0, 10.0, 20.0 }, byCrop[1]);
+            Assert.Equal(new[] { 5.0, 10.0, 4.0, 6.0 }, byCrop[2]);
+        }
+
+        [Fact]
         public void ProjectsLatLonToUtmAndBack()
         {
             var projection = new CoordinateProjection();
@@ -66,6 +79,26 @@ namespace RallaRia.Tests.GISGeneral
             Coordinate ll = projection.UTMtoLL(utm.Y, utm.X, zone, Ellipsoid.WGS_84);
             Assert.Equal(-93.6, ll.X, 6);
             Assert.Equal(41.5, ll.Y, 6);
+        }
+
+        [Fact]
+        public void ProjectsIntoAGivenZoneAndBack()
+        {
+            var projection = new CoordinateProjection();
+            int zone;
+            // a point of zone 15 projected into zone 16
+            Coordinate utm = projection.LLToUTMZone(41.5, -93.6, out zone, 16, Ellipsoid.WGS_84);
+            Assert.Equal(16, zone);
+            Coordinate ll = projection.UTMtoLL(utm.Y, utm.X, zone, Ellipsoid.WGS_84);
+            Assert.Equal(-93.6, ll.X, 4);
+            Assert.Equal(41.5, ll.Y, 4);
+
+            // a southern point projected into the northern zone 56 gets no false northing
+            utm = projection.LLToUTMZone(-33.9, 151.2, out zone, 56, Ellipsoid.WGS_84);
+            Assert.Equal(56, zone);
+            ll = projection.UTMtoLL(utm.Y, utm.X, zone, Ellipsoid.WGS_84);
+            Assert.Equal(151.2, ll.X, 4);
+            Assert.Equal(-33.9, ll.Y, 4);
         }
 
         [Fact]
