@@ -30,7 +30,17 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 		[System.ComponentModel.DisplayName("Crop Input Alias Map")]
 		public IDictionary<System.Guid, byte> ProductAliasMap
 		{
-			get {return _cropInputAliasMap;}
+			get
+			{
+				if (_cropInputAliasMap.Count == 0 && _CropInputAlias != null)
+				{
+					foreach (SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValueCropInputAlias alias in _CropInputAlias)
+					{
+						_cropInputAliasMap[new System.Guid(alias.eridCropInputRef)] = alias.cropInputAlias;
+					}
+				}
+				return _cropInputAliasMap;
+			}
 			set
 			{
 				ModelUtil.CheckNull(value, "CropInputAliasMap");
