@@ -258,9 +258,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
             }
         }
         /// <summary>
-        /// This sums the listed files without checking that they exist. FileInfo.Length throws
-        /// FileNotFoundException for a missing file, unlike AssociatedFiles, which filters them
-        /// out.
+        /// This sums the listed files; a missing file counts zero.
         /// </summary>
         [XmlIgnore]
         [Browsable(false)]
@@ -272,7 +270,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels
                 FileInfo[] assocFiles = GetAssociatedFiles();
                 foreach (FileInfo assocFile in assocFiles)
                 {
-                    size += assocFile.Length;
+                    size += assocFile.Exists ? assocFile.Length : 0L;
                 }
 
                 return size;
