@@ -136,9 +136,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 					// equality below can then not hold.
 					double m = (Y2.TargetValue - Y.TargetValue ) / (X2.TargetValue - X.TargetValue); //y = m * x +n 
 					double n = Y.TargetValue - m * X.TargetValue;
-					// The lower Y end is excluded, so a point exactly at the lower end fails this
-					// check.
-					if(BoY <= YHigh && BoY > YLow) 
+					if(BoY <= YHigh && BoY >= YLow) 
 					{
 						if( XHigh >= BoX || XLow >=BoX ) //near second X
 							BoPoint =  BoY.TargetValue == (m * BoX.TargetValue + n);
