@@ -286,8 +286,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		}
 
 		/// <summary>
-		/// Copies the coordinate references; the target unit is taken from South, so South must not
-		/// be null here.
+		/// Copies the coordinate references; the target unit is taken from South, if South is set.
 		/// </summary>
 		public DefSpatialExtent(ISpatialExtent extent)
 		{
@@ -295,7 +294,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 			_north = extent.North;
 			_east = extent.East;
 			_west = extent.West;
-			_uomTarget = _south.TargetUnitOfMeasure;
+			_uomTarget = _south != null ? _south.TargetUnitOfMeasure : null;
 		}
 
 		#region ISpatialExtent Members
