@@ -229,15 +229,15 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 bw.Write((byte)1);
                 // Type 1 is a 2D point: 1+4+16 = 21 bytes. With a Z value, type 10 gives 29 bytes.
                 bw.Write(1);
-                bw.Write((double)this._row[this._parent.XCoordinateColumn.Ordinal]);
-                bw.Write((double)this._row[this._parent.YCoordinateColumn.Ordinal]);
+                bw.Write((double)X.TargetValue);
+                bw.Write((double)Y.TargetValue);
             }
             else
             {
                 bw.Write((byte)1);
                 bw.Write(10);
-                bw.Write((double)this._row[this._parent.XCoordinateColumn.Ordinal]);
-                bw.Write((double)this._row[this._parent.YCoordinateColumn.Ordinal]);
+                bw.Write((double)X.TargetValue);
+                bw.Write((double)Y.TargetValue);
                 bw.Write((double)_z.Value);
             }
             // Only the written length is copied, because GetBuffer may be larger.
