@@ -122,6 +122,11 @@ namespace RallaRia.SpatialII.DefaultImplementation
             }
             else
             {
+                // -1 means no entry covers the current row yet, so it already reads as invalid.
+                if (CurrentICValueIndex == -1)
+                {
+                    return;
+                }
                 if (CurrentICValueIndex < 0 || CurrentICValueIndex >= _values.Count)
                 {
                     ExceptionManager.Throw(
