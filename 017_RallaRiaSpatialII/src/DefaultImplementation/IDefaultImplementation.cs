@@ -131,6 +131,17 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || 
                     (0 != ((BaseNumberValueIndex)Values[CurrentICValueIndex]).Number.Compare(value)))
                 {
+                    ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old entry still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, new BaseNumberValueIndex(CurrentRowIndex + 1, ((BaseNumberValueIndex)oldIndex).Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new BaseNumberValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     // The insert goes directly after the current entry, not at the end, so the
                     // list stays ordered by row only while rows are written in ascending order.
                     // The check just above rejects writing to a row that comes before the current
@@ -627,6 +638,17 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 // entry, as the Compare result of zero shows.
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || (0 != ((VariableNumberValueIndex)Values[CurrentICValueIndex]).Number.Compare(value)))
                 {
+                    ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old entry still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, new VariableNumberValueIndex(CurrentRowIndex + 1, ((VariableNumberValueIndex)oldIndex).Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new VariableNumberValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     Values.Insert(CurrentICValueIndex+1, new VariableNumberValueIndex(CurrentRowIndex, value));
                     CurrentICValueIndex += 1;
                 }
@@ -1017,6 +1039,17 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 // is 0, because its stored 0 is not a real value.
                 if (((ValueIndex)Values[CurrentICValueIndex]).IsNull() || (((Int32ValueIndex)Values[CurrentICValueIndex]).Number != value))
                 {
+                    ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+                    // Later rows that the old entry still covers keep the old value.
+                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    {
+                        Values.Insert(CurrentICValueIndex + 1, oldIndex.IsNull() ? new Int32ValueIndex(CurrentRowIndex + 1) : new Int32ValueIndex(CurrentRowIndex + 1, ((Int32ValueIndex)oldIndex).Number));
+                    }
+                    if (oldIndex.RowIndex == CurrentRowIndex)
+                    {
+                        Values[CurrentICValueIndex] = new Int32ValueIndex(CurrentRowIndex, value);
+                        return;
+                    }
                     // The insert goes directly after the current entry, so rows must be written in
                     // ascending order to keep the list sorted.
                     Values.Insert(CurrentICValueIndex+1, new Int32ValueIndex( CurrentRowIndex,value));
