@@ -77,6 +77,15 @@ namespace RallaRia.SpatialII.DefaultImplementation
 				//only if new value is different, add new value
 				if(((ValueIndex)Values[CurrentICValueIndex]).IsNull() || ((DefinedTypeValueIndex)Values[CurrentICValueIndex]).Value.CompareTo(value) != 0)
 				{
+					ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
+					// Later rows that the old entry still covers keep the old value.
+					if((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+						Values.Insert(CurrentICValueIndex + 1, new DefinedTypeValueIndex(CurrentRowIndex + 1, ((DefinedTypeValueIndex)oldIndex).Value));
+					if(oldIndex.RowIndex == CurrentRowIndex)
+					{
+						Values[CurrentICValueIndex] = new DefinedTypeValueIndex(CurrentRowIndex, value);
+						return;
+					}
 					Values.Insert(CurrentICValueIndex+1,
 						new DefinedTypeValueIndex(CurrentRowIndex,value));
 					CurrentICValueIndex++;
