@@ -155,9 +155,8 @@ namespace RallaRia.EIC.SpatialTools
         public void MoveToNextRow()
         {
             _currentRowIndex++;
-            // Advances to the next entry only once the row reaches that entry's start row; a
-            // single step moves at most one entry.
-            if ((_currentICValueIndex < _values.Count - 1) && (((ValueIndex)_values[_currentICValueIndex + 1]).RowIndex <= _currentRowIndex))
+            // Advances to the last entry whose start row the row has reached.
+            while ((_currentICValueIndex < _values.Count - 1) && (((ValueIndex)_values[_currentICValueIndex + 1]).RowIndex <= _currentRowIndex))
             {
                 _currentICValueIndex++;
             }
