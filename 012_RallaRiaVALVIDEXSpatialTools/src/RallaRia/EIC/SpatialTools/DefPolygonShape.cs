@@ -98,6 +98,7 @@ namespace RallaRia.EIC.SpatialTools
         {
             DefPolygon newPart = new DefPolygon(this);
             _polygons.Add(newPart);
+            _currentIndex = _polygons.Count - 1;
             return newPart;
         }
 
