@@ -96,6 +96,7 @@ namespace RallaRia.EIC.SpatialTools
         {
             DefLine newPart = new DefLine(this);
             _lines.Add(newPart);
+            _currentIndex = _lines.Count - 1;
             return newPart;
         }
 
