@@ -296,16 +296,6 @@ namespace RallaRia.VALVIDEX.SpatialTools.Common
 				return false;
 			}
 
-			for (int i = 0; i < Count; i++) 
-			{
-				// A shape that intersects any member counts as not contained, so only a shape
-				// lying fully inside one member, without crossing any member's edge, can pass.
-				if(this[i].Intersects(shape))
-				{
-					return false;
-				}
-			}
-
 			// Composite or complex shapes are contained only when every part is contained; they
 			// are read through ICollection, so they must implement it.
 			if(shape is ICompositeShape || shape is IComplexShape)
