@@ -125,9 +125,8 @@ namespace RallaRia.VALVIDEX.SpatialTools.Common
         }
 
         /// <summary>
-        /// Containment fails as soon as any part intersects the shape. Composite and complex shapes
-        /// are contained only if every member is contained, checked recursively. Any other shape
-        /// must lie inside a single part.
+        /// Composite and complex shapes are contained only if every member is contained, checked
+        /// recursively. Any other shape must lie inside a single part.
         /// </summary>
         public bool Contains(IShape shape)
         {
@@ -138,13 +137,6 @@ namespace RallaRia.VALVIDEX.SpatialTools.Common
             if (!ShapeHelper.BoundingRectanglesIntersect(BoundingRectangle, shape.BoundingRectangle))
             {
                 return false;
-            }
-            for (int i = 0; i < base.Count; i++)
-            {
-                if (this[i].Intersects(shape))
-                {
-                    return false;
-                }
             }
             if (shape is ICompositeShape || shape is IComplexShape)
             {
