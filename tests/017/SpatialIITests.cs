@@ -127,6 +127,37 @@ namespace RallaRia.Tests.SpatialII
         }
 
         [Fact]
+        public void ICValuesEditedOnAnEarlierShapeChangeOnlyThatShape()
+        {
+            var points = new DefPointShapeLayer(M, M);
+            ISpatialValueNumber rate = points.AddSpatialICValue(M, M);
+            ISpatialValueNumber late = points.AddSpatialICValue(M, M);
+            for (int i = 0; i < 3; i++)
+            {
+                ((IPointShape)points.NewShape()).SetXY(i, i);
+                rate.Number = new BaseNumber(5, M);
+            }
+            late.Number = new BaseNumber(9, M);
+
+            points.ResetShapeCursor();
+            points.MoveToNextShape();
+            late.SetInvalid();
+            points.MoveToNextShape();
+            rate.Number = new BaseNumber(7, M);
+
+            var seen = new List<double>();
+            var valid = new List<bool>();
+            points.ResetShapeCursor();
+            while (points.MoveToNextShape())
+            {
+                seen.Add(rate.Number.SourceValue);
+                valid.Add(late.IsValid());
+            }
+            Assert.Equal(new[] { 5.0, 7.0, 5.0 }, seen);
+            Assert.Equal(new[] { false, false, true }, valid);
+        }
+
+        [Fact]
         public void NewPartOfALaterShapeBecomesItsCurrentPart()
         {
             foreach (ISpatialShapeLayer layer in new ISpatialShapeLayer[] { new DefPolygonShapeLayer(M, M), new DefLineShapeLayer(M, M) })
