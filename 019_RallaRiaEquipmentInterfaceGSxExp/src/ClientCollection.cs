@@ -711,7 +711,7 @@ namespace RallaRia.EIC.Models.GSx.Export
         ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
       }
 
-      if (arrayIndex >= array.Length)
+      if (arrayIndex > array.Length)
       {
         ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
       }
