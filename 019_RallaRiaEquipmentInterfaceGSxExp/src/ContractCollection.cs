@@ -607,9 +607,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 			}
 				
-			// arrayIndex must fall inside the target even when there is nothing to copy, so a
-			// zero-length target always throws here.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			}
