@@ -602,9 +602,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 			}
 				
-			// arrayIndex must lie inside the target even when the list is empty, so a zero-length
-			// target always throws.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			}
