@@ -432,9 +432,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 			if (arrayIndex < 0)
 				RallaRia.Exceptions.ExceptionManager.Throw(
 					new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
-			// This also rejects index 0 on an empty target array, even when the collection is
-			// empty and nothing would be copied.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				RallaRia.Exceptions.ExceptionManager.Throw(
 					new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			// The space left after arrayIndex has to hold all _count items.
@@ -902,7 +901,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentMultidimensional, Strings.array));
 			if (arrayIndex < 0)
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
-			if (arrayIndex >= array.Length)
+			if (arrayIndex > array.Length)
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			if (_count > (array.Length - arrayIndex))
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentSectionCollection, Strings.array));
