@@ -456,9 +456,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
       if (arrayIndex < 0)
         ExceptionManager.Throw(new System.ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-      // Rejects an index equal to the length even when there is nothing to copy, so copying an
-      // empty list into an empty array throws.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
         ExceptionManager.Throw(new System.ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
       if (_count > array.Length - arrayIndex)
