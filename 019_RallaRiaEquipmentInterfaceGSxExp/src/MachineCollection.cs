@@ -552,9 +552,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                                     arrayIndex, Strings.argumentNegative));
             }
 
-            // arrayIndex must fall inside the target array. The next check then requires room for
-            // all Count items. For example, with length 10 and index 7, at most 3 items fit.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength,
                                     Strings.arrayIndex));
