@@ -542,9 +542,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                                     arrayIndex, Strings.argumentNegative));
             }
 
-            // The start index must lie inside the target. The following check needs Count free
-            // slots from there; for example, length 8 with index 5 fits 3 items.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength,
                                     Strings.arrayIndex));
