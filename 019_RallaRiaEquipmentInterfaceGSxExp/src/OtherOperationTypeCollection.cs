@@ -410,8 +410,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
         //     one-dimensional System.Array, starting at the beginning of the target array.
         public virtual void CopyTo(OtherOperationType[] array)
         {
-            // The start index is 0, so an empty target array is rejected even when the collection
-            // is empty.
             CheckTargetArray(array, 0);
             Array.Copy(this._array, array, this._count);
         }
@@ -773,8 +771,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                 ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
             }
 
-            // An index equal to the target length is rejected even when there is nothing to copy.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
             }
