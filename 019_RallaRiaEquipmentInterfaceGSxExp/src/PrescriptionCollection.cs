@@ -246,8 +246,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
         public virtual void CopyTo(Prescription[] array)
 		{
-			// With _count of 0 this still throws for an empty target array, because
-			// CheckTargetArray requires arrayIndex to be less than array.Length.
 			this.CheckTargetArray(array, 0);
 			Array.Copy(_array, array, _count);
         }
@@ -461,9 +459,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 			if (arrayIndex < 0)
 				ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-			// A start index equal to the array length is rejected even when there is nothing to
-			// copy.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
 			if (_count > array.Length - arrayIndex)
