@@ -237,8 +237,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
         public virtual void CopyTo(Product[] array)
         {
-            // Even an empty collection throws for a zero-length target, since arrayIndex must be
-            // below array.Length.
             this.CheckTargetArray(array, 0);
             Array.Copy(_array, array, _count);
         }
@@ -452,8 +450,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
             if (arrayIndex < 0)
                 ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-            // Rejects a start index equal to the array length, even when _count is 0.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
             if (_count > array.Length - arrayIndex)
