@@ -569,8 +569,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 				Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 			}
 
-			// This check also rejects an empty target array, even when the list itself is empty.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			}
