@@ -86,8 +86,8 @@ public class UndefinedFlagCollection : System.Collections.IList, System.ICloneab
         {
             ExceptionManager.Throw(new System.ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative)); 
         }
-        // This check also rejects an empty target array even when the collection is empty.
-        if (arrayIndex >= array.Length)
+        // An index equal to the length passes; the space check below covers any items.
+        if (arrayIndex > array.Length)
         {
             ExceptionManager.Throw(new System.ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex)); 
         }
