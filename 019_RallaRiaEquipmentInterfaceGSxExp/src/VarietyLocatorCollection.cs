@@ -80,8 +80,8 @@ public class VarietyLocatorCollection : System.Collections.IList, System.IClonea
         {
             ExceptionManager.Throw(new System.ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative)); 
         }
-        // This rejects an empty target array even when there is nothing to copy.
-        if (arrayIndex >= array.Length)
+        // An index equal to the length passes; the space check below covers any items.
+        if (arrayIndex > array.Length)
         {
             ExceptionManager.Throw(new System.ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex)); 
         }
