@@ -432,8 +432,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, 
                     "Argument cannot be negative."));
             }
-            // This check also rejects an empty target array, even when the collection is empty.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
             }
