@@ -312,8 +312,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         public virtual void CopyTo(ConnectionDistance[] array)
         {
             CheckTargetArray(array, 0);
-            // CheckTargetArray rejects an empty target array even when this list is empty, because
-            // index 0 is not below a length of 0.
             Array.Copy(_array, array, _count);
         }
 
@@ -595,9 +593,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(
                                                                 "arrayIndex", arrayIndex, "Argument cannot be negative."));
             }
-            // This check means even a zero-item copy needs a target index that lies inside the
-            // array.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 RallaRia.Exceptions.ExceptionManager.Throw(
                     new ArgumentException("Argument must be less than array length.", "arrayIndex"));
