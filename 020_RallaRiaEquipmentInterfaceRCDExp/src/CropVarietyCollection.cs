@@ -436,9 +436,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData {
 			if (arrayIndex < 0)
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 
-			// This throws even when the collection is empty, so copying nothing into a zero-length
-			// array is rejected.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 
 			// The target must have room for every element from arrayIndex onward.
