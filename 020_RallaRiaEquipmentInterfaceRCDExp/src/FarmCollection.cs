@@ -465,8 +465,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
             if (arrayIndex < 0)
                 ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 
-            // A zero-length target is rejected even when Count is 0.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 
             if (_count > array.Length - arrayIndex)
