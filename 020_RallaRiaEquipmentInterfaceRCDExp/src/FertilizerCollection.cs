@@ -503,9 +503,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw( new ArgumentOutOfRangeException( 
 					"arrayIndex", arrayIndex, "Argument cannot be negative." ) );
 
-			// This runs even when the list is empty, so an empty list still cannot copy into a
-			// zero-length target.
-			if ( arrayIndex >= array.Length )
+			// An index equal to the length passes; the space check below covers any items.
+			if ( arrayIndex > array.Length )
 				ExceptionManager.Throw( new ArgumentException( 
 					"Argument must be less than array length.", "arrayIndex" ) );
 
