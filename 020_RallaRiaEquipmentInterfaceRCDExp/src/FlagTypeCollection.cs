@@ -817,7 +817,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw(new ArgumentException("Argument cannot be multidimensional.", "array")); 
 			if (arrayIndex < 0) 
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.")); 
-			if (arrayIndex >= array.Length) 
+			if (arrayIndex > array.Length) 
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex")); 
 			// Example: Count 4 into a ten-slot array needs arrayIndex of 6 or less.
 			if (_count > array.Length - arrayIndex)
