@@ -375,8 +375,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </remarks> 
 		public virtual  void CopyTo(FunctionDefinition[] array, int arrayIndex) 
 		{
-			// CheckTargetArray requires arrayIndex to be strictly below the target length, so
-			// copying even an empty collection into an empty array throws.
 			CheckTargetArray(array, arrayIndex);
 			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
@@ -820,7 +818,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw(new ArgumentException("Argument cannot be multidimensional.", "array")); 
 			if (arrayIndex < 0) 
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.")); 
-			if (arrayIndex >= array.Length) 
+			if (arrayIndex > array.Length) 
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex")); 
 			// Example: Count 4 into a ten-slot array needs arrayIndex of 6 or less.
 			if (_count > array.Length - arrayIndex)
