@@ -571,8 +571,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw( new ArgumentOutOfRangeException( "arrayIndex", arrayIndex, "Argument cannot be negative." ) );
 			}
 
-			// This also rejects an empty target array even when the collection has no items.
-			if ( arrayIndex >= array.Length ) 
+			// An index equal to the length passes; the space check below covers any items.
+			if ( arrayIndex > array.Length ) 
 			{
 				ExceptionManager.Throw( new ArgumentException( "Argument must be less than array length.", "arrayIndex" ) );
 			}
