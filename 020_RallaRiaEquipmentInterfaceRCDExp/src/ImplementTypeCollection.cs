@@ -398,8 +398,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// where n is Count.</para></remarks>
 		public virtual void CopyTo(ImplementType[] array)
 		{
-			// The target must be non-null, one-dimensional and hold at least Count items. A
-			// zero-length target is rejected even for an empty list.
+			// The target must be non-null, one-dimensional and hold at least Count items.
 			CheckTargetArray(array, 0);
 
 			Array.Copy(_array, array, _count);
@@ -427,8 +426,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		{
 			CheckTargetArray(array, arrayIndex);
 
-			// The arrayIndex must be below the target length, so an empty list cannot be copied at
-			// the target's end position.
 			Array.Copy(_array, 0, array, arrayIndex, _count);	
 		}
 
@@ -863,7 +860,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 			}
 
-			if (arrayIndex >= array.Length) 
+			if (arrayIndex > array.Length) 
 			{
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 			}
