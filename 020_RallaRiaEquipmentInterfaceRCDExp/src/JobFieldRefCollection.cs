@@ -557,8 +557,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex",
           arrayIndex, "Argument cannot be negative."));
       }
-      // An empty target array is rejected here even when the list itself is empty.
-      if ((arrayIndex >= array.Length))
+      // An index equal to the length passes; the space check below covers any items.
+      if ((arrayIndex > array.Length))
       {
         RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(
           "Argument must be less than array length.", "arrayIndex"));
