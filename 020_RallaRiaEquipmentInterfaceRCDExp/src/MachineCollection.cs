@@ -854,9 +854,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         ExceptionManager.Throw(new ArgumentOutOfRangeException(
           "arrayIndex", arrayIndex, "Argument cannot be negative."));
 
-      // Even an empty collection requires arrayIndex to fall within the target, so copying into a
-      // zero-length array throws.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
         ExceptionManager.Throw(new ArgumentException(
           "Argument must be less than array length.", "arrayIndex"));
 
