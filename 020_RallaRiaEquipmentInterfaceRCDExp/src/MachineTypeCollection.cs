@@ -359,8 +359,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </summary>
 		public virtual void CopyTo(MachineType[] array)
 		{
-			// A zero-length target array is rejected even when the collection is empty, because
-			// index 0 must be less than the array length.
 			CheckTargetArray(array,0);
 			Array.Copy(_array,array,_count);
 		}
@@ -677,8 +675,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 			// The array index cannot be negative
 			if(arrayIndex<0)
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex",arrayIndex,"Argument cannot be negative."));
-			// The array index must be a valid index
-			if(arrayIndex>=array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if(arrayIndex>array.Length)
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.","arrayIndex"));
 			// There must be enough space between the array index and the end of the array
 			// to accomodate the contents of the collection
