@@ -549,9 +549,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 ExceptionManager.Throw(new ArgumentException("Argument cannot be multidimensional.", "array"));
             if (arrayIndex < 0)
                 ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
-            // arrayIndex must name an existing slot, so an empty target array is rejected even
-            // when the collection is empty.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
             // The space from arrayIndex to the end of the target must hold all Count elements.
             if (_count > array.Length - arrayIndex)
