@@ -660,9 +660,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
       if (arrayIndex < 0)
         ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 
-      // Rejects an arrayIndex equal to the target length even when the collection is empty, so an
-      // empty collection cannot be copied into an empty array.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
         ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 
       // The target must have room for all Count elements from arrayIndex onward.
