@@ -400,8 +400,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// <exception cref="ArgumentException"><i>array</i> is multidimensional.</exception>
 		public virtual void CopyTo(Operator[] array)
 		{
-			// CheckTargetArray treats index 0 as invalid for an empty target array, even when the
-			// collection is empty.
 			CheckTargetArray(array, 0); // throws
 			Array.Copy(_array, array, _count);
 		}
@@ -781,8 +779,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 			{
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 			}
-			// An empty target array fails this check, even when there is nothing to copy.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 			}
