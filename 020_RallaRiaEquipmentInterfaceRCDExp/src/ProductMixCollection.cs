@@ -452,10 +452,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw(new ArgumentException("Argument cannot be multidimensional.", "array"));
 			if (arrayIndex < 0)
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
-			if (arrayIndex >= array.Length)
+			if (arrayIndex > array.Length)
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
-			// This is checked even when Count is 0, so an empty collection still needs a non-empty
-			// target array.
 			if (_count > array.Length - arrayIndex)
 				ExceptionManager.Throw(new ArgumentException("Argument section must be large enough for collection.", "array"));
 		}
