@@ -1125,8 +1125,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		public virtual void CopyTo (ProductMixComponent[] array)
         {
             CheckTargetArray(array,0);
-            // CheckTargetArray with index 0 throws when the target array is empty, even if the
-            // collection has no items.
             Array.Copy(_array,array,_count);
         }
         
@@ -1461,9 +1459,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                     "Argument cannot be negative."));
             }
 
-            // This check fails for any empty target array, so copying an empty collection into a
-            // zero-length array throws.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 ExceptionManager.Throw(new ArgumentException(
                     "Argument must be less than array length.",
