@@ -460,8 +460,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 			if (arrayIndex < 0)
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 
-			// This also rejects a zero-length target even when the collection is empty.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 
 			if (_count > array.Length - arrayIndex)
