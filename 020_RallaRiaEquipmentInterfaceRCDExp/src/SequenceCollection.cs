@@ -674,9 +674,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
             }
 
-            // Rejects even a start index at the end when the collection is empty, so an empty
-            // collection cannot copy into a zero-length array.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
             }
