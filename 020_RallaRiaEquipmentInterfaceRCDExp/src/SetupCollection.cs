@@ -535,9 +535,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.")); 
 			} 
  
-			// An empty list still needs arrayIndex below the array length, so a zero-length target
-			// is refused.
-			if (arrayIndex >= array.Length) 
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length) 
 			{ 
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex")); 
 			} 
