@@ -412,9 +412,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// where n is Count.</para></remarks>
 		public virtual void CopyTo(Task[] array)
 		{
-			// Requires the target to be non-null, one-dimensional and at least Count long. An
-			// empty target fails even when the list is empty, because index 0 must be below the
-			// length.
+			// Requires the target to be non-null, one-dimensional and at least Count long.
 			CheckTargetArray(array, 0);
 
 			Array.Copy(_array, array, _count);
@@ -442,8 +440,6 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		{
 			CheckTargetArray(array, arrayIndex);
 
-			// Because CheckTargetArray requires arrayIndex below the target length, copying an
-			// empty list to the end position of an array is rejected.
 			Array.Copy(_array, 0, array, arrayIndex, _count);	
 		}
 
@@ -883,7 +879,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative."));
 			}
 
-			if (arrayIndex >= array.Length) 
+			if (arrayIndex > array.Length) 
 			{
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 			}
