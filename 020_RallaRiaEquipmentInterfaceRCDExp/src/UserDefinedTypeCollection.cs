@@ -663,8 +663,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex,
                                                                                             "Argument cannot be negative."));
 
-            // This also rejects an empty target, even when the collection is empty.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
                 RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex"));
 
             // The room left after arrayIndex must hold all Count items.
