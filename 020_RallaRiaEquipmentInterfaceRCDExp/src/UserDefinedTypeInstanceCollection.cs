@@ -542,7 +542,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				ExceptionManager.Throw(new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.")); 
 			} 
  
-			if (arrayIndex >= array.Length) 
+			if (arrayIndex > array.Length) 
 			{ 
 				ExceptionManager.Throw(new ArgumentException("Argument must be less than array length.", "arrayIndex")); 
 			} 
