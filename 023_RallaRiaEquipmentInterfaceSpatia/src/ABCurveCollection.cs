@@ -630,8 +630,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             arrayIndex, Strings.argumentNegative));
       }
 
-      // The start index must lie inside the target array.
-      if (arrayIndex >= array.Length)
+      // An index equal to the length passes; the space check below covers any items.
+      if (arrayIndex > array.Length)
       {
         ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength,
             Strings.arrayIndex));
