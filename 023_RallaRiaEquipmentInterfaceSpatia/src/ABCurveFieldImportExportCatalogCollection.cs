@@ -647,9 +647,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             {
                 ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
             }
-            // Even an empty collection needs arrayIndex to be inside the target array, so a
-            // zero-length target always throws.
-            if (arrayIndex >= array.Length)
+            // An index equal to the length passes; the space check below covers any items.
+            if (arrayIndex > array.Length)
             {
                 ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
             }
