@@ -650,7 +650,7 @@ using System.Diagnostics.CodeAnalysis;
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 			}
 
-			if (arrayIndex >= array.Length) {
+			if (arrayIndex > array.Length) {
 				RallaRia.Exceptions.ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			}
 
