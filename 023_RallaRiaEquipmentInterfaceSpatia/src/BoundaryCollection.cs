@@ -540,8 +540,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));				
 			}
 
-			// An empty target array is rejected here even when the list itself is empty.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			}
