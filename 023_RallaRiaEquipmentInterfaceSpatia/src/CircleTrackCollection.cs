@@ -392,8 +392,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 void
                 CopyTo(CircleTrack [] array)
                 {
-                        // An empty target throws even when this collection is empty, since index 0
-                        // must fall inside it.
                         CheckTargetArray(array, 0);
                         Array.Copy(_array, array, _count);
                 }
@@ -755,7 +753,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                         if (arrayIndex < 0)
                                 ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-                        if (arrayIndex >= array.Length)
+                        if (arrayIndex > array.Length)
                                 ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
                         if (_count > array.Length - arrayIndex)
