@@ -408,8 +408,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 void
                 CopyTo(CurvedTrackLine [] array)
                 {
-                        // Throws when the target is empty, even if this collection is empty,
-                        // because index 0 must lie inside the target.
                         CheckTargetArray(array, 0);
                         Array.Copy(_array, array, _count);
                 }
@@ -768,7 +766,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
                 /// <summary>
                 /// Validates a CopyTo target: it must be non-null and one-dimensional, arrayIndex
-                /// must lie inside it, and there must be room for all Count elements from that
+                /// must not lie past its end, and there must be room for all Count elements from that
                 /// index.
                 /// </summary>
                 private
@@ -784,7 +782,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                         if (arrayIndex < 0)
                                 ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-                        if (arrayIndex >= array.Length)
+                        if (arrayIndex > array.Length)
                                 ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
                         // For example, a target of length 10 at index 7 holds at most 3 elements,
