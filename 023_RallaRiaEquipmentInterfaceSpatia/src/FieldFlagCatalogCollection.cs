@@ -751,9 +751,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 					);
 			}
 
-			// Rejected even when Count is zero, so copying an empty list into an empty array
-			// throws.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				ExceptionManager.Throw(
 					new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex)
