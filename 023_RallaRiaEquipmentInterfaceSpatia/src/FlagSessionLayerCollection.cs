@@ -648,12 +648,11 @@ public class FlagSessionLayerCollection: IList, ICloneable
 		if (arrayIndex < 0)
 			ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
 
-		if (arrayIndex >= array.Length)
+		if (arrayIndex > array.Length)
 			ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 
 		// The target needs room for all Count elements from arrayIndex on; e.g. 3 items fit into a
-		// length-5 array only from index 0 to 2. Because arrayIndex must be below the length, an
-		// empty list still cannot be copied into an empty array.
+		// length-5 array only from index 0 to 2.
 		if (_count > array.Length - arrayIndex)
 			ExceptionManager.Throw(new ArgumentException(Strings.argumentSectionCollection, Strings.array));
 	}
