@@ -495,9 +495,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentMultidimensional, Strings.array));
 			if (arrayIndex < 0)
 				ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
-			// This check rejects an index equal to the array length even when the collection is
-			// empty. As a result, copying zero items into a zero-length array throws.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			if (this._count > array.Length - arrayIndex)
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentSectionCollection, Strings.array));
