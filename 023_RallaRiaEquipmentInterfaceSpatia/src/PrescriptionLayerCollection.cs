@@ -586,8 +586,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			// Only one-dimensional arrays are accepted as copy targets.
 			if (array.Rank > 1) ExceptionManager.Throw(new ArgumentException(Strings.argumentMultidimensional, Strings.array));
 			if (arrayIndex < 0) ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));
-			// This check also rejects an empty target array, even when Count is zero.
-			if (arrayIndex >= array.Length) ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length) ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));
 			// Checks the space left after arrayIndex. For example, copying 4 elements into an
 			// array of length 10 at index 7 throws, because only 3 slots remain.
 			if (_count > array.Length - arrayIndex) ExceptionManager.Throw(new ArgumentException(Strings.argumentSectionCollection, Strings.array));
