@@ -1054,9 +1054,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));			
 			}
 				
-			// This rejects an index at or past the end even when Count is 0, so copying an empty
-			// collection into a zero-length array is refused.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));			
 			}
