@@ -1101,9 +1101,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				ExceptionManager.Throw(new ArgumentOutOfRangeException(Strings.arrayIndex, arrayIndex, Strings.argumentNegative));			
 			}
 				
-			// This rejects an index at or past the end even when there is nothing to copy, so
-			// copying an empty collection into a zero-length array is refused.
-			if (arrayIndex >= array.Length)
+			// An index equal to the length passes; the space check below covers any items.
+			if (arrayIndex > array.Length)
 			{
 				ExceptionManager.Throw(new ArgumentException(Strings.argumentArrayLength, Strings.arrayIndex));			
 			}
