@@ -39,9 +39,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 				{
 					SpatialRowValue row = columnReader.ReadRow();
 					spatialRasterLayer.SetCurrentCell(columnIndex, rowIndex);
-					// Raster import reads the 32-bit slot, while shape import reads the 16-bit
-					// slot.
-					spatialValue.Value = (Int32)row.UInt32_T_Val;
+					// Raster import and shape import both read the 16-bit slot.
+					spatialValue.Value = Convert.ToInt32(row.UInt16_T_Val);
 				}
 			}
 		}
