@@ -451,8 +451,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                             break;
                         }
 
-                        // New pair of points
-                        if (Math.Round(slope.Value, 1) == 999.9)
+                        // New pair of points, or the first points of a shape that has no part yet
+                        if (Math.Round(slope.Value, 1) == 999.9 || aShape.Count == 0)
                         {
                             aPart = new List<RallaRia.EquipmentInterface.SpatialProcessor.SpatialPoint>(16);
                             aShape.Add(partNumber, aPart);
