@@ -239,5 +239,36 @@ namespace RallaRia.Tests.SpatialCatalog
             Assert.Equal(4, manager.ABCurveGlobalCatalog.ABCurves[0].ShapeLayer.ShapeCount); // the three points and the end marker
             Assert.Equal(0, manager.ABCurveFieldImportExportCatalogs.Count);
         }
+
+        [Fact]
+        public void ABCurvePointsBeforeAnyPartMarkerAreStoredAsTheirOwnCurve()
+        {
+            var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueDouble slope = track.AddSpatialValueDouble();
+            // Two curves of two points each, none of them starting with a slope of 999.9.
+            foreach (double[] xy in new[] { new[] { -93.05, 41.02 }, new[] { -93.04, 41.02 }, new[] { -999.9, -999.9 }, new[] { -93.03, 41.03 }, new[] { -93.02, 41.03 }, new[] { -999.9, -999.9 } })
+            {
+                track.NewShape().NewPart().NewPoint().SetXY(xy[0], xy[1]);
+                slope.Value = 0;
+            }
+            var global = new ABCurveGlobalCatalog();
+            global.ABCurves.Add(new ABCurve("Curve A", Guid.NewGuid(), Modified, Node, GeometryType.Point, "ABCurve1", 1, null,
+                Vn("vrEastShiftComponent", 0, "m"), Vn("vrNorthShiftComponent", 0, "m"),
+                new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.05, "arcdeg")),
+                new SpatialPoints(Vn("vrLatitude", 41.03, "arcdeg"), Vn("vrLongitude", -93.02, "arcdeg")), Vn("vrHeading", 90, "arcdeg")) { ShapeLayer = track, Slope = slope });
+            global.Store(card);
+
+            var manager = new SpatialCatalogManager(Path.Combine(card, "RCD"), new Parameters());
+            manager.ReadAll(true);
+
+            Assert.Null(manager.ABCurveGlobalCatalog.Exception);
+            ISpatialShapeLayer read = manager.ABCurveGlobalCatalog.ABCurves[0].ShapeLayer;
+            Assert.Equal(6, read.ShapeCount); // two curves of two points, each closed by an end marker
+            First(read);
+            for (int i = 0; i < 3; i++) read.MoveToNextShape();
+            read.CurrentShape.ResetPartCursor(); read.CurrentShape.MoveToNextPart();
+            read.CurrentShape.CurrentPart.ResetPointCursor(); read.CurrentShape.CurrentPart.MoveToNextPoint();
+            Assert.Equal(-93.03, read.CurrentShape.CurrentPart.CurrentPoint.X.SourceValue, 6);
+        }
     }
 }
