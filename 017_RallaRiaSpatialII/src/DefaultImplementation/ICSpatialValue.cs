@@ -67,6 +67,16 @@ namespace RallaRia.SpatialII.DefaultImplementation
         }
 
         /// <summary>
+        /// True when the current entry still covers rows after the current row, up to the next
+        /// entry or the end of the layer.
+        /// </summary>
+        protected bool CurrentEntryCoversLaterRows()
+        {
+            long nextEntryRow = _currentICValueIndex + 1 < _values.Count ? ((ValueIndex)_values[_currentICValueIndex + 1]).RowIndex : _spatialLayer.ShapeCount;
+            return nextEntryRow > _currentRowIndex + 1;
+        }
+
+        /// <summary>
         /// True if there is not a break in data for this row, otherwise false.
         /// </summary>
         public bool IsValid()

@@ -133,7 +133,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    if (CurrentEntryCoversLaterRows())
                     {
                         Values.Insert(CurrentICValueIndex + 1, new BaseNumberValueIndex(CurrentRowIndex + 1, ((BaseNumberValueIndex)oldIndex).Number));
                     }
@@ -640,7 +640,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    if (CurrentEntryCoversLaterRows())
                     {
                         Values.Insert(CurrentICValueIndex + 1, new VariableNumberValueIndex(CurrentRowIndex + 1, ((VariableNumberValueIndex)oldIndex).Number));
                     }
@@ -1041,7 +1041,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if ((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+                    if (CurrentEntryCoversLaterRows())
                     {
                         Values.Insert(CurrentICValueIndex + 1, oldIndex.IsNull() ? new Int32ValueIndex(CurrentRowIndex + 1) : new Int32ValueIndex(CurrentRowIndex + 1, ((Int32ValueIndex)oldIndex).Number));
                     }

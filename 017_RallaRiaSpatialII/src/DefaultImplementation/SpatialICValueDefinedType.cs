@@ -79,7 +79,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 				{
 					ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
 					// Later rows that the old entry still covers keep the old value.
-					if((CurrentICValueIndex + 1 < Values.Count ? ((ValueIndex)Values[CurrentICValueIndex + 1]).RowIndex : SpatialLayer.ShapeCount) > CurrentRowIndex + 1)
+					if(CurrentEntryCoversLaterRows())
 						Values.Insert(CurrentICValueIndex + 1, new DefinedTypeValueIndex(CurrentRowIndex + 1, ((DefinedTypeValueIndex)oldIndex).Value));
 					if(oldIndex.RowIndex == CurrentRowIndex)
 					{
