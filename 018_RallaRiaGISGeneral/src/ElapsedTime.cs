@@ -18,8 +18,7 @@ namespace RallaRia.GISGeneral
         private string _name = string.Empty;
         private DateTimeCalculator _dateTimeCalculator = new DateTimeCalculator();
         /// <summary>
-        /// Guid.Empty means no row has been seen yet, so the first non-null row joins the current
-        /// group.
+        /// Guid of the last row with a non-null date; Guid.Empty before any such row has been seen.
         /// </summary>
         private Guid _previousGroupingColumn = Guid.Empty;
 
@@ -91,7 +90,7 @@ namespace RallaRia.GISGeneral
             {
                 // While the Guid stays the same as the row before, the cached group record is
                 // updated with no dictionary lookup.
-                if (_previousGroupingColumn == Guid.Empty ||
+                if (_currentTime == null ||
                     _previousGroupingColumn == _guidColumn.Value)
                 {
                     if (_currentTime == null)
