@@ -64,9 +64,9 @@ namespace RallaRia.GISGeneral
         }
 
         /// <summary>
-        /// Both operands must already have the winning type except for double, where a decimal
-        /// operand is converted. Example: int times long casts the int operand to
-        /// IExpression&lt;long&gt;, and that cast throws.
+        /// Operands are converted to the winning type where GetTypeSafeExpression supports it; other
+        /// mismatches are cast directly and throw. Example: int times long converts the int operand to
+        /// IExpression&lt;long&gt;.
         /// </summary>
         public static IExpression GetMultiplicationExpression(IExpression operand1, IExpression operand2)
         {
@@ -76,15 +76,15 @@ namespace RallaRia.GISGeneral
             System.Type higherRankType = GetHigherRankType(operand1.DataType, operand2.DataType);
             if (higherRankType == typeof(double))
             {                
-                // Decimal is converted to double here; any other mismatched type throws
-                // NotSupportedException.
+                // Decimal, int, float and long are converted to double here; any other mismatched
+                // type throws NotSupportedException.
                 IExpression<double> argument1 = (IExpression<double>)GetTypeSafeExpression(operand1, typeof(double));
                 IExpression<double> argument2 = (IExpression<double>)GetTypeSafeExpression(operand2, typeof(double));
                 retValue = new Multiplication<double, DoubleCalculator>(argument1, argument2);
             }
             else if (higherRankType == typeof(int))
             {
-                retValue = new Multiplication<int, IntCalculator>((IExpression<int>)operand1, (IExpression<int>)operand2);
+                retValue = new Multiplication<int, IntCalculator>((IExpression<int>)GetTypeSafeExpression(operand1, typeof(int)), (IExpression<int>)GetTypeSafeExpression(operand2, typeof(int)));
             }
             else if (higherRankType == typeof(float))
             {
@@ -96,7 +96,7 @@ namespace RallaRia.GISGeneral
             }
             else if (higherRankType == typeof(long))
             {
-                retValue = new Multiplication<long, LongCalculator>((IExpression<long>)operand1, (IExpression<long>)operand2);
+                retValue = new Multiplication<long, LongCalculator>((IExpression<long>)GetTypeSafeExpression(operand1, typeof(long)), (IExpression<long>)GetTypeSafeExpression(operand2, typeof(long)));
             }
             else if (higherRankType == typeof(Int16))
             {
@@ -117,8 +117,8 @@ namespace RallaRia.GISGeneral
 
 
         /// <summary>
-        /// Follows the same type rules as multiplication: the types must match apart from decimal
-        /// being converted to double.
+        /// Follows the same type rules as multiplication: operands are converted to the winning type
+        /// where GetTypeSafeExpression supports it.
         /// </summary>
         public static IExpression GetDivisionExpression(IExpression operand1, IExpression operand2)
         {
@@ -132,7 +132,7 @@ namespace RallaRia.GISGeneral
             }
             else if (higherRankType == typeof(int))
             {
-                retValue = new Division<int, IntCalculator>((IExpression<int>)operand1, (IExpression<int>)operand2);
+                retValue = new Division<int, IntCalculator>((IExpression<int>)GetTypeSafeExpression(operand1, typeof(int)), (IExpression<int>)GetTypeSafeExpression(operand2, typeof(int)));
             }
             else if (higherRankType == typeof(float))
             {
@@ -144,7 +144,7 @@ namespace RallaRia.GISGeneral
             }
             else if (higherRankType == typeof(long))
             {
-                retValue = new Division<long, LongCalculator>((IExpression<long>)operand1, (IExpression<long>)operand2);
+                retValue = new Division<long, LongCalculator>((IExpression<long>)GetTypeSafeExpression(operand1, typeof(long)), (IExpression<long>)GetTypeSafeExpression(operand2, typeof(long)));
             }
             else if (higherRankType == typeof(Int16))
             {
@@ -197,15 +197,13 @@ namespace RallaRia.GISGeneral
                 TypeConvertor<short, long> castedExpressionShort = new TypeConvertor<short, long>(expressionShort, delegate(short val) { return Convert.ToInt32(val); });
                 retValue = new RecordCount<long>(castedExpressionShort);
             }                       
-            else if (dataType == typeof(string) || dataType == typeof(System.DateTime))
+            else if (dataType == typeof(System.DateTime))
             {
-                // Both string and DateTime come here and are cast to IExpression<DateTime>, so a
-                // string operand throws InvalidCastException at this cast.
                 retValue = new RecordCount<DateTime>((IExpression<DateTime>)operand1);
             }
             else if (dataType == typeof(string))
             {
-                throw new System.InvalidCastException(operand1.DataType + "  in a multiplication expression?");
+                retValue = new RecordCount<string>((IExpression<string>)operand1);
             }
             else
             {
@@ -386,13 +384,34 @@ namespace RallaRia.GISGeneral
         }
 
         /// <summary>
-        /// The only conversion supported is decimal to double; any other mismatch throws.
+        /// Supported conversions are decimal, int, float and long to double, int to long and short
+        /// to int; any other mismatch throws.
         /// </summary>
         public static IExpression GetTypeSafeExpression(IExpression operand, Type requiredType)
         {
             if (operand.DataType == requiredType)
             {
                 return operand;
+            }
+            else if (operand.DataType == typeof(int) && requiredType == typeof(double))
+            {
+                return new TypeConvertor<int, double>((IExpression<int>)operand, delegate(int val) { return Convert.ToDouble(val); });
+            }
+            else if (operand.DataType == typeof(float) && requiredType == typeof(double))
+            {
+                return new TypeConvertor<float, double>((IExpression<float>)operand, delegate(float val) { return Convert.ToDouble(val); });
+            }
+            else if (operand.DataType == typeof(long) && requiredType == typeof(double))
+            {
+                return new TypeConvertor<long, double>((IExpression<long>)operand, delegate(long val) { return Convert.ToDouble(val); });
+            }
+            else if (operand.DataType == typeof(int) && requiredType == typeof(long))
+            {
+                return new TypeConvertor<int, long>((IExpression<int>)operand, delegate(int val) { return Convert.ToInt64(val); });
+            }
+            else if (operand.DataType == typeof(short) && requiredType == typeof(int))
+            {
+                return new TypeConvertor<short, int>((IExpression<short>)operand, delegate(short val) { return Convert.ToInt32(val); });
             }
             else if (operand.DataType == typeof(decimal))
             {
