@@ -88,9 +88,9 @@ namespace RallaRia.GISGeneral
                     nodeData.Y = y;
                     _data.Add(nodeData);
 
-                    // A leaf splits on the insert that makes its count kmax + 1, for example the
-                    // fourth point when kmax is 3.
-                    if (_data.Count > _kmax)
+                    // A leaf splits once its count exceeds kmax, for example on the fourth point
+                    // when kmax is 3, unless all its points share one coordinate.
+                    if (_data.Count > _kmax && _data.Exists(d => d.X != x || d.Y != y))
                     {
                         _isLeaf = false;
                         SplitNode();
