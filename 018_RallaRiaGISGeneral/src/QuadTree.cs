@@ -170,11 +170,19 @@ namespace RallaRia.GISGeneral
 			extent.XMax = x + distance;
 			extent.YMax = y + distance;
 
-			// The leaf holding (x, y) can be null if the point lies outside the tree extent, which
-			// leads to a null dereference in the walk below.
+			// The leaf holding (x, y) can be null if the point lies outside the tree extent; in
+			// that case every leaf is checked against the search box.
 			QuadNode<T> segement = GetSegement(this._root, x, y);
 			List< QuadNode<T>> neighbors = new List< QuadNode<T>>();
-			GetNeighbors(segement, ref neighbors, extent);
+			if (segement == null)
+			{
+				GetLeafNodes(this._root, ref neighbors);
+			}
+			else
+			{
+				neighbors.Add(segement);
+				GetNeighbors(segement, ref neighbors, extent);
+			}
 
 			List< QuadNode<T>.NodeData> returnData = new List< QuadNode<T>.NodeData>();
 			foreach(QuadNode<T> node in neighbors)

@@ -115,9 +115,8 @@ namespace RallaRia.Tests.GISGeneral
             foreach (QuadNode<int>.NodeData data in tree.GetNeighbors(45, 45, 12))
                 found.Add(data.Data);
             found.Sort();
-            // the grid points around (45, 45), x and y in 35..55; the leaf holding (45, 45) itself
-            // (point 44) is not its own neighbour
-            Assert.Equal(new[] { 33, 34, 35, 43, 45, 53, 54, 55 }, found.ToArray());
+            // the grid points around (45, 45), x and y in 35..55, with point 44 at (45, 45) itself
+            Assert.Equal(new[] { 33, 34, 35, 43, 44, 45, 53, 54, 55 }, found.ToArray());
         }
     }
 }
