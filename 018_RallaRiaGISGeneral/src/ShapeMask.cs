@@ -34,7 +34,7 @@ namespace RallaRia.GISGeneral
             int row = (int)Math.Floor((y - _extentUsed.YMin) / _cellSize);
             int element = row * _numberofCols + col;
 
-            if(element>=0 && element<=_bitMask.Length-1)
+            if(col>=0 && col<_numberofCols && element>=0 && element<=_bitMask.Length-1)
                 return _bitMask[element];
 
             return false;
