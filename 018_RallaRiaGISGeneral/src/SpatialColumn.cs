@@ -151,7 +151,7 @@ namespace RallaRia.GISGeneral
         {
           // If the new arrays cannot be allocated, the column moves to disk and the removal is
           // retried there.
-          MapToMemoryMappedFile(this._capacity, 0.1f);
+          MapToMemoryMappedFile(this._capacity + 1, 0.1f);
           RemoveRow(row);
         }
       }
@@ -210,7 +210,7 @@ namespace RallaRia.GISGeneral
         }
         catch (System.OutOfMemoryException)
         {
-          MapToMemoryMappedFile(this._capacity, 0.1f);
+          MapToMemoryMappedFile(this._capacity + 1, 0.1f);
           RemoveRows(deleted);
         }
       }
@@ -428,11 +428,11 @@ namespace RallaRia.GISGeneral
         }
         else
         {
+          // In disk mode there is no conversion fallback; data must already be a T.
+          byte[] newData = this.ToByteArray((T)data);
           isDataNotNull[0] = 1;
           this.GetCurrentFileMapping((uint)start);
           System.Runtime.InteropServices.Marshal.Copy(isDataNotNull, 0, new IntPtr(this._fileMapping.ToInt64() + start - _currentfileViewBeginning), 1);
-          // In disk mode there is no conversion fallback; data must already be a T.
-          byte[] newData = this.ToByteArray((T)data);
           start++;
           this.GetCurrentFileMapping((uint)start);
           System.Runtime.InteropServices.Marshal.Copy(newData, 0, new IntPtr(this._fileMapping.ToInt64() + start - _currentfileViewBeginning), newData.Length);
@@ -577,9 +577,8 @@ namespace RallaRia.GISGeneral
           {
             isDataNotNull[0] = 1;
           }
-          // In disk mode the record is written at the source row index, not at i, unlike the
-          // in-memory branch.
-          int start = newOrder[i].RowIndex * (this.DataSize + 1);
+          // In disk mode the record is written at row i, as in the in-memory branch.
+          int start = i * (this.DataSize + 1);
           this.GetCurrentFileMapping((uint)start);
           System.Runtime.InteropServices.Marshal.Copy(isDataNotNull, 0, new IntPtr(this._fileMapping.ToInt64() + start - _currentfileViewBeginning), 1);
           if (isDataNotNull[0] != 0)
