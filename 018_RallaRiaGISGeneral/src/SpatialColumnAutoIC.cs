@@ -95,8 +95,12 @@ namespace RallaRia.GISGeneral
 
 		internal override void CopyFrom(SpatialColumnBase columnBase, SpatialRow[] newOrder)
 		{
-			// newOrder is not passed on, so rows keep the source column's order.
-			_spatialColumn.CopyFrom(columnBase);
+			// Rows are copied in the order given by newOrder, row by row, as the IC form has no
+			// reordering copy.
+			for (int i = 0; i < newOrder.Length; i++)
+			{
+				_spatialColumn.SetData(i, columnBase.GetData(newOrder[i].RowIndex));
+			}
             MakeOptimal();
 		}
 
