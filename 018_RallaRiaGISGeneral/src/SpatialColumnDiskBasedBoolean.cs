@@ -16,7 +16,7 @@ namespace RallaRia.GISGeneral
         /// </summary>
         override protected int IntegralSize
         {
-            get { return 9; } 
+            get { return 2; } 
         }
 
         /// <summary>
