@@ -560,9 +560,10 @@ namespace RallaRia.GISGeneral
 						{
 							// middle index
 							// create new iCBlock separating value we are goint to add.
-							AddNewICBlock(iCBlockFound.Value, i + 1, iCBlockFound.EndIndex);
+							int oldEndIndex = iCBlockFound.EndIndex;
 							// reduce range for old iCBlock
 							ModifyEndIndex(iCBlockFound, i - 1);
+							AddNewICBlock(iCBlockFound.Value, i + 1, oldEndIndex);
 							AddNewICBlock(value, i, i);
 						}
 					}
@@ -666,8 +667,9 @@ namespace RallaRia.GISGeneral
 						}
 						else
 						{
-							AddNewICBlock(iCBlockFound.Value, i + 1, iCBlockFound.EndIndex);
+							int oldEndIndex = iCBlockFound.EndIndex;
 							ModifyEndIndex(iCBlockFound, i - 1);
+							AddNewICBlock(iCBlockFound.Value, i + 1, oldEndIndex);
 						}
 					}
 				}
@@ -1079,9 +1081,10 @@ namespace RallaRia.GISGeneral
 						{
 							// middle index
 							// create new iCBlock separating value we are goint to add.
-							AddNewICBlock(iCBlockFound.Value, i + 1, iCBlockFound.EndIndex);
+							int oldEndIndex = iCBlockFound.EndIndex;
 							// reduce range for old iCBlock
 							ModifyEndIndex(iCBlockFound, i - 1);
+							AddNewICBlock(iCBlockFound.Value, i + 1, oldEndIndex);
 							AddNewICBlock((T)data, i, i);
 						}
 					}
@@ -1183,8 +1186,9 @@ namespace RallaRia.GISGeneral
 					}
 					else
 					{
-						AddNewICBlock(iCBlockFound.Value, i + 1, iCBlockFound.EndIndex);
+						int oldEndIndex = iCBlockFound.EndIndex;
 						ModifyEndIndex(iCBlockFound, i - 1);
+						AddNewICBlock(iCBlockFound.Value, i + 1, oldEndIndex);
 					}
 				}
 			}
