@@ -736,6 +736,7 @@ namespace RallaRia.GISGeneral
                                     case "min":
                                     case "max":
                                     case "avg":
+                                    case "elapsedtime":
     
                                         sourceExpression.Enqueue(function);
                                         operatorStack.Pop();
@@ -784,12 +785,15 @@ namespace RallaRia.GISGeneral
                                 while (operatorStack.Count > 0 && keepGoing != false)
                                 {
                                     int operatorAssociativity = OperatorAssociativity(symbol2);
-                                    if (operatorAssociativity == 1 && operatorAssociativity == 2 && OperatorPrecedence(symbol2.ToString()) <=
+                                    if ((operatorAssociativity == 1 || operatorAssociativity == 4) && OperatorPrecedence(symbol2.ToString()) <=
                                         OperatorPrecedence(symbol) || operatorAssociativity == 3 && OperatorPrecedence(symbol2.ToString()) < OperatorPrecedence(symbol))
                                     {
                                         operatorStack.Pop();
                                         sourceExpression.Enqueue(symbol);
-                                        symbol = operatorStack.Peek();
+                                        if (operatorStack.Count > 0)
+                                        {
+                                            symbol = operatorStack.Peek();
+                                        }
                                     }
                                     else
                                     {
