@@ -31,9 +31,13 @@ namespace RallaRia.GISGeneral
 
         public object ObjectValue
         {
-            // Returns the argument's own value before conversion, so ObjectValue's type is T while
-            // DataType reports V.
-            get { return _argument.ObjectValue; }
+            // Returns the converted value, so ObjectValue's type matches DataType; a null
+            // argument stays null.
+            get
+            {
+                if (_argument.IsNull) return null;
+                return Value;
+            }
         }
 
         public string Name
