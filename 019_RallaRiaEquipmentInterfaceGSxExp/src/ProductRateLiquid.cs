@@ -20,7 +20,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
         public ProductRateLiquid() : base() { }
         public ProductRateLiquid(VariableNumber value) : base(value) 
 		{
-                // EMPTY
+                Value = value;
         }
         
         public override VariableNumber Value 
