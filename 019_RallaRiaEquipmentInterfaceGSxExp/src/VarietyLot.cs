@@ -32,9 +32,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
             {
                 ExceptionManager.Throw(new ArgumentNullException(Strings.lot));
             }
-            // The constructor stores the lot text as given. Only the Lot setter runs
-            // MakeValidLegacyName on it.
-            _lot = lot;
+            // The constructor cleans the lot text to the legacy format, as the Lot setter does.
+            _lot = lot.MakeValidLegacyName();
             _cropVariety = cropVariety;
         }
         
