@@ -111,10 +111,10 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
       // An object that fails validation is skipped entirely: no DefaultLot element is written and
       // no error is raised, so the caller cannot tell it was left out.
       ArrayList validationMessages = Validate();
-      if (validationMessages.Count == 0)
+      if (validationMessages.Count == 0 && !object.Equals(_seedWeight, null))
       {   
-        // A null seed weight passes Validate (it is not checked), so it reaches the Serialize call
-        // below and throws there.
+        // A null seed weight passes Validate (it is not checked), so it is skipped here in the
+        // same way as an object that fails validation.
         xmlWriter.WriteStartElement(Strings.DefaultLot, 
           Strings.SetupURI);
 			
