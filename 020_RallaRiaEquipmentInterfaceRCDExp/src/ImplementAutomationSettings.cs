@@ -194,7 +194,10 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 				RcdSerialize.WriteDTElement(xmlWriter, "dtPassableCoverageSetting", _passableCoverageSetting);
 			}
 
-			_boundarySequences.Serialize(xmlWriter, versionInfo);
+			if (_boundarySequences != null)
+			{
+				_boundarySequences.Serialize(xmlWriter, versionInfo);
+			}
 
 			if (_endTurnOffset != null)
 			{
