@@ -419,8 +419,9 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </exception>
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The hard cast throws InvalidCastException when the target is not an Implement array.
-			this.CopyTo((Implement[])array, arrayIndex); // throws
+			// Any one-dimensional array whose element type can hold an Implement is accepted.
+			CheckTargetArray(array, arrayIndex); // throws
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		/// <summary>
