@@ -112,8 +112,11 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
             xmlWriter.WriteStartElement("Notes", Strings.SetupNamespaceUri);
             xmlWriter.WriteString(Notes);
             xmlWriter.WriteEndElement();
-            // Throws when no JobTask is set. NonLogTimes are read by DeSerialize but never written
-            // here.
+            foreach (NonLogTime nonLogTime in NonLogTimes)
+            {
+                nonLogTime.Serialize(xmlWriter, versionInfo);
+            }
+            // Throws when no JobTask is set.
             JobTask.Serialize(xmlWriter, versionInfo);
             foreach (JobFieldRef jobFieldRef in JobFieldRefs)
             {
