@@ -84,7 +84,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 			// The B format writes the Guid in braces; an unset layer is written as the empty Guid
 			// rather than omitted.
 			RcdSerialize.WriteAttribute(xmlWriter, "eridRef", PrescriptionLayer.ToString("B"));
-			RcdSerialize.WriteAttribute(xmlWriter, "operationID", OperationId.ToString());
+			RcdSerialize.WriteAttribute(xmlWriter, "operationID", XmlConvert.ToString(OperationId));
 			// Written even when empty, so the attribute is always present in the output.
 			RcdSerialize.WriteAttribute(xmlWriter, "representation", Representation);
 			xmlWriter.WriteEndElement();
