@@ -190,8 +190,11 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                         case "ImplementRef":
                             Implement implement = FindTaskImplement(xpathNavigator, versionInfo);
                             // If the referenced implement cannot be found, the finder returns null
-                            // and that null is still added to Implements.
-                            Implements.Add(implement);
+                            // and nothing is added to Implements.
+                            if (implement != null)
+                            {
+                                Implements.Add(implement);
+                            }
                             break;
                         case "OperatorRef":
                             _operator = FindTaskOperator(xpathNavigator, versionInfo);
