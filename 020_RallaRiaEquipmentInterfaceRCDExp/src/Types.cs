@@ -167,7 +167,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                 xmlWriter.WriteStartElement(string.Concat("rep", ":", Strings.Representation.E_VariableRepresentationValue), Strings.URN_RCD_Setup);
                 // value, sourceUOM, variableRepresentation
 
-                RcdSerialize.WriteAttribute(xmlWriter, Strings.Representation.A_value, vr.SourceValue.ToString ());
+                RcdSerialize.WriteAttribute(xmlWriter, Strings.Representation.A_value, vr.SourceValue.ToString (CultureInfo.InvariantCulture.NumberFormat));
 
                 RcdSerialize.WriteAttribute(xmlWriter,
                     Strings.Representation.A_sourceUOM,
