@@ -198,8 +198,9 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
                         true, CultureInfo.InvariantCulture) == 0)
                     {
                         // The parent is built as a new object each time it is read, and this
-                        // parent does not get SchemaParent set before DeSerialize.
+                        // parent gets the same SchemaParent set before DeSerialize.
                         UserDefinedType u = new UserDefinedType();
+                        u.SchemaParent = this.SchemaParent;
                         u.DeSerialize(nodes.Current, versionInfo);
                         this._parent = u;
                         // SchemaParent must be set before DeSerialize when a parent attribute is
