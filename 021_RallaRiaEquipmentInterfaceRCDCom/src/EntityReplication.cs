@@ -54,7 +54,7 @@ namespace RallaRia.EquipmentInterface.RCD.Common
 		    this._erid = Guid.NewGuid();
 
 		    // Erid, LastModified, and SourceNode are required, so default it until set...
-		    this._lastModified = DateTime.Now;
+		    this._lastModified = DateTime.UtcNow;
 	    }
 
 		/// <summary>
