@@ -379,7 +379,15 @@ namespace RallaRia.RepresentationSystem
 			}
 			else
 			{
-				_preference.SetMinMaxRange(Convert.ToDouble(this.vrTargetMinValue.Text), Convert.ToDouble(this.vrTargetMaxValue.Text));
+				try
+				{
+					_preference.SetMinMaxRange(Convert.ToDouble(this.vrTargetMinValue.Text), Convert.ToDouble(this.vrTargetMaxValue.Text));
+				}
+				catch(FormatException)
+				{
+					MessageBox.Show("MinValue and MaxValue must be numbers, make change then try again");
+					return;
+				}
 			}
 
 			GetString();
@@ -425,7 +433,16 @@ namespace RallaRia.RepresentationSystem
 			// Nothing is converted until a number is entered and a source unit is selected.
 			if(this.vrTargetNumber.Text != string.Empty && this.vrSourceUOM.Text != string.Empty)
 			{
-				double number = Convert.ToDouble(this.vrTargetNumber.Text);
+				double number;
+				try
+				{
+					number = Convert.ToDouble(this.vrTargetNumber.Text);
+				}
+				catch(FormatException)
+				{
+					MessageBox.Show("Number is not valid, make change then try again");
+					return;
+				}
 				UnitOfMeasure uom = UnitSystemManager.Instance.UnitOfMeasures[this.vrSourceUOM.Text];
 				VariableNumber vn = new VariableNumber(((Representation)_representation).DomainID, uom, number);
 				
