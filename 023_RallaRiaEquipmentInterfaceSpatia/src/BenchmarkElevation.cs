@@ -27,12 +27,14 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // {00000000-0000-0000-0000-000000000000} layout.
             xmlWriter.WriteAttributeString("eridFieldRef", string.Empty, _fieldRef.ToString("B"));
             xmlWriter.WriteStartElement("ControlPoint");
-            xmlWriter.WriteAttributeString("latitude", "urn:schemas-rallaria-com:BasicTypes", _latitude.ToString());
-            xmlWriter.WriteAttributeString("longitude", "urn:schemas-rallaria-com:BasicTypes", _longitude.ToString());
+            xmlWriter.WriteAttributeString("latitude", "urn:schemas-rallaria-com:BasicTypes", XmlConvert.ToString(_latitude));
+            xmlWriter.WriteAttributeString("longitude", "urn:schemas-rallaria-com:BasicTypes", XmlConvert.ToString(_longitude));
             xmlWriter.WriteEndElement();
 
             RcdSerialize.WriteVRElement(xmlWriter, "vrElevation", _elevation);
+            xmlWriter.WriteStartElement("recordedDate");
             RcdSerialize.WriteDateTimeAttribute(xmlWriter, "recordedDate", _recordedDate);
+            xmlWriter.WriteEndElement();
 
             xmlWriter.WriteEndElement();
         }
@@ -45,6 +47,10 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         {
             base.DeSerialize(xpathNavigator, versionInfo);
 
+            string fieldRef = xpathNavigator.GetAttribute("eridFieldRef", string.Empty);
+            if (fieldRef.Length > 0)
+                _fieldRef = new Guid(fieldRef);
+
             if (xpathNavigator.MoveToFirstChild())
             {
                 do
@@ -54,8 +60,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                         case "ControlPoint":
                             // XmlConvert throws on a missing or non-numeric latitude or longitude,
                             // so a ControlPoint without both attributes fails the whole read.
-                            _latitude = XmlConvert.ToDouble(xpathNavigator.GetAttribute("latitude", string.Empty));
-                            _longitude = XmlConvert.ToDouble(xpathNavigator.GetAttribute("longitude", string.Empty));
+                            _latitude = XmlConvert.ToDouble(xpathNavigator.GetAttribute("latitude", "urn:schemas-rallaria-com:BasicTypes"));
+                            _longitude = XmlConvert.ToDouble(xpathNavigator.GetAttribute("longitude", "urn:schemas-rallaria-com:BasicTypes"));
                             break;
                         case "vrElevation":
                             _elevation = RcdSerialize.ReadVRElement(xpathNavigator, versionInfo);
