@@ -216,8 +216,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 }
             }
 
-            // Adds the column definitions for this version to the list again on every call. The
-            // list is not cleared first.
+            // Rebuilds the column definitions for this version on every call. The list is
+            // cleared first.
             CreateDataPlaneDefinitions(versionInfo);
 
             xmlWriter.WriteEndElement(); // Boundary            
@@ -372,15 +372,15 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         #region Private methods
 
         /// <summary>
-        /// Same path rule as in CurvedTrackLine, but the result is not kept. The directory is
-        /// created for the path as given, and the file name is appended only if it is missing.
+        /// Same path rule as in CurvedTrackLine, but the result is not kept. The file name is
+        /// appended only if it is missing, and the directory that holds the file is created.
         /// </summary>
         private string PreparePath(string path)
         {
             string fullPath = path;
-            PrepareCard(fullPath);
             if (!fullPath.EndsWith("\\" + FileName))
                 fullPath += "\\" + FileName;
+            PrepareCard(Path.GetDirectoryName(fullPath));
             return fullPath;
         }
 
@@ -393,6 +393,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         //Add dataPlaneDefinition to structure
         private void CreateDataPlaneDefinitions(VersionInfo versionInfo)
         {
+            _dataPlaneDefinitions.Clear();
             // Versions 1.0 to 1.3 get two columns, and 1.4 gets five. Any other version adds no
             // columns, so Fill and Store handle geometry only.
             if (versionInfo.Major == 1 && versionInfo.Minor < 4)
