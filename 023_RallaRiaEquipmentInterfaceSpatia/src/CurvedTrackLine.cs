@@ -232,17 +232,17 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         /// <summary>
         /// Also stores the result in FullPath, so FullPath stays empty until Fill or Store runs.
-        /// The directory is created for the path exactly as passed, before the file name is
-        /// appended. Example: "C:\card" with FileName "line.rcd" gives "C:\card\line.rcd".
+        /// The directory that holds the file is created after the file name is appended.
+        /// Example: "C:\card" with FileName "line.rcd" gives "C:\card\line.rcd".
         /// </summary>
         private string PreparePath(string path)
         {
             _fullPath = path;
-            PrepareCard(_fullPath);
             // Appends the file name only if the path does not already end in it, so a full file
             // path passed in is not doubled.
             if (!_fullPath.EndsWith("\\" + FileName))
                 _fullPath += "\\" + FileName;
+            PrepareCard(Path.GetDirectoryName(_fullPath));
             return _fullPath;
         }
 
