@@ -117,7 +117,10 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // Creates the folder first, then appends FileName unless the path already ends with
             // it, so passing either the folder or the full file path gives the same result.
             _fullPath = path;
-            PrepareCard(_fullPath);
+            string dirPath = _fullPath.EndsWith("\\" + FileName)
+                ? _fullPath.Substring(0, _fullPath.Length - FileName.Length - 1)
+                : _fullPath;
+            PrepareCard(dirPath);
 
             if (!_fullPath.EndsWith("\\" + FileName))
             {
