@@ -46,9 +46,10 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
       base.Serialize(xmlWriter, versionInfo);
 
       RcdSerialize.WriteVariableRepresentationColumn(xmlWriter, "ElevationColumn", this.ElevationColumn);
-      // Each call replaces SignalTypeColumn with a fresh column, so whatever value it held is not
-      // what gets written.
-      SignalTypeColumn = new DefinedTypeColumn("SignalType", "dtSignalType");
+      // A default SignalTypeColumn is set only when none was loaded or set, so an existing value
+      // is what gets written.
+      if (SignalTypeColumn == null)
+        SignalTypeColumn = new DefinedTypeColumn("SignalType", "dtSignalType");
       RcdSerialize.WriteDefinedTypeColumn(xmlWriter, "SignalTypeColumn", this.SignalTypeColumn);
 
       SerializeAdditionalElements(xmlWriter);
@@ -187,12 +188,13 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
     private string PreparePath(string path)
     {
       this._fullPath = path;
-      // The folder is created from the path before FileName is appended, so the directory made is
-      // never the file path.
-      PrepareCard(_fullPath);
 
       if (!_fullPath.EndsWith("\\" + this.FileName))
         _fullPath += "\\" + this.FileName;
+
+      // The folder is created from the parent of the completed path, so the directory made is
+      // never the file path.
+      PrepareCard(Path.GetDirectoryName(_fullPath));
 
       return _fullPath;
     }
