@@ -328,17 +328,15 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			xmlnsManager.AddNamespace("unit", "urn:schemas-rallaria-com:UnitSystem");
 
 
-			XPathExpression xpathExpression = xpathNavigator.Compile("/catalog:SpatialCatalog/catalog:FileSchemaVersion/basic:FileSchemaContentVersion/@major");
+			XPathExpression xpathExpression = xpathNavigator.Compile("/*[local-name()='SpatialCatalog']/*[local-name()='FileSchemaVersion']/*[local-name()='FileSchemaContentVersion']/@major");
 			xpathExpression.SetContext(xmlnsManager);
 
 			int major;
 			int minor;
 
 			XPathNodeIterator xpathIterator = xpathNavigator.Select(xpathExpression);
-			// If the attribute is missing, Current stays on the context node and its string value
-			// is used, so the default is applied only when that value is empty.
-			xpathIterator.MoveNext();
-			string majorString = xpathIterator.Current.Value;
+			// If the attribute is missing or empty, the default is applied.
+			string majorString = xpathIterator.MoveNext() ? xpathIterator.Current.Value : string.Empty;
 			if (majorString.Length > 0)
 			{
 				major = XmlConvert.ToInt32(majorString);
@@ -349,12 +347,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				major = 1;
 			}
 
-			xpathExpression = xpathNavigator.Compile("/catalog:SpatialCatalog/catalog:FileSchemaVersion/basic:FileSchemaContentVersion/@minor");
+			xpathExpression = xpathNavigator.Compile("/*[local-name()='SpatialCatalog']/*[local-name()='FileSchemaVersion']/*[local-name()='FileSchemaContentVersion']/@minor");
 			xpathExpression.SetContext(xmlnsManager);
 
 			xpathIterator = xpathNavigator.Select(xpathExpression);
-			xpathIterator.MoveNext();
-			string minorString = xpathIterator.Current.Value;
+			string minorString = xpathIterator.MoveNext() ? xpathIterator.Current.Value : string.Empty;
 			if (minorString.Length > 0)
 			{
 				minor = XmlConvert.ToInt32(minorString);
