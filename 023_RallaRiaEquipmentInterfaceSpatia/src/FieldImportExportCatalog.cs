@@ -441,10 +441,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				xpathExpression = xpathNavigator.Compile("/catalog:SpatialCatalog/catalog:FileSchemaVersion/bt:FileSchemaContentVersion/@major");
 				xpathExpression.SetContext(xmlNamespaceManager);
 				XPathNodeIterator xpathNodeIterator = xpathNavigator.Select(xpathExpression);
-				// If the attribute is absent, Current stays on the document node and its value is
-				// the text of the whole document, not an empty string.
-				xpathNodeIterator.MoveNext();
-				string majorDataValue = xpathNodeIterator.Current.Value;
+				// If the attribute is absent, MoveNext returns false and the value is taken as an
+				// empty string.
+				string majorDataValue = xpathNodeIterator.MoveNext() ? xpathNodeIterator.Current.Value : string.Empty;
 
 				// An empty major attribute is read as version 1, and an empty minor below as 0.
 				if (majorDataValue.Length > 0)
@@ -455,8 +454,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				xpathExpression = xpathNavigator.Compile("/catalog:SpatialCatalog/catalog:FileSchemaVersion/bt:FileSchemaContentVersion/@minor");
 				xpathExpression.SetContext(xmlNamespaceManager);
 				xpathNodeIterator = xpathNavigator.Select(xpathExpression);
-				xpathNodeIterator.MoveNext();
-				string minorDataValue = xpathNodeIterator.Current.Value;
+				string minorDataValue = xpathNodeIterator.MoveNext() ? xpathNodeIterator.Current.Value : string.Empty;
 
 				if (minorDataValue.Length > 0)
 					minor = XmlConvert.ToInt32(minorDataValue);
