@@ -206,11 +206,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             int minor;
             expr.SetContext(ns);
             XPathNodeIterator iterator = xpathNavigator.Select(expr);
-            // The major attribute is required here: if it is missing, Current stays on the
-            // document node and its text value is read instead; only an empty attribute falls back
-            // to 1.
-            iterator.MoveNext();
-            string majorString = iterator.Current.Value;
+            // A missing or empty major attribute falls back to 1.
+            string majorString = iterator.MoveNext() ? iterator.Current.Value : string.Empty;
             if (majorString.Length > 0)
             {
                 major = XmlConvert.ToInt32(majorString);
@@ -222,9 +219,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             expr = xpathNavigator.Compile("/catalog:SpatialCatalog/catalog:FileSchemaVersion/basic:FileSchemaContentVersion/@minor");
             expr.SetContext(ns);
             iterator = xpathNavigator.Select(expr);
-            iterator.MoveNext();
             // An empty minor attribute falls back to 0, so a missing version reads as 1.0.
-            string minorString = iterator.Current.Value;
+            string minorString = iterator.MoveNext() ? iterator.Current.Value : string.Empty;
             if (minorString.Length > 0)
             {
                 minor = XmlConvert.ToInt32(minorString);
