@@ -59,9 +59,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 			}
 
 			SpatialRowValue spatialRowValue = new SpatialRowValue();
-			// The code is written to the unsigned 32-bit slot, but ImportShapeData reads the
-			// signed 32-bit slot.
-			spatialRowValue.UInt32_T_Val = value;
+			// The column is one unsigned byte, so the code goes to the 8-bit slot, which
+			// ImportShapeData reads.
+			spatialRowValue.UInt8_T_Val = (byte)value;
 			writer.WriteRow(spatialRowValue);
 		}
 
@@ -81,7 +81,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 				DefinedRepresentation definedTypesRepresentation = (DefinedRepresentation)spatialValue.DefinedRepresentation;
 				// The row value indexes EnumerationMembers of the representation registered under
 				// this DomainID; a code outside that collection fails here.
-				spatialValue.Value = new DefinedTypeValue(definedTypesRepresentation, (RepresentationSystem.RepresentationManager.Instance.Representations[definedTypesRepresentation.DomainID] as DefinedRepresentation).EnumerationMembers[spatialRowValue.SInt32_T_Val]);
+				spatialValue.Value = new DefinedTypeValue(definedTypesRepresentation, (RepresentationSystem.RepresentationManager.Instance.Representations[definedTypesRepresentation.DomainID] as DefinedRepresentation).EnumerationMembers[spatialRowValue.UInt8_T_Val]);
 				
 				return true;
 			}
