@@ -459,7 +459,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
             DataPlaneDefinition[] dataPlaneDefinitions)
         {
             // The grid's extent, rows and columns come from the file header. The reader opened for
-            // this is not closed here.
+            // this is closed once the header is read.
             SpatialRasterGridLayer spatialRasterGridLayer = OpenRasterFile(filePathName);
             DefRasterGridLayer defRasterGridLayer = CreateNewRasterLayer(spatialRasterGridLayer);
 
@@ -489,6 +489,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
             rasterGridFileReader.Open(filePathName);
 
             SpatialRasterGridLayer spatialRasterGridLayer = rasterGridFileReader.RasterGridInfo;
+            rasterGridFileReader.Close();
 
             return spatialRasterGridLayer;
         }
