@@ -86,8 +86,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             this.CropInput = cropInput;
             this.OutOfFieldRate = outOfFieldRate;
             this.LossOfGPSRate = lossOfGPSRate;
-            // This constructor starts both limits at zero, so later rates only widen the range
-            // from zero. A table of rates 5 to 9 ends with a minimum of 0, not 5.
+            // This constructor starts both limits at zero until the first rate is added, which
+            // then sets both. A table of rates 5 to 9 ends with a minimum of 5.
             _minimumRate = new VariableNumber(variableRepresentation, new BaseNumber(0, UnitSystemManager.Instance.UnitOfMeasures[_sourceUOM]));
             _maximumRate = new VariableNumber(variableRepresentation, new BaseNumber(0, UnitSystemManager.Instance.UnitOfMeasures[_sourceUOM]));
         }
@@ -121,6 +121,12 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 _maximumRate = new VariableNumber(vr, new BaseNumber(0, uom));
                 _minimumRate.SetSource(uom, rxRate);
                 _maximumRate.SetSource(uom, rxRate);
+            }
+            else if (_valueLookup.Count == 0 && _minimumRate != null && _maximumRate != null)
+            {
+                UnitOfMeasure firstUom = UnitSystemManager.Instance.UnitOfMeasures[_sourceUOM];
+                _minimumRate.SetSource(firstUom, rxRate);
+                _maximumRate.SetSource(firstUom, rxRate);
             }
             if (rxRate < _minimumRate.SourceValue)
             {
