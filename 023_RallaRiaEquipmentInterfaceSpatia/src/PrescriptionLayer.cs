@@ -116,11 +116,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		private string PreparePath(string path)
 		{
 			string localPath = path;
-			PrepareCard(localPath);
 			if(!localPath.EndsWith(@"\" + FileName))
 			{
 				localPath += @"\" + FileName;
 			}
+			PrepareCard(Path.GetDirectoryName(localPath));
 			return localPath;
 		}
 		/// <summary>
