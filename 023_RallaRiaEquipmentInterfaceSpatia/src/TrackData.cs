@@ -32,8 +32,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         {
             xmlWriter.WriteStartElement("TrackData");
             base.Serialize(xmlWriter, versionInfo);
-            // Written as an attribute, while the reader only looks for a child element with a
-            // different spelling, so the count is not restored from this attribute.
+            // Written as an attribute, which the reader restores the count from.
             RcdSerialize.WriteAttribute(xmlWriter, "numberOfSegments", _numberOfSegements.ToString(CultureInfo.InvariantCulture));
 
             // Missing east and north shifts default to 0 cm and are kept on the item, so saving
@@ -89,6 +88,12 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         public void DeSerialize(XPathNavigator xpathNavigator, VersionInfo versionInfo)
         {
             base.DeSerialize(xpathNavigator, versionInfo);
+
+            string segments = xpathNavigator.GetAttribute("numberOfSegments", string.Empty);
+            if (!string.IsNullOrEmpty(segments))
+            {
+                _numberOfSegements = System.Xml.XmlConvert.ToInt64(segments);
+            }
 
             if (xpathNavigator.MoveToFirstChild())
             {
