@@ -425,6 +425,15 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
 			{
 				// Every failure inside Open is wrapped with the original exception as its inner
 				// exception.
+				if (!_shapeLayerDefined)
+				{
+					if (_inputStream != null)
+					{
+						_inputStream.Close();
+					}
+					_inputStream = null;
+					_reader = null;
+				}
 				ExceptionManager.Throw(new Exception("Shapereader.open failed.", e));
 			}
 		}
