@@ -98,7 +98,7 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
 			}
 
 			// write name data
-			for (int i = 0; i < _columnID.Length; i++)
+			for (int i = 0; i < _columnID.Length && i < nameArray.Length; i++)
 			{
 				nameArray[i] = _columnID[i];
 			}
