@@ -270,23 +270,23 @@ namespace RallaRia.UnitSystem
 			string labelName;
 			string name;
 			string pluralName;
-			// A denominator alone gives a label with no slash; both sides give "num/den"; neither
+			// A denominator alone gives a label "1/den"; both sides give "num/den"; neither
 			// side is an error.
 			if(sbLabelDenominator.Length != 0)
 			{
 				if(sbLabelNumerator.Length != 0)
 				{
 					labelName = string.Format("{0}/{1}", sbLabelNumerator.ToString().Trim() , sbLabelDenominator.ToString().Trim());
-					// Names and plurals join numerator and denominator with a space, not a slash,
+					// Names and plurals join numerator and denominator with "per", not a slash,
 					// unlike the label.
-					name = string.Format("{0} {1}", sbNameNumerator.ToString().Trim() , sbNameDenominator.ToString().Trim());
-					pluralName = string.Format("{0} {1}", sbPluralNumerator.ToString().Trim() , sbPluralDenominator.ToString().Trim());
+					name = string.Format("{0} per {1}", sbNameNumerator.ToString().Trim() , sbNameDenominator.ToString().Trim());
+					pluralName = string.Format("{0} per {1}", sbPluralNumerator.ToString().Trim() , sbPluralDenominator.ToString().Trim());
 				}
 				else
 				{
-					labelName = sbLabelDenominator.ToString().Trim();
-					name = sbNameDenominator.ToString().Trim();
-					pluralName = sbPluralDenominator.ToString().Trim();
+					labelName = string.Format("1/{0}", sbLabelDenominator.ToString().Trim());
+					name = string.Format("per {0}", sbNameDenominator.ToString().Trim());
+					pluralName = string.Format("per {0}", sbPluralDenominator.ToString().Trim());
 				}
 
 			}
