@@ -413,7 +413,7 @@ namespace RallaRia.UnitSystem
                     foreach (UnitOfMeasureComponent uomcDeconstructed in ((UnitOfMeasureComposite)uomc.UnitOfMeasure).UnitOfMeasureComponents)
                     {
                         // this step deconstructs any nested lists
-                        components.Add(uomcDeconstructed);
+                        components.Add(new UnitOfMeasureComponent(uomcDeconstructed.UnitOfMeasure, uomcDeconstructed.Power * uomc.Power));
                     }
                 }
                 else
@@ -631,7 +631,7 @@ namespace RallaRia.UnitSystem
             {
                 if (tempUOM.UnitOfMeasure is UnitOfMeasureComposite)
                 {
-                    ArrayList tempComps = Expand(((UnitOfMeasureComposite)(tempUOM.UnitOfMeasure)).UnitOfMeasureComponents, tempUOM.Power);
+                    ArrayList tempComps = Expand(((UnitOfMeasureComposite)(tempUOM.UnitOfMeasure)).UnitOfMeasureComponents, tempUOM.Power * power);
                     returnList.AddRange(tempComps);
                 }
                 else
