@@ -445,7 +445,7 @@ namespace RallaRia.UnitSystem
       // The simplify flag picks a separate cache, so simplified and unsimplified results for the
       // same pair do not mix.
       UomSimplifyCache cache = usm.GetMultiplyCache(simplify);
-      if(cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
+      if(null == targetUnit && cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
       {
         value = value * cacheFactor;
       }
@@ -460,12 +460,13 @@ namespace RallaRia.UnitSystem
       components.Add(new UnitOfMeasureComponent(number1.SourceUnitOfMeasure, 1)); 
         components.Add(new UnitOfMeasureComponent(number2.SourceUnitOfMeasure, 1));
 
-        // The cache is keyed only on the two units, not on targetUnit, so a later call with
-        // another target unit for the same pair reuses this result.
+        // The cache is keyed only on the two units, not on targetUnit, so it is used only when
+        // no target unit is given.
         cacheUom = UnitSystemManager.Instance.Simplify(ref value, components, simplify, targetUnit);
 
         // now get the value factor and save it to the cache
-        cache.AddCacheEntry(uom1, uom2, cacheUom, value / startValue);
+        if(null == targetUnit)
+          cache.AddCacheEntry(uom1, uom2, cacheUom, value / startValue);
       }
 
       // Now create a new, simplified basenumber and set the target uom.
@@ -547,10 +548,10 @@ namespace RallaRia.UnitSystem
       // attempt to pull uom and conversion factor from the cache
       UnitOfMeasure cacheUom = null;
       double cacheFactor = 0;
-      // The shared simplify cache is keyed without targetUnit, so an entry made by the operator or
-      // an earlier call may be returned in place of one simplified against this target.
+      // The shared simplify cache is keyed without targetUnit, so it is used only when no target
+      // unit is given.
       UomSimplifyCache cache = usm.MultiplyCacheSimplify;
-      if(cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
+      if(null == targetUnit && cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
       {
 		  value = value * cacheFactor;
       }
@@ -567,7 +568,8 @@ namespace RallaRia.UnitSystem
         cacheUom = UnitSystemManager.Instance.Simplify(ref value, components, true, targetUnit);
 
         // now get the value factor and save it to the cache
-        cache.AddCacheEntry(uom1, uom2, cacheUom, value / startValue);
+        if(null == targetUnit)
+          cache.AddCacheEntry(uom1, uom2, cacheUom, value / startValue);
       }
 
       if(null == cacheUom)
@@ -788,7 +790,7 @@ namespace RallaRia.UnitSystem
       UnitOfMeasure cacheUom = null;
       double cacheFactor = 0;
       UomSimplifyCache cache = usm.GetDivisionCache(simplify);
-      if(cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
+      if(null == targetUnit && cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
       {
         value = value * cacheFactor;
       }
@@ -800,7 +802,8 @@ namespace RallaRia.UnitSystem
         components.Add(new UnitOfMeasureComponent(numerator.SourceUnitOfMeasure, 1)); 
         components.Add(new UnitOfMeasureComponent(denominator.SourceUnitOfMeasure, -1));
         cacheUom = UnitSystemManager.Instance.Simplify(ref value, components, simplify, targetUnit);
-        cache.AddCacheEntry(uom1, uom2, cacheUom, value / tempValue);
+        if(null == targetUnit)
+          cache.AddCacheEntry(uom1, uom2, cacheUom, value / tempValue);
       }
 
       if(null == cacheUom)
@@ -836,10 +839,10 @@ namespace RallaRia.UnitSystem
       UnitSystemManager usm = uom1.UnitSystemManager;
       UnitOfMeasure cacheUom = null;
       double cacheFactor = 0;
-      // The non-simplifying division cache is keyed without targetUnit, so a pair first seen
-      // without a target returns that cached unit here.
+      // The non-simplifying division cache is keyed without targetUnit, so it is used only when
+      // no target unit is given.
       UomSimplifyCache cache = usm.DivisionCache;
-      if(cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
+      if(null == targetUnit && cache.GetCacheEntry(uom1, uom2, out cacheUom, out cacheFactor))
       {
         value = value * cacheFactor;
       }
@@ -853,7 +856,8 @@ namespace RallaRia.UnitSystem
 
         // Simplify the resulting uom of measure against the provided target uom
         cacheUom = UnitSystemManager.Instance.Simplify(ref value, components, false, targetUnit);
-        cache.AddCacheEntry(uom1, uom2, cacheUom, value / tempValue);
+        if(null == targetUnit)
+          cache.AddCacheEntry(uom1, uom2, cacheUom, value / tempValue);
       }
 
       if(null == cacheUom)
