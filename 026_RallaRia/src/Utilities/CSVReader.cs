@@ -79,14 +79,14 @@ namespace RallaRia.Utilities
             }
 
             // Rows wider than the header get generated columns. Shorter rows leave the trailing
-            // columns holding values from the previous row.
+            // columns empty.
             while (nextRow.Length > _dataList.Count)
             {
                 this.AddColumn(this.GetNextColumnHeader());
             }
-            for (int i = 0; i < nextRow.Length; i++)
+            for (int i = 0; i < _dataList.Count; i++)
             {
-                _dataList[i].Value = nextRow[i];
+                _dataList[i].Value = i < nextRow.Length ? nextRow[i] : null;
             }
 
             return _dataList;
