@@ -66,12 +66,11 @@ namespace RallaRia.Utilities
 		}
 		
 		/// <summary>
-		/// When the file already exists, appendMode stays set even if append is false, so no header
-		/// is written to the fresh file.
+		/// When appending to a file that already exists, appendMode is set so no header is written.
 		/// </summary>
 		public CsvWriter( string filePath, bool append )
 		{
-			if( File.Exists( filePath ) )
+			if( append && File.Exists( filePath ) )
 			{
 				appendMode = true;
 			}
@@ -100,20 +99,20 @@ namespace RallaRia.Utilities
 		}
 		
 		/// <summary>
-		/// Values are written unquoted and unescaped, so a value containing a comma or newline
-		/// shifts the columns. Each value is cleared after writing, so unset columns come out empty
+		/// Values containing a comma, quote or newline are quoted, with embedded quotes doubled.
+		/// Each value is cleared after writing, so unset columns come out empty
 		/// on the next row.
 		/// </summary>
 		public void WriteCurrentRow()
 		{
 			if( columns.Count > 0 )
 			{
-				writer.Write( ((CsvWriterColumn)columns[0]).FormattedColumnValue );
+				writer.Write( EscapeValue( ((CsvWriterColumn)columns[0]).FormattedColumnValue ) );
 				((CsvWriterColumn)columns[0]).Reset();
 				
 				for( int i=1; i<columns.Count;i++ )
 				{
-					writer.Write( ",{0}",((CsvWriterColumn)columns[i]).FormattedColumnValue );
+					writer.Write( ",{0}",EscapeValue( ((CsvWriterColumn)columns[i]).FormattedColumnValue ) );
 					((CsvWriterColumn)columns[i]).Reset();
 				}
 				writer.WriteLine();
@@ -123,6 +122,15 @@ namespace RallaRia.Utilities
 		public void Close()
 		{
 			writer.Close();
+		}
+		
+		private static string EscapeValue( string value )
+		{
+			if( value != null && value.IndexOfAny( new char[]{ ',', '"', '\r', '\n' } ) >= 0 )
+			{
+				return "\"" + value.Replace( "\"", "\"\"" ) + "\"";
+			}
+			return value;
 		}
 	}
 }
