@@ -393,8 +393,8 @@ namespace RallaRia.Utilities
       if (null == cultureInfo)
         ExceptionManager.Throw(new ArgumentNullException("cultureInfo"));
 
-      // Same lookup as the default overload, except that the cache bucket is keyed by the given
-      // culture rather than by the thread's UI culture.
+      // Same lookup as the default overload, in the given culture rather than in the thread's UI
+      // culture.
       return ResourceManagers.GetString(Assembly.GetCallingAssembly(), cultureInfo, resourceId);
     }
 
@@ -417,7 +417,7 @@ namespace RallaRia.Utilities
       if (null == cultureInfo)
         ExceptionManager.Throw(new ArgumentNullException("cultureInfo"));
 
-      // The culture argument only picks which cached manager answers. Numbers and dates in the
+      // The culture argument picks the language of the text only. Numbers and dates in the
       // arguments are still formatted by string.Format with the current thread culture, not with
       // cultureInfo.
       return string.Format(
@@ -823,6 +823,8 @@ namespace RallaRia.Utilities
 
       internal static string GetString(Assembly assembly, CultureInfo cultureInfo, string resourceId)
       {
+        lock (_syncRoot)
+        {
         // The Hashtable indexer returns null for an absent key instead of throwing, so the "as"
         // cast plus the null check covers a first visit. CultureInfo keys compare by value, so
         // separate instances of the same culture share one bucket.
@@ -844,7 +846,8 @@ namespace RallaRia.Utilities
         // ResourceManager.GetString returns null when no resource set holds the identifier. It
         // raises InvalidOperationException when the stored value is not a string, and
         // MissingManifestResourceException when no table with the base name can be found at all.
-        return resourceManagerForAssembly.GetString(resourceId);
+        return resourceManagerForAssembly.GetString(resourceId, cultureInfo);
+        }
       }
 
       #endregion GetString
