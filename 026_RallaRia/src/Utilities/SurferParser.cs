@@ -13,7 +13,7 @@ namespace RallaRia.Utilities
 
 		public SurferParser(string fileStream)
 		{
-			_baseFileStream = new FileStream(fileStream, FileMode.Open);
+			_baseFileStream = new FileStream(fileStream, FileMode.Open, FileAccess.Read);
 			_reader = new BinaryReader(_baseFileStream);
 			_sGrid = new SurferGrid(_baseFileStream, _reader);
 		}
