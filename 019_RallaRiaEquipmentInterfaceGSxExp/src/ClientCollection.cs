@@ -370,9 +370,8 @@ namespace RallaRia.EIC.Models.GSx.Export
     /// <param name="arrayIndex">Index of the array.</param>
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-      // A target that is not a Client[] fails this cast with InvalidCastException before any check
-      // runs.
-      CopyTo((Client[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     /// <summary>
