@@ -319,7 +319,9 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 	 		Array array,
 	 		int arrayIndex)
 	 	{
-	 		CopyTo((Contract[]) array, arrayIndex);
+	 		CheckTargetArray(array, arrayIndex);
+	 
+	 		Array.Copy(_array, 0, array, arrayIndex, _count);
 	 	}
 	 
 	 	public virtual System.Collections.IEnumerator GetEnumerator()
