@@ -146,8 +146,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws InvalidCastException when the array's element type is not ModuleID.
-			CopyTo((ModuleID[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
@@ -652,8 +652,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws InvalidCastException when the array's element type is not Operator.
-			CopyTo((Operator[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
