@@ -219,10 +219,11 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
       Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
-    /// <summary>
-    /// Throws InvalidCastException when the target is not a FertilizerType array.
-    /// </summary>
-    void ICollection.CopyTo(Array array, int arrayIndex) => CopyTo((FertilizerType[])array, arrayIndex);
+    void ICollection.CopyTo(Array array, int arrayIndex)
+    {
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
+    }
 
     public virtual IEnumerator GetEnumerator() => new Enumerator(this);
 
