@@ -285,8 +285,9 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // A target array that is not Machine[] makes this cast throw InvalidCastException.
-            this.CopyTo((Machine[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
