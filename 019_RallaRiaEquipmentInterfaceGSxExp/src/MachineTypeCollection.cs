@@ -277,8 +277,9 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Throws InvalidCastException when the target is not MachineType[].
-            this.CopyTo((MachineType[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
