@@ -432,9 +432,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
         //     https://msdn.microsoft.com/en-us/library/system.array.copyto(v=vs.110).aspx
         void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex)
         {
-            // A System.Array that is not an OtherOperationType array fails the cast with
-            // InvalidCastException before any range check.
-            this.CopyTo((OtherOperationType[])(object)array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(this._array, 0, array, arrayIndex, this._count);
         }
         
         // Summary:
