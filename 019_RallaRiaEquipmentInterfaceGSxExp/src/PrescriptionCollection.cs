@@ -258,8 +258,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
             
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-            // Throws InvalidCastException unless the target is a Prescription[].
-            CopyTo((Prescription[])array, arrayIndex);
+			this.CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
 		public virtual IEnumerator GetEnumerator()
