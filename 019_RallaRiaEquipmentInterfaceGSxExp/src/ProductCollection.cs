@@ -249,8 +249,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Any other array type throws InvalidCastException here.
-            CopyTo((Product[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
