@@ -272,8 +272,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast fails for an array of any other element type.
-			CopyTo((TankMixComponent[])array, arrayIndex);
+			this.CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
