@@ -257,8 +257,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast fails for an array of any other element type.
-			CopyTo((Task[])array, arrayIndex);
+			this.CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
