@@ -386,8 +386,8 @@ public class UndefinedFlagCollection : System.Collections.IList, System.ICloneab
     }
     void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex)
     {
-        // The cast throws if the target is not an UndefinedFlag array.
-        this.CopyTo((UndefinedFlag[])(object  )array, arrayIndex); 
+        this.CheckTargetArray(array, arrayIndex); 
+        System.Array.Copy((System.Array)this._array, 0, array, arrayIndex, this._count); 
     }
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
