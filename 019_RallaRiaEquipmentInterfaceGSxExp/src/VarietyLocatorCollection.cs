@@ -373,8 +373,8 @@ public class VarietyLocatorCollection : System.Collections.IList, System.IClonea
     }
     void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex)
     {
-        // Throws if the target is not a VarietyLocator array.
-        this.CopyTo((VarietyLocator[])(object  )array, arrayIndex); 
+        this.CheckTargetArray(array, arrayIndex); 
+        System.Array.Copy((System.Array)this._array, 0, array, arrayIndex, this._count); 
     }
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
