@@ -605,7 +605,15 @@ namespace RallaRia.RepresentationSystem
 
 		private void vrSave_Click(object sender, System.EventArgs e)
 		{
-			SaveTextBoxes();
+			try
+			{
+				SaveTextBoxes();
+			}
+			catch(FormatException)
+			{
+				MessageBox.Show("Digits, decimals, minimum value and maximum value must be numbers, make change then try again");
+				return;
+			}
 			// After saving, everything is reloaded from the representation so the text boxes and
 			// both grids show what was actually stored.
 			Populate(_representation);
