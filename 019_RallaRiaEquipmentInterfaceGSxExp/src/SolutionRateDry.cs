@@ -24,6 +24,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 		/// <param name="value">A dry solution <see cref="VariableNumber"/>.</param>
 		public SolutionRateDry(VariableNumber value) : base(value)
 		{
+			Value = value;
 		}
 
 		/// <summary>
