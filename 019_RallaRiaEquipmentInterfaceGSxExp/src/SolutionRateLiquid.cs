@@ -25,6 +25,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
         public SolutionRateLiquid(VariableNumber value)
             : base(value)
         {
+            Value = value;
         }
         /// <summary>
         /// Same caching rule as the dry rate: Value must reset this flag whenever it changes.
