@@ -146,6 +146,15 @@ namespace RallaRia.Tests.GSx
             Assert.Contains("Description\t1060\tUndefined Flag 6", setup);
         }
 
+        [Fact]
+        public void ExportModelClientsCopyIntoAnObjectList()
+        {
+            var model = new GSxExportModelRoot();
+            Client client = NewField().Farm.Client;
+            model.ClientCollection.Add(client);
+            Assert.Same(client, Assert.Single(new System.Collections.ArrayList(model.ClientCollection).ToArray()));
+        }
+
         /// <summary>A one-block prescription of 150 (default 100) of product 12 on the field.</summary>
         static Prescription NewPrescription(Field field, string name)
         {
