@@ -68,7 +68,7 @@ namespace RallaRia.Utilities
 
 		public SurferGrid(string fileStream)
 		{
-			_baseStream = new FileStream(fileStream, FileMode.Open);
+			_baseStream = new FileStream(fileStream, FileMode.Open, FileAccess.Read);
 			_reader = new BinaryReader(_baseStream);
 		}
 
