@@ -47,6 +47,59 @@ namespace RallaRia.Tests.Utilities
         }
 
         [Fact]
+        public void CsvValueWithACommaStaysInItsColumn()
+        {
+            string path = Temp("c.csv");
+            var writer = new CsvWriter(path);
+            var name = new CsvWriterColumn("Name");
+            var rate = new CsvWriterColumn("Rate");
+            writer.AddColumn(name);
+            writer.AddColumn(rate);
+            writer.WriteHeaderRow();
+            name.Value = "North, lower";
+            rate.Value = 12;
+            writer.WriteCurrentRow();
+            writer.Close();
+
+            var reader = new CSVReader(path);
+            reader.ReadHeaderRow();
+            var row = reader.ReadDataRow();
+            reader.Close();
+            Assert.Equal(2, row.Count);
+            Assert.Equal("North, lower", row[0].Value);
+            Assert.Equal("12", row[1].Value);
+        }
+
+        [Fact]
+        public void CsvWriterOverwritingAFileWritesTheHeader()
+        {
+            string path = Temp("o.csv");
+            File.WriteAllText(path, "old\n");
+            var writer = new CsvWriter(path, false);
+            var name = new CsvWriterColumn("Name");
+            writer.AddColumn(name);
+            writer.WriteHeaderRow();
+            name.Value = "North";
+            writer.WriteCurrentRow();
+            writer.Close();
+            Assert.Equal(new[] { "Name", "North" }, File.ReadAllLines(path));
+        }
+
+        [Fact]
+        public void CsvShortRowLeavesTrailingColumnsEmpty()
+        {
+            string path = Temp("s.csv");
+            File.WriteAllText(path, "Name,Rate\nNorth,12\nSouth\n");
+            var reader = new CSVReader(path);
+            reader.ReadHeaderRow();
+            reader.ReadDataRow();
+            var row = reader.ReadDataRow();
+            reader.Close();
+            Assert.Equal("South", row[0].Value);
+            Assert.Null(row[1].Value);
+        }
+
+        [Fact]
         public void XmlValidatedAgainstSchema()
         {
             string xsd = Temp("s.xsd");
