@@ -293,7 +293,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             // Interpret if Attribute is null:
             String geometryType = xpathNavigator.GetAttribute("spatialGeometryType", string.Empty);
             // A missing spatialGeometryType keeps the current geometry type instead of failing.
-            if (!object.Equals(geometryType, null))
+            if (!string.IsNullOrEmpty(geometryType))
             {
                 _geometryType = (GeometryType)Enum.Parse(typeof(GeometryType), geometryType, true);
             }
@@ -358,7 +358,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         private string PreparePath(string path)
         {
             _fullPath = path;
-            PrepareCard(_fullPath);
 
             if (!_fullPath.EndsWith("\\" + FileName))
             {
@@ -366,6 +365,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                 EnsureWithinFolder(_fullPath, combined);
                 _fullPath = combined;
             }
+            PrepareCard(System.IO.Path.GetDirectoryName(_fullPath));
             return _fullPath;
         }
 
@@ -452,7 +452,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
                         }
 
                         // New pair of points, or the first points of a shape that has no part yet
-                        if (Math.Round(slope.Value, 1) == 999.9 || aShape.Count == 0)
+                        if ((!object.Equals(slope, null) && Math.Round(slope.Value, 1) == 999.9) || aShape.Count == 0)
                         {
                             aPart = new List<RallaRia.EquipmentInterface.SpatialProcessor.SpatialPoint>(16);
                             aShape.Add(partNumber, aPart);
