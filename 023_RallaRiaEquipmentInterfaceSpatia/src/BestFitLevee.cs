@@ -79,20 +79,19 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         #region private functions
         /// <summary>
-        /// Creates the folder if needed, then appends the file name unless the path already ends
-        /// with it, so calling twice does not add it twice.
+        /// Appends the file name unless the path already ends with it, so calling twice does not
+        /// add it twice, then creates the folder that holds the file if needed.
         /// </summary>
         private string PreparePath(string path)
         {
             _fullPath = path;
-
-            PrepareCard( _fullPath);
 
             // Assumes a backslash path separator.
             if (!_fullPath.EndsWith("\\" + FileName))
             {
                 _fullPath += "\\" + FileName;
             }
+            PrepareCard(Path.GetDirectoryName(_fullPath));
             return _fullPath;
         }
 
