@@ -79,11 +79,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         private string PreparePath(String path)
         {
             this._fullPath = path;
-            PrepareCard(this._fullPath);
             if (!this._fullPath.EndsWith(@"\" +FileName))
             {
                 this._fullPath = this._fullPath + @"\" + FileName;
             }
+            PrepareCard(System.IO.Path.GetDirectoryName(this._fullPath));
             return _fullPath;
         }
         private static void PrepareCard(String dirPath)
