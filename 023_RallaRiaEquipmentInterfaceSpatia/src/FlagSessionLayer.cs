@@ -256,16 +256,15 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         {
             string resultPath = path;
 
-            // The directory is created before the file name is appended, so it is the folder that
-            // is created, not a folder named after the file.
-            PrepareCard(resultPath);
-
             // A path that already ends with the file name is kept as it is, so this method can
             // also be given a full file path.
             if (!resultPath.EndsWith(@"\" + FileName))
             {
                 resultPath += (@"\" + FileName);
             }
+
+            // The folder that holds the file is created, not a folder named after the file.
+            PrepareCard(Path.GetDirectoryName(resultPath));
             return resultPath;
         }
 
