@@ -132,15 +132,15 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		{
 			_fullPath = path;
 
-			//if path does not exist, create it before proceeding
-			PrepareCard(_fullPath);
-
 			// check if the filename is already appended to the directory name and if not, then append it.
 			if (_fullPath.EndsWith("\\" + FileName) == false)
 			{
 				// If the path is setup as expected to contain all data related to a file, then append the file name to the path.
 				_fullPath = _fullPath + "\\" + FileName;
 			}
+
+			//if the folder of the file does not exist, create it
+			PrepareCard(Path.GetDirectoryName(_fullPath));
 			return _fullPath;
 		}
 
