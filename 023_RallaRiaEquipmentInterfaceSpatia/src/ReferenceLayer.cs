@@ -110,9 +110,6 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		private string PreparePath(string path)
 		{
 			string directoryName = path;
-			// Only the given folder is created. The FileName segment appended below is not created
-			// as a directory here.
-			PrepareCard(directoryName);
 			// FileName is appended only if the path does not already end with it, so passing a
 			// full path a second time does not double the name. For example, a folder named
 			// D:\Maps with FileName x becomes D:\Maps\x.
@@ -120,6 +117,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			{
 				directoryName += @"\" + FileName;
 			}
+			// Only the folder that holds the file is created, not a directory named FileName.
+			PrepareCard(Path.GetDirectoryName(directoryName));
 			return directoryName;
 		}
 		private static void PrepareCard(string dirPath)
