@@ -189,12 +189,13 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         private string PreparePath(string path)
         {
             _fullPath = path;
-            PrepareCard(_fullPath);
 
             if (!_fullPath.EndsWith(@"\" + FileName))
             {
                 _fullPath = _fullPath + @"\" + FileName;
             }
+
+            PrepareCard(System.IO.Path.GetDirectoryName(_fullPath));
 
             return _fullPath;
         }
