@@ -150,18 +150,18 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
         }
 
         /// <summary>
-        /// Makes sure the folder exists, then appends FileName unless the path already ends with
-        /// it. For example, "E:\\data" with FileName "v1" gives "E:\\data\\v1".
+        /// Appends FileName unless the path already ends with it, then makes sure the folder of
+        /// the file exists. For example, "E:\\data" with FileName "v1" gives "E:\\data\\v1".
         /// </summary>
         private string PreparePath(string path)
         {
             string Output = path;
-            // Only the folder passed in is created, not the file path built below.
-            PrepareCard(Output);
             if (!Output.EndsWith("\\" + FileName))
             {
                 Output += "\\" + FileName;
             }
+            // Only the folder of the file is created, not the file path itself.
+            PrepareCard(Path.GetDirectoryName(Output));
             return Output;
         }
 
