@@ -199,10 +199,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			xpath.SetContext(manager);
 			XPathNodeIterator iterator = navigator.Select(xpath);
 			int major; int minor;
-			// The major and minor attributes are assumed to exist. If they do not, Current.Value
-			// reads the root's text, and an empty value falls back to version 1.0.
-			iterator.MoveNext();
-			string intString = iterator.Current.Value; 
+			// A missing or empty major or minor attribute falls back to version 1.0.
+			string intString = iterator.MoveNext() ? iterator.Current.Value : String.Empty;
 			if ( intString.Length > 0)
 			{
 				major = XmlConvert.ToInt32(intString);
@@ -217,8 +215,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			xpath = navigator.Compile(expressionString);
 			xpath.SetContext(manager);
 			iterator = navigator.Select(xpath);
-			iterator.MoveNext();
-			intString = iterator.Current.Value; 
+			intString = iterator.MoveNext() ? iterator.Current.Value : String.Empty;
 			if ( intString.Length > 0)
 			{
 				minor = XmlConvert.ToInt32(intString);
