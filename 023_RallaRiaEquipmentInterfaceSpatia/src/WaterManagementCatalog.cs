@@ -528,10 +528,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				int major, minor;
 
 				XPathNodeIterator iterator = xNavigate.Select(expr);
-				// With no @major attribute, Current stays on the document root; for an empty
-				// document its Value is empty, so the default is used.
-				iterator.MoveNext();
-				string majorVersion = iterator.Current.Value; 
+				// With no @major attribute, the version string is empty, so the default is used.
+				string majorVersion = iterator.MoveNext() ? iterator.Current.Value : String.Empty;
 			
 				if (majorVersion.Length>0)
 				{
@@ -547,8 +545,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 				expr.SetContext(xNsMgr);
 			
 				iterator = xNavigate.Select(expr);
-				iterator.MoveNext();
-				string minorVersion = iterator.Current.Value; 
+				string minorVersion = iterator.MoveNext() ? iterator.Current.Value : String.Empty;
 				if (minorVersion.Length>0)
 				{
 					minor = XmlConvert.ToInt32(minorVersion);
