@@ -270,5 +270,44 @@ namespace RallaRia.Tests.SpatialCatalog
             read.CurrentShape.CurrentPart.ResetPointCursor(); read.CurrentShape.CurrentPart.MoveToNextPoint();
             Assert.Equal(-93.03, read.CurrentShape.CurrentPart.CurrentPoint.X.SourceValue, 6);
         }
+
+        [Fact]
+        public void WaterManagementCatalogStoresABenchmarkElevationAndFillsItBack()
+        {
+            Guid field = Guid.NewGuid();
+            var catalog = new WaterManagementCatalog(field) { Setup = new Setup() };
+            catalog.BenchmarkElevationCollection.Add(new BenchmarkElevation { Name = "Bench 1", SourceNode = Node, LastModified = Modified,
+                Latitude = 41.0512345, Longitude = -93.05, Elevation = Vn("vrElevation", 301.5, "m"), RecordedDate = Modified, FieldRef = field });
+            catalog.Store(card);
+
+            var read = new WaterManagementCatalog(field);
+            read.Fill(card, true);
+            Assert.Null(read.Exception);
+            BenchmarkElevation bench = read.BenchmarkElevationCollection[0];
+            Assert.Equal(41.0512345, bench.Latitude, 9);
+            Assert.Equal(-93.05, bench.Longitude, 9);
+            Assert.Equal(301.5, bench.Elevation.SourceValue, 6);
+            Assert.Equal(field, bench.FieldRef);
+        }
+
+        [Fact]
+        public void ABCurveWithoutSlopesIsStoredAsOneCurve()
+        {
+            var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            foreach (double[] xy in new[] { new[] { -93.05, 41.02 }, new[] { -93.04, 41.02 }, new[] { -999.9, -999.9 } })
+                track.NewShape().NewPart().NewPoint().SetXY(xy[0], xy[1]);
+            var global = new ABCurveGlobalCatalog();
+            global.ABCurves.Add(new ABCurve("Curve A", Guid.NewGuid(), Modified, Node, GeometryType.Point, "ABCurve1", 1, null,
+                Vn("vrEastShiftComponent", 0, "m"), Vn("vrNorthShiftComponent", 0, "m"),
+                new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.05, "arcdeg")),
+                new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.04, "arcdeg")), Vn("vrHeading", 90, "arcdeg")) { ShapeLayer = track });
+            global.Store(card);
+
+            var manager = new SpatialCatalogManager(Path.Combine(card, "RCD"), new Parameters());
+            manager.ReadAll(true);
+
+            Assert.Null(manager.ABCurveGlobalCatalog.Exception);
+            Assert.Equal(3, manager.ABCurveGlobalCatalog.ABCurves[0].ShapeLayer.ShapeCount); // two points and the end marker
+        }
     }
 }
