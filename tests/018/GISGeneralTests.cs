@@ -118,5 +118,51 @@ namespace RallaRia.Tests.GISGeneral
             // the grid points around (45, 45), x and y in 35..55, with point 44 at (45, 45) itself
             Assert.Equal(new[] { 33, 34, 35, 43, 44, 45, 53, 54, 55 }, found.ToArray());
         }
+
+        [Fact]
+        public void QuadTreeTakesMorePointsAtOneCoordinateThanALeafHolds()
+        {
+            var tree = new QuadTree<int>(new GisExtent { XMin = 0, XMax = 100, YMin = 0, YMax = 100 }, 2);
+            for (int i = 0; i < 4; i++)
+                tree.Insert(new Coordinate(20, 30), i);
+            Assert.Equal(4, tree.GetNeighbors(20, 30, 1).Length);
+        }
+
+        [Fact]
+        public void ComputeAppliesOperatorsLeftToRight()
+        {
+            Assert.Equal(80.0, YieldTable().Compute("sum([yield]/2.0*4.0)", null));
+        }
+
+        [Fact]
+        public void InfrequentlyChangingColumnKeepsTheRestOfABlockSplitInTheMiddle()
+        {
+            var table = new SpatialDataTable(4);
+            var column = new SpatialColumnIC<int>();
+            column.ColumnName = "section";
+            table.AddColumn(column);
+            for (int i = 0; i < 10; i++)
+                table.NewRow()["section"] = i < 7 ? 1 : 2;
+            table.Rows[2]["section"] = 7;
+            table.Rows[4]["section"] = null;
+            var values = new List<object>();
+            foreach (SpatialRow row in table.Rows)
+                values.Add(row["section"]);
+            Assert.Equal(new object[] { 1, 1, 7, 1, null, 1, 1, 2, 2, 2 }, values.ToArray());
+        }
+
+        [Fact]
+        public void DiskBasedBooleanColumnReadsBackWhatWasWritten()
+        {
+            var table = new SpatialDataTable(4);
+            var column = new SpatialColumnDiskBasedBoolean();
+            column.ColumnName = "covered";
+            table.AddColumn(column);
+            for (int i = 0; i < 25000; i++)
+                table.NewRow()["covered"] = i % 3 == 0;
+            for (int i = 0; i < 25000; i++)
+                Assert.Equal(i % 3 == 0, table.Rows[i]["covered"]);
+            column.Dispose();
+        }
     }
 }
