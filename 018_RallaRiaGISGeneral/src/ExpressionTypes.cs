@@ -333,9 +333,9 @@ namespace RallaRia.GISGeneral
         public bool Equals(SpatialRow firstRow, SpatialRow secondRow)
         {
             // The rows are read through the column named after this expression, so its results
-            // must already be stored in a column of that name with element type T.
-            var f = firstRow.GetTypedValue<T>(this.Name);
-            var s = secondRow.GetTypedValue<T>(this.Name);
+            // must already be stored in a column of that name with element type long.
+            var f = firstRow.GetTypedValue<long>(this.Name);
+            var s = secondRow.GetTypedValue<long>(this.Name);
             return f.Equals(s);
         }
 
@@ -347,8 +347,8 @@ namespace RallaRia.GISGeneral
         /// <returns>The result of compare rows, use IComparable interface.</returns>
         public int CompareRow(SpatialRow firstRow, SpatialRow secondRow)
         {
-            var f = firstRow.GetTypedValue<T>(this.Name);
-            var s = secondRow.GetTypedValue<T>(this.Name);
+            var f = firstRow.GetTypedValue<long>(this.Name);
+            var s = secondRow.GetTypedValue<long>(this.Name);
             return f.CompareTo(s);
         }
 
