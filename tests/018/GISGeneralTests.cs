@@ -65,6 +65,57 @@ namespace RallaRia.Tests.GISGeneral
         }
 
         [Fact]
+        public void MultipliesAndDividesColumnsOfMixedTypes()
+        {
+            var table = new SpatialDataTable(4);
+            table.AddColumn("passes", typeof(int));
+            table.AddColumn("rate", typeof(double));
+            table.AddColumn("seeds", typeof(long));
+            table.AddColumn("rows", typeof(short));
+            SpatialRow row = table.NewRow();
+            row["passes"] = 3;
+            row["rate"] = 2.5;
+            row["seeds"] = 1000L;
+            row["rows"] = (short)4;
+
+            Assert.Equal(7.5, table.Compute("sum([passes]*[rate])", null));
+            Assert.Equal(5.0, table.Compute("sum([rate]*2)", null));
+            Assert.Equal(3000L, table.Compute("sum([passes]*[seeds])", null));
+            Assert.Equal(333L, table.Compute("sum([seeds]/[passes])", null));
+            Assert.Equal(12, table.Compute("sum([rows]*[passes])", null));
+        }
+
+        [Fact]
+        public void CountsTheRowsOfATextColumn()
+        {
+            var table = new SpatialDataTable(4);
+            table.AddColumn("field", typeof(string));
+            foreach (string name in new[] { "north", "south", "east" })
+                table.NewRow()["field"] = name;
+            Assert.Equal(3L, table.Compute("recordcount([field])", null));
+        }
+
+        [Fact]
+        public void ElapsedTimeKeepsEachPassAfterARowWithoutAPass()
+        {
+            var table = new SpatialDataTable(4);
+            table.AddColumn("time", typeof(System.DateTime));
+            table.AddColumn("pass", typeof(System.Guid));
+            var start = new System.DateTime(2024, 5, 1, 8, 0, 0);
+            System.Guid pass = System.Guid.NewGuid();
+            SpatialRow row = table.NewRow();
+            row["time"] = start;                // no pass
+            row = table.NewRow();
+            row["time"] = start.AddHours(1);
+            row["pass"] = pass;
+            row = table.NewRow();
+            row["time"] = start.AddHours(3);
+            row["pass"] = pass;
+            // the pass spans 1h..3h; the lone row without a pass adds nothing
+            Assert.Equal(System.TimeSpan.FromHours(2), table.Compute("elapsedtime([time],[pass])", null));
+        }
+
+        [Fact]
         public void ProjectsLatLonToUtmAndBack()
         {
             var projection = new CoordinateProjection();
