@@ -440,9 +440,9 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </exception>
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// Casting a non-Operator array throws InvalidCastException before any argument checks
-			// run.
-			this.CopyTo((Operator[])array, arrayIndex); // throws
+			// Any one-dimensional array whose element type can hold an Operator is accepted.
+			CheckTargetArray(array, arrayIndex); // throws
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		/// <summary>
