@@ -340,8 +340,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
     }
     void ICollection.CopyTo(Array array, int arrayIndex) 
     { 
-      // Throws InvalidCastException if the target array is not a Brand array.
-      this.CopyTo((Brand[]) array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
     
     //--------------------------------------------------------
