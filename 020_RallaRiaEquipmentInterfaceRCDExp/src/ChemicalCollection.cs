@@ -220,8 +220,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		}
 
 		void ICollection.CopyTo(Array array, int arrayIndex) {
-			// The cast throws InvalidCastException when the array is not a Chemical[].
-			CopyTo((Chemical[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator() {
