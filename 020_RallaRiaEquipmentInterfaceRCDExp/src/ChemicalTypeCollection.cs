@@ -282,9 +282,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo( Array array, int arrayIndex )
 		{
-			// A cast to ChemicalType[] throws on an array of any other element type before any
-			// check runs.
-			CopyTo( (ChemicalType[])array, arrayIndex );
+			CheckTargetArray( array, arrayIndex );
+			Array.Copy( _array, 0, array, arrayIndex, _count );
 		}
 
 		public virtual IEnumerator GetEnumerator()
