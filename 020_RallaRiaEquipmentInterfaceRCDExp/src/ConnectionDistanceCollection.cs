@@ -323,9 +323,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws InvalidCastException when the target is not a ConnectionDistance
-            // array.
-            CopyTo((ConnectionDistance[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
