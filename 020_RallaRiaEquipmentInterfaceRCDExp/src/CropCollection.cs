@@ -245,8 +245,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-      // A non-Crop[] array throws InvalidCastException.
-      CopyTo((Crop[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     public virtual IEnumerator GetEnumerator()
