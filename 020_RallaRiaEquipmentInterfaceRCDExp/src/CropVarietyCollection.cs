@@ -199,7 +199,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData {
 		}
 
 		void ICollection.CopyTo(Array array, int arrayIndex) {
-			CopyTo((CropVariety[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator() {
