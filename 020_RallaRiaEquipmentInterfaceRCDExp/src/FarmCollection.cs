@@ -83,11 +83,12 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         }
 
         /// <summary>
-        /// Casts to Farm[], so any other array type throws InvalidCastException.
+        /// Copies into any one-dimensional array that can hold a Farm.
         /// </summary>
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            CopyTo((Farm[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         #endregion
