@@ -286,9 +286,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo( Array array, int arrayIndex )
 		{
-			// A cast to Fertilizer[] throws on an array of any other element type before any check
-			// runs.
-			CopyTo( (Fertilizer[])array, arrayIndex );
+			CheckTargetArray( array, arrayIndex );
+			Array.Copy( _array, 0, array, arrayIndex, _count );
 		}
 
 		public virtual IEnumerator GetEnumerator()
