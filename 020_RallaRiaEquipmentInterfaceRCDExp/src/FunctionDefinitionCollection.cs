@@ -385,9 +385,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </summary>   
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A target array that is not a FunctionDefinition array fails with an
-			// InvalidCastException from this cast.
-			CopyTo((FunctionDefinition[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		
 		/// <summary>  
