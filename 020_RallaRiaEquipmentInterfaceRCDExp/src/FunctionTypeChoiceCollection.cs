@@ -292,8 +292,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </summary>
 		void ICollection.CopyTo( Array array, int arrayIndex )
 		{
-			// A target array of another element type makes this cast throw InvalidCastException.
-			this.CopyTo( (FunctionTypeChoice[]) array, arrayIndex );
+			this.CheckTargetArray( array, arrayIndex );
+			System.Array.Copy( _array, 0, array, arrayIndex, _count );
 		}
 
 		public virtual IEnumerator GetEnumerator() 
