@@ -431,8 +431,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws for arrays of any other element type.
-			CopyTo((ImplementType[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		
 		/// <summary>Returns an enumerator that can iterate through a collection.</summary>
