@@ -354,7 +354,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            this.CopyTo((Job[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex); // throws
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         #endregion
