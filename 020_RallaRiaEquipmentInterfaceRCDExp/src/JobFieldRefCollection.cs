@@ -254,11 +254,12 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
     }
 
     /// <summary>
-    /// Throws InvalidCastException when the array is not a JobFieldRef[].
+    /// Copies into any one-dimensional array that can hold a JobFieldRef.
     /// </summary>
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-      CopyTo((JobFieldRef[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     public virtual IEnumerator GetEnumerator()
