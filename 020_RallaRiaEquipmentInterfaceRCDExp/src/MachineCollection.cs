@@ -465,8 +465,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
     /// 
     void System.Collections.ICollection.CopyTo(Array array, int arrayIndex)
     {
-      // The cast throws InvalidCastException when the target is not a Machine[].
-      CopyTo((Machine[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
     #endregion
 
