@@ -377,8 +377,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 		/// </summary>
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws InvalidCastException for any array that is not a MachineType array.
-			this.CopyTo((MachineType[])array,arrayIndex);
+			CheckTargetArray(array,arrayIndex);
+			Array.Copy(_array,0,array,arrayIndex,_count);
 		}
 
 		/// <summary>
