@@ -617,9 +617,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         #region ICollection Members
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws InvalidCastException unless the target array can be viewed as
-            // NonLogTime[].
-            CopyTo((NonLogTime[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
         #endregion
 
