@@ -367,8 +367,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
     /// <param name="arrayIndex">The zero-based index in array at which copying begins.</param>
     void ICollection.CopyTo(Array array, int arrayIndex) 
     {
-      // Throws InvalidCastException if the array is not an Operation array.
-      CopyTo((Operation[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     /// <summary>
