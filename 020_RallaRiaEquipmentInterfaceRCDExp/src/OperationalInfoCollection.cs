@@ -249,8 +249,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A target that is not an OperationalInfo[] makes this cast throw InvalidCastException.
-			CopyTo((OperationalInfo[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		
