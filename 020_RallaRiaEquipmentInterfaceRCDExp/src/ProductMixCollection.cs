@@ -271,8 +271,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A non-ProductMix[] array throws InvalidCastException here.
-			CopyTo((ProductMix[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
