@@ -1140,9 +1140,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         }
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A direct cast, so a target array of another element type throws InvalidCastException
-			// here, not ArgumentException.
-			CopyTo((ProductMixComponent[])array, arrayIndex);
+            CheckTargetArray(array,arrayIndex);
+            Array.Copy(_array,0,array,arrayIndex,_count);
 		}
 
 
