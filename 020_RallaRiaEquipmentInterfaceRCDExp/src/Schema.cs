@@ -260,8 +260,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A target that is not an ImplementModel[] makes this cast throw InvalidCastException.
-			CopyTo((ImplementModel[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		
