@@ -361,8 +361,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws InvalidCastException when the array is not a Sequence[].
-            CopyTo((Sequence[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         /// <summary>
