@@ -278,8 +278,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
  
 		void ICollection.CopyTo(Array array, Int32 arrayIndex) 
 		{ 
-			// Passing an array of another element type throws InvalidCastException from this cast.
-			CopyTo((Setup[])array, arrayIndex); 
+			CheckTargetArray(array, arrayIndex); 
+			Array.Copy(_array, 0, array, arrayIndex, _count); 
 		} 
  
 		public virtual IEnumerator GetEnumerator() 
