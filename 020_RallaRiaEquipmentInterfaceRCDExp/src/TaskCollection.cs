@@ -445,8 +445,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws if the array is not a Task array, before any bounds check.
-			CopyTo((Task[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		
 		/// <summary>Returns an enumerator that can iterate through a collection.</summary>
