@@ -362,7 +362,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            this.CopyTo((UserDefinedType[]) array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex); // throws
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         #endregion
