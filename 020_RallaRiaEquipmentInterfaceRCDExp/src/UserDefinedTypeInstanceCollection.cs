@@ -286,7 +286,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
  
 		void ICollection.CopyTo(Array array, Int32 arrayIndex) 
 		{ 
-			CopyTo((UserDefinedTypeInstance[])array, arrayIndex); 
+			CheckTargetArray(array, arrayIndex); 
+			Array.Copy(_array, 0, array, arrayIndex, _count); 
 		} 
  
 		public virtual IEnumerator GetEnumerator() 
