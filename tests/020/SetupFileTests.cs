@@ -98,5 +98,57 @@ namespace RallaRia.Tests.RcdSetup
             Assert.Equal(30000d, ((VariableNumber)readSowing.OperationalInfoCollection[0].DataElement).SourceValue);
             Assert.Equal("Corn", read.FindCrop(1).Name);
         }
+
+        [Fact]
+        public void ImplementWithAutomationSettingsIsSavedAndReadBack()
+        {
+            Setup setup = new Setup();
+            ImplementType planterType = new ImplementType("Planter", Guid.NewGuid(), Modified, Node, true, 3);
+            Implement planter = new Implement("DB60", Guid.NewGuid(), Modified, Node, true, "P1", planterType);
+            // Automation settings made without boundary sequences, as both constructors leave them.
+            planter.ImplementDefinition = new ImplementDefinition(new ImplementAutomationSettings(), null);
+            setup.ImplementTypes.Add(planterType); setup.Implements.Add(planter);
+
+            Setup read = RoundTrip(setup);
+
+            Assert.NotNull(read.Implements[0].ImplementDefinition.ImplementAutomationSettings);
+        }
+
+        [Fact]
+        public void JobKeepsItsNonLogTimesThroughARoundTrip()
+        {
+            Setup setup = new Setup();
+            MachineType tractor = new MachineType("Tractor", Guid.NewGuid(), Modified, Node, true, 2);
+            Machine machine = new Machine("8R", Guid.NewGuid(), Modified, Node, true, "SN123", tractor);
+            Job job = new Job("Spring job", Guid.NewGuid(), Modified, Node);
+            job.JobTask = new JobTask("Planting", Guid.NewGuid(), Modified, Node, "", machine, null);
+            job.NonLogTimes.Add(new NonLogTime(Guid.NewGuid(), Modified, Node, TimeRecordType.Preparation, Guid.NewGuid(), Node,
+                Modified, Modified.AddMinutes(15), new VariableNumber("vrDeltaTime", new BaseNumber(900, UnitSystemManager.Instance.UnitOfMeasures["sec"]))));
+            setup.MachineTypes.Add(tractor); setup.Machines.Add(machine); setup.Jobs.Add(job);
+
+            Setup read = RoundTrip(setup);
+
+            Assert.Single(read.Jobs[0].NonLogTimes);
+            Assert.Equal(900d, read.Jobs[0].NonLogTimes[0].Time.SourceValue);
+        }
+
+        [Fact]
+        public void UserDefinedTypeWhoseParentHasInstancesIsRead()
+        {
+            Setup setup = new Setup();
+            UserDefinedType soil = new UserDefinedType("Soil", Guid.NewGuid(), Modified, Node, true, 1);
+            soil.AddUserDefinedTypeInstance(new UserDefinedTypeInstance("Clay", Guid.NewGuid(), Modified, Node, true, 1));
+            UserDefinedType subsoil = new UserDefinedType("Subsoil", Guid.NewGuid(), Modified, Node, true, 2);
+            subsoil.Parent = soil;
+            setup.UserDefinedTypes.Add(subsoil); setup.UserDefinedTypes.Add(soil);
+
+            Setup read = RoundTrip(setup);
+
+            UserDefinedType readSubsoil = null;
+            foreach (UserDefinedType type in read.UserDefinedTypes)
+                if (type.Name == "Subsoil") readSubsoil = type;
+            Assert.Equal("Soil", readSubsoil.Parent.Name);
+            Assert.Single(readSubsoil.Parent.UserDefinedTypeInstances);
+        }
     }
 }
