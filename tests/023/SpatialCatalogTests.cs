@@ -196,6 +196,53 @@ namespace RallaRia.Tests.SpatialCatalog
         }
 
         [Fact]
+        public void WaterManagementCatalogStoresSurveySignalTypesAndFillsThemBack()
+        {
+            Guid field = Guid.NewGuid();
+            var column = new VariableRepresentationColumn("Elevation", "m", "vrElevation");
+            var signalColumn = new DefinedTypeColumn("SignalType", "dtSignalType");
+            var points = new DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueRepresentationNumber elevation = points.AddSpatialValueRepresentationNumber(column.VariableRepresentation, Uom("m"), Uom("m"));
+            ISpatialValueDefinedType signal = points.AddSpatialValueDefinedType(signalColumn.DefinedRepresentation);
+            foreach (string member in new[] { "dtiSignalTypeUnknown", "dtiSignalTypeRTK" })
+            {
+                ((IPointShape)points.NewShape()).SetXY(-93.05, 41.05);
+                elevation.Value = Vn("vrElevation", 300, "m");
+                signal.Value = new DefinedTypeValue(signalColumn.DefinedRepresentation, signalColumn.DefinedRepresentation.EnumerationMembers[member]);
+            }
+            var catalog = new WaterManagementCatalog(field) { Setup = new Setup() };
+            catalog.SurveyData = new SurveyData { SourceNode = Node, FileName = "Survey", GeometryType = GeometryType.Point, ElevationColumn = column, Elevation = elevation,
+                SignalTypeColumn = signalColumn, SignalType = signal, ShapeLayer = points };
+            catalog.Store(card);
+
+            var read = new WaterManagementCatalog(field);
+            read.Fill(card, true);
+            Assert.Null(read.Exception);
+            SurveyData survey = read.SurveyData;
+            survey.ShapeLayer.ResetShapeCursor();
+            survey.ShapeLayer.MoveToNextShape();
+            survey.ShapeLayer.MoveToNextShape();
+            Assert.Equal("dtiSignalTypeRTK", survey.SignalType.Value.EnumerationMember.DomainID);
+        }
+
+        [Fact]
+        public void TrackDataKeepsItsSegmentCountThroughSerializeAndDeSerialize()
+        {
+            var track = new TrackData { Name = "Ditch 1", SourceNode = Node, LastModified = Modified, NumberofSegements = 4,
+                APoint = new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.05, "arcdeg")),
+                BPoint = new SpatialPoints(Vn("vrLatitude", 41.02, "arcdeg"), Vn("vrLongitude", -93.03, "arcdeg")), Heading = Vn("vrHeading", 90, "arcdeg") };
+            var text = new StringWriter();
+            using (var writer = new System.Xml.XmlTextWriter(text))
+                track.Serialize(writer, new RallaRia.Utilities.VersionInfo(1, 0));
+
+            var navigator = new System.Xml.XPath.XPathDocument(new StringReader(text.ToString())).CreateNavigator();
+            navigator.MoveToFirstChild();
+            var read = new TrackData();
+            read.DeSerialize(navigator, new RallaRia.Utilities.VersionInfo(1, 0));
+            Assert.Equal(4, read.NumberofSegements);
+        }
+
+        [Fact]
         public void ManagerReadsEveryCatalogOfACardAndKeepsTheErrorOfABrokenOne()
         {
             Guid field = Guid.NewGuid();
