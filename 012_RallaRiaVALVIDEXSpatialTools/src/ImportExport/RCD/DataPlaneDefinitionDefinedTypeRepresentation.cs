@@ -71,7 +71,7 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
                 }
             }
             SpatialRowValue spatialRowValue = new SpatialRowValue();
-            spatialRowValue.UInt32_T_Val = (uint)localWriteValue;
+            spatialRowValue.UInt8_T_Val = (byte)localWriteValue;
             writer.WriteRow(spatialRowValue);
         }
 
@@ -94,7 +94,7 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
                 DefinedRepresentation currentRepresentation = RepresentationManager.Instance.Representations[spatialValueDefinedType.DefinedRepresentation.DomainID] as DefinedRepresentation;
                 // The read number is used as an index into EnumerationMembers, so a value outside
                 // that list fails here instead of producing an invalid value.
-                spatialValueDefinedType.Value = new DefinedTypeValue(spatialValueDefinedType.DefinedRepresentation, currentRepresentation.EnumerationMembers[spatialRowValue.SInt32_T_Val]);
+                spatialValueDefinedType.Value = new DefinedTypeValue(spatialValueDefinedType.DefinedRepresentation, currentRepresentation.EnumerationMembers[spatialRowValue.UInt8_T_Val]);
                 return true;
             }
             spatialValueDefinedType.SetInvalid();
