@@ -222,8 +222,8 @@ namespace RallaRia.EIC.Models.GSx.Export
         }
 
         void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex) {
-            // A target array of another element type throws InvalidCastException here.
-            CopyTo((Destination[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            System.Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual System.Collections.IEnumerator GetEnumerator() {
