@@ -264,8 +264,8 @@ namespace RallaRia.EIC.Models.GSx.Export
         
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws InvalidCastException if the target is not a Farm[].
-            this.CopyTo((Farm[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
