@@ -259,8 +259,8 @@ namespace RallaRia.EIC.Models.GSx.Export
         
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Throws InvalidCastException unless the target is a FertilizerType[].
-            this.CopyTo((FertilizerType[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
