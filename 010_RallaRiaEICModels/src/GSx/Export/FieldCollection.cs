@@ -297,8 +297,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws if the target array is not a Field array.
-            CopyTo((Field[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
