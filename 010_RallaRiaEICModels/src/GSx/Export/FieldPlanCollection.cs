@@ -296,8 +296,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The cast throws if the target array is not a FieldPlan array.
-            CopyTo((FieldPlan[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
