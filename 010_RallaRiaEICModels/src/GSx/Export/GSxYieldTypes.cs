@@ -198,7 +198,11 @@ namespace RallaRia.EIC.Models.GSx.Export
             Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
-        void ICollection.CopyTo(Array array, int arrayIndex) => CopyTo((PesticideType[])(object)array, arrayIndex);
+        void ICollection.CopyTo(Array array, int arrayIndex)
+        {
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
+        }
 
         public virtual IEnumerator GetEnumerator() => (IEnumerator)new Enumerator(this);
 
@@ -619,7 +623,11 @@ namespace RallaRia.EIC.Models.GSx.Export
             Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
-        void ICollection.CopyTo(Array array, int arrayIndex) => CopyTo((PestType[])(object)array, arrayIndex);
+        void ICollection.CopyTo(Array array, int arrayIndex)
+        {
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
+        }
 
         public virtual IEnumerator GetEnumerator() => (IEnumerator)new Enumerator(this);
 
