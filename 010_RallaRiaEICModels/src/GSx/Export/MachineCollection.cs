@@ -475,9 +475,8 @@ public virtual void CopyTo(Machine[] array, int arrayIndex)
 
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-        // The cast throws InvalidCastException when the target is not a Machine array, before any
-        // argument check runs.
-        CopyTo((Machine[]) array, arrayIndex);
+        CheckTargetArray(array, arrayIndex);
+        Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
 /// <summary>
