@@ -469,8 +469,8 @@ public virtual void CopyTo(MachineType[] array, int arrayIndex)
 
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-        // The cast throws InvalidCastException when the target is not a MachineType array.
-        CopyTo((MachineType[]) array, arrayIndex);
+        CheckTargetArray(array, arrayIndex);
+        Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
 /// <summary>
