@@ -280,7 +280,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
         {
-			CopyTo((Operator[])array,arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 	
 		public virtual IEnumerator GetEnumerator()
