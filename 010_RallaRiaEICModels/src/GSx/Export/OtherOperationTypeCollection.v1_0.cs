@@ -322,9 +322,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex)
         {
-            // The cast throws InvalidCastException unless the target is an OtherOperationType
-            // array.
-            CopyTo((OtherOperationType[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            System.Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual System.Collections.IEnumerator GetEnumerator()
