@@ -253,8 +253,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Throws InvalidCastException unless the array is a Prescription array.
-            CopyTo((Prescription[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
