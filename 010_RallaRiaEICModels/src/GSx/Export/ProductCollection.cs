@@ -249,8 +249,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Throws InvalidCastException unless the array is a Product array.
-            CopyTo((Product[])array, arrayIndex);
+            CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         public virtual IEnumerator GetEnumerator()
