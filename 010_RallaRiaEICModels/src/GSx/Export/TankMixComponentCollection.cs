@@ -247,8 +247,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A non-TankMixComponent[] array makes this cast throw InvalidCastException.
-			CopyTo((TankMixComponent[]) array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
