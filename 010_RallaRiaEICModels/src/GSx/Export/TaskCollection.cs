@@ -176,7 +176,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
-        void ICollection.CopyTo(Array array, int arrayIndex) { CopyTo((Task[])array, arrayIndex); }
+        void ICollection.CopyTo(Array array, int arrayIndex) { CheckTargetArray(array, arrayIndex); Array.Copy(_array, 0, array, arrayIndex, _count); }
 
         public virtual IEnumerator GetEnumerator() { return new Enumerator(this); }
 
