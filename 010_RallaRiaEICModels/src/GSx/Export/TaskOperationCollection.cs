@@ -174,11 +174,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
-        /// <summary>
-        /// A target that is not a TaskOperation[] fails the cast with InvalidCastException before
-        /// any range check runs.
-        /// </summary>
-        void ICollection.CopyTo(Array array, int arrayIndex) { CopyTo((TaskOperation[])array, arrayIndex); }
+        void ICollection.CopyTo(Array array, int arrayIndex) { CheckTargetArray(array, arrayIndex); Array.Copy(_array, 0, array, arrayIndex, _count); }
 
         public virtual IEnumerator GetEnumerator() { return new Enumerator(this); }
 
