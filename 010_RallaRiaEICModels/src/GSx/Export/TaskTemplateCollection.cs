@@ -340,8 +340,8 @@ namespace RallaRia.EIC.Models.GSx.Export
     
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-      // The cast throws InvalidCastException if the target is not a TaskTemplate[].
-      CopyTo((TaskTemplate[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
     #endregion
     
