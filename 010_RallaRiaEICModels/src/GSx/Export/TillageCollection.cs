@@ -326,8 +326,8 @@ namespace RallaRia.EIC.Models.GSx.Export
     
     void ICollection.CopyTo(Array array, int arrayIndex)
     {
-      // The cast throws InvalidCastException if the target is not a Tillage[].
-      CopyTo((Tillage[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
     #endregion
     
