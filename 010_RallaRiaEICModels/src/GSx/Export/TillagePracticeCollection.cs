@@ -205,9 +205,8 @@ namespace RallaRia.EIC.Models.GSx.Export {
     }
 
     void ICollection.CopyTo(Array array, int arrayIndex) {
-      // A typed cast, so an array of another element type throws InvalidCastException instead of
-      // the argument checks.
-      CopyTo((TillagePractice[]) array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     public virtual IEnumerator GetEnumerator() {
