@@ -194,8 +194,8 @@ namespace RallaRia.EIC.Models.GSx.Export {
     }
 
     void ICollection.CopyTo(Array array, int arrayIndex) {
-      // Hard cast: an array of another element type throws InvalidCastException.
-      CopyTo((UndefinedFlag[]) array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
 
     public virtual IEnumerator GetEnumerator() {
