@@ -369,10 +369,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             CheckTargetArray(array, arrayIndex);
             Array.Copy(_array, 0, array, arrayIndex, _count);
         }
-        /// <summary>
-        /// The cast throws InvalidCastException when the array is not a VarietyLot array.
-        /// </summary>
-        void ICollection.CopyTo(Array array, int arrayIndex) { CopyTo((VarietyLot[])array, arrayIndex); }
+        void ICollection.CopyTo(Array array, int arrayIndex) { CheckTargetArray(array, arrayIndex); Array.Copy(_array, 0, array, arrayIndex, _count); }
 
         /// <summary>
         /// Returns an IEnumerator for the entire VarietyLotCollection.
