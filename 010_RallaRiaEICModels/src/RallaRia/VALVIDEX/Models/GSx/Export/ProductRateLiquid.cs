@@ -39,6 +39,7 @@ namespace RallaRia.EIC.Models.GSx.Export
         /// Product being applied at a given rate. Must be a unit converted by BaseNumber.</param> 
         public ProductRateLiquid(VariableNumber value) : base(value)
         {
+            Value = value;
         }
 
         /// <summary> 
