@@ -23,6 +23,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 		/// <param name="value"></param>
 		public SolutionRateDry(  RS.VariableNumber  value  ) : base ( value )
 		{
+			Value = value;
 		}
 		#endregion
 
