@@ -22,6 +22,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 		/// <param name="value"></param>
 		public SolutionRateLiquid(  RS.VariableNumber  value  ) : base ( value )
 		{			
+			Value = value;
 		}
 		#endregion
 
