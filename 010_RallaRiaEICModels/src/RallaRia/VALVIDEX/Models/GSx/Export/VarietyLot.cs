@@ -40,9 +40,7 @@ namespace RallaRia.EIC.Models.GSx.Export
       if (lot == null)
         throw new ArgumentNullException(Models.lot);
 
-      // The constructor stores the lot as given, whereas the Lot setter passes it through
-      // MakeValidLegacyName; the two paths can store different text for the same input.
-      _lot = lot;
+      _lot = StringValidation.MakeValidLegacyName(lot);
       _cropVariety = cropVariety;
     }
 
