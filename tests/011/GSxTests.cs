@@ -328,5 +328,25 @@ namespace RallaRia.Tests.GSx
             var feature = Assert.Single(farm.Field[0].ProcSeason[0].FieldFeatures);
             Assert.Equal(1, feature.SpatialLayer.ShapeCount);
         }
+
+        [Fact]
+        public void GssSetupWritesAVarietyLotCutToTheLegacyNameLength()
+        {
+            string card = NewCard();
+            var model = new GSxExportModelRoot();
+            Field field = NewField();
+            field.FieldArea = new VariableNumber("vrReportedFieldArea", UnitSystemManager.Instance.UnitOfMeasures["ha"], 12.5);
+            model.ClientCollection.Add(field.Farm.Client);
+            var crop = new Crop(2, "Corn", "Corn");
+            var variety = new CropVariety(crop, 5, "P1197", "P1197");
+            variety.VarietyLotCollection.Add(new VarietyLot(variety, "Lot 2024-0815 north bin"));
+            crop.CropVarietyCollection.Add(variety);
+            model.CropCollection.Add(crop);
+
+            new GSSStream(Guid.NewGuid(), card, Path.Combine(card, "pfsetup", "setup3_0.gss"), null, null, Open) { Model = model }.Export();
+
+            string setup = File.ReadAllText(Path.Combine(card, "CL00000A", "pfsetup", "setup3_0.gss"));
+            Assert.Contains("VarietyLot\t2\t5\tLot 2024-0815 north" + Environment.NewLine, setup);
+        }
     }
 }
