@@ -341,7 +341,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
       int arrayIndex
     )
     {
-      CopyTo((ABCurve[])array, arrayIndex);
+      CheckTargetArray(array, arrayIndex);
+      Array.Copy(_array, 0, array, arrayIndex, _count);
     }
     //-----------------------------------------------------------------
     public virtual IEnumerator GetEnumerator
