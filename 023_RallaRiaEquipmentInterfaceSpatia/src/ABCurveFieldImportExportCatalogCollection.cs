@@ -812,9 +812,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         void System.Collections.ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // The array is cast to this element type, so an array of any other element type throws
-            // InvalidCastException.
-            this.CopyTo((ABCurveFieldImportExportCatalog[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(_array, 0, array, arrayIndex, _count);
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
