@@ -360,8 +360,8 @@ using System.Diagnostics.CodeAnalysis;
 		}
 
 		void ICollection.CopyTo(Array array, int arrayIndex) {
-			// The cast throws InvalidCastException for any array that is not ABLine[].
-			this.CopyTo((ABLine[]) array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		/// <summary>
