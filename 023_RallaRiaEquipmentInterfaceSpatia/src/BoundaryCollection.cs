@@ -282,9 +282,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// A target array of any element type other than Boundary fails this cast with
-			// InvalidCastException.
-			this.CopyTo((Boundary[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		public virtual IEnumerator GetEnumerator()
