@@ -427,7 +427,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		/// </summary>
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			CopyTo((FieldFlagCatalog[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		/// <summary>
