@@ -263,8 +263,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
-            // Throws InvalidCastException for any array that is not a FieldImportExportCatalog[].
-            this.CopyTo((FieldImportExportCatalog[])array, arrayIndex);
+            this.CheckTargetArray(array, arrayIndex);
+            Array.Copy(this._array, 0, array, arrayIndex, this._count);
         }
 
         public virtual IEnumerator GetEnumerator()
