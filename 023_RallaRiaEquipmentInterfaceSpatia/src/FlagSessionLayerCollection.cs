@@ -382,7 +382,10 @@ public class FlagSessionLayerCollection: IList, ICloneable
 	/// <param name="arrayIndex">The zero-based index in array at which copying
 	/// begins.</param>
 	void ICollection.CopyTo(Array array, Int32 arrayIndex)
-	{ CopyTo((FlagSessionLayer[]) array, arrayIndex); }
+	{
+		CheckTargetArray(array, arrayIndex); // throws
+		Array.Copy(_array, 0, array, arrayIndex, _count);
+	}
 
 
 	/// <summary>
