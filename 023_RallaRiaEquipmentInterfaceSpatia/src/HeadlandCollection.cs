@@ -273,8 +273,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		}
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The hard cast throws InvalidCastException unless the target is a Headland array.
-			this.CopyTo((Headland[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		/// <summary>Returns an enumerator that can iterate through the 
 		/// <see cref='HeadlandCollection'/>.</summary>
