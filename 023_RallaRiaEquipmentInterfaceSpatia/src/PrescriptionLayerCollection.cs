@@ -349,9 +349,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		///<remarks>This is an O(<c>n</c>) operation, where <c>n</c> is Count.</remarks>
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The cast throws InvalidCastException when the target is not an array of this element
-			// type, before any range checks run.
-			CopyTo((PrescriptionLayer[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 
 		///<summary>Returns an enumerator that can iterate through a <see cref="PrescriptionLayerCollection"/> instance.</summary>
