@@ -589,9 +589,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		#region IList Implementation
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The direct cast rejects an Array that is not a ReferenceLayer[] with
-			// InvalidCastException before the range checks.
-			CopyTo((ReferenceLayer[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		#endregion
 
