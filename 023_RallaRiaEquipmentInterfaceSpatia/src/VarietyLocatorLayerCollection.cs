@@ -616,9 +616,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 		#region IList Implementation
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
-			// The direct cast rejects an Array that is not a VarietyLocatorLayer[] with
-			// InvalidCastException before any range checks run.
-			CopyTo((VarietyLocatorLayer[])array, arrayIndex);
+			CheckTargetArray(array, arrayIndex);
+			Array.Copy(_array, 0, array, arrayIndex, _count);
 		}
 		#endregion
 
