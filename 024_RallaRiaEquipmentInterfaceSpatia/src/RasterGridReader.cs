@@ -89,6 +89,14 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
                 // Any exception raised inside the try, including header and already-open failures,
                 // reaches here and comes out wrapped with the file path, keeping the original as
                 // the inner exception.
+                if (!_rasterLayerDefined)
+                {
+                    if (_inputStream != null)
+                    {
+                        _inputStream.Close();
+                    }
+                    Reset();
+                }
                 ExceptionManager.Throw(new ApplicationException(
                     String.Format(CultureInfo.CurrentCulture, Strings.ErrorOpeningRasterDataRead, filePath, e.Message), e));
             }   
