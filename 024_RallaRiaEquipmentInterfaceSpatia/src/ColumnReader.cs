@@ -81,6 +81,14 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
 			}
 			catch( Exception e )
 			{
+				if (_currentColumnSet == null)
+				{
+					if (_file != null)
+					{
+						_file.Close();
+					}
+					_inputStream = null;
+				}
 				ExceptionManager.Throw( new ApplicationException( String.Format( CultureInfo.CurrentCulture, Strings.ErrorOpeningColumnDataReader, filePath, e.Message ), e ) );
 			}
 		}
