@@ -80,5 +80,29 @@ namespace RallaRia.Tests.SpatialProcessor
             e = Assert.Throws<Exception>(() => new ShapeReader().Open(path + "2"));
             Assert.Contains("reading the shape data", e.InnerException.Message);
         }
+
+        [Fact]
+        public void ReaderOpensAgainAfterATruncatedFile()
+        {
+            string path = WriteTriangle();
+            byte[] shape = File.ReadAllBytes(path + ".fdShape");
+            byte[] data = File.ReadAllBytes(path + ".fdData");
+            File.WriteAllBytes(path + ".fdShape", new byte[8]);
+            File.WriteAllBytes(path + ".fdData", new byte[8]);
+
+            var shapes = new ShapeReader();
+            Assert.ThrowsAny<Exception>(() => shapes.Open(path));
+            var columns = new ColumnReader();
+            Assert.ThrowsAny<Exception>(() => columns.Open(path));
+
+            File.WriteAllBytes(path + ".fdShape", shape);
+            File.WriteAllBytes(path + ".fdData", data);
+            shapes.Open(path);
+            Assert.Equal(1, shapes.ShapeCount);
+            shapes.Close();
+            columns.Open(path);
+            Assert.Equal(1, columns.ColumnCount);
+            columns.Close();
+        }
     }
 }

@@ -66,6 +66,32 @@ namespace RallaRia.Tests.UnitSystem
         }
 
         [Fact]
+        public void DividesACountByARateBuiltFromAProduct()
+        {
+            BaseNumber area = new BaseNumber(1, Uom("m")) * new BaseNumber(1, Uom("m"));
+            BaseNumber rate = new BaseNumber(1000, Uom("seeds")) / area;
+            BaseNumber back = new BaseNumber(1000, Uom("seeds")) / new BaseNumber(500, rate.SourceUnitOfMeasure);
+            Assert.Equal("m2", back.SourceUnitOfMeasure.DomainID);
+            Assert.Equal(2.0, back.SourceValue, 9);
+        }
+
+        [Fact]
+        public void KeepsTheTargetUnitAfterAnUntargetedCalculation()
+        {
+            BaseNumber km = new BaseNumber(2, Uom("km")), m = new BaseNumber(3, Uom("m"));
+            Assert.NotSame(Uom("ha"), (km * m).SourceUnitOfMeasure);
+            BaseNumber area = BaseNumber.Multiply(km, m, Uom("ha"));
+            Assert.Same(Uom("ha"), area.SourceUnitOfMeasure);
+            Assert.Equal(0.6, area.SourceValue, 9);
+
+            BaseNumber lb = new BaseNumber(100, Uom("lb")), ac = new BaseNumber(2, Uom("ac"));
+            Assert.Equal("lb1ac-1", (lb / ac).SourceUnitOfMeasure.DomainID);
+            BaseNumber rate = BaseNumber.Divide(lb, ac, Uom("kg1ha-1"));
+            Assert.Same(Uom("kg1ha-1"), rate.SourceUnitOfMeasure);
+            Assert.Equal(56.0426, rate.SourceValue, 4);
+        }
+
+        [Fact]
         public void RefusesUnknownIdsAndOtherUnitTypes()
         {
             Assert.Null(Uom("furlong"));
