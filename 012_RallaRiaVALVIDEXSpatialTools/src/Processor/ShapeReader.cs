@@ -202,6 +202,15 @@ namespace RallaRia.VALVIDEX.SpatialTools.Processor
 			{
 				// Unlike the other readers and the writer, every failure here surfaces as a plain
 				// Exception with the cause inside.
+				if (!_shapeLayerDefined)
+				{
+					if (_inputStream != null)
+					{
+						_inputStream.Close();
+					}
+					_inputStream = null;
+					_reader = null;
+				}
 				throw new Exception("Shapereader.open failed.", e);
 			}
 		}
