@@ -120,6 +120,15 @@ namespace RallaRia.VALVIDEX.SpatialTools.Processor
 			{
 				// Every failure, including the already-open case, reaches the caller as an
 				// ApplicationException with the cause as its inner exception.
+				if (!_rasterLayerDefined)
+				{
+					if (_inputStream != null)
+					{
+						_inputStream.Close();
+					}
+					_inputStream = null;
+					_reader = null;
+				}
 				throw new ApplicationException(String.Format(CultureInfo.CurrentCulture, SpatialTools.ErrorOpeningRasterDataRead,
 				                                             filePath, e.Message), e);
 			}
