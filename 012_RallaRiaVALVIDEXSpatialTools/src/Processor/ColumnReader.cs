@@ -133,6 +133,14 @@ namespace RallaRia.VALVIDEX.SpatialTools.Processor
 			catch (Exception e)
 			{
 				// Every failure, including a bad header, is rewrapped with the file path added.
+				if (_currentColumnSet == null)
+				{
+					if (_file != null)
+					{
+						_file.Close();
+					}
+					_inputStream = null;
+				}
 				throw new ApplicationException(
 					string.Format(
 						CultureInfo.CurrentCulture,
