@@ -148,9 +148,8 @@ namespace RallaRia.VALVIDEX.SpatialTools.Processor
                 cellCharToken[i] = '\0';
             }
 
-            // An id longer than the array throws IndexOutOfRangeException here. ColumnWriter trims
-            // ids before they reach this point.
-            for (int i = 0; i < _columnID.Length; ++i)
+            // An id longer than the array is cut to the field's size.
+            for (int i = 0; i < _columnID.Length && i < cellCharToken.Length; ++i)
             {
                 cellCharToken[i] = _columnID[i];
             }
