@@ -77,6 +77,25 @@ namespace RallaRia.SpatialII.DefaultImplementation
         }
 
         /// <summary>
+        /// Before the current row takes a new value: later rows that the current entry still
+        /// covers keep its value through restEntry, and an entry that starts at the current row is
+        /// replaced by newEntry. True when it was replaced, so nothing is left to insert.
+        /// </summary>
+        internal bool ReplaceCurrentEntry(ValueIndex restEntry, ValueIndex newEntry)
+        {
+            if (CurrentEntryCoversLaterRows())
+            {
+                _values.Insert(_currentICValueIndex + 1, restEntry);
+            }
+            if (((ValueIndex)_values[_currentICValueIndex]).RowIndex != _currentRowIndex)
+            {
+                return false;
+            }
+            _values[_currentICValueIndex] = newEntry;
+            return true;
+        }
+
+        /// <summary>
         /// True if there is not a break in data for this row, otherwise false.
         /// </summary>
         public bool IsValid()

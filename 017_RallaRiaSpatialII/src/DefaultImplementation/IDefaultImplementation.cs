@@ -133,13 +133,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if (CurrentEntryCoversLaterRows())
+                    if (ReplaceCurrentEntry(new BaseNumberValueIndex(CurrentRowIndex + 1, ((BaseNumberValueIndex)oldIndex).Number), new BaseNumberValueIndex(CurrentRowIndex, value)))
                     {
-                        Values.Insert(CurrentICValueIndex + 1, new BaseNumberValueIndex(CurrentRowIndex + 1, ((BaseNumberValueIndex)oldIndex).Number));
-                    }
-                    if (oldIndex.RowIndex == CurrentRowIndex)
-                    {
-                        Values[CurrentICValueIndex] = new BaseNumberValueIndex(CurrentRowIndex, value);
                         return;
                     }
                     // The insert goes directly after the current entry, not at the end, so the
@@ -640,13 +635,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if (CurrentEntryCoversLaterRows())
+                    if (ReplaceCurrentEntry(new VariableNumberValueIndex(CurrentRowIndex + 1, ((VariableNumberValueIndex)oldIndex).Number), new VariableNumberValueIndex(CurrentRowIndex, value)))
                     {
-                        Values.Insert(CurrentICValueIndex + 1, new VariableNumberValueIndex(CurrentRowIndex + 1, ((VariableNumberValueIndex)oldIndex).Number));
-                    }
-                    if (oldIndex.RowIndex == CurrentRowIndex)
-                    {
-                        Values[CurrentICValueIndex] = new VariableNumberValueIndex(CurrentRowIndex, value);
                         return;
                     }
                     Values.Insert(CurrentICValueIndex+1, new VariableNumberValueIndex(CurrentRowIndex, value));
@@ -1041,13 +1031,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
                     // Later rows that the old entry still covers keep the old value.
-                    if (CurrentEntryCoversLaterRows())
+                    if (ReplaceCurrentEntry(oldIndex.IsNull() ? new Int32ValueIndex(CurrentRowIndex + 1) : new Int32ValueIndex(CurrentRowIndex + 1, ((Int32ValueIndex)oldIndex).Number), new Int32ValueIndex(CurrentRowIndex, value)))
                     {
-                        Values.Insert(CurrentICValueIndex + 1, oldIndex.IsNull() ? new Int32ValueIndex(CurrentRowIndex + 1) : new Int32ValueIndex(CurrentRowIndex + 1, ((Int32ValueIndex)oldIndex).Number));
-                    }
-                    if (oldIndex.RowIndex == CurrentRowIndex)
-                    {
-                        Values[CurrentICValueIndex] = new Int32ValueIndex(CurrentRowIndex, value);
                         return;
                     }
                     // The insert goes directly after the current entry, so rows must be written in

@@ -79,13 +79,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
 				{
 					ValueIndex oldIndex = (ValueIndex)Values[CurrentICValueIndex];
 					// Later rows that the old entry still covers keep the old value.
-					if(CurrentEntryCoversLaterRows())
-						Values.Insert(CurrentICValueIndex + 1, new DefinedTypeValueIndex(CurrentRowIndex + 1, ((DefinedTypeValueIndex)oldIndex).Value));
-					if(oldIndex.RowIndex == CurrentRowIndex)
-					{
-						Values[CurrentICValueIndex] = new DefinedTypeValueIndex(CurrentRowIndex, value);
+					if(ReplaceCurrentEntry(new DefinedTypeValueIndex(CurrentRowIndex + 1, ((DefinedTypeValueIndex)oldIndex).Value), new DefinedTypeValueIndex(CurrentRowIndex, value)))
 						return;
-					}
 					Values.Insert(CurrentICValueIndex+1,
 						new DefinedTypeValueIndex(CurrentRowIndex,value));
 					CurrentICValueIndex++;
