@@ -108,10 +108,6 @@ namespace RallaRia.GISGeneral
                     {
                         IntializeMinMaxTime();
                     }
-                    else if (_currentTime == null)
-                    {
-                        IntializeMinMaxTime();
-                    }
                     else
                     {
                         _currentTime = _elapsedTimeAttributes[_guidColumn.Value];
