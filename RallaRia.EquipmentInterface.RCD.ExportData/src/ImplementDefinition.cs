@@ -14,7 +14,7 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
         private ImplementSettings _implementSettings;
         private ImplementAutomationSettings _implementAutomationSettings;
         private ImplementModel _schemaParent;
-        private Implement _schemaParent2;
+        private Implement _alternateSchemaParent;
         public ImplementAutomationSettings ImplementAutomationSettings
         {
             get { return _implementAutomationSettings; }
@@ -35,8 +35,8 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
 
         public Implement AlternateSchemaParent
         {
-            get { return _schemaParent2; }
-            set { _schemaParent2 = value; }
+            get { return _alternateSchemaParent; }
+            set { _alternateSchemaParent = value; }
         }
         #region Ctors
 
