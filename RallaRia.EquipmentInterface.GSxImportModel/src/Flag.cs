@@ -285,8 +285,8 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
 
             bool newShape = ShapeType == ShapeType.Point || _spatialLayer.ShapeCount == 0;
-            IShape dteShap = (newShape) ? _spatialLayer.NewShape() : _spatialLayer.CurrentShape;
-            IPart part = (newShape) ? dteShap.NewPart() : dteShap.CurrentPart;
+            IShape shape = (newShape) ? _spatialLayer.NewShape() : _spatialLayer.CurrentShape;
+            IPart part = (newShape) ? shape.NewPart() : shape.CurrentPart;
             IPoint pt = part.NewPoint();
             pt.SetXY(x, y);
         }
