@@ -102,9 +102,9 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
             if (obj == null || !(obj is HarvestLoad))
                 return false;
 
-        HarvestLoad obj2 = (HarvestLoad)obj;
+        HarvestLoad other = (HarvestLoad)obj;
 
-            return obj2.LoadNumber == LoadNumber;
+            return other.LoadNumber == LoadNumber;
         }
 
         public override int GetHashCode()

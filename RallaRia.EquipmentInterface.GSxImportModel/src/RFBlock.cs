@@ -37,19 +37,19 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
             if (obj == null || !(obj is RFBlock))
                 return false;
 
-            RFBlock obj2 = (RFBlock)obj;
+            RFBlock other = (RFBlock)obj;
 
             if (Parent is HarvestLoad)
             {
                 // A block whose parent is not a HarvestLoad is not equal to this one.
-                if (!(obj2.Parent is HarvestLoad))
+                if (!(other.Parent is HarvestLoad))
                     return false;
-                HarvestLoad l = (HarvestLoad)obj2.Parent;
-                return obj2.RFID == RFID && l == (HarvestLoad)Parent;
+                HarvestLoad l = (HarvestLoad)other.Parent;
+                return other.RFID == RFID && l == (HarvestLoad)Parent;
             }
             else
             {
-                return obj2.RFID == RFID;
+                return other.RFID == RFID;
             }
         }
         /// <summary>
