@@ -916,13 +916,10 @@ namespace TorraNor.FODDs.eicFOD
                     operCount++;
                     System.Diagnostics.Debug.WriteLine(log.OperationClass.ToString());
 
-                    double sublatOff = 0;
                     double subWidth = 0;
+                    double subLatOff = 0;
                     double subInlOff = 0;
-                    // The out arguments are passed in a different order from the parameter order.
-                    // sublatOff receives the width and subWidth receives the center offset, and
-                    // AddComponent below also receives them in swapped positions.
-                    GetComponentPosition(log, out sublatOff, out subWidth, out subInlOff);
+                    GetComponentPosition(log, out subWidth, out subLatOff, out subInlOff);
                     IfoComponentParent groupComponent = null;
                     if (log.OperationClass.ToString() == "dtiSeeding")
                     {
@@ -935,9 +932,9 @@ namespace TorraNor.FODDs.eicFOD
                     FODM_SourceModes sourceModes = FODM_SourceModes.FODM_SOURCE_ACTUAL;
                     // Infinity means the operation had no rate-meter sections. The full machine
                     // width is used instead and the component is marked as sensored.
-                    if (Double.IsInfinity(sublatOff))
+                    if (Double.IsInfinity(subWidth))
                     {
-                        sublatOff = machine.MaxWidth.Value;
+                        subWidth = machine.MaxWidth.Value;
                         sourceModes = FODM_SourceModes.FODM_SOURCE_SENSORED;
                     }
                     IfoComponent component = loader.AddComponent(
@@ -946,8 +943,8 @@ namespace TorraNor.FODDs.eicFOD
                         log.OperationClass.ToString().Substring(3),
                         "",
                         offsetUOM,
+                        subLatOff,
                         subWidth,
-                        sublatOff,
                         subInlOff,
                         0,//RateScalar
                         sourceModes,
