@@ -321,7 +321,7 @@ namespace TorraNor.FODDs.eicFOD
                         ISpatialValueRepresentationNumber value = (ISpatialValueRepresentationNumber)element.VRSpatialColumn.Value;
                         // Each sensor's value is refreshed from the element's current spatial
                         // column before the site is added.
-                        sensor.Value.Value = (double)value.Value.SourceValue;
+                        sensor.Value.Value = value.Value.SourceValue;
 
                         ISection sec = ((SectionMeter)sensor.Sensor.XREF).Section;
                         // Sensors with a null section are the multi-section parent sensors. They
@@ -1235,11 +1235,11 @@ namespace TorraNor.FODDs.eicFOD
             {
                 if (cropInput is IChemical)
                 {
-                    return AddChemical(loader, (IProduct)cropInput, sensorValue);
+                    return AddChemical(loader, cropInput, sensorValue);
                 }
                 else if (cropInput is IFertilizer)
                 {
-                    return AddFertilizer(loader, (IProduct)cropInput, sensorValue);
+                    return AddFertilizer(loader, cropInput, sensorValue);
                 }
             }
             catch (System.Exception exc)
