@@ -159,7 +159,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 {
                     // A point with no Z writes 0.0, so each point always takes 24 bytes. Two
                     // points give 1+4+4+48 = 57 bytes.
-                    bw.Write((double)p.Z.Value);
+                    bw.Write(p.Z.Value);
                 }
                 else
                 {

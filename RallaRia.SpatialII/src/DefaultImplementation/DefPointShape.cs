@@ -229,16 +229,16 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 bw.Write((byte)1);
                 // Type 1 is a 2D point: 1+4+16 = 21 bytes. With a Z value, type 10 gives 29 bytes.
                 bw.Write(1);
-                bw.Write((double)X.TargetValue);
-                bw.Write((double)Y.TargetValue);
+                bw.Write(X.TargetValue);
+                bw.Write(Y.TargetValue);
             }
             else
             {
                 bw.Write((byte)1);
                 bw.Write(10);
-                bw.Write((double)X.TargetValue);
-                bw.Write((double)Y.TargetValue);
-                bw.Write((double)_z.Value);
+                bw.Write(X.TargetValue);
+                bw.Write(Y.TargetValue);
+                bw.Write(_z.Value);
             }
             // Only the written length is copied, because GetBuffer may be larger.
             byte[] ret = new byte[ms.Length];

@@ -65,7 +65,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		{
 			// Wraps the current row in a new object on every read; when the cursor is not on a
 			// shape the row passed in is null.
-			get { return new DefPointShape(this, (DataRow) CurrentRow);}
+			get { return new DefPointShape(this, CurrentRow);}
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		/// <returns>An <c>IShape</c> containing the new shape.</returns>
 		public override IShape NewShape()
 		{
-			DataRow row = (DataRow)NewRow();
+			DataRow row = NewRow();
 			AddRow(row);
 			return new DefPointShape(this, row);
 		}
