@@ -145,7 +145,7 @@ namespace RallaRia.GISGeneral
 				if (rowId >=  _discreteValues.Count)
 					for (int i = _discreteValues.Count; i <= rowId; ++i)
 						_discreteValues.Add(null);
-				_discreteValues[rowId] = (ColumnData) value;
+				_discreteValues[rowId] = value;
 			}
 		}
 
