@@ -957,7 +957,7 @@ namespace RallaRia.GISGeneral
                             // A token that is not a column is accepted as a numeric constant when
                             // it holds only digits and at most one '.'. Example: "2.5" becomes a
                             // double, "12" a long, and "1.2.3" throws.
-                            bool isppc = true;
+                            bool isNumber = true;
                             byte decimalCount = 0;
                             for (int c = 0; c < buffer.Length; c++)
                             {
@@ -966,19 +966,19 @@ namespace RallaRia.GISGeneral
                                     decimalCount++;
                                     if (decimalCount > 1)
                                     {
-                                        isppc = false;
+                                        isNumber = false;
                                         break;
                                     }
                                     continue;
                                 }
                                 else if (char.IsNumber(buffer[c]) == false)
                                 {
-                                    isppc = false;
+                                    isNumber = false;
                                     break;
                                 }
                             }
 
-                            if (isppc == true)
+                            if (isNumber == true)
                             {
                                 if (decimalCount == 1)
                                 {
