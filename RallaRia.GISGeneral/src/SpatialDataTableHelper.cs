@@ -69,7 +69,7 @@ namespace RallaRia.GISGeneral
         /// </summary>
         public SpatialDataTable GetAggregate(SpatialDataTable dataTable, List<IExpression> selectFields, List<IExpression> groupFields, List<ISpatialFilter> filters)
         {
-            //Defect 4688 : Historically groups were not reset after operations, reset function fixes the issue. It's not optimal, but it's faster than reading the shapefile again
+            //Historically groups were not reset after operations, reset function fixes the issue. It's not optimal, but it's faster than reading the shapefile again
             SpatialDataTable.ResetFilters(filters);
 
             // The output table has one column per select expression, in select order, so column j
@@ -1074,7 +1074,7 @@ namespace RallaRia.GISGeneral
         {
             for (int i = 0; i < groupFields.Count; i++)
             {
-                //Defect 3548 : Can be null if they return different fields.
+                //Can be null if they return different fields.
                 if (!CompareValues(dr[groupFields[i].FieldName], previousRow[groupFields[i].FieldName]))
                 {
                     return false;
