@@ -139,13 +139,13 @@ namespace RallaRia.EIC.Models.GSx.Export
                 ValidateIndex(index);
                 _version++;
                 // Set the item at the specified index
-                _array[index] = (Implement)value;
+                _array[index] = value;
             }
         }
     
         object IList.this[int index]
         {
-            get { return (Implement)this[index]; }
+            get { return this[index]; }
             set { this[index] = value as Implement; }
         }
     
@@ -167,7 +167,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             }
             _version++;
             // Add the new item at the end of the array
-            _array[_count] = (Implement)value;
+            _array[_count] = value;
             // Return the index of the item that was added
             return _count++;
         }
@@ -335,7 +335,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                 Array.Copy(_array, index, _array, (index + 1), (_count - index));
             }
             // Insert the item
-            _array[index] = (Implement)value;
+            _array[index] = value;
             _count++;
         }
     

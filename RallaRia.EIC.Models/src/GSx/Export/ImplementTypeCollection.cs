@@ -140,13 +140,13 @@ namespace RallaRia.EIC.Models.GSx.Export
                 ValidateIndex(index);
                 _version++;
                 // Set the item at the specified index
-                _array[index] = (ImplementType)value;
+                _array[index] = value;
             }
         }
 
         object IList.this[int index]
         {
-            get { return (ImplementType)this[index]; }
+            get { return this[index]; }
             set { this[index] = value as ImplementType; }
         }
 
@@ -168,7 +168,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             }
             _version++;
             // Add the new item at the end of the array
-            _array[_count] = (ImplementType)value;
+            _array[_count] = value;
             // Return the index of the item that was added
             return _count++;
         }
@@ -334,7 +334,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                 Array.Copy(_array, index, _array, (index + 1), (_count - index));
             }
             // Insert the item
-            _array[index] = (ImplementType)value;
+            _array[index] = value;
             _count++;
         }
 
