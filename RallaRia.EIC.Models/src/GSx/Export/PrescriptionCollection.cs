@@ -145,11 +145,9 @@ namespace RallaRia.EIC.Models.GSx.Export
             }
             ++_version;
             _array[_count] = value;
-            int num;
             // Returns the index the item was stored at, which is the count before the increment,
             // as IList.Add expects.
-            _count = (num = _count) + 1;
-            return num;
+            return _count++;
         }
 
         int IList.Add(object value)
