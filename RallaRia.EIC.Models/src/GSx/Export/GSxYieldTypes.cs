@@ -388,10 +388,10 @@ namespace RallaRia.EIC.Models.GSx.Export
             // Growth doubles the current length, or starts at the default 16 when the array is
             // empty. A request larger than double wins, so adding 40 items to a full array of 16
             // gives capacity 40, not 32.
-            int num = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
-            if (num < minimum)
-                num = minimum;
-            Capacity = num;
+            int capacity = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
+            if (capacity < minimum)
+                capacity = minimum;
+            Capacity = capacity;
         }
 
         private void ValidateIndex(int index)
@@ -788,10 +788,10 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             // Doubles the current length, or starts at 16 when the array is empty; a larger
             // requested minimum takes precedence.
-            int num = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
-            if (num < minimum)
-                num = minimum;
-            Capacity = num;
+            int capacity = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
+            if (capacity < minimum)
+                capacity = minimum;
+            Capacity = capacity;
         }
 
         private void ValidateIndex(int index)

@@ -491,12 +491,12 @@ namespace RallaRia.EIC.Models.GSx.Export
             // Capacity doubles so that repeated Add calls cost amortised constant time. It falls
             // back to _defaultCapacity when the array is empty, because doubling zero would give
             // zero. Example: length 16 and minimum 40 gives 32, which is too small, so 40 is used.
-            int num = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
-            if (num < minimum)
+            int capacity = _array.Length == 0 ? _defaultCapacity : _array.Length * 2;
+            if (capacity < minimum)
             {
-                num = minimum;
+                capacity = minimum;
             }
-            Capacity = num;
+            Capacity = capacity;
         }
 
         void ValidateIndex(int index)
