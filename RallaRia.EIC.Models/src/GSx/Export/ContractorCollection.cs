@@ -37,7 +37,7 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (capacity < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.capacity, (object)capacity, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.capacity, capacity, Models.argumentNegative);
             }
             _array = new Contractor[capacity];
         }
@@ -90,7 +90,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                 // Shrinking below the item count would drop items, so it throws instead.
                 if (value < _count)
                 {
-                    throw new ArgumentOutOfRangeException(Models.capacity, (object)value, Models.valueCount);
+                    throw new ArgumentOutOfRangeException(Models.capacity, value, Models.valueCount);
                 }
                 // Reaching here with 0 means _count is also 0. The array is replaced by a fresh
                 // one of _defaultCapacity, not an empty one, so TrimToSize on an empty list leaves
@@ -313,11 +313,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (index > _count)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentCount);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
             }
             if (_count == _array.Length)
             {
@@ -375,11 +375,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             // The range must lie within the live items. Example: Count 10 allows index 7 with
             // count 3, but not index 8 with count 3.
@@ -416,11 +416,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             if ((index + count) > _count)
             {
@@ -463,11 +463,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             if ((index + count) > _count)
             {
@@ -536,7 +536,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             }
             if (arrayIndex < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.arrayIndex, (object)arrayIndex, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
             // An index equal to the length passes; the space check below covers any items.
             if (arrayIndex > array.Length)
@@ -566,11 +566,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (index >= _count)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentCount);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
             }
         }
         

@@ -136,7 +136,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         object IList.this[int index]
         {
-            get { return (object)this[index]; }
+            get { return this[index]; }
             // With "as", an object of the wrong type is stored as null instead of throwing.
             set { this[index] = value as Farm; }
         }

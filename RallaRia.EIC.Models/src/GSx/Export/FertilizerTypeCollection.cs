@@ -134,7 +134,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 
         object IList.this[int index]
         {
-            get { return (object)this[index]; }
+            get { return this[index]; }
             // "as" turns an object of another type into null, which is then stored.
             set { this[index] = value as FertilizerType; }
         }

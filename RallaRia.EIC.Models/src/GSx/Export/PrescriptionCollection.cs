@@ -26,7 +26,7 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (capacity < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.capacity, (object)capacity, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.capacity, capacity, Models.argumentNegative);
             }
             _array = new Prescription[capacity];
         }
@@ -70,7 +70,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                 // allocated.
                 if (value < _count)
                 {
-                    throw new ArgumentOutOfRangeException(Models.capacity, (object)value, Models.valueCount);
+                    throw new ArgumentOutOfRangeException(Models.capacity, value, Models.valueCount);
                 }
                 // Asking for zero gives a fresh array of _defaultCapacity, so the result is never
                 // a zero-length array. An empty list that is trimmed therefore goes back to 16
@@ -274,12 +274,12 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             // index may equal _count, which is one past the last item and means append.
             if (index > _count)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentCount);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
             }
             if (_count == _array.Length)
             {
@@ -333,11 +333,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             // Rejects any range that runs past the last item. index and count are already known to
             // be non-negative here.
@@ -375,11 +375,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             if (index + count > _count)
             {
@@ -420,11 +420,11 @@ namespace RallaRia.EIC.Models.GSx.Export
         {
             if (index < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.index, (object)index, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
             }
             if (count < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.count, (object)count, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
             }
             if (index + count > _count)
             {
@@ -484,7 +484,7 @@ namespace RallaRia.EIC.Models.GSx.Export
             }
             if (arrayIndex < 0)
             {
-                throw new ArgumentOutOfRangeException(Models.arrayIndex, (object)arrayIndex, Models.argumentNegative);
+                throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
             }
             // An index equal to the length passes; the space check below covers any items.
             if (arrayIndex > array.Length)

@@ -22,7 +22,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
       if (capacity < 0) {
         // Zero is accepted here and gives an empty array; EnsureCapacity then jumps to 16 on the
         // first Add.
-        throw new ArgumentOutOfRangeException(Models.capacity, (object) capacity, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.capacity, capacity, Models.argumentNegative);
       }
       _array = new TillagePractice[capacity];
     }
@@ -57,7 +57,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
         // Shrinking below _count would drop live items, so it is refused; TrimToSize relies on
         // value == _count passing this check.
         if (value < _count) {
-          throw new ArgumentOutOfRangeException(Models.capacity, (object) value, Models.valueCount);
+          throw new ArgumentOutOfRangeException(Models.capacity, value, Models.valueCount);
         }
         // Trimming an empty list gives 16 slots, not 0, so Capacity can read 16 right after
         // TrimToSize on an empty list.
@@ -224,11 +224,11 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Insert(int index, TillagePractice value) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       // index == _count is allowed and appends.
       if (index > _count) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentCount);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
       }
       if (_count == _array.Length) {
         EnsureCapacity(_count + 1);
@@ -274,10 +274,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void RemoveRange(int index, int count) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       // Example: with 5 items, index 3 and count 2 is allowed, count 3 is not.
       if (index + count > _count) {
@@ -306,10 +306,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Reverse(int index, int count) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       if (index + count > _count) {
         throw new ArgumentException(Models.argumentInvalidRange);
@@ -342,10 +342,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Sort(int index, int count, IComparer comparer) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       if (index + count > _count) {
         throw new ArgumentException(Models.argumentInvalidRange);
@@ -387,7 +387,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
         throw new ArgumentException(Models.argumentMultidimensional, Models.array);
       }
       if (arrayIndex < 0) {
-        throw new ArgumentOutOfRangeException(Models.arrayIndex, (object) arrayIndex, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
       }
       // An index equal to the length passes; the space check below covers any items.
       if (arrayIndex > array.Length) {
@@ -410,10 +410,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     private void ValidateIndex(int index) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (index >= _count) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentCount);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
       }
     }
 

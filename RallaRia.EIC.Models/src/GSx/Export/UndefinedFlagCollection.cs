@@ -19,7 +19,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public UndefinedFlagCollection(int capacity) {
       if (capacity < 0) {
-        throw new ArgumentOutOfRangeException(Models.capacity, (object) capacity, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.capacity, capacity, Models.argumentNegative);
       }
       // Zero gives an empty array; the first Add then grows it to 16.
       _array = new UndefinedFlag[capacity];
@@ -54,7 +54,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
         }
         // Capacity may not drop below the live count; TrimToSize sets it equal.
         if (value < _count) {
-          throw new ArgumentOutOfRangeException(Models.capacity, (object) value, Models.valueCount);
+          throw new ArgumentOutOfRangeException(Models.capacity, value, Models.valueCount);
         }
         // Setting 0 on an empty list gives 16 slots rather than an empty array.
         if (value == 0) {
@@ -213,11 +213,11 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Insert(int index, UndefinedFlag value) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       // Inserting at index == _count appends.
       if (index > _count) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentCount);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
       }
       if (_count == _array.Length) {
         EnsureCapacity(_count + 1);
@@ -260,10 +260,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void RemoveRange(int index, int count) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       // The range must lie inside the live items; e.g. 4 items allow index 2 with count 2.
       if (index + count > _count) {
@@ -292,10 +292,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Reverse(int index, int count) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       if (index + count > _count) {
         throw new ArgumentException(Models.argumentInvalidRange);
@@ -326,10 +326,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     public virtual void Sort(int index, int count, IComparer comparer) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (count < 0) {
-        throw new ArgumentOutOfRangeException(Models.count, (object) count, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.count, count, Models.argumentNegative);
       }
       if (index + count > _count) {
         throw new ArgumentException(Models.argumentInvalidRange);
@@ -372,7 +372,7 @@ namespace RallaRia.EIC.Models.GSx.Export {
         throw new ArgumentException(Models.argumentMultidimensional, Models.array);
       }
       if (arrayIndex < 0) {
-        throw new ArgumentOutOfRangeException(Models.arrayIndex, (object) arrayIndex, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.arrayIndex, arrayIndex, Models.argumentNegative);
       }
       // An index equal to the length passes; the space check below covers any items.
       if (arrayIndex > array.Length) {
@@ -394,10 +394,10 @@ namespace RallaRia.EIC.Models.GSx.Export {
 
     private void ValidateIndex(int index) {
       if (index < 0) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentNegative);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentNegative);
       }
       if (index >= _count) {
-        throw new ArgumentOutOfRangeException(Models.index, (object) index, Models.argumentCount);
+        throw new ArgumentOutOfRangeException(Models.index, index, Models.argumentCount);
       }
     }
 
