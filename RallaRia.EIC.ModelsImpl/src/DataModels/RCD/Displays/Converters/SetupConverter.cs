@@ -37,10 +37,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Converters
 
         public virtual void Set(IList<IImplement> implements)
         {
-            foreach (SetupTypeImplement implements1 in implements)
+            foreach (SetupTypeImplement implement in implements)
             {
-                SetIsoName(implements1);
-                SetSwathLookAheadTime(implements1);
+                SetIsoName(implement);
+                SetSwathLookAheadTime(implement);
             }
         }
 
