@@ -140,7 +140,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
                 reader.InfrequentlyChangingDataMap.SetTillageType(this._tillageTypeID);
                 reader.InfrequentlyChangingDataMap.SetStageGrowth(this._stageGrowthID);
 
-                DefinedRepresentation soilMoistureRepresentation = (DefinedRepresentation)RepresentationManager.Instance.Representations["dtSoilMoisture"] as DefinedRepresentation;
+                DefinedRepresentation soilMoistureRepresentation = (DefinedRepresentation)RepresentationManager.Instance.Representations["dtSoilMoisture"];
                 // The same local variable is reused for the soil moisture member, so it is reset
                 // here. Otherwise the application method member would carry over into the soil
                 // moisture value.

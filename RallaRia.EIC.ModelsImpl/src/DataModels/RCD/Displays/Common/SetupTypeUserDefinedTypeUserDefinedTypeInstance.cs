@@ -44,7 +44,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             get
             {
                 if (false == refIDSpecified) return -1;
-                return (int)refID;
+                return refID;
             }
             set
             {
