@@ -73,17 +73,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             {
                 errors.Add(ModelUtil.FormValidationError(this.ID.ToString(), "ITankFillCalculatorMix", "Missing product mix."));
             }
-            if (!ModelUtil.RepresentationMatches(this.PlannedArea, 0xf2))
+            if (!ModelUtil.RepresentationMatches(this.PlannedArea, PlannedAreaRepTag))
             {
-                errors.Add(ModelUtil.FormValidationError("ITankFillCalculatorMix.PlannedArea", string.Format(Strings.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.PlannedArea), ModelUtil.GetRepDomainId(0xf2))));
+                errors.Add(ModelUtil.FormValidationError("ITankFillCalculatorMix.PlannedArea", string.Format(Strings.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.PlannedArea), ModelUtil.GetRepDomainId(PlannedAreaRepTag))));
             }
             if (!ModelUtil.RepresentationMatches(this.PlannedRate, TankFillCalculatorMixType.PlannedRateRepTag))
             {
                 errors.Add(ModelUtil.FormValidationError("ITankFillCalculatorMix.PlannedRate", string.Format(Strings.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.PlannedRate), ModelUtil.GetRepDomainIDs(TankFillCalculatorMixType.PlannedRateRepTag, '/'))));
             }
-            if (!ModelUtil.RepresentationMatches(this.PlannedTankSize, 0xf3))
+            if (!ModelUtil.RepresentationMatches(this.PlannedTankSize, PlannedTankSizeRepTag))
             {
-                errors.Add(ModelUtil.FormValidationError("ITankFillCalculatorMix.PlannedTankSize", string.Format(Strings.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.PlannedTankSize), ModelUtil.GetRepDomainId(0xf3))));
+                errors.Add(ModelUtil.FormValidationError("ITankFillCalculatorMix.PlannedTankSize", string.Format(Strings.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.PlannedTankSize), ModelUtil.GetRepDomainId(PlannedTankSizeRepTag))));
             }
             return (errors.Count == 0);
         }
@@ -112,7 +112,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
             set
             {
-                ModelUtil.VerifyRepresentation(value, 0xf2, "PlannedArea");
+                ModelUtil.VerifyRepresentation(value, PlannedAreaRepTag, "PlannedArea");
                 this._plannedArea = value;
                 ModelUtil.SetType(ref this.vrPlannedArea, value);
             }
@@ -144,7 +144,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
             set
             {
-                ModelUtil.VerifyRepresentation(value, 0xf3, "PlannedTankSize");
+                ModelUtil.VerifyRepresentation(value, PlannedTankSizeRepTag, "PlannedTankSize");
                 this._plannedTankSize = value;
                 ModelUtil.SetType(ref this.vrPlannedTankSize, value);
             }
