@@ -588,8 +588,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// name. The matching FindOutOfBox... listing skips an enum member without a case.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Models.RCD.Enums.ChemicalType type) {
-			Models.RCD.Enums.ChemicalType tType = type;
-			switch (tType) {
+			switch (type) {
 				case Models.RCD.Enums.ChemicalType.Liquid:
 					return new Guid("cdd99744-8a85-4215-8756-215a45a554c8");
 				case Models.RCD.Enums.ChemicalType.Dry:
@@ -614,8 +613,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// FindOutOfBoxFertilizerTypes skips it.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Models.RCD.Enums.FertilizerType type) {
-			Models.RCD.Enums.FertilizerType tType = type;
-			switch (tType) {
+			switch (type) {
 				case Models.RCD.Enums.FertilizerType.Custom:
 					return new Guid("fd2bfe9d-51c6-46f4-98ef-d2a02d7859ea");
 				case Models.RCD.Enums.FertilizerType.NPK:
@@ -626,8 +624,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(ImplementType type) {
-			ImplementType tType = type;
-			switch (tType) {
+			switch (type) {
 				case ImplementType.Auxiliary:
 					return new Guid("66c0d7ae-a13f-4184-b6c8-fc33ff9cca54");
 				case ImplementType.Sprayer:
@@ -702,8 +699,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(MachineType type) {
-			MachineType tType = type;
-			switch (tType) {
+			switch (type) {
 				case MachineType.Combine:
 					return new Guid("4086adbf-7255-44e0-81ba-71194737fb7c");
 				case MachineType.Reefer:
@@ -730,8 +726,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(ImplementModel type) {
-			ImplementModel tModel = type;
-			switch (tModel) {
+			switch (type) {
 				case ImplementModel.LgBd42:
 					return new Guid("8fc4655d-e879-4d70-aa72-5847c61a9461");
 				case ImplementModel.LgMd48:
@@ -806,8 +801,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(MachineModel type) {
-			MachineModel tModel = type;
-			switch (tModel) {
+			switch (type) {
 				case MachineModel.S700:
 					return new Guid("756ab752-19c2-42f3-a65b-2d8f156d59e8");
 				case MachineModel.S690:
@@ -860,8 +854,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(TillageType type) {
-			TillageType tType = type;
-			switch (tType) {
+			switch (type) {
 				case TillageType.Minimum:
 					return new Guid("ddaf2662-df39-488d-9a40-2fec15887cd7");
 				case TillageType.NoTill:
@@ -876,8 +869,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(TillagePractice type) {
-			TillagePractice tType = type;
-			switch (tType) {
+			switch (type) {
 				case TillagePractice.Permanent:
 					return new Guid("c9c74920-e920-44ea-b28b-c4c65b9b0cdc");
 				case TillagePractice.Ridge:
@@ -896,8 +888,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(LoadCartType type) {
-			LoadCartType tType = type;
-			switch (tType) {
+			switch (type) {
 				case LoadCartType.Harvest:
 					return new Guid("8bb60273-e533-422d-8709-7a90482b98c9");
 				case LoadCartType.Planting:
@@ -910,8 +901,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(ResidueManagementType type) {
-			ResidueManagementType tType = type;
-			switch (tType) {
+			switch (type) {
 				case ResidueManagementType.NotSpecified:
 					return new Guid("d4765065-fc8e-4787-a222-98f120bfd51c");
 				case ResidueManagementType.Residue:
@@ -926,8 +916,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		}
 
 		private static Guid GetOutOfBoxID(CarrierType type) {
-			CarrierType tType = type;
-			switch (tType) {
+			switch (type) {
 				case CarrierType.LimeStone:
 					return new Guid("44d91e7a-3409-4dfd-877a-c250305093b0");
 				case CarrierType.Miscellaneous:
@@ -952,8 +941,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		/// skips it.
 		/// </summary>
 		private static Guid GetOutOfBoxID(Flags type) {
-			Flags tType = type;
-			switch (tType) {
+			switch (type) {
 				case Models.RCD.Enums.Flags.Yellow:
 					return new Guid("688c20bb-9609-4590-95c9-649ba65c06df");
 				case Models.RCD.Enums.Flags.Red:
