@@ -1,5 +1,0 @@
-using System.Xml.Serialization;
-
-namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
-{
-}
