@@ -95,50 +95,50 @@ namespace RallaRia.EIC.SpatialTools.GIS
 				case "System.Int16":
 					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
 					text = Encoding.UTF7.GetString (array).Replace ("\0", "").Trim ();
-					short result2;
-					if (short.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result2)) {
-						dictionary [_dbaseColumns [j].FieldName] = result2;
+					short shortValue;
+					if (short.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out shortValue)) {
+						dictionary [_dbaseColumns [j].FieldName] = shortValue;
 					}
 					break;
 				case "System.Int32":
 					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
 					text = Encoding.UTF7.GetString (array).Replace ("\0", "").Trim ();
-					int result3;
-					if (int.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result3)) {
-						dictionary [_dbaseColumns [j].FieldName] = result3;
+					int intValue;
+					if (int.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out intValue)) {
+						dictionary [_dbaseColumns [j].FieldName] = intValue;
 					}
 					break;
 				case "System.Int64":
 					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
 					text = Encoding.UTF7.GetString (array).Replace ("\0", "").Trim ();
-					long result4;
-					if (long.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result4)) {
-						dictionary [_dbaseColumns [j].FieldName] = result4;
+					long longValue;
+					if (long.TryParse (text, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out longValue)) {
+						dictionary [_dbaseColumns [j].FieldName] = longValue;
 					}
 					break;
 				case "System.Single":
 					array = _dbaseBinaryReader.ReadBytes (_dbaseColumns [j].Length);
 					text = Encoding.UTF8.GetString (array);
 					
-					float result6;
-					if (float.TryParse (text, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out result6)) {
-						dictionary [_dbaseColumns [j].FieldName] = result6;
+					float floatValue;
+					if (float.TryParse (text, NumberStyles.Float, CultureInfo.InvariantCulture.NumberFormat, out floatValue)) {
+						dictionary [_dbaseColumns [j].FieldName] = floatValue;
 					}
 					break;
 				case "System.Boolean":
 					// A logical field is read as one character; any value other than T, t, Y or y
 					// gives false.
 					char c = _dbaseBinaryReader.ReadChar ();
-					bool result8 = c == 'T' || c == 't' || c == 'Y' || c == 'y';
-					dictionary [_dbaseColumns [j].FieldName] = result8;
+					bool logicalValue = c == 'T' || c == 't' || c == 'Y' || c == 'y';
+					dictionary [_dbaseColumns [j].FieldName] = logicalValue;
 					break;
 				case "System.DateTime":
 					// Dates take eight characters in yyyyMMdd form; blank or bad dates stay null.
 					array = _dbaseBinaryReader.ReadBytes (8);
 					text = Encoding.UTF7.GetString (array);
-					DateTime result9;
-					if (DateTime.TryParseExact (text, "yyyyMMdd", CultureInfo.CurrentCulture.DateTimeFormat, DateTimeStyles.None, out result9)) {
-						dictionary [_dbaseColumns [j].FieldName] = result9;
+					DateTime dateValue;
+					if (DateTime.TryParseExact (text, "yyyyMMdd", CultureInfo.CurrentCulture.DateTimeFormat, DateTimeStyles.None, out dateValue)) {
+						dictionary [_dbaseColumns [j].FieldName] = dateValue;
 					}
 					break;
 				case "System.Byte[]":
@@ -166,9 +166,9 @@ namespace RallaRia.EIC.SpatialTools.GIS
 		/// </summary>
 		private void ReadDbaseHeader ()
 		{
-			byte b = _dbaseBinaryReader.ReadByte ();
+			byte versionByte = _dbaseBinaryReader.ReadByte ();
 			// Only version byte 3 is accepted.
-			if (b != 3) {
+			if (versionByte != 3) {
 				throw new NotSupportedException ("Unsupported DBF File Type");
 			}
 			// The year is stored as an offset from 1900, e.g. 124 gives 2024.
@@ -194,16 +194,16 @@ namespace RallaRia.EIC.SpatialTools.GIS
 			_dbaseColumns = new DbaseFieldDescriptor[_numberOfColumns];
 			for (int i = 0; i < _numberOfColumns; i++) {
 				_dbaseColumns [i] = new DbaseFieldDescriptor ();
-				string @string = Encoding.UTF7.GetString (_dbaseBinaryReader.ReadBytes (11));
-				_dbaseColumns [i].FieldName = @string.Replace ("\0", "").Trim ();
+				string fieldName = Encoding.UTF7.GetString (_dbaseBinaryReader.ReadBytes (11));
+				_dbaseColumns [i].FieldName = fieldName.Replace ("\0", "").Trim ();
 				_dbaseColumns [i].FieldType = GetFieldType (_dbaseBinaryReader.ReadChar ());
 				_dbaseColumns [i].Address = _dbaseBinaryReader.ReadInt32 ();
-				int num = (int)_dbaseBinaryReader.ReadByte ();
+				int fieldLength = (int)_dbaseBinaryReader.ReadByte ();
 				if (_dbaseColumns [i].Length < 0) {
-					num += 256;
+					fieldLength += 256;
 				}
 				
-				_dbaseColumns [i].Length = num;
+				_dbaseColumns [i].Length = fieldLength;
 				_dbaseColumns [i].Decimals = _dbaseBinaryReader.ReadByte ();
 				// Skips the remaining 14 bytes of the 32-byte descriptor.
 				_dbaseBinaryReader.BaseStream.Seek (14L, SeekOrigin.Current);
