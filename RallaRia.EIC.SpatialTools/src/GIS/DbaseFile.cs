@@ -177,8 +177,8 @@ namespace RallaRia.EIC.SpatialTools.GIS
 			int day = _dbaseFileStream.ReadByte ();
 			_fileLastUpdateDate = new DateTime (year, month, day);
 			_recordCount = _dbaseBinaryReader.ReadInt32 ();
-			_headerLength = (short)_dbaseBinaryReader.ReadInt16 ();
-			_recordLength = (short)_dbaseBinaryReader.ReadInt16 ();
+			_headerLength = _dbaseBinaryReader.ReadInt16 ();
+			_recordLength = _dbaseBinaryReader.ReadInt16 ();
 			// Field descriptors are 32 bytes each after a 32-byte header, with one terminator
 			// byte; e.g. a header of 161 gives (161 - 31) / 32 = 4 columns.
 			_numberOfColumns = ((int)_headerLength - 31) / 32;
