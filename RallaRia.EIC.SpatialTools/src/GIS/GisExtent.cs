@@ -40,8 +40,7 @@ namespace RallaRia.GISGeneral
 				return true;
 			}
 			// Touching edges count as intersecting.
-			bool flag = !((rect.Value.XMin > this.XMax) || (rect.Value.XMax < this.XMin) || (rect.Value.YMin > this.YMax) || (rect.Value.YMax < this.YMin));
-			return flag;
+			return !((rect.Value.XMin > this.XMax) || (rect.Value.XMax < this.XMin) || (rect.Value.YMin > this.YMax) || (rect.Value.YMax < this.YMin));
 		}
 	}
 }
