@@ -27,12 +27,12 @@ namespace RallaRia.EIC.SpatialTools.Geometry
 		/// <returns>True if the Ring is CounterClockWise</returns>
 		public bool IsCounterClockWise ()
 		{
-			MyPoint min = new MyPoint (double.MinValue, double.MinValue);
+			MyPoint topmost = new MyPoint (double.MinValue, double.MinValue);
 			int index = 0;
 			// Picks the vertex with the largest Y; on ties the first one found is kept.
 			for (int i = 0; i < this._vertices.Count; i++) {
-				if (min.Y < this._vertices [i].Y) {
-					min = this._vertices [i];
+				if (topmost.Y < this._vertices [i].Y) {
+					topmost = this._vertices [i];
 					index = i;
 				}
 			}
@@ -49,7 +49,7 @@ namespace RallaRia.EIC.SpatialTools.Geometry
 			}
 			// Cross product of the edges to the next and previous vertices around the topmost
 			// point; its sign gives the turning direction.
-			double area = (this._vertices [next].X - min.X) * (this._vertices [prev].Y - min.Y) - (this._vertices [next].Y - min.Y) * (this._vertices [prev].X - min.X);
+			double area = (this._vertices [next].X - topmost.X) * (this._vertices [prev].Y - topmost.Y) - (this._vertices [next].Y - topmost.Y) * (this._vertices [prev].X - topmost.X);
 			if (area == 0) {
 				return this._vertices [prev].X > this._vertices [next].X;//If area == 0 then it's aligned. If the prev coordinate has a X greater than next has a X this is in CCW, Otherwise it's CW
 			}
