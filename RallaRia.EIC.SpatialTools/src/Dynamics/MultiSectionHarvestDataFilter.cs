@@ -826,9 +826,9 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
                 // share is 1/2.17^1.5 ≈ 0.31 of the accumulator. At 1, den = 1 and the whole
                 // accumulator is released at once.
                 double den = (_currentExpectedBackFillInstances + (_divisor - 1)) / _divisor;
-                double percent3 = 1 / Math.Pow(den, _power);
+                double harvestMultiplier = 1 / Math.Pow(den, _power);
 
-                _dispersalPooledNumber.SetSource(_accumulator.SourceUnitOfMeasure, _accumulator.TargetValue * percent3);
+                _dispersalPooledNumber.SetSource(_accumulator.SourceUnitOfMeasure, _accumulator.TargetValue * harvestMultiplier);
 
                 return _dispersalPooledNumber;
             }
