@@ -231,7 +231,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
             long offset;
             // The returned offset is not used. The clone gets its own stream, but that stream's
             // position is not set here.
-            Stream s2 = _creator.Invoke(out offset);
+            Stream cloneStream = _creator.Invoke(out offset);
 
             // The offset list and row-count map are the same instances as in the original, not
             // copies.
@@ -245,7 +245,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
                                                 _offsets = _offsets,
                                                 _offsetRowCountMap = _offsetRowCountMap,
                                                 _startPos = _startPos,
-                                                _stream = s2
+                                                _stream = cloneStream
                                             };
             return iterator;
         }
