@@ -151,22 +151,22 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
 			SpatialHeader header = new SpatialHeader();
 
 			// read checksum
-			header.CheckSum = (uint)reader.ReadUInt32();
+			header.CheckSum = reader.ReadUInt32();
 
 			// read file type
-			header.FileType = (SpatialFileType)((uint)reader.ReadUInt32());
+			header.FileType = (SpatialFileType)reader.ReadUInt32();
 
 			// read layer type
-			header.LayerType = (SpatialLayerType)((uint)reader.ReadUInt32());
+			header.LayerType = (SpatialLayerType)reader.ReadUInt32();
 
-			header.ShapeType = (SpatialShapeType)((uint)reader.ReadUInt32());
+			header.ShapeType = (SpatialShapeType)reader.ReadUInt32();
 
 			// read version
-			header.MajorVersion = (byte)reader.ReadByte();
-			header.MinorVersion = (byte)reader.ReadByte();
+			header.MajorVersion = reader.ReadByte();
+			header.MinorVersion = reader.ReadByte();
 
-			header.Unused1 = (byte)reader.ReadByte();
-			header.Unused2 = (byte)reader.ReadByte();
+			header.Unused1 = reader.ReadByte();
+			header.Unused2 = reader.ReadByte();
 
 			header.Unused3 = reader.ReadUInt32();
 			header.Unused4 = reader.ReadUInt32();
