@@ -126,15 +126,7 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
 			{
                 // Exceptions raised while creating the stream or writing the header are rewrapped
                 // here, with the file path and the original message.
-                CultureInfo cultureInfo = CultureInfo.CurrentCulture;
-                string message = Strings.ErrorOpeningShapeWriter;
-                object[] formatArgs = new object[2];
-                formatArgs[0] = filePath;
-                formatArgs[1] = e.Message;
-                ExceptionManager.Throw(new ApplicationException(String.Format(cultureInfo,
-                                                                              message,
-                                                                              formatArgs),
-                                                                              e));
+                ExceptionManager.Throw(new ApplicationException(String.Format(CultureInfo.CurrentCulture, Strings.ErrorOpeningShapeWriter, filePath, e.Message), e));
 			}
 		}
         /// <summary>
@@ -403,13 +395,7 @@ namespace RallaRia.EquipmentInterface.SpatialProcessor
                     {
                         _reader.Close();
 
-                        CultureInfo cultureInfo = CultureInfo.CurrentCulture;
-                        string message = Strings.ErrorReadingShapeData;
-                        object[] formatArgs = new object[1];
-                        formatArgs[0] = returnCode.ToString();
-                        ExceptionManager.Throw(new ApplicationException(String.Format(cultureInfo,
-                                                                                      message,
-                                                                                      formatArgs)));
+                        ExceptionManager.Throw(new ApplicationException(String.Format(CultureInfo.CurrentCulture, Strings.ErrorReadingShapeData, returnCode.ToString())));
                     }
 					// The layer record comes right after the header and is read only after the
 					// header has passed the check.
