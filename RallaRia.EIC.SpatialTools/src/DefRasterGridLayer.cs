@@ -40,14 +40,14 @@ namespace RallaRia.EIC.SpatialTools
                 // row.
                 index = (y * _numberOfColumns) + x;
 
-                return _mask[(int)index];
+                return _mask[index];
             }
             set
             {
                 int index;
 
                 index = (y * _numberOfColumns) + x;
-                _mask[(int)index] = value;
+                _mask[index] = value;
             }
         }
 

@@ -51,7 +51,7 @@ namespace RallaRia.EIC.SpatialTools.Dynamics
                     _cachedValueNull = false;
                     // The value is only cached in queueing mode; the underlying shape is left
                     // untouched until MoveBufferToShape runs.
-                    _cachedValue = (int)value;
+                    _cachedValue = value;
                     return;
                 }
                 _svInternal.Value = value;

@@ -13,19 +13,19 @@ namespace RallaRia.EIC.SpatialTools.GIS
         /// The limitation of this implementation is when you have a minimum value set, and there are points with a value equal to
         /// the minimum, they will not be displayed 
         /// </summary>
-        IgnoreMinimum = (int)0,
+        IgnoreMinimum = 0,
 
         /// <summary>
         /// The limitation of this implementation is when you have a maximum value set, and there are points with a value equal to
         /// the maximum, they will not be displayed 
         /// </summary>
-        IgnoreMaximum = (int)1,
+        IgnoreMaximum = 1,
 
         /// <summary>
         /// The limitation of this implementation is when you have a maximum and minimum value set, and there are points with a value equal to
         /// the maximum or minumum, they will not be displayed 
         /// </summary>
-        IgnoreNeither = (int)2     
+        IgnoreNeither = 2     
     }
 
     /// <summary>

@@ -360,7 +360,7 @@ namespace RallaRia.EIC.SpatialTools.GIS
 		private int GetShapeDataPosition(uint shapeIndex)
 		{
 			//shape Index starts from 0;
-			uint position = (uint)(100 + (shapeIndex) * 2 * 4);
+			uint position = 100 + (shapeIndex) * 2 * 4;
 			if(_indexBinaryReader.BaseStream.Position != position)
 			{
 				try
