@@ -78,7 +78,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 			SpatialRowValue spatialRowValue = columnReader.ReadRow();
 			if (spatialRowValue != null)
 			{
-				DefinedRepresentation definedTypesRepresentation = (DefinedRepresentation)spatialValue.DefinedRepresentation;
+				DefinedRepresentation definedTypesRepresentation = spatialValue.DefinedRepresentation;
 				// The row value indexes EnumerationMembers of the representation registered under
 				// this DomainID; a code outside that collection fails here.
 				spatialValue.Value = new DefinedTypeValue(definedTypesRepresentation, (RepresentationSystem.RepresentationManager.Instance.Representations[definedTypesRepresentation.DomainID] as DefinedRepresentation).EnumerationMembers[spatialRowValue.UInt8_T_Val]);
