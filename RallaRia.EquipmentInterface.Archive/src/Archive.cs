@@ -575,10 +575,10 @@ namespace RallaRia.EquipmentInterface.Archive
         string name = archiveEntry.EntryName;
         // Doubles single quotes for the filter literal, so O'Hara becomes O''Hara.
         Regex replacer = new Regex("\\'", RegexOptions.IgnoreCase);
-        string name2 = replacer.Replace(name, "''");
+        string escapedName = replacer.Replace(name, "''");
         // ContentDate is written with all seven fraction digits and the offset, so only an exact
         // timestamp matches.
-        string queryByContent = string.Format( CultureInfo.InvariantCulture, "[EntryName] = '{0}' AND [ContentDate] = #{1}# AND [EntryType] = '{2}'", name2, archiveEntry.ContentDate.ToString( "yyyy-MM-ddTHH:mm:ss.fffffffzzz", DateTimeFormatInfo.InvariantInfo ), archiveEntry.EntryType );
+        string queryByContent = string.Format( CultureInfo.InvariantCulture, "[EntryName] = '{0}' AND [ContentDate] = #{1}# AND [EntryType] = '{2}'", escapedName, archiveEntry.ContentDate.ToString( "yyyy-MM-ddTHH:mm:ss.fffffffzzz", DateTimeFormatInfo.InvariantInfo ), archiveEntry.EntryType );
         retVal = _storage.Tables["ArchiveEntry"].Select( queryByContent );
 
         // If name, date and type find nothing, this falls back to CRC and type plus the part of
@@ -586,10 +586,10 @@ namespace RallaRia.EquipmentInterface.Archive
         if ( retVal.Length == 0 )
         {
           //strip off the date from the name in case it doesn't have the proper last modified date.
-          int index = name2.LastIndexOf(',');
+          int index = escapedName.LastIndexOf(',');
           // "North,123" gives "North". With no comma, or a comma at position 0, both this and the
           // stored prefix are empty, so every CRC and type match survives.
-          string strippedName = index > 0 ? name2.Substring(0, index) : String.Empty;
+          string strippedName = index > 0 ? escapedName.Substring(0, index) : String.Empty;
 
           string queryByCRC = String.Format(CultureInfo.InvariantCulture, "[EntryCRC] = {0} AND [EntryType] = '{1}'",
                                              archiveEntry.CRC, archiveEntry.EntryType);
