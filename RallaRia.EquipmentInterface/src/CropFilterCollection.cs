@@ -163,7 +163,7 @@ namespace RallaRia.EquipmentInterface
 
 		public string ToParameter(Version version)
 		{
-			string xvP;
+			string xml;
 			using (StringWriter sw = new StringWriter())
 			{
 				using (XmlWriter xw = new XmlTextWriter(sw))
@@ -174,9 +174,9 @@ namespace RallaRia.EquipmentInterface
 				}
 				// The text is read only after the writer is closed, so every element has been
 				// flushed and closed.
-				xvP = sw.GetStringBuilder().ToString();
+				xml = sw.GetStringBuilder().ToString();
 			}
-			return xvP;
+			return xml;
 		}
 
 		public void FromParameter(Version version, string parameter)
