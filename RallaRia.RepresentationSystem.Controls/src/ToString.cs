@@ -35,7 +35,7 @@ namespace RallaRia.RepresentationSystem
 		private System.Windows.Forms.Label label8;
 		private System.Windows.Forms.TextBox vrTargetMinValue;
 		private System.Windows.Forms.TextBox vrTargetMaxValue;
-		private System.Windows.Forms.Button vrRemvoeMinMax;
+		private System.Windows.Forms.Button vrRemoveMinMax;
 		private UnitOfMeasurePreference _preference;
 		private System.Windows.Forms.UserControl _caller;
 
@@ -86,7 +86,7 @@ namespace RallaRia.RepresentationSystem
             this.label8 = new System.Windows.Forms.Label();
             this.vrTargetMinValue = new System.Windows.Forms.TextBox();
             this.vrTargetMaxValue = new System.Windows.Forms.TextBox();
-            this.vrRemvoeMinMax = new System.Windows.Forms.Button();
+            this.vrRemoveMinMax = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // vrTargetUOM
@@ -242,21 +242,21 @@ namespace RallaRia.RepresentationSystem
             this.vrTargetMaxValue.TabIndex = 19;
             this.vrTargetMaxValue.Text = "";
             // 
-            // vrRemvoeMinMax
+            // vrRemoveMinMax
             // 
-            this.vrRemvoeMinMax.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.vrRemvoeMinMax.Location = new System.Drawing.Point(200, 184);
-            this.vrRemvoeMinMax.Name = "vrRemvoeMinMax";
-            this.vrRemvoeMinMax.Size = new System.Drawing.Size(168, 23);
-            this.vrRemvoeMinMax.TabIndex = 20;
-            this.vrRemvoeMinMax.Text = "RemoveMinMaxValue";
-            this.vrRemvoeMinMax.Click += new System.EventHandler(this.vrRemvoeMinMax_Click);
+            this.vrRemoveMinMax.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.vrRemoveMinMax.Location = new System.Drawing.Point(200, 184);
+            this.vrRemoveMinMax.Name = "vrRemoveMinMax";
+            this.vrRemoveMinMax.Size = new System.Drawing.Size(168, 23);
+            this.vrRemoveMinMax.TabIndex = 20;
+            this.vrRemoveMinMax.Text = "RemoveMinMaxValue";
+            this.vrRemoveMinMax.Click += new System.EventHandler(this.vrRemoveMinMax_Click);
             // 
             // ToString
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(384, 293);
-            this.Controls.Add(this.vrRemvoeMinMax);
+            this.Controls.Add(this.vrRemoveMinMax);
             this.Controls.Add(this.vrTargetMaxValue);
             this.Controls.Add(this.vrTargetMinValue);
             this.Controls.Add(this.vrTargetUOMSystem);
@@ -495,7 +495,7 @@ namespace RallaRia.RepresentationSystem
 		/// <summary>
 		/// This only clears the boxes. The range is removed from the preference on Save.
 		/// </summary>
-		private void vrRemvoeMinMax_Click(object sender, System.EventArgs e)
+		private void vrRemoveMinMax_Click(object sender, System.EventArgs e)
 		{
 			this.vrTargetMinValue.Text = string.Empty;
 			this.vrTargetMaxValue.Text = string.Empty;
