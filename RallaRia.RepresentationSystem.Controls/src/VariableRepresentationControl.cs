@@ -550,11 +550,11 @@ namespace RallaRia.RepresentationSystem
 			this.vrPostfix.Text = _representation.Postfix;
 			this.vrThousandSeparator.Text = _representation.ThousandSeparator.ToString();
 
-			UnitType uot = _representation.UnitType;
+			UnitType unitType = _representation.UnitType;
 			// The list is cleared first so that repeated loads don't pile up duplicate entries. It
 			// is refilled with only the units of the representation's unit type.
 			vrUOMSpec.Items.Clear();
-			foreach(UnitOfMeasure uom in uot.UnitOfMeasures)
+			foreach(UnitOfMeasure uom in unitType.UnitOfMeasures)
 			{
 				vrUOMSpec.Items.Add(uom.DomainID);
 			}
