@@ -339,7 +339,7 @@ namespace RallaRia.RepresentationSystem {
 					} else {
 						// if locale dependent, update the existing enumeration member
 						if(this.EnumerationMembers[enumerationMemberNode.Attributes["domainID"].Value]!=null) {
-							EnumerationMember tempEM = (EnumerationMember)this.EnumerationMembers[enumerationMemberNode.Attributes["domainID"].Value];
+							EnumerationMember tempEM = this.EnumerationMembers[enumerationMemberNode.Attributes["domainID"].Value];
 							tempEM.Load((XmlElement)enumerationMemberNode, localeDependentOnly);
 							if(!_enumerationMembers.Contains(tempEM.DomainID))
 								_enumerationMembers.Add(tempEM.DomainID, tempEM);
