@@ -151,14 +151,14 @@ namespace RallaRia.UnitSystem
 			{
 				throw new ArgumentNullException("xmlElement");
 			}
-			bool flag = false;
+			bool elementsFound = false;
 			XmlNodeList elementsByTagName = xmlElement.GetElementsByTagName("UnitTypeRepresentation");
 			// GetElementsByTagName returns an empty list rather than null when nothing matches, so
 			// the flag is set even when no representation elements exist and the missing-elements
 			// exception is not reached from that case.
 			if (elementsByTagName != null)
 			{
-				flag = true;
+				elementsFound = true;
 				foreach (XmlNode node in elementsByTagName)
 				{
 					if (node is XmlElement)
@@ -176,22 +176,22 @@ namespace RallaRia.UnitSystem
 			elementsByTagName = xmlElement.GetElementsByTagName("CompositeUnitTypeRepresentation");
 			if (elementsByTagName != null)
 			{
-				flag = true;
-				foreach (XmlNode node2 in elementsByTagName)
+				elementsFound = true;
+				foreach (XmlNode compositeNode in elementsByTagName)
 				{
-					if (node2 is XmlElement)
+					if (compositeNode is XmlElement)
 					{
 						// XmlConvert parses with invariant rules, so "0.3048" reads the same under
 						// any thread culture; a missing scale or baseOffset attribute throws.
-						double scale = XmlConvert.ToDouble(node2.Attributes["scale"].Value);
-						double baseOffset = XmlConvert.ToDouble(node2.Attributes["baseOffset"].Value);
-						CompositeUnitRepresentation representation2 = new CompositeUnitRepresentation(UnitSystemManager, this, node2.Attributes["domainID"].Value, scale, baseOffset);
-						_unitRepresentations.Add(representation2);
-						representation2.Load(node2 as XmlElement);
+						double scale = XmlConvert.ToDouble(compositeNode.Attributes["scale"].Value);
+						double baseOffset = XmlConvert.ToDouble(compositeNode.Attributes["baseOffset"].Value);
+						CompositeUnitRepresentation compositeRepresentation = new CompositeUnitRepresentation(UnitSystemManager, this, compositeNode.Attributes["domainID"].Value, scale, baseOffset);
+						_unitRepresentations.Add(compositeRepresentation);
+						compositeRepresentation.Load(compositeNode as XmlElement);
 					}
 				}
 			}
-			if (!flag)
+			if (!elementsFound)
 			{
 				throw new XmlException(string.Format(Strings.XMLMissingElements, (object) "CompositeUnitTypeRepresentation"));
 			}
