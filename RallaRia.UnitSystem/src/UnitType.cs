@@ -222,9 +222,9 @@ namespace RallaRia.UnitSystem
 			{
 				return false;
 			}
-			UnitType objA = obj as UnitType;
+			UnitType other = obj as UnitType;
 			// Case-insensitive: types with domain IDs "Length" and "LENGTH" are equal.
-			return (string.Compare(this.DomainID, objA.DomainID, true, CultureInfo.InvariantCulture) == 0);
+			return (string.Compare(this.DomainID, other.DomainID, true, CultureInfo.InvariantCulture) == 0);
 		}
 
 		public override int GetHashCode()
