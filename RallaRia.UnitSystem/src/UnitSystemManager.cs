@@ -1600,7 +1600,7 @@ namespace RallaRia.UnitSystem
                     throw new ArgumentException(String.Format(Strings.RequiredArgumentData, "uomComponents"));
                 }
 
-                bool flag = true;
+                bool sharedByAll = true;
                 ArrayList result = new ArrayList();
 
                 UnitOfMeasureComponent smallestComp = uomComponents[0] as UnitOfMeasureComponent;
@@ -1620,15 +1620,15 @@ namespace RallaRia.UnitSystem
 
                         if (component.UnitOfMeasure.UnitOfMeasureSystems.Contains(uomSystem))
                         {
-                            flag = true;
+                            sharedByAll = true;
                         }
                         else
                         {
-                            flag = false;
+                            sharedByAll = false;
                             break;
                         }
                     }
-                    if (flag)
+                    if (sharedByAll)
                     {
                         result.Add(uomSystem);
                     }
