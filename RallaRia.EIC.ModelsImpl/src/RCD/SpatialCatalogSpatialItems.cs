@@ -136,28 +136,28 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             return true;
         }
 
-        internal static void Set(SpatialCatalogSpatialItemsReferenceLayer A_0,
-            SpatialCatalogSpatialItemsReferenceLayer A_1)
+        internal static void Set(SpatialCatalogSpatialItemsReferenceLayer toSet,
+            SpatialCatalogSpatialItemsReferenceLayer toCopy)
         {
-            SpatialItem.Set(A_0, A_1);
+            SpatialItem.Set(toSet, toCopy);
             
-            A_0._fieldID = A_1._fieldID;
-            A_0._aerialImage = A_1._aerialImage;
-            A_0.name = A_1.name;
-            A_0._ReferenceDataValue = A_1._ReferenceDataValue;
+            toSet._fieldID = toCopy._fieldID;
+            toSet._aerialImage = toCopy._aerialImage;
+            toSet.name = toCopy.name;
+            toSet._ReferenceDataValue = toCopy._ReferenceDataValue;
         }
 
-        internal static SpatialCatalogSpatialItemsReferenceLayer Convert(IReferenceLayer A_0)
+        internal static SpatialCatalogSpatialItemsReferenceLayer Convert(IReferenceLayer layer)
         {
              SpatialCatalogSpatialItemsReferenceLayer val = new SpatialCatalogSpatialItemsReferenceLayer();
-             Set(val, (SpatialCatalogSpatialItemsReferenceLayer)A_0);
+             Set(val, (SpatialCatalogSpatialItemsReferenceLayer)layer);
            return val;
         }
 
-        private static string getFileName(Guid A_0)
+        private static string getFileName(Guid id)
         {
             return string.Format("AerialImage{0}",
-                                 ModelUtil.a(A_0, true));
+                                 ModelUtil.a(id, true));
         }
 
         protected override string GetSpatialFilePath()
@@ -278,28 +278,28 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             return true;
         }
 
-        internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayer A_0,
-            SpatialCatalogSpatialItemsPrescriptionLayer A_1)
+        internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayer toSet,
+            SpatialCatalogSpatialItemsPrescriptionLayer toCopy)
         {
-            ModelUtil.CopyFields<SpatialItem>(A_0, A_1);
+            ModelUtil.CopyFields<SpatialItem>(toSet, toCopy);
 
-            A_0._fieldID = A_1._fieldID;
-            A_0._usePrescriptionName = A_1._usePrescriptionName;
-            A_0.name = A_1.name;
-            A_0._PrescriptionDataValue = A_1._PrescriptionDataValue;
-            A_0._usePrescriptionName = A_1._usePrescriptionName;
+            toSet._fieldID = toCopy._fieldID;
+            toSet._usePrescriptionName = toCopy._usePrescriptionName;
+            toSet.name = toCopy.name;
+            toSet._PrescriptionDataValue = toCopy._PrescriptionDataValue;
+            toSet._usePrescriptionName = toCopy._usePrescriptionName;
         }
 
-        internal static SpatialCatalogSpatialItemsPrescriptionLayer Convert(IPrescriptionLayer A_0)
+        internal static SpatialCatalogSpatialItemsPrescriptionLayer Convert(IPrescriptionLayer layer)
         {
             SpatialCatalogSpatialItemsPrescriptionLayer val = new SpatialCatalogSpatialItemsPrescriptionLayer();
-            Set(val, (SpatialCatalogSpatialItemsPrescriptionLayer)A_0);
+            Set(val, (SpatialCatalogSpatialItemsPrescriptionLayer)layer);
             return val;
         }
 
-        private static string getFileName(Guid A_0)
+        private static string getFileName(Guid id)
         {
-            return string.Format("Prescription{0}", ModelUtil.ConvertGuid(A_0, true));
+            return string.Format("Prescription{0}", ModelUtil.ConvertGuid(id, true));
         }
 
         protected override string GetSpatialFilePath()

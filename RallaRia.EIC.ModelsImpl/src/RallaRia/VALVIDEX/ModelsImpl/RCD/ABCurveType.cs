@@ -344,25 +344,25 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 			return new FileInfo[] { base.GetAssociatedFiles()[1] };
 		}
 
-		internal static void Set(ABCurveType A_0, ABCurveType A_1)
+		internal static void Set(ABCurveType toSet, ABCurveType toCopy)
 		{
-			SpatialItem.Set(A_0, A_1);
-			A_0._fieldID = A_1._fieldID;
-			A_0._slope = A_1._slope;
-			A_0._APoint = A_1._APoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(A_1._APoint) : null;
-			A_0._BPoint = A_1._BPoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(A_1._BPoint) : null;
-			A_0.name = A_1.name;
-			A_0.vrEastShiftComponent = A_1.vrEastShiftComponent;
-			A_0.vrHeading = A_1.vrHeading;
-			A_0.vrNorthShiftComponent = A_1.vrNorthShiftComponent;
-			A_0.numberOfSegments = A_1.numberOfSegments;
-			A_0.numberOfSegmentsSpecified = A_1.numberOfSegmentsSpecified;
+			SpatialItem.Set(toSet, toCopy);
+			toSet._fieldID = toCopy._fieldID;
+			toSet._slope = toCopy._slope;
+			toSet._APoint = toCopy._APoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(toCopy._APoint) : null;
+			toSet._BPoint = toCopy._BPoint != null ? RallaRia.VALVIDEX.ModelsImpl.RCD.Point.ConvertFrom(toCopy._BPoint) : null;
+			toSet.name = toCopy.name;
+			toSet.vrEastShiftComponent = toCopy.vrEastShiftComponent;
+			toSet.vrHeading = toCopy.vrHeading;
+			toSet.vrNorthShiftComponent = toCopy.vrNorthShiftComponent;
+			toSet.numberOfSegments = toCopy.numberOfSegments;
+			toSet.numberOfSegmentsSpecified = toCopy.numberOfSegmentsSpecified;
 		}
 
-		internal static ABCurveType ConvertFrom(IABCurve A_0)
+		internal static ABCurveType ConvertFrom(IABCurve curve)
 		{
 			ABCurveType aBCurveType = new ABCurveType();
-			ABCurveType.Set(aBCurveType, (ABCurveType)A_0);
+			ABCurveType.Set(aBCurveType, (ABCurveType)curve);
 			return aBCurveType;
 		}
 

@@ -23,15 +23,15 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 		{
 		}
 
-		internal static void Set(ParticipantType A_0, ParticipantType A_1)
+		internal static void Set(ParticipantType toSet, ParticipantType toCopy)
 		{
-			EntityReplicationNamedStateType.Set(A_0, A_1);
+			EntityReplicationNamedStateType.Set(toSet, toCopy);
 		}
 
-		internal static ParticipantType ConvertFrom(IClient A_0)
+		internal static ParticipantType ConvertFrom(IClient client)
 		{
 			ParticipantType participantType = new ParticipantType();
-			ParticipantType.Set(participantType, (ParticipantType)A_0);
+			ParticipantType.Set(participantType, (ParticipantType)client);
 			return participantType;
 		}
 	}

@@ -235,25 +235,25 @@ namespace RallaRia.VALVIDEX.ModelsImpl.RCD
 		}
 		#endregion
 
-		internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue A_0, SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue A_1)
+		internal static void Set(SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue toSet, SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue toCopy)
 		{
-			SpatialItemDataPlane.Set(A_0, A_1);
-			A_0._rates = A_1._rates;
-			A_0._CropInputRef = A_1._CropInputRef;
-			A_0._LossOfGPSRate = A_1._LossOfGPSRate;
-			A_0._MaximumRate = A_1._MaximumRate;
-			A_0._MinimumRate = A_1._MinimumRate;
-			A_0._OutOfFieldRate = A_1._OutOfFieldRate;
-			A_0.sourceUOM = A_1.sourceUOM;
-			A_0.targetUOM = A_1.targetUOM;
-			A_0._ValueLookup = A_1._ValueLookup;
-			A_0.variableRepresentation = A_1.variableRepresentation;
+			SpatialItemDataPlane.Set(toSet, toCopy);
+			toSet._rates = toCopy._rates;
+			toSet._CropInputRef = toCopy._CropInputRef;
+			toSet._LossOfGPSRate = toCopy._LossOfGPSRate;
+			toSet._MaximumRate = toCopy._MaximumRate;
+			toSet._MinimumRate = toCopy._MinimumRate;
+			toSet._OutOfFieldRate = toCopy._OutOfFieldRate;
+			toSet.sourceUOM = toCopy.sourceUOM;
+			toSet.targetUOM = toCopy.targetUOM;
+			toSet._ValueLookup = toCopy._ValueLookup;
+			toSet.variableRepresentation = toCopy.variableRepresentation;
 		}
 
-		internal static SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue ConvertFrom(IPrescriptionData A_0)
+		internal static SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue ConvertFrom(IPrescriptionData data)
 		{
 			SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue spatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue = new SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue();
-			SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue.Set(spatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue, (SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue)A_0);
+			SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue.Set(spatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue, (SpatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue)data);
 			return spatialCatalogSpatialItemsPrescriptionLayerPrescriptionDataValue;
 		}
 
