@@ -52,7 +52,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 						
 			if (reader.PointsAssignedToTaskRegion)
 			{
-				reader.q();
+				reader.CreateTaskRegion();
 			}
 
 			// Lookup is by the section number from the file, so the section must already exist in

@@ -30,11 +30,11 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 
 			if (reader.CropTracerOn == false)
 			{
-				// When points already belong to the region and a load exists, q() runs before the
+				// When points already belong to the region and a load exists, CreateTaskRegion() runs before the
 				// load is cleared.
 				if (reader.PointsAssignedToTaskRegion && reader.ActiveTaskRegion.Load != null)
 				{
-					reader.q();
+					reader.CreateTaskRegion();
 				}
 
 				// With tracing off the region keeps no load, so later Contract lines have no load

@@ -115,7 +115,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
       {
         UnitOfMeasure sourceUOM = UnitSystemManager.Instance.UnitOfMeasures["mm"];
         // Created with a millimetre source unit only when no existing operation matched.
-        operation = new Operation( _operId, reader.a( _rateId, _dataType ), reader.ActiveTaskRegion, sourceUOM, null );
+        operation = new Operation( _operId, reader.GetOperType( _rateId, _dataType ), reader.ActiveTaskRegion, sourceUOM, null );
       }
       if ( operation.Product == null )
         operation.Product = _productCategory == ProductCategory.Product_Mix ? new TankMix( _productId, GSxUtilities.SourceUnitOfMeasureFromRateUnit(isMass ? RateUnit.ruWetMass : RateUnit.ruVolume), 0.0, GSxUtilities.TargetUnitOfMeasureFromTargetUnit(isMass ? TargetUnit.nuWetMassPerArea : TargetUnit.nuLiquidVolumePerArea)) : new Product( _productId );
@@ -125,7 +125,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
       operation.Product.ProductType = _productType;
 
       if ( _isBadProductId )
-        operation.Product.ProductCategory = reader.d( _rateId );
+        operation.Product.ProductCategory = reader.GetProductCategory( _rateId );
       else
       {
         operation.MasterOperID = _masterOperId;
@@ -166,7 +166,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
         }
       }
 
-      RateType rateType = reader.c( _rateId );
+      RateType rateType = reader.GetRateType( _rateId );
 
       #region Hack for Forage Rate. (TFS 29709)
       // Forage and haylage harvester operations get no section rate from this line.
@@ -175,8 +175,8 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
         bool isForage = false;
         if ( operation.OperType == OperType.Harvest )
           isForage = reader.IsForageFile( operation );
-        UnitOfMeasure rateUOM = GSDReader.a( reader.b( _rateId ), operation.OperType, operation.Product.ProductCategory );
-        string representationDomainId = GSDReader.a( rateType, reader.b( _rateId ), operation.OperType, operation.Product.ProductCategory, isForage, false );
+        UnitOfMeasure rateUOM = GSDReader.SourceUnitOfMeasureFromRateUnit( reader.GetRateUnit( _rateId ), operation.OperType, operation.Product.ProductCategory );
+        string representationDomainId = GSDReader.GetVariableRepresentationShortName( rateType, reader.GetRateUnit( _rateId ), operation.OperType, operation.Product.ProductCategory, isForage, false );
         VariableRepresentation rep = RepresentationManager.Instance.Representations[representationDomainId] as VariableRepresentation;
         SectionRate sectionRate = new SectionRate( reader.ActiveTaskRegion, rateUOM, rep, rateType, _rateId, _section, null );
         // The same section rate is added again after its data type is set, so whether the first
