@@ -43,7 +43,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             set
             {
-                ModelUtil.f(value);
+                ModelUtil.VerifyName(value);
                 name = value;
                 SignalChange();
             }
@@ -55,8 +55,8 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             set
             {
-                ModelUtil.a(value, "ReferenceData");
-                _ReferenceDataValue = SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue.a(value);
+                ModelUtil.VerifyNotNull(value, "ReferenceData");
+                _ReferenceDataValue = SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue.Create(value);
                 SignalChange();
             }
             get { return _ReferenceDataValue; }
@@ -68,7 +68,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             get { return SpatialLayer as ISpatialRasterLayer; }
             set
             {
-                ModelUtil.a(value, "RasterLayer");
+                ModelUtil.VerifyNotNull(value, "RasterLayer");
                 SpatialLayer = value;
                 SignalChange();
             }
@@ -79,7 +79,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         {
             set
             {
-                ModelUtil.a(value, "AerialImage");
+                ModelUtil.VerifyNotNull(value, "AerialImage");
                 _aerialImage = value;
                 Data = new SpatialCatalogSpatialItemsReferenceLayerReferenceDataValue("AerialImage");
                 RasterLayer = g.a(this);
@@ -114,7 +114,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             if(Data == null)
             {
-                errors.Add(ModelUtil.a(ID.ToString(),
+                errors.Add(ModelUtil.FormValidationError(ID.ToString(),
                     "IReferenceLayer",
                     string.Format(ModelsImpl.ParamIsNullErrorFmt, "Data")));
                 return false;
@@ -122,7 +122,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
             if(RasterLayer == null)
             {
-                errors.Add(ModelUtil.a(ID.ToString(),
+                errors.Add(ModelUtil.FormValidationError(ID.ToString(),
                     "IReferenceLayer",
                     string.Format(ModelsImpl.ParamIsNullErrorFmt, "RasterLayer")));
                 return false;
@@ -157,12 +157,12 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
         private static string getFileName(Guid id)
         {
             return string.Format("AerialImage{0}",
-                                 ModelUtil.a(id, true));
+                                 ModelUtil.ConvertGuid(id, true));
         }
 
         protected override string GetSpatialFilePath()
         {
-            return Path.Combine(CardPath, Path.Combine(ModelUtil.a(_fieldID, true), FileName));
+            return Path.Combine(CardPath, Path.Combine(ModelUtil.ConvertGuid(_fieldID, true), FileName));
         }
     }
 #endif
