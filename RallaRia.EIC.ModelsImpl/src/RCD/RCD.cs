@@ -135,7 +135,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                     sectionRef = sectionRefs[index];
                     foreach (RallaRia.EIC.Models.RCD.Log.ISection section in sections) {
                         if ((sectionRef.idRef == section.ID)) {
-                            ((InitialBlockTypeEquipmentConfigurationSection)(section)).b(this);
+                            ((InitialBlockTypeEquipmentConfigurationSection)(section)).AddReferringMeter(this);
                             this._sections.Add(section);
                             break;
                         }
@@ -184,22 +184,22 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
         
         private static bool Matches(InitialBlockTypeEquipmentConfigurationMeter meter, InitialBlockTypeEquipmentConfigurationMeter other, out int score) {
             score = 0;
-            if ((EquipmentElement.a(other._ControlElement, meter._ControlElement) == false)) {
+            if ((EquipmentElement.AreEqual(other._ControlElement, meter._ControlElement) == false)) {
                 score = 0;
                 return false;
             }
             score = (score + 1);
-            if ((EquipmentElement.a(other._MeasuredElement, meter._MeasuredElement) == false)) {
+            if ((EquipmentElement.AreEqual(other._MeasuredElement, meter._MeasuredElement) == false)) {
                 score = 0;
                 return false;
             }
             score = (score + 2);
-            if ((EquipmentElement.a(other._MeteredElement, meter._MeteredElement) == false)) {
+            if ((EquipmentElement.AreEqual(other._MeteredElement, meter._MeteredElement) == false)) {
                 score = 0;
                 return false;
             }
             score = (score + 2);
-            if ((EquipmentElement.a(other._TargetElement, meter._TargetElement) == false)) {
+            if ((EquipmentElement.AreEqual(other._TargetElement, meter._TargetElement) == false)) {
                 score = 0;
                 return false;
             }
@@ -323,7 +323,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                     this._Headland = null;
                     return;
                 }
-                this._Headland = ImplementAutomationSettingsBoundarySequencesHeadland.a(value);
+                this._Headland = ImplementAutomationSettingsBoundarySequencesHeadland.Create(value);
             }
         }
         
@@ -339,7 +339,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD {
                     this._Passable = null;
                     return;
                 }
-                this._Passable = BoundarySequence.a(value);
+                this._Passable = BoundarySequence.Create(value);
             }
         }
         
