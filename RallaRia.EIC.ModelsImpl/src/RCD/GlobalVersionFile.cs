@@ -31,7 +31,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 
     public static int FileLength
     {
-      get { return 1024; }
+      get { return FileLengthBytes; }
     }
     public string FilePath
     {

@@ -68,7 +68,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				ModelUtil.CheckNotNull(value, "Length");
-				ModelUtil.CheckRepDomain(value, 164, "Length");
+				ModelUtil.CheckRepDomain(value, _lenRepTag, "Length");
 				ModelUtil.SetValue(ref this.vrImplementLength, value);
 			}
 		}
@@ -85,7 +85,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				ModelUtil.CheckNotNull(value, "FrontOffset");
-				ModelUtil.CheckRepDomain(value, 165, "FrontOffset");
+				ModelUtil.CheckRepDomain(value, _frontOffsetRepTag, "FrontOffset");
 				ModelUtil.SetValue(ref this.vrImplementFrontOffset, value);
 			}
 		}
@@ -121,8 +121,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
 			set
 			{
 				ModelUtil.CheckNotNull(value, "ControlPoint");
-				ModelUtil.CheckRepDomain(value.InlineOffset, 169, "ControlPoint");
-				ModelUtil.CheckRepDomain(value.LateralOffset, 168, "ControlPoint");
+				ModelUtil.CheckRepDomain(value.InlineOffset, _cpInlineOffsetRepTag, "ControlPoint");
+				ModelUtil.CheckRepDomain(value.LateralOffset, _cpLateralOffsetRepTag, "ControlPoint");
 				_ControlPoint = ReferencePointType.Create(value);
 			}
 		}

@@ -94,7 +94,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 		{
 			get
 			{
-				return 10;
+				return _maxHeadlands;
 			}
 		}
 		[XmlIgnore, Browsable(false)]
@@ -419,9 +419,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
 				}
 				if (_SpatialItems._HeadLand != null)
 				{
-					if (_SpatialItems._HeadLand.Length > 10)
+					if (_SpatialItems._HeadLand.Length > _maxHeadlands)
 					{
-						errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", string.Format(ModelsImpl.InvalidListNumErrorFmt, "HeadlandGroups", _SpatialItems._HeadLand.Length, "0 - " + 10)));
+						errors.Add(ModelUtil.FormValidationError("IFieldImportExportStream", string.Format(ModelsImpl.InvalidListNumErrorFmt, "HeadlandGroups", _SpatialItems._HeadLand.Length, "0 - " + _maxHeadlands)));
 						return false;
 					}
 					SpatialCatalogSpatialItemsHeadLand[] _HeadLand = _SpatialItems._HeadLand;
