@@ -126,6 +126,28 @@ namespace RallaRia.Tests.GSx
         }
 
         [Fact]
+        public void LoadDataWithANewNumberAfterPointsKeepsThosePointsWithTheirLoad()
+        {
+            string card = NewCard();
+            string gsd = WriteGsx(Path.Combine(card, "pfdata"), "a.gsd",
+                "Farm 3|Field 7|Lat 41.5|Lon -93.25|Rate 1 10 0|RateID 1 1 0 0 0|LoadData 1|Sequence 2|",
+                0, 0, 10, 100, 100, 20);
+            using (var writer = new BinaryWriter(File.Open(gsd, FileMode.Append)))
+            {
+                writer.Write(Encoding.ASCII.GetBytes("LoadData 2\n"));
+                writer.Write((byte)0x80);
+                foreach (short delta in new short[] { 100, 100, -5 })
+                    writer.Write(delta);
+            }
+            var log = new GSDStream(Guid.NewGuid(), card, gsd, p => File.OpenRead(p), null, Open);
+            log.Import();
+            var regions = log.Model.Client[0].Farm[0].Field[0].ProcSeason[0].Crop[0].Task[0].TaskRegion;
+            Assert.Equal(2, regions.Count);
+            Assert.Equal(new[] { 1, 2 }, regions.Select(r => r.Load.LoadNumber));
+            Assert.Equal(new long[] { 2, 1 }, regions.Select(r => r.SpatialLayer.ShapeCount));
+        }
+
+        [Fact]
         public void GssSetupIsWrittenFromTheExportModel()
         {
             string card = NewCard();

@@ -27,7 +27,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSD
          if (reader == null)
             throw new ArgumentNullException("reader");
 
-         // An existing HarvestLoad is kept and only renumbered, without cloning the task region.
+         // After points were recorded, a missing load or a different number moves following
+         // points into a new cloned task region, so the earlier points keep their load.
+         if (reader.PointsAssignedToTaskRegion == true)
+         {
+            if (reader.ActiveTaskRegion.Load == null || reader.ActiveTaskRegion.Load.LoadNumber != this.Value)
+            {
+               reader.CloneTaskRegion();
+            }
+         }
+
+         // An existing HarvestLoad is kept and renumbered; any other load is replaced.
          if (!(reader.ActiveTaskRegion.Load is RallaRia.EIC.Models.GSx.Import.HarvestLoad))
               reader.ActiveTaskRegion.Load = new RallaRia.EIC.Models.GSx.Import.HarvestLoad();
 
