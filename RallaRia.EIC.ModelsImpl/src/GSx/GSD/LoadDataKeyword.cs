@@ -33,8 +33,18 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSD
 				ExceptionManager.Throw(new System.ArgumentNullException("reader"));
 			}
 
-			// This only replaces a load that is not a harvest load and never commits first. A
-			// harvest load already in place is kept and only has its number changed.
+			// When points are already assigned to the region, a new or changed load number starts
+			// a new region first, so those points keep the current load.
+			if (reader.PointsAssignedToTaskRegion)
+			{
+				if (null == reader.ActiveTaskRegion.Load ||
+					reader.ActiveTaskRegion.Load.LoadNumber != Value)
+				{
+					reader.CreateTaskRegion();
+				}
+			}
+
+			// A load that is not a harvest load is replaced; a harvest load is kept and renumbered.
 			if (!(reader.ActiveTaskRegion.Load is HarvestLoad))
 			{
 				reader.ActiveTaskRegion.Load = new HarvestLoad();
