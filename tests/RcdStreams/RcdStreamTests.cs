@@ -69,6 +69,7 @@ namespace RallaRia.Tests.RcdStreams
                 Assert.Equal("Client", read.Setup.Farms[0].Client.Name);
 
                 string path = Path.Combine(card, "setup.fds");
+                Assert.True(new SetupXpathUtil(File.ReadAllText(path)).IsValid);
                 File.WriteAllText(path, "<SetupFile xmlns=\"urn:schemas-rallaria-com:RCD:Setup\"><Unknown/></SetupFile>");
                 Assert.Throws<ValidationException>(() => NewSetupFile(card, Open, DisplayInfo.Current_GS3_2630).Import(false, true));
                 File.WriteAllText(path, "<SpatialCatalog xmlns=\"urn:schemas-rallaria-com:RCD:SpatialCatalog\"/>");

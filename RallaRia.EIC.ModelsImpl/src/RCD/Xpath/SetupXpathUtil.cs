@@ -78,6 +78,19 @@ namespace RallaRia.EIC.ModelsImpl.RCD.Xpath
       get { throw new NotSupportedException(); }
     }
 
+    /// <summary>
+    /// A setup file has no field id, so it is valid when it names a client, a farm and a field.
+    /// </summary>
+    public override bool IsValid
+    {
+      get
+      {
+        return !string.IsNullOrEmpty(ClientName) &&
+               !string.IsNullOrEmpty(FarmName) &&
+               !string.IsNullOrEmpty(FieldName);
+      }
+    }
+
     protected override string ClientNameQuery
     {
       get { return _clientNameQuery; }

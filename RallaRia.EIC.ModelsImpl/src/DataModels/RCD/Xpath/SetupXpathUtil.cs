@@ -79,6 +79,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Xpath
             get { throw new System.NotSupportedException(); }
         }
 
+        /// <summary>
+        /// A setup file has no field id, so it is valid when it names a client, a farm and a field.
+        /// </summary>
+        public override bool IsValid
+        {
+            get { return !string.IsNullOrEmpty(ClientName) &&
+                         !string.IsNullOrEmpty(FarmName) &&
+                         !string.IsNullOrEmpty(FieldName);
+            }
+        }
+
         #endregion Properties
 
         #region Protected members
