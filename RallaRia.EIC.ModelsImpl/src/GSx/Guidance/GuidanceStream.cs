@@ -57,8 +57,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.Guidance
             {
                 string fileName = this.Name;
 
-                // Only the exact upper-case names match; any other non-null name gives an empty
-                // alias and not the name.
+                // Only the exact upper-case names get an alias; any other name is shown as is.
                 switch (fileName)
                 {
                     case "CURVES":
@@ -71,7 +70,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.Guidance
                     case "CIRCLES":
                         return ModelsImpl.CircleTracksAlias;
                     default:
-                        return string.Empty;
+                        return this.Name;
                 }
             }
         }
