@@ -198,7 +198,6 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             {
                 n.SetSource( n.SourceUnitOfMeasure, -n.SourceValue );
                 n.TargetUnitOfMeasure = WrapperSpatialValueDataBase.UomMilliseconds;
-                ModelUtil.SetInfo( vrLatency, n);
                 parent.TimeShift = n;
             }
         }
