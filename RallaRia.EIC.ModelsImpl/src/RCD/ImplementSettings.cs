@@ -104,8 +104,8 @@ namespace RallaRia.EIC.ModelsImpl.RCD
                 ModelUtil.AssertNotNull( value, "PhysicalImplementWidth" );
                 ModelUtil.AssertValidRepresentationValueType( value, _physicalWidthRepTag, "PhysicalImplementWidth" );
 
-                // Stores through the cache helper; SetReferences later asserts that this cache was
-                // restored after deserialization.
+                // Stores through the cache helper; after deserialization SetReferences restores the
+                // representation of the value the serializer set.
                 ModelUtil.SetCached( ref vrPhysicalImplementWidth, value );
             }
         }
@@ -193,7 +193,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
             if( _TrackSpacing != null )
                 _TrackSpacing.SetReferences();
 
-            ModelUtil.AssertCacheRestored( vrPhysicalImplementWidth );
+            ModelUtil.SetReferences( vrPhysicalImplementWidth );
         }
 
        /// <summary>
