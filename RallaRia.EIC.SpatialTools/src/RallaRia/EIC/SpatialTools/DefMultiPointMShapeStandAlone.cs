@@ -98,17 +98,17 @@ namespace RallaRia.EIC.SpatialTools
         /// </summary>
         public ISpatialExtent Extent
         {
-            // CurrentPart returns this same object, so asking CurrentPart.Extent re-enters this
-            // getter and calls ResetPartCursor again, restarting the walk.
+            // Each point extends the result, so it is the bounding box of all points; this resets
+            // the point cursor.
             get
             {
                 var extent = new DefSpatialExtent();
                 var extentOper = new SpatialExtentOperator(extent);
 
-                ResetPartCursor();
-                while (MoveToNextPart())
+                ResetPointCursor();
+                while (MoveToNextPoint())
                 {
-                    extentOper.Extend(CurrentPart.Extent);
+                    extentOper.Extend(CurrentPoint);
                 }
 
                 return extent;
