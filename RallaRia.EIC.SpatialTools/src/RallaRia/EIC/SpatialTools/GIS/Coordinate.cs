@@ -36,15 +36,15 @@ namespace RallaRia.GISGeneral
         // This constructor is necessary to allow include comparing against new points
         public Coordinate(double x, double y)
         {
-            // Only this constructor marks the holder as non-empty; a default-constructed
-            // Coordinate leaves the flag at false as well, so IsEmpty is false in both cases.
-            _null = false;
+            // Only this constructor marks the holder as holding values; a default-constructed
+            // Coordinate leaves the flag at false, so IsEmpty is true for it.
+            _hasValues = true;
             _x = x;
             _y = y;
         }
 
         // Boolean flag indicates holder contains no values.
-        public bool IsEmpty { get { return _null; } }
+        public bool IsEmpty { get { return !_hasValues; } }
 
         // Specific comparison method.
         public bool Equals(Coordinate point)
@@ -66,7 +66,7 @@ namespace RallaRia.GISGeneral
         // Private variable to set/get Y value.
         private double _y;
         // Readonly Boolean to prevent modified outside of struct constructor.
-        private readonly bool _null;
+        private readonly bool _hasValues;
         // Simplification to convert between degrees and radians
         public static double DegreeRadianFactor = (System.Math.PI) / 180.0;
   }
