@@ -10,6 +10,6 @@ namespace RallaRia.GISGeneral.Interfaces
 	/// </summary>
 	public interface ISpatialValueInt64 : ISpatialValue
 	{
-		Int32 Value { get; set;}
+		Int64 Value { get; set;}
 	}
 }
