@@ -30,9 +30,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 ExceptionManager.Throw(new ArgumentNullException(Strings.ParentShapeLayer));
             }
             _parent=parent;
-            // The part cursor starts at the layer's current shape index, not -1, so call
-            // ResetPartCursor before walking the parts.
-            _currentIndex=parent.CurrentShapeIndex;
+            // The part cursor starts before the first part.
+            _currentIndex=-1;
         }
 
         internal DefLineShapeLayer ShapeLayer

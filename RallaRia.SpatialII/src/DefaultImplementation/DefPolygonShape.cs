@@ -30,9 +30,8 @@ namespace RallaRia.SpatialII.DefaultImplementation
                 ExceptionManager.Throw(new ArgumentNullException(Strings.ParentShapeLayer));
             }
             _parent=parent;
-            // As with lines, the cursor starts at the layer's current shape index; reset it before
-            // iterating.
-            _currentIndex=parent.CurrentShapeIndex;
+            // The part cursor starts before the first part.
+            _currentIndex=-1;
         }
 
         internal DefPolygonShapeLayer ShapeLayer
