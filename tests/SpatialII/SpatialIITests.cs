@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.SpatialII;
 using RallaRia.SpatialII.DefaultImplementation;
+using RallaRia.SpatialUtilities;
 using RallaRia.UnitSystem;
 using Xunit;
 
@@ -167,6 +168,15 @@ namespace RallaRia.Tests.SpatialII
                 IPart part = second.NewPart();
                 Assert.Same(part, second.CurrentPart);
             }
+        }
+
+        [Fact]
+        public void GPSCourseTurnsIntoAStandardAngleInRadiansAndBack()
+        {
+            Assert.Equal(System.Math.PI / 2, SpatialProjection.ConvertGPSCourseToStandardAngle(0), 9);
+            Assert.Equal(System.Math.PI, SpatialProjection.ConvertGPSCourseToStandardAngle(270), 9);
+            Assert.Equal(270.0, SpatialProjection.ConvertStandardAngleToGPSCourse(System.Math.PI), 9);
+            Assert.Equal(30.0, SpatialProjection.ConvertStandardAngleToGPSCourse(SpatialProjection.ConvertGPSCourseToStandardAngle(30)), 9);
         }
 
         [Fact]

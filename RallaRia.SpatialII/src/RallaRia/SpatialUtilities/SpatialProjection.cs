@@ -42,10 +42,10 @@ namespace RallaRia.SpatialUtilities
 		///   90
 		///  180  0
 		///  270
-		/// The normalized angle is divided by DEG_TO_RAD before it is returned.
+		/// The normalized angle is returned in radians.
 		/// </summary>
 		/// <param name="course"> angle in degrees </param>
-		/// <returns>angle measured in standard manner, divided by DEG_TO_RAD</returns>
+		/// <returns>angle measured in standard manner, in radians</returns>
 		public static double ConvertGPSCourseToStandardAngle(double course)
 		{
 			// convert from compass to angle
@@ -60,24 +60,23 @@ namespace RallaRia.SpatialUtilities
 			{
 				angle -= 360.0;
 			}
-			// Scales the degree value by 1/DEG_TO_RAD to match the input
-			// ConvertStandardAngleToGPSCourse expects. For example, course 0 gives 90, which is
-			// returned as about 5156.6.
-			angle /= DEG_TO_RAD;
+			// Degrees to radians, the input ConvertStandardAngleToGPSCourse expects. For example,
+			// course 0 gives 90, which is returned as PI/2.
+			angle *= DEG_TO_RAD;
 			return angle;
 		}
 		/// <summary>
 		///  Convert a standard angle, as returned by ConvertGPSCourseToStandardAngle,
 		///  to a GPS course (compass style)
 		/// </summary>
-		/// <param name="angle">angle in standard manner, scaled as by ConvertGPSCourseToStandardAngle</param>
+		/// <param name="angle">angle in standard manner, in radians</param>
 		/// <returns>course as compass</returns>
 		public static double ConvertStandardAngleToGPSCourse(double angle)
 		{
 			// convert from angle to compass
-			double convertedAngle = 90.0 - angle*DEG_TO_RAD;
-			// This undoes the DEG_TO_RAD scaling first. A single wrap keeps the result in [0, 360)
-			// only while the unscaled angle stays within one turn of that range.
+			double convertedAngle = 90.0 - angle/DEG_TO_RAD;
+			// The radians are turned back into degrees first. A single wrap keeps the result in
+			// [0, 360) only while that angle stays within one turn of the range.
 			if ( convertedAngle < 0.0)
 			{
 				convertedAngle += 360.0;
