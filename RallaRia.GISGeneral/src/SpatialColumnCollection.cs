@@ -161,13 +161,13 @@ namespace RallaRia.GISGeneral
             // The ordinal passed here is the current column count, taken before the list grows, so
             // it equals the position the column gets in the list.
             column.Intialize(this._table.MinimumCapacity, this._columns.Count, this._table);
-            this._columns.Add(column);
             // Names are keyed in lower case, so two names that differ only in case count as
-            // duplicates and Dictionary.Add throws ArgumentException.
+            // duplicates and Dictionary.Add throws ArgumentException before the column is listed.
             string name = column.ColumnName.ToLowerInvariant();
             // The name index count stays equal to the column count, so this is the same position
             // as the ordinal above.
             this._nameIndex.Add(name, this._nameIndex.Count);
+            this._columns.Add(column);
         }
 
         /// <summary>

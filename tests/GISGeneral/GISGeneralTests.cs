@@ -180,6 +180,18 @@ namespace RallaRia.Tests.GISGeneral
         }
 
         [Fact]
+        public void ColumnWithADuplicateNameIsNotKept()
+        {
+            var table = new SpatialDataTable(4);
+            table.AddColumn("crop", typeof(int));
+            Assert.Throws<System.ArgumentException>(() => table.AddColumn("CROP", typeof(string)));
+            table.AddColumn("yield", typeof(double));
+            Assert.Equal(2, table.Columns.Count);
+            Assert.Same(table.Columns[1], table.Columns["yield"]);
+            Assert.Equal(typeof(double), table.Columns["yield"].DataType);
+        }
+
+        [Fact]
         public void ComputeAppliesOperatorsLeftToRight()
         {
             Assert.Equal(80.0, YieldTable().Compute("sum([yield]/2.0*4.0)", null));
