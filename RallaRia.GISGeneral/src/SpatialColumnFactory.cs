@@ -32,8 +32,8 @@ namespace RallaRia.GISGeneral
             public static extern IntPtr CreateFileMapping(IntPtr hFile,
                                                             IntPtr lpAttributes,
                                                             int flProtect,
-                                                            int dwMaximumSizeLow,
                                                             int dwMaximumSizeHigh,
+                                                            int dwMaximumSizeLow,
                                                             string lpName);
 
             [DllImport("kernel32", SetLastError = true)]
