@@ -472,9 +472,10 @@ namespace RallaRia.UnitSystem
 			if(value is INumber)
 			{
 				INumber number = (INumber)value;
-				// The other number is converted into this unit before the null checks, which
-				// changes the argument. A null this leaves that number's value at NaN.
-				number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
+				// When both are non-null the other number is converted into this unit, which
+				// changes the argument. A null on either side is not converted.
+				if(!this.IsNull && !value.IsNull)
+					number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
 				if(this.IsNull && value.IsNull)
 				{
 					retValue = true;
@@ -514,7 +515,8 @@ namespace RallaRia.UnitSystem
 			if(obj is INumber)
 			{
 				INumber number = (INumber)obj;
-				number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
+				if(!this.IsNull && !number.IsNull)
+					number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
 				if(this.IsNull && number.IsNull)
 				{
 					return true;

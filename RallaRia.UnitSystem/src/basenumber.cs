@@ -144,13 +144,14 @@ namespace RallaRia.UnitSystem
     /// <returns></returns>
     public bool IsEqual(IValueType value)
     {
-      // Side effect: the other number's target unit is overwritten with this source unit so its
-      // TargetValue is in comparable units. Two nulls compare equal, and a null never equals a
-      // non-null.
+      // Side effect: when both are non-null the other number's target unit is overwritten with
+      // this source unit so its TargetValue is in comparable units. Two nulls compare equal, and
+      // a null never equals a non-null.
       if(value is INumber)
       {
         INumber number = (INumber)value;
-        number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
+        if(!this.IsNull && !value.IsNull)
+          number.TargetUnitOfMeasure = this.SourceUnitOfMeasure;
         return (this.IsNull && value.IsNull) || 
           (!this.IsNull && !value.IsNull && BaseNumber.ToleranceEquality(number.TargetValue, this.SourceValue));
       }

@@ -92,6 +92,18 @@ namespace RallaRia.Tests.UnitSystem
         }
 
         [Fact]
+        public void NullNumberDiffersFromANonNullOneAndLeavesItAlone()
+        {
+            var metre = new LWNumber(1, Uom("m"));
+            Assert.False(new LWNumber().Equals(metre));
+            Assert.False(new LWNumber().IsEqual(metre));
+            Assert.Same(Uom("m"), metre.SourceUnitOfMeasure);
+            var km = new BaseNumber(1, Uom("km"), Uom("m"));
+            Assert.False(new BaseNumber().IsEqual(km));
+            Assert.Same(Uom("m"), km.TargetUnitOfMeasure);
+        }
+
+        [Fact]
         public void RefusesUnknownIdsAndOtherUnitTypes()
         {
             Assert.Null(Uom("furlong"));
