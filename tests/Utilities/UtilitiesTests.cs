@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using RallaRia.Diagnostics;
 using RallaRia.Exceptions;
 using RallaRia.Utilities;
 using Xunit;
@@ -117,6 +119,20 @@ namespace RallaRia.Tests.Utilities
             Assert.NotEmpty(validator.Errors);
             Assert.Throws<FileNotFoundException>(() => validator.ValidateXml(good, Temp("none.xsd"), "urn:t"));
             Assert.False(validator.IsValid);
+        }
+
+        [Fact]
+        public void ListenerLogsACategorisedWriteOnce()
+        {
+            var listener = new InstrumentationListener();
+            Trace.Listeners.Remove(listener);
+            int events = 0;
+            listener.MessageReceived += (sender, e) => events++;
+            listener.Write("done", "IO");
+            listener.WriteLine("ok", "IO");
+            listener.Write((object)"x");
+            Assert.Equal("IO: doneIO: ok\r\nx", listener.Log);
+            Assert.Equal(3, events);
         }
 
         [Fact]

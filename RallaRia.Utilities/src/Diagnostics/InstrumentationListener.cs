@@ -96,11 +96,8 @@ namespace RallaRia.Diagnostics
 			
 			_log.Append(_currentMessage);
 
-			// The base overloads format the output and route it through Write(string) or
-			// WriteLine(string). Those overrides append again and raise their own event, so one
-			// call with an object or category can append twice and raise two events.
-			base.Write(o, category);	
-		
+			// The base overloads are not called: they would route the output through Write(string)
+			// or WriteLine(string) again, which would append it twice and raise a second event.
 			OnMessageReceived(new EventArgs());
 		}
 
@@ -110,8 +107,6 @@ namespace RallaRia.Diagnostics
 
 			_log.Append(_currentMessage);
 
-			base.Write(message, category);
-
 			OnMessageReceived(new EventArgs());
 		}
 
@@ -120,8 +115,6 @@ namespace RallaRia.Diagnostics
 			_currentMessage = o.ToString();
 			
 			_log.Append(_currentMessage);
-
-			base.Write(o);
 
 			OnMessageReceived(new EventArgs());
 		}
@@ -147,8 +140,6 @@ namespace RallaRia.Diagnostics
 			// CRLF in place of Environment.NewLine.
 			_log.Append(_currentMessage);
 
-			base.WriteLine(o, category);
-
 			OnMessageReceived(new EventArgs());
 		}
 
@@ -158,8 +149,6 @@ namespace RallaRia.Diagnostics
 
 			_log.Append(_currentMessage);
 
-			base.WriteLine(message, category);
-
 			OnMessageReceived(new EventArgs());
 		}
 
@@ -168,8 +157,6 @@ namespace RallaRia.Diagnostics
 			_currentMessage = o.ToString() + Environment.NewLine;
 
 			_log.Append(_currentMessage);
-
-			base.WriteLine(o);
 
 			OnMessageReceived(new EventArgs());
 		}
