@@ -114,8 +114,9 @@ namespace RallaRia.Tests.Utilities
             var validator = new XmlValidator();
             Assert.True(validator.ValidateXml(good, xsd, "urn:t"));
             Assert.Empty(validator.Errors);
-            // schema errors are collected in Errors; only an exception makes the result false
-            validator.ValidateXml(bad, xsd, "urn:t");
+            // schema errors are collected in Errors and make the result false
+            Assert.False(validator.ValidateXml(bad, xsd, "urn:t"));
+            Assert.False(validator.IsValid);
             Assert.NotEmpty(validator.Errors);
             Assert.Throws<FileNotFoundException>(() => validator.ValidateXml(good, Temp("none.xsd"), "urn:t"));
             Assert.False(validator.IsValid);

@@ -50,9 +50,8 @@ namespace RallaRia.Utilities
 				                        		ValidationType = ValidationType.Schema
 				                        	};
 
-				// With a handler attached, schema errors and warnings are reported here instead of
-				// thrown. Only an exception sets IsValid to false, so a true result can still come
-				// with entries in Errors.
+				// With a handler attached, schema errors are reported to it instead of thrown; it
+				// collects them in Errors and sets IsValid to false.
 				xmlReaderSettings.ValidationEventHandler += ValidationEventHandler;
 
 				XmlReader xmlReader = XmlReader.Create(xmlPath, xmlReaderSettings);
@@ -220,6 +219,7 @@ namespace RallaRia.Utilities
 		private void ValidationEventHandler(object sender, ValidationEventArgs args)
 		{
 			_errors.Add(args.Message);
+			_isValid = false;
 		}
 
 		/// <summary>
