@@ -57,7 +57,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                 // Whichever of Rate or TargetUnit is read first fills both cached fields.
                 if(!_calculatedTargetValues)
                 {
-                    _calculatedTargetValues = true;
                     // The amount is converted from its source unit to kilograms per hectare. For
                     // example, 150 kg/ha gives a Rate of 150 whatever the display unit is.
                     BaseNumber largeNumber = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
@@ -73,6 +72,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.MassPerAreaKgPerHa;
                     }
+                    _calculatedTargetValues = true;
                 }
                 return _rate;
             }
@@ -95,7 +95,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                 // shared cache.
                 if(!_calculatedTargetValues)
                 {
-                    _calculatedTargetValues = true;
                     BaseNumber largeNumber = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
                     largeNumber.TargetUnitOfMeasure = UnitSystemManager.Instance.UnitOfMeasures["kg1ha-1"];
                     _rate = largeNumber.TargetValue;
@@ -107,6 +106,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.MassPerAreaKgPerHa;
                     }
+                    _calculatedTargetValues = true;
                 }
                 return _targetUnit;
             }

@@ -57,7 +57,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                 // and later reads return the stored results until Value is set again.
                 if(!_calculatedTargetValues)
                 {
-                    _calculatedTargetValues = true;
                     // The amount is converted from its source unit to litres per hectare. For
                     // example, a source of 2 l/ha gives a Rate of 2 whatever the display unit is.
                     BaseNumber largeNumber = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
@@ -79,6 +78,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.VolumePerAreaLiqtersPerHa;
                     }
+                    _calculatedTargetValues = true;
                 }
                 return _rate;
             }
@@ -100,7 +100,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                 // shared cache.
                 if(!_calculatedTargetValues)
                 {
-                    _calculatedTargetValues = true;
                     BaseNumber largeNumber = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
                     largeNumber.TargetUnitOfMeasure = UnitSystemManager.Instance.UnitOfMeasures["l1ha-1"];
                     _rate = largeNumber.TargetValue;
@@ -116,6 +115,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.VolumePerAreaLiqtersPerHa;
                     }
+                    _calculatedTargetValues = true;
                     
                 }
                 return _targetUnit;

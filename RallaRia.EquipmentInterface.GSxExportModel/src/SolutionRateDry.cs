@@ -73,9 +73,8 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 			{
                 if (_calculatedTargetValues == false)
 				{
-                    // The flag is set before computing, so if the conversion throws, later reads
-                    // return the default zero rate instead of retrying.
-                    _calculatedTargetValues = true;
+                    // The flag is set only after both values are computed, so if the conversion
+                    // throws, the next read tries again.
                     // The conversion starts from the source value and unit, not the target, so the
                     // rate is always in kilograms per hectare; for example 100 lb/ac becomes about
                     // 112 kg/ha.
@@ -95,6 +94,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                         // Any unit other than kg/ha, lb/ac or lb/1000 ft² falls back to kg/ha.
                         _targetUnit = TargetUnit.DryConcentrationKilogramsPerHectare;
                     }
+                    _calculatedTargetValues = true;
 				}
 
 				return _rate; 
@@ -118,7 +118,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
 			{
                 if (_calculatedTargetValues == false)
 				{
-                    _calculatedTargetValues = true;
                     // This block repeats the one in Rate so either property can fill the cache
                     // first; the two must be kept identical.
                     BaseNumber number = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
@@ -134,6 +133,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.DryConcentrationKilogramsPerHectare;
                     }
+                    _calculatedTargetValues = true;
                 }
 
 				return _targetUnit; 

@@ -71,8 +71,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
             {
                 if (_calculatedTargetValues == false)
                 {
-                    // The flag is set first, so a failed conversion leaves a zero rate cached.
-                    _calculatedTargetValues = true;
+                    // The flag is set last, so a failed conversion is tried again on the next read.
                     // The rate is always converted to liters per hectare; for example 10 gal/ac
                     // becomes about 93.5 l/ha.
                     BaseNumber number = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
@@ -88,6 +87,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                         // Any unit other than l/ha or gal/ac falls back to l/ha.
                         _targetUnit = TargetUnit.LiquidConcentrationLitersPerHectare;
                     }
+                    _calculatedTargetValues = true;
                 }
 
                 return _rate;
@@ -111,7 +111,6 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
             {
                 if (_calculatedTargetValues == false)
                 {
-                    _calculatedTargetValues = true;
                     // This repeats the block in Rate so either property can fill the cache; keep
                     // both in step.
                     BaseNumber number = new BaseNumber(Value.SourceValue, Value.SourceUnitOfMeasure);
@@ -125,6 +124,7 @@ namespace RallaRia.EquipmentInterface.GSxExportModel
                     {
                         _targetUnit = TargetUnit.LiquidConcentrationLitersPerHectare;
                     }
+                    _calculatedTargetValues = true;
                 }
 
                 return _targetUnit;
