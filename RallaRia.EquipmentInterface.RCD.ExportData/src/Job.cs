@@ -142,8 +142,12 @@ namespace RallaRia.EquipmentInterface.RCD.ExportData
             {
                 _jobStatus = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusString, true);
             }
+            string plannedDateString = xpathNavigator.GetAttribute("plannedDate", string.Empty);
+            if (plannedDateString != string.Empty)
+            {
+                _plannedDate = XmlConvert.ToDateTime(plannedDateString, XmlDateTimeSerializationMode.Local);
+            }
             // Unlike status, jobSequence is required: XmlConvert throws on an empty value.
-            // plannedDate is written but not read back here.
             _jobSequence = XmlConvert.ToInt32(xpathNavigator.GetAttribute("jobSequence", string.Empty));
 
             if (xpathNavigator.MoveToFirstChild())

@@ -115,13 +115,14 @@ namespace RallaRia.Tests.RcdSetup
         }
 
         [Fact]
-        public void JobKeepsItsNonLogTimesThroughARoundTrip()
+        public void JobKeepsItsNonLogTimesAndPlannedDateThroughARoundTrip()
         {
             Setup setup = new Setup();
             MachineType tractor = new MachineType("Tractor", Guid.NewGuid(), Modified, Node, true, 2);
             Machine machine = new Machine("8R", Guid.NewGuid(), Modified, Node, true, "SN123", tractor);
             Job job = new Job("Spring job", Guid.NewGuid(), Modified, Node);
             job.JobTask = new JobTask("Planting", Guid.NewGuid(), Modified, Node, "", machine, null);
+            job.PlannedDate = new DateTime(2020, 5, 10, 8, 30, 0);
             job.NonLogTimes.Add(new NonLogTime(Guid.NewGuid(), Modified, Node, TimeRecordType.Preparation, Guid.NewGuid(), Node,
                 Modified, Modified.AddMinutes(15), new VariableNumber("vrDeltaTime", new BaseNumber(900, UnitSystemManager.Instance.UnitOfMeasures["sec"]))));
             setup.MachineTypes.Add(tractor); setup.Machines.Add(machine); setup.Jobs.Add(job);
@@ -130,6 +131,7 @@ namespace RallaRia.Tests.RcdSetup
 
             Assert.Single(read.Jobs[0].NonLogTimes);
             Assert.Equal(900d, read.Jobs[0].NonLogTimes[0].Time.SourceValue);
+            Assert.Equal(new DateTime(2020, 5, 10, 8, 30, 0), read.Jobs[0].PlannedDate);
         }
 
         [Fact]
