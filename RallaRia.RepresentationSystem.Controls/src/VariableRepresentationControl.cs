@@ -515,6 +515,13 @@ namespace RallaRia.RepresentationSystem
 
 		private void SaveTextBoxes()
 		{
+			// Every number is converted before anything is written, so text that does not convert
+			// throws FormatException or OverflowException and leaves the representation as it was.
+			short digits = Convert.ToInt16(this.vrUOMSpecDigits.Text);
+			short decimals = Convert.ToInt16(this.vrUOMSpecDecimals.Text);
+			bool noRange = this.vrUOMSpecMinValue.Text.Equals(string.Empty) || this.vrUOMSpecMaxValue.Text.Equals(string.Empty);
+			double minValue = noRange ? 0 : Convert.ToDouble(this.vrUOMSpecMinValue.Text);
+			double maxValue = noRange ? 0 : Convert.ToDouble(this.vrUOMSpecMaxValue.Text);
 			_representation.Name = this.vrName.Text;
 			_representation.Description = this.vrDescription.Text;
 			_representation.Prefix = this.vrPrefix.Text;
@@ -522,22 +529,16 @@ namespace RallaRia.RepresentationSystem
 			// The combo box only offers "True" and "False". Convert.ToBoolean parses both, and
 			// PopulateTextBoxes writes the same text back through bool.ToString.
 			_representation.ThousandSeparator = Convert.ToBoolean(this.vrThousandSeparator.Text);
-			// Convert.ToInt16 throws FormatException on non-numeric text and OverflowException
-			// outside -32768..32767. Either one stops the save after Name through
-			// ThousandSeparator have already been written.
-			_representation.SetUnitOfMeasureSpec(RallaRia.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures[this.vrUOMSpec.Text],
-																					 Convert.ToInt16(this.vrUOMSpecDigits.Text),
-																					 Convert.ToInt16(this.vrUOMSpecDecimals.Text));
+			_representation.SetUnitOfMeasureSpec(RallaRia.UnitSystem.UnitSystemManager.Instance.UnitOfMeasures[this.vrUOMSpec.Text], digits, decimals);
 			// A range is stored only when both boxes hold text. If either one is empty, the whole
 			// range is removed, so clearing just the minimum also drops the maximum.
-			if (this.vrUOMSpecMinValue.Text.Equals(string.Empty) || this.vrUOMSpecMaxValue.Text.Equals(string.Empty))
+			if (noRange)
 			{
 				_representation.RemoveMinMaxRange();
 			}
 			else
 			{
-				_representation.SetMinMaxRange(Convert.ToDouble(this.vrUOMSpecMinValue.Text),
-																		 Convert.ToDouble(this.vrUOMSpecMaxValue.Text));
+				_representation.SetMinMaxRange(minValue, maxValue);
 			}
 		}
 
@@ -612,6 +613,16 @@ namespace RallaRia.RepresentationSystem
 			catch(FormatException)
 			{
 				MessageBox.Show("Digits, decimals, minimum value and maximum value must be numbers, make change then try again");
+				return;
+			}
+			catch(OverflowException)
+			{
+				MessageBox.Show("Digits, decimals, minimum value and maximum value must be in range, make change then try again");
+				return;
+			}
+			catch(ArgumentException ex)
+			{
+				MessageBox.Show(ex.Message);
 				return;
 			}
 			// After saving, everything is reloaded from the representation so the text boxes and

@@ -37,5 +37,33 @@ namespace RallaRia.Tests.RepresentationControls
                 toString.Close();
             }
         }
+
+        [Theory]
+        [InlineData("abc", "")]
+        [InlineData("99999", "")]
+        [InlineData("8", "x")]
+        public void SaveWithTextThatDoesNotConvertLeavesTheRepresentationUnchanged(string digits, string minValue)
+        {
+            VariableRepresentation width = RepresentationInstanceList.vrEquipmentWidth;
+            string name = width.Name;
+            using (Form host = new Form())
+            {
+                VariableRepresentationControl control = new VariableRepresentationControl();
+                host.Controls.Add(control);
+                control.Populate(width);
+                control.Controls.Find("vrName", true)[0].Text = "Changed";
+                control.Controls.Find("vrUOMSpecDigits", true)[0].Text = digits;
+                control.Controls.Find("vrUOMSpecMinValue", true)[0].Text = minValue;
+                control.Controls.Find("vrUOMSpecMaxValue", true)[0].Text = "10";
+                try
+                {
+                    Assert.ThrowsAny<System.Exception>(() => typeof(VariableRepresentationControl)
+                        .GetMethod("SaveTextBoxes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(control, null));
+                    Assert.Equal(name, width.Name);
+                }
+                finally { width.Name = name; }
+            }
+        }
     }
 }
