@@ -160,13 +160,14 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             _sourceApplication.Serialize(xmlWriter, versionInfo);
 
             //Setup
-		    if (_setup != null)
+            // DeSerialize requires a Setup element, so a catalog without one writes an empty one.
+		    if (_setup == null)
 		    {
-                // Setup is written with no namespace prefix of its own.
-                _setup.NameSpace = String.Empty;  
-                _setup.Serialize(xmlWriter, versionInfo);                
-
+                _setup = new Setup();
 		    }
+            // Setup is written with no namespace prefix of its own.
+            _setup.NameSpace = String.Empty;  
+            _setup.Serialize(xmlWriter, versionInfo);                
             
             xmlWriter.WriteStartElement("SpatialItems");
 			//Field ref

@@ -141,11 +141,12 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			_sourceApplication.NameSpace = "urn:schemas-rallaria-com:RCD:SpatialCatalog";
 			_sourceApplication.Serialize(xmlWriter, versionInfo);
 
-			// Setup element
-			if (_setup != null)
+			// Setup element; DeSerialize requires one, so a catalog without one writes an empty one.
+			if (_setup == null)
 			{
-				_setup.Serialize(xmlWriter, versionInfo);
+				_setup = new Setup();
 			}
+			_setup.Serialize(xmlWriter, versionInfo);
 
 			xmlWriter.WriteStartElement("SpatialItems");
 			// The "B" format writes the GUID with braces, for example

@@ -181,13 +181,15 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			FileSchemaVersion.Serialize(xmlWriter, versionInfo);
 			SourceApplication.NameSpace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExport";
 			SourceApplication.Serialize(xmlWriter, versionInfo);
-			if (_setup != null)
+			// DeSerialize requires a Setup element, so a catalog without one writes an empty one.
+			if (_setup == null)
 			{
-				// Setup is written with an empty namespace, unlike the version and source
-				// elements.
-				_setup.NameSpace = string.Empty;
-				_setup.Serialize(xmlWriter, versionInfo);
+				_setup = new RCDExportData.Setup();
 			}
+			// Setup is written with an empty namespace, unlike the version and source
+			// elements.
+			_setup.NameSpace = string.Empty;
+			_setup.Serialize(xmlWriter, versionInfo);
 			xmlWriter.WriteStartElement("SpatialItems");
 			// The "B" format writes the field GUID in braces, for example {xxxxxxxx-...}.
 			// XmlConvert.ToGuid reads it back on load.

@@ -120,11 +120,13 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             _sourceApplication.Serialize(xmlWriter, versionInfo);
             
             //Setup
-            if (_setup != null)
+            // DeSerialize requires a Setup element, so a catalog without one writes an empty one.
+            if (_setup == null)
             {
-                _setup.NameSpace = String.Empty;  
-                _setup.Serialize(xmlWriter, versionInfo);                
+                _setup = new Setup();
             }
+            _setup.NameSpace = String.Empty;  
+            _setup.Serialize(xmlWriter, versionInfo);                
 
             xmlWriter.WriteStartElement("SpatialItems");
 			//Field ref

@@ -338,6 +338,29 @@ namespace RallaRia.Tests.SpatialCatalog
         }
 
         [Fact]
+        public void CatalogsStoredWithoutASetupFillBack()
+        {
+            Guid field = Guid.NewGuid(), flag = Guid.NewGuid();
+            new ABCurveFieldImportExportCatalog(field).Store(card);
+            new FieldImportExportCatalog(field).Store(card);
+            new WaterManagementCatalog(field).Store(card);
+            new FieldFlagCatalog(field, flag).Store(card);
+
+            var abCurves = new ABCurveFieldImportExportCatalog(field);
+            abCurves.Fill(card);
+            var importExport = new FieldImportExportCatalog(field);
+            importExport.Fill(card);
+            var water = new WaterManagementCatalog(field);
+            water.Fill(card, true);
+            var flags = new FieldFlagCatalog(field, flag);
+            flags.Fill(card);
+            Assert.Null(abCurves.Exception);
+            Assert.Null(importExport.Exception);
+            Assert.Null(water.Exception);
+            Assert.Null(flags.Exception);
+        }
+
+        [Fact]
         public void ABCurveWithoutSlopesIsStoredAsOneCurve()
         {
             var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
