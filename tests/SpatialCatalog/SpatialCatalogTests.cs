@@ -361,6 +361,23 @@ namespace RallaRia.Tests.SpatialCatalog
         }
 
         [Fact]
+        public void ByteColumnGetsAByteDataPlaneAndIsStoredAndReadBack()
+        {
+            var points = new DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueByte zone = points.AddSpatialValueByte();
+            ((IPointShape)points.NewShape()).SetXY(-93.05, 41.05);
+            zone.Value = 7;
+            Directory.CreateDirectory(card);
+            string path = Path.Combine(card, "Zones.shp");
+            ISpatialValueDouble slope = null;
+            RCDSpatialLayerExporter.ExportShapeLayer(path, points, new[] { DataPlaneDefinition.CreateDataPlane(zone, "Zone") }, SpatialShapeLayerType.Point, false, ref slope);
+
+            var read = new DataPlaneDefinitionByte("Zone");
+            First(RCDSpatialLayerImporter.ImportShapeLayer(path, new DataPlaneDefinition[] { read }, SpatialShapeLayerType.Point, false, ref slope));
+            Assert.Equal(7, ((ISpatialValueByte)read.SpatialValue).Value);
+        }
+
+        [Fact]
         public void ABCurveWithoutSlopesIsStoredAsOneCurve()
         {
             var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));

@@ -59,6 +59,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
       }
       else if (spatialValue is ISpatialValueInt64)
         dpd = new DataPlaneDefinitionInt64(columnName);
+      else if (spatialValue is ISpatialValueByte)
+        dpd = new DataPlaneDefinitionByte(columnName);
       else
       {
         ExceptionManager.Throw(new ArgumentException(string.Format(CultureInfo.CurrentCulture, Strings.UnknownType,
