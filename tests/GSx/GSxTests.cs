@@ -370,5 +370,13 @@ namespace RallaRia.Tests.GSx
             string setup = File.ReadAllText(Path.Combine(card, "CL00000A", "pfsetup", "setup3_0.gss"));
             Assert.Contains("VarietyLot\t2\t5\tLot 2024-0815 north" + Environment.NewLine, setup);
         }
+
+        [Fact]
+        public void RateThatFailsToConvertFailsAgainOnTheNextRead()
+        {
+            var rate = new SolutionRateDry();
+            Assert.ThrowsAny<Exception>(() => rate.Rate);
+            Assert.ThrowsAny<Exception>(() => rate.TargetUnit);
+        }
     }
 }

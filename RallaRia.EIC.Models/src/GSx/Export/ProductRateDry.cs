@@ -92,8 +92,6 @@ namespace RallaRia.EIC.Models.GSx.Export
             {
                 if (!_calculatedTargetValues)
                 {
-                  _calculatedTargetValues = true;
-
                   // The rate is rebuilt from the source value and source unit so the conversion
                   // does not depend on the caller's target unit.
                   BaseNumber precisionRate = new BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
@@ -112,6 +110,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                   {
                     _targetUnit = TargetUnit.KilogramsPerHectare;
                   }
+                  _calculatedTargetValues = true;
                 }
                 return _rate;
             }
@@ -142,8 +141,6 @@ namespace RallaRia.EIC.Models.GSx.Export
                 // both cached fields; keep the two blocks in step.
                 if (!_calculatedTargetValues)
                 {
-                  _calculatedTargetValues = true;
-
                   BaseNumber precisionRate = new BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
 
                   // AgDM target unit for Dry Rates will default to "kg/ha" always, regardless of how the
@@ -157,6 +154,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                   {
                     _targetUnit = TargetUnit.KilogramsPerHectare;
                   }
+                  _calculatedTargetValues = true;
                 }
                 return _targetUnit;
             }

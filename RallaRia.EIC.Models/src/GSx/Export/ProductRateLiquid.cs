@@ -96,8 +96,6 @@ namespace RallaRia.EIC.Models.GSx.Export
                 // also primes the other.
                 if (!_calculatedTargetValues)
                 {
-                  _calculatedTargetValues = true;
-
                   // The rate is rebuilt from the source value and source unit instead of the
                   // VariableNumber's target value, so it does not pick up the target unit chosen
                   // by the caller. If Value was never set, this line throws on the null base
@@ -122,6 +120,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                   {
                     _targetUnit = TargetUnit.LitersPerHectare;
                   }
+                  _calculatedTargetValues = true;
                 }
                 return _rate;
             }
@@ -152,8 +151,6 @@ namespace RallaRia.EIC.Models.GSx.Export
                 // property is read first. A change to one block must be made in the other too.
                 if (!_calculatedTargetValues)
                 {
-                    _calculatedTargetValues = true;
-
                     BaseNumber precisionRate = new BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
 
                     // AgDM target unit for Liquid Rates will default to "l/ha" always, regardless of how the
@@ -169,6 +166,7 @@ namespace RallaRia.EIC.Models.GSx.Export
                     {
                       _targetUnit = TargetUnit.LitersPerHectare;
                     }
+                    _calculatedTargetValues = true;
                 }
                 return _targetUnit;
             }

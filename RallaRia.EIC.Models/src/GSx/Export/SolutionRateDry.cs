@@ -62,9 +62,8 @@ namespace RallaRia.EIC.Models.GSx.Export
 				// the cached results.
 				if( !_calculatedTargetValues )
 				{
-					// The flag is set before the conversion runs, so if the conversion throws,
-					// later reads return the default values.
-					_calculatedTargetValues = true;
+					// The flag is set only after both values are worked out, so if the conversion
+					// throws, the next read tries again.
 					// Converts the source value into kg/ha whatever the display unit is; for
 					// example 100 lb/ac becomes about 112 kg/ha.
 					UMS.BaseNumber tnUOM = new UMS.BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
@@ -77,6 +76,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 					{
 						this._targetUnit = EG.TargetUnit.KilogramsPerHectare;
 					}				
+					_calculatedTargetValues = true;
 				}
 				return this._rate;
 			}
@@ -93,7 +93,6 @@ namespace RallaRia.EIC.Models.GSx.Export
 			{
 				if( !_calculatedTargetValues )
 				{
-					_calculatedTargetValues = true;
 					UMS.BaseNumber tnUOM = new UMS.BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
 					tnUOM.TargetUnitOfMeasure = UMS.UnitSystemManager.Instance.UnitOfMeasures["kg1ha-1"];
 			
@@ -103,6 +102,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 					{
 						this._targetUnit = EG.TargetUnit.KilogramsPerHectare;
 					}				
+					_calculatedTargetValues = true;
 				}
 				return this._targetUnit;
 			}

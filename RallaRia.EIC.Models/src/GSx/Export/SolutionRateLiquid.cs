@@ -56,7 +56,6 @@ namespace RallaRia.EIC.Models.GSx.Export
 			{
 				if( !_calculatedTargetValues )
 				{
-					_calculatedTargetValues = true;
 					// Converts into l/ha; for example 10 gal/ac becomes about 93.5 l/ha.
 					UMS.BaseNumber tnUOM = new UMS.BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
 					tnUOM.TargetUnitOfMeasure = UMS.UnitSystemManager.Instance.UnitOfMeasures["l1ha-1"];
@@ -69,6 +68,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 					{
 						this._targetUnit = EG.TargetUnit.LitersPerHectare;
 					}				
+					_calculatedTargetValues = true;
 				}
 				return this._rate;
 			}
@@ -85,7 +85,6 @@ namespace RallaRia.EIC.Models.GSx.Export
 			{
 				if( !_calculatedTargetValues )
 				{
-					_calculatedTargetValues = true;
 					UMS.BaseNumber tnUOM = new UMS.BaseNumber(this.Value.SourceValue, this.Value.SourceUnitOfMeasure);
 					tnUOM.TargetUnitOfMeasure = UMS.UnitSystemManager.Instance.UnitOfMeasures["l1ha-1"];
 					
@@ -95,6 +94,7 @@ namespace RallaRia.EIC.Models.GSx.Export
 					{
 						this._targetUnit = EG.TargetUnit.LitersPerHectare;
 					}				
+					_calculatedTargetValues = true;
 				}
 				return this._targetUnit;
 			}
