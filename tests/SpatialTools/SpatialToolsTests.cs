@@ -210,6 +210,24 @@ namespace RallaRia.Tests.SpatialTools
         }
 
         [Fact]
+        public void ByteColumnGetsAByteDataPlaneAndIsStoredAndReadBack()
+        {
+            var points = new RallaRia.SpatialII.DefaultImplementation.DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueByte zone = points.AddSpatialValueByte();
+            ((IPointShape)points.NewShape()).SetXY(-93.05, 41.05);
+            zone.Value = 7;
+            string path = Path.Combine(TempDir(), "Zones.shp");
+            ISpatialValueDouble slope = null;
+            RCDSpatialLayerExporter.ExportShapeLayer(path, points, new[] { DataPlaneDefinition.CreateDataPlane(zone, "Zone") }, SpatialShapeLayerType.Point, false, ref slope);
+
+            var read = new DataPlaneDefinitionByte("Zone");
+            ISpatialShapeLayer layer = RCDSpatialLayerImporter.ImportShapeLayer(path, new DataPlaneDefinition[] { read }, SpatialShapeLayerType.Point, false, ref slope);
+            layer.ResetShapeCursor();
+            Assert.True(layer.MoveToNextShape());
+            Assert.Equal(7, ((ISpatialValueByte)read.SpatialValue).Value);
+        }
+
+        [Fact]
         public void PolygonIsWrittenAsWkb()
         {
             var exterior = new MyRing();

@@ -125,6 +125,10 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
             {
                 dataPlane = new DataPlaneDefinitionInt64(columnName);
             }
+            else if (spatialValue is ISpatialValueByte)
+            {
+                dataPlane = new DataPlaneDefinitionByte(columnName);
+            }
             else
             {
                 throw new ArgumentException(string.Format(CultureInfo.CurrentCulture, SpatialTools.UnknownType, spatialValue.GetType()));
