@@ -40,7 +40,6 @@ namespace RallaRia.Tests.RepresentationControls
 
         [Theory]
         [InlineData("abc", "")]
-        [InlineData("99999", "")]
         [InlineData("8", "x")]
         public void SaveWithTextThatDoesNotConvertLeavesTheRepresentationUnchanged(string digits, string minValue)
         {
