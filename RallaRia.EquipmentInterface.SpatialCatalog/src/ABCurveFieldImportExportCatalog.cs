@@ -161,13 +161,10 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 
             //Setup
             // DeSerialize requires a Setup element, so a catalog without one writes an empty one.
-		    if (_setup == null)
-		    {
-                _setup = new Setup();
-		    }
+            Setup setup = _setup ?? new Setup();
             // Setup is written with no namespace prefix of its own.
-            _setup.NameSpace = String.Empty;  
-            _setup.Serialize(xmlWriter, versionInfo);                
+            setup.NameSpace = String.Empty;  
+            setup.Serialize(xmlWriter, versionInfo);                
             
             xmlWriter.WriteStartElement("SpatialItems");
 			//Field ref

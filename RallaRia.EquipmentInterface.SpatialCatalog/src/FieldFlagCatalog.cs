@@ -142,11 +142,8 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			_sourceApplication.Serialize(xmlWriter, versionInfo);
 
 			// Setup element; DeSerialize requires one, so a catalog without one writes an empty one.
-			if (_setup == null)
-			{
-				_setup = new Setup();
-			}
-			_setup.Serialize(xmlWriter, versionInfo);
+			Setup setup = _setup ?? new Setup();
+			setup.Serialize(xmlWriter, versionInfo);
 
 			xmlWriter.WriteStartElement("SpatialItems");
 			// The "B" format writes the GUID with braces, for example

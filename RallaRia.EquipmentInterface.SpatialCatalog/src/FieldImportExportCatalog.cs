@@ -182,14 +182,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
 			SourceApplication.NameSpace = "urn:schemas-rallaria-com:RCD:SpatialCatalog:FieldImportExport";
 			SourceApplication.Serialize(xmlWriter, versionInfo);
 			// DeSerialize requires a Setup element, so a catalog without one writes an empty one.
-			if (_setup == null)
-			{
-				_setup = new RCDExportData.Setup();
-			}
+			RCDExportData.Setup setup = _setup ?? new RCDExportData.Setup();
 			// Setup is written with an empty namespace, unlike the version and source
 			// elements.
-			_setup.NameSpace = string.Empty;
-			_setup.Serialize(xmlWriter, versionInfo);
+			setup.NameSpace = string.Empty;
+			setup.Serialize(xmlWriter, versionInfo);
 			xmlWriter.WriteStartElement("SpatialItems");
 			// The "B" format writes the field GUID in braces, for example {xxxxxxxx-...}.
 			// XmlConvert.ToGuid reads it back on load.

@@ -121,12 +121,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             
             //Setup
             // DeSerialize requires a Setup element, so a catalog without one writes an empty one.
-            if (_setup == null)
-            {
-                _setup = new Setup();
-            }
-            _setup.NameSpace = String.Empty;  
-            _setup.Serialize(xmlWriter, versionInfo);                
+            Setup setup = _setup ?? new Setup();
+            setup.NameSpace = String.Empty;  
+            setup.Serialize(xmlWriter, versionInfo);                
 
             xmlWriter.WriteStartElement("SpatialItems");
 			//Field ref
