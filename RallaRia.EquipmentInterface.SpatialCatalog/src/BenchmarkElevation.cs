@@ -51,6 +51,11 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog
             if (fieldRef.Length > 0)
                 _fieldRef = new Guid(fieldRef);
 
+            // A file may hold the date as an attribute of this element instead of as a child.
+            string recordedDate = xpathNavigator.GetAttribute("recordedDate", string.Empty);
+            if (recordedDate.Length > 0)
+                _recordedDate = XmlConvert.ToDateTime(recordedDate, XmlDateTimeSerializationMode.Utc);
+
             if (xpathNavigator.MoveToFirstChild())
             {
                 do

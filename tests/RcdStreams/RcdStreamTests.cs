@@ -293,5 +293,16 @@ namespace RallaRia.Tests.RcdStreams
                 Directory.Delete(card, true);
             }
         }
+
+        [Fact]
+        public void ProductMixUseKeepsTheTemplateItWasGivenThroughSaveAndReload()
+        {
+            var mix = new ProductMixType(Guid.NewGuid(), Host, Open);
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(ProductMixUseType));
+            var text = new StringWriter();
+            serializer.Serialize(text, new ProductMixUseType { Template = mix });
+            var read = (ProductMixUseType)serializer.Deserialize(new StringReader(text.ToString()));
+            Assert.Equal(mix.ID, new Guid(read.productMixTemplateRef));
+        }
     }
 }

@@ -338,6 +338,17 @@ namespace RallaRia.Tests.SpatialCatalog
         }
 
         [Fact]
+        public void BenchmarkElevationReadsARecordedDateHeldOnItsOwnElement()
+        {
+            var navigator = new System.Xml.XPath.XPathDocument(new StringReader("<BenchmarkElevation name='Bench 1' erid='" + Guid.NewGuid().ToString("B")
+                + "' lastModified='2020-05-01T12:00:00' sourceNode='" + Node.ToString("B") + "' recordedDate='2021-06-02T08:30:00Z' />")).CreateNavigator();
+            navigator.MoveToFirstChild();
+            var read = new BenchmarkElevation();
+            read.DeSerialize(navigator, new RallaRia.Utilities.VersionInfo(1, 0));
+            Assert.Equal(new DateTime(2021, 6, 2, 8, 30, 0), read.RecordedDate);
+        }
+
+        [Fact]
         public void CatalogsStoredWithoutASetupFillBack()
         {
             Guid field = Guid.NewGuid(), flag = Guid.NewGuid();

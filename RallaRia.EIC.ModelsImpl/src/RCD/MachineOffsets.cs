@@ -217,14 +217,17 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
             }
             if (!ModelUtil.RepresentationMatches(this.ReceiverOffset, _receiverOffsetRepTag)) {
                 errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.ReceiverOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.ReceiverOffset), ModelUtil.GetRepDomainId(_receiverOffsetRepTag))));
+                return false;
             }
             if (((this.vrMachineReceiverVerticalOffset != null) 
                         && !ModelUtil.RepresentationMatches(this.ReceiverVerticalOffset, _receiverVerticalOffsetRepTag))) {
                 errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.ReceiverVerticalOffset", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.ReceiverVerticalOffset), ModelUtil.GetRepDomainId(_receiverVerticalOffsetRepTag))));
+                return false;
             }
             if (((this.dtNonSteeringAxleLocation != null) 
                         && !ModelUtil.RepresentationMatches(this.NonSteeringAxleLocation, _nonSteeringAxleLocationRepTag))) {
                 errors.Add(ModelUtil.FormValidationError(@"IMachineOffsets.NonSteeringAxleLocation", String.Format(ModelsImpl.InvalidRepDomainIdErrorFmt, ModelUtil.GetRepDomainId(this.NonSteeringAxleLocation), ModelUtil.GetRepDomainId(_nonSteeringAxleLocationRepTag))));
+                return false;
             }
             return true;
         }

@@ -74,7 +74,11 @@ namespace RallaRia.EIC.ModelsImpl.RCD
         public IProductMix Template
         {
             get { return this._template; }
-            set { this._template = value; }
+            set
+            {
+                this._template = value;
+                this.productMixTemplateRef = (value != null) ? ModelUtil.GuidToString(value.ID) : null;
+            }
         }
 
         [XmlIgnore]

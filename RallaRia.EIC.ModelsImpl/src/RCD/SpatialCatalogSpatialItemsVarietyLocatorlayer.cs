@@ -37,7 +37,7 @@ namespace RallaRia.EIC.ModelsImpl.RCD
       set
       {
         ModelUtil.CheckForNull(value, "VarietyData");
-        _VarietyDataValue = SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValue.Create(value);
+        _VarietyDataValue = SpatialCatalogSpatialItemsVarietyLocatorLayerVarietyDataValue.GetCopy(value);
         SignalChange();
       }
     }

@@ -856,7 +856,7 @@ namespace RallaRia.Utilities
 
       internal static object GetObject(Assembly assembly, string resourceId)
       {
-        return GetObject(assembly, _enUS, resourceId);
+        return GetObject(assembly, CultureInfo.CurrentUICulture, resourceId);
       }
 
       internal static object GetObject(Assembly assembly, CultureInfo cultureInfo, string resourceId)
@@ -873,7 +873,7 @@ namespace RallaRia.Utilities
 
         // Returns null for an identifier that is not present. Every caller in Resources turns that
         // null into ResourceNotFoundException.
-        return resourceManagerForAssembly.GetObject(resourceId);
+        return resourceManagerForAssembly.GetObject(resourceId, cultureInfo);
       }
 
       #endregion GetObject

@@ -495,7 +495,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Displays.Common
     public IProductMix Template
     {
       get { return _template; }
-      set { _template = value; }
+      set
+      {
+        _template = value;
+        productMixTemplateRef = (value != null) ? ModelUtil.ConvertGuid(value.ID) : null;
+      }
     }
 
     [XmlIgnore]
