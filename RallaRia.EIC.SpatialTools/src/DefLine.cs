@@ -100,7 +100,7 @@ namespace RallaRia.VALVIDEX.SpatialTools
 
 			// Go to first point
 			ResetPointCursor();			
-			// Only the first and last points are compared; points between them are passed over.
+			// Each segment between consecutive points is tested until one holds the point.
 			if(MoveToNextPoint())
 			{
 				// convert units
@@ -115,44 +115,50 @@ namespace RallaRia.VALVIDEX.SpatialTools
 				bnPointY.TargetUnitOfMeasure = target;
 				BaseNumber bx2 = bx1;
 				BaseNumber by2 = by1;
-				while(MoveToNextPoint())
+				do
 				{
-					bx2 = CurrentPoint.X;
-					bx2.TargetUnitOfMeasure = target;
-					by2 = CurrentPoint.Y;
-					by2.TargetUnitOfMeasure = target;
-				}
-				BaseNumber max = (by1 > by2) ? by1 : by2;
-				BaseNumber min = (by1 < by2) ? by1 : by2;
-				BaseNumber xmax = (bx1 > bx2) ? bx1 : bx2;
-				BaseNumber xmin = (bx1 < bx2) ? bx1 : bx2;
-				// line is a single point
-				if(bx1 == bx2 && by1 == by2)
-				{
-					bPoint = (bx1.TargetValue == bnPointX.TargetValue && by2.TargetValue == bnPointY.TargetValue);
-				}
-				else if(by1 == by2)
-				{
-					bPoint = (bnPointY.TargetValue == by2.TargetValue && 
-						(bnPointX.TargetValue >= xmin.TargetValue && bnPointX.TargetValue <= xmax.TargetValue));
-				}
-				else
-				{
-					// Example: from (0,0) to (2,4) the slope is 2 and the intercept 0, so (1,2) is
-					// on the line.
-					double slope = (by2.TargetValue - by1.TargetValue) / (bx2.TargetValue - bx1.TargetValue);
-					double y_intercept = by1.TargetValue - slope*bx1.TargetValue;
-					
-					if(bnPointY <= max && bnPointY >= min)
+					if(MoveToNextPoint())
 					{
-						if(xmax >= bnPointX || xmin >= bnPointX )
-						{
-							// The comparison is exact equality of doubles, with no tolerance.
-							bPoint = (bnPointY.TargetValue == slope*bnPointX.TargetValue + y_intercept);
-						}
-
+						bx2 = CurrentPoint.X;
+						bx2.TargetUnitOfMeasure = target;
+						by2 = CurrentPoint.Y;
+						by2.TargetUnitOfMeasure = target;
 					}
-				}
+					BaseNumber max = (by1 > by2) ? by1 : by2;
+					BaseNumber min = (by1 < by2) ? by1 : by2;
+					BaseNumber xmax = (bx1 > bx2) ? bx1 : bx2;
+					BaseNumber xmin = (bx1 < bx2) ? bx1 : bx2;
+					// segment is a single point (a line of one point)
+					if(bx1 == bx2 && by1 == by2)
+					{
+						bPoint = (bx1.TargetValue == bnPointX.TargetValue && by2.TargetValue == bnPointY.TargetValue);
+					}
+					else if(by1 == by2)
+					{
+						bPoint = (bnPointY.TargetValue == by2.TargetValue && 
+							(bnPointX.TargetValue >= xmin.TargetValue && bnPointX.TargetValue <= xmax.TargetValue));
+					}
+					else
+					{
+						// Example: from (0,0) to (2,4) the slope is 2 and the intercept 0, so (1,2) is
+						// on the line.
+						double slope = (by2.TargetValue - by1.TargetValue) / (bx2.TargetValue - bx1.TargetValue);
+						double y_intercept = by1.TargetValue - slope*bx1.TargetValue;
+					
+						if(bnPointY <= max && bnPointY >= min)
+						{
+							if(xmax >= bnPointX || xmin >= bnPointX )
+							{
+								// The comparison is exact equality of doubles, with no tolerance.
+								bPoint = (bnPointY.TargetValue == slope*bnPointX.TargetValue + y_intercept);
+							}
+
+						}
+					}
+					// the next segment starts where this one ends
+					bx1 = bx2;
+					by1 = by2;
+				} while(!bPoint && _currentIndex < _points.Count - 1);
 			}
 			return bPoint;
 		}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using RallaRia.GISGeneral.Interfaces;
 using RallaRia.SpatialII;
 using RallaRia.SpatialII.DefaultImplementation;
@@ -187,6 +188,41 @@ namespace RallaRia.Tests.SpatialII
             IShape square = AddShape(polygons, gv, 1, 0, 0, 10, 0, 10, 20, 0, 20);
             IShape sliver = AddShape(polygons, gv, 1, 0, 0, 5, 5);
             Assert.Null(SpatialLayerOperator.SimpleIntersection(square, sliver, polygons));
+        }
+
+        [Fact]
+        public void LineShapeWKBGivesEachLineItsOwnByteOrderAndType()
+        {
+            var lines = new DefLineShapeLayer(M, M);
+            IShape shape = AddShape(lines, lines.AddSpatialValueDouble(), 1, 0, 0, 1, 2);
+            IPart second = shape.NewPart();
+            second.NewPoint().SetXY(3, 4);
+            second.NewPoint().SetXY(5, 6);
+            second.NewPoint().SetXY(7, 8);
+
+            var reader = new BinaryReader(new MemoryStream(((DefLineShape)shape).GetAsWKB()));
+            Assert.Equal(1, reader.ReadByte());
+            Assert.Equal(5, reader.ReadInt32());
+            Assert.Equal(2, reader.ReadInt32());
+            var xy = new List<double>();
+            for (int line = 0; line < 2; line++)
+            {
+                Assert.Equal(1, reader.ReadByte());
+                Assert.Equal(2, reader.ReadInt32());
+                for (int n = 2 * reader.ReadInt32(); n > 0; n--) xy.Add(reader.ReadDouble());
+            }
+            Assert.Equal(new double[] { 0, 0, 1, 2, 3, 4, 5, 6, 7, 8 }, xy);
+            Assert.Equal(reader.BaseStream.Length, reader.BaseStream.Position);
+        }
+
+        [Fact]
+        public void PointOnAnySegmentOfALineIsValidButOneOnlyOnTheChordIsNot()
+        {
+            var lines = new DefLineShapeLayer(M, M);
+            var line = (DefLine)AddShape(lines, lines.AddSpatialValueDouble(), 1, 0, 0, 2, 0, 4, 2).CurrentPart;
+            Assert.True(line.IsPointValid(new DefPointStandAlone(new BaseNumber(1, M), new BaseNumber(0, M))));
+            Assert.True(line.IsPointValid(new DefPointStandAlone(new BaseNumber(3, M), new BaseNumber(1, M))));
+            Assert.False(line.IsPointValid(new DefPointStandAlone(new BaseNumber(2, M), new BaseNumber(1, M))));
         }
     }
 }

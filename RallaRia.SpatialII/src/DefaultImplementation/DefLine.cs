@@ -65,9 +65,9 @@ namespace RallaRia.SpatialII.DefaultImplementation
 		}
 
 		/// <summary>
-		/// Only the first and last points are used, so the point is tested against the straight
-		/// chord between them and not against the middle vertices. The point's X and Y get their
-		/// target unit changed as a side effect.
+		/// The point is tested against each segment between consecutive points, stopping at the
+		/// first that holds it; a line of one point holds only that point. The point's X and Y get
+		/// their target unit changed as a side effect.
 		/// </summary>
 		public bool IsPointValid(IPoint point)
 		{
@@ -76,7 +76,7 @@ namespace RallaRia.SpatialII.DefaultImplementation
 			bool BoPoint = false; // to calculate, if point on the segment
 			BaseNumber BoX = point.X;  //Reference
 			BaseNumber BoY = point.Y;
-			//Calculate the line definition according to y = m * x + n for the first segment
+			//Calculate the line definition according to y = m * x + n for each segment
 			ResetPointCursor();
 			if (MoveToNextPoint())
 			{
@@ -89,59 +89,63 @@ namespace RallaRia.SpatialII.DefaultImplementation
 				BoX.TargetUnitOfMeasure = lTargetUom;
 				BoY.TargetUnitOfMeasure = lTargetUom;
 
-				BaseNumber X2 = X;  //Last point of the line
+				BaseNumber X2 = X;  //End point of the segment
 				BaseNumber Y2 = Y;
-				while (MoveToNextPoint())
+				do
 				{
-					X2 = CurrentPoint.X; 
-					X2.TargetUnitOfMeasure   = lTargetUom;
-					Y2 = CurrentPoint.Y; 
-					Y2.TargetUnitOfMeasure = lTargetUom;
-				}
-				//Wide range of Point in Y-Range  and X from X2 to X
-				BaseNumber YLow;
-				BaseNumber YHigh;
-				BaseNumber XLow;
-				BaseNumber XHigh;
-				if(Y > Y2) 
-				{
-					YLow = Y2; YHigh = Y;
-				}
-				else
-				{
-					YLow = Y; YHigh = Y2;
-				}
-				if(X > X2) 
-				{
-					XLow = X2; XHigh = X;
-				}
-				else
-				{
-					XLow = X; XHigh = X2;
-				}
+					if (MoveToNextPoint())
+					{
+						X2 = CurrentPoint.X; 
+						X2.TargetUnitOfMeasure   = lTargetUom;
+						Y2 = CurrentPoint.Y; 
+						Y2.TargetUnitOfMeasure = lTargetUom;
+					}
+					//Wide range of Point in Y-Range  and X from X2 to X
+					BaseNumber YLow;
+					BaseNumber YHigh;
+					BaseNumber XLow;
+					BaseNumber XHigh;
+					if(Y > Y2) 
+					{
+						YLow = Y2; YHigh = Y;
+					}
+					else
+					{
+						YLow = Y; YHigh = Y2;
+					}
+					if(X > X2) 
+					{
+						XLow = X2; XHigh = X;
+					}
+					else
+					{
+						XLow = X; XHigh = X2;
+					}
 
 				
-				// Identical end points: only an exact coordinate match counts.
-				if(X == X2 && Y == Y2) // Point 1 == Point 2
-				{
-					BoPoint =  X.TargetValue == BoX.TargetValue && Y2.TargetValue == BoY.TargetValue;
-				}
-				else if(Y == Y2) //Line horizontal
-				{
-					BoPoint = BoY.TargetValue == Y2.TargetValue && (BoX.TargetValue >= XLow.TargetValue && BoX.TargetValue <= XHigh.TargetValue);
-				}
-				else // General equation
-				{
-					// A vertical chord has a zero run and gives an infinite slope, so the exact
-					// equality below can then not hold.
-					double m = (Y2.TargetValue - Y.TargetValue ) / (X2.TargetValue - X.TargetValue); //y = m * x +n 
-					double n = Y.TargetValue - m * X.TargetValue;
-					if(BoY <= YHigh && BoY >= YLow) 
+					// Identical end points (a line of one point): only an exact coordinate match counts.
+					if(X == X2 && Y == Y2) // Point 1 == Point 2
 					{
-						if( XHigh >= BoX || XLow >=BoX ) //near second X
-							BoPoint =  BoY.TargetValue == (m * BoX.TargetValue + n);
+						BoPoint =  X.TargetValue == BoX.TargetValue && Y2.TargetValue == BoY.TargetValue;
 					}
-				}
+					else if(Y == Y2) //Line horizontal
+					{
+						BoPoint = BoY.TargetValue == Y2.TargetValue && (BoX.TargetValue >= XLow.TargetValue && BoX.TargetValue <= XHigh.TargetValue);
+					}
+					else // General equation
+					{
+						// A vertical segment has a zero run and gives an infinite slope, so the exact
+						// equality below can then not hold.
+						double m = (Y2.TargetValue - Y.TargetValue ) / (X2.TargetValue - X.TargetValue); //y = m * x +n 
+						double n = Y.TargetValue - m * X.TargetValue;
+						if(BoY <= YHigh && BoY >= YLow) 
+						{
+							if( XHigh >= BoX || XLow >=BoX ) //near second X
+								BoPoint =  BoY.TargetValue == (m * BoX.TargetValue + n);
+						}
+					}
+					X = X2; Y = Y2; //Next segment starts where this one ends
+				} while (!BoPoint && _currentIndex < _points.Count - 1);
 			}
 			return BoPoint;
 		}

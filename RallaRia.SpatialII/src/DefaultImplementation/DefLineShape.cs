@@ -136,12 +136,14 @@ namespace RallaRia.SpatialII.DefaultImplementation
             MemoryStream ms = new MemoryStream();
 			BinaryWriter bw = new BinaryWriter(ms, System.Text.Encoding.ASCII);
 			bw.Write((byte)1);
-			// Type code 5, followed by the line count and then, per line, the point count and an
-			// X,Y pair for each point.
+			// Type code 5, followed by the line count and then, per line, byte order 1, type code 2
+			// (LineString), the point count and an X,Y pair for each point.
 			bw.Write(5);
 			bw.Write(_lines.Count);
             foreach (DefLine line in _lines)
             {
+                bw.Write((byte)1);
+                bw.Write(2);
                 bw.Write(line.Count);
                 // This resets each line's own point cursor.
                 line.ResetPointCursor();

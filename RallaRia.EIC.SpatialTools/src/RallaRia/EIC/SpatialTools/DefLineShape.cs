@@ -134,12 +134,14 @@ namespace RallaRia.EIC.SpatialTools
 
 
             writer.Write((byte)1);
-            // Layout: byte order, type, line count, then for each line its point count followed by
-            // X,Y pairs in target units.
+            // Layout: byte order, type, line count, then for each line its byte order, type
+            // LineString and point count followed by X,Y pairs in target units.
             writer.Write((int)WkbGeometryType.MultiLineString);
             writer.Write(_lines.Count);
             foreach (DefLine c in _lines)
             {
+                writer.Write((byte)1);
+                writer.Write((int)WkbGeometryType.LineString);
                 writer.Write(c.Count);
                 // Rewinds each line's own point cursor before writing its points.
                 c.ResetPointCursor();

@@ -140,12 +140,15 @@ namespace RallaRia.EIC.SpatialTools
 
 
             writer.Write((byte)1);
-            // Each ring is written as count then X,Y pairs, with no per-polygon ring count, in
-            // target units.
+            // Each polygon is written as byte order, type Polygon and ring count 1, then its one
+            // ring as count and X,Y pairs in target units.
             writer.Write((int)WkbGeometryType.MultiPolygon);
             writer.Write(_polygons.Count);
             foreach (DefPolygon p in _polygons)
             {
+                writer.Write((byte)1);
+                writer.Write((int)WkbGeometryType.Polygon);
+                writer.Write(1);
                 writer.Write(p.Count);
                 p.ResetPointCursor();
                 while(p.MoveToNextPoint())
