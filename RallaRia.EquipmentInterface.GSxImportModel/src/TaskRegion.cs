@@ -1552,8 +1552,8 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
 
                     bool useStatusTransitionFilter = true;
                     // The filter starts enabled. A case-insensitive "true" keeps it enabled, and
-                    // so does any non-zero integer. Text that is neither causes a FormatException
-                    // or OverflowException, and that disables the configured delays.
+                    // so does any non-zero integer. A zero integer, or text that is neither,
+                    // disables the configured delays.
                     if (parameters != null && null != parameters["UseStatusTransitionFilter"])
                     {
                         if (string.Compare(parameters["UseStatusTransitionFilter"].Value.ToString(), "true", true,
@@ -1563,9 +1563,8 @@ namespace RallaRia.EquipmentInterface.GSxImportModel
                         {
                             try
                             {
-                                if (0 != Convert.ToInt32(parameters["UseStatusTransitionFilter"].Value.ToString(),
-                                                    CultureInfo.InvariantCulture))
-                                    useStatusTransitionFilter = true;
+                                useStatusTransitionFilter = 0 != Convert.ToInt32(parameters["UseStatusTransitionFilter"].Value.ToString(),
+                                                    CultureInfo.InvariantCulture);
                             }
                             catch (FormatException)
                             {

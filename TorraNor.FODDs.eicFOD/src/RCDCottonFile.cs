@@ -328,8 +328,8 @@ namespace TorraNor.FODDs.eicFOD
 				loader.UpdateDeviceProperty("Load",sLoad);
 				loader.UpdateDeviceProperty("LoadVar",sVariety.Length>0?sVariety:sLoad);
 				// IgnoreLoads drops the load number so loads of one variety merge into a single
-				// key. Get returns null when the parameter is missing, which throws here and ends
-				// this block through the catch.
+				// key. Get returns null when the parameter is missing, which throws here, and the
+				// catch below ends the read.
 				if (_parameters.Get("IgnoreLoads").Equals("true", StringComparison.OrdinalIgnoreCase))
 				{
 					sLoad="";
@@ -499,6 +499,7 @@ namespace TorraNor.FODDs.eicFOD
 			catch(Exception ex)
 			{
 				Debug.WriteLine(ex.Message + "\n" + ex.StackTrace);
+				cont=false;
 			}
 
 			return cont;

@@ -400,6 +400,7 @@ namespace TorraNor.FODDs.eicFOD
 			catch(Exception ex)
 			{
 				Debug.WriteLine(ex.Message + "\n" + ex.StackTrace);
+				cont=false;
 			}
 
 			return cont;

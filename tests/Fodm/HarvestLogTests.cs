@@ -124,6 +124,27 @@ namespace RallaRia.Tests.Fodm
         }
 
         [Fact]
+        public void HarvestBlockThatThrowsFailsTheRead()
+        {
+            foreach (string context in new[] { "Cotton", "" })
+                using (CardWriter card = new CardWriter())
+                {
+                    Guid variety = WriteSetup(card, "Corn");
+                    Write(card, "Harvest", Meter(1, "Yield", "vrYieldMass", "lb"), Operation("dtiHarvest", variety, 1),
+                        Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
+                    eicYield yield = (eicYield)Microsoft.VisualBasic.Interaction.CreateObject("eicFOD.eicYield");
+                    yield.Context = context;
+                    foDeviceLoader device = new foDeviceLoader();
+                    Assert.True(yield.ValidateFolder(device, card.Card, null));
+                    IfoFile file = Assert.Single(device.Device.Files);
+
+                    // With IgnoreLoads gone the harvest block throws part way.
+                    (file is RCDCottonFile ? ((RCDCottonFile)file).Parameters : ((RCDGrainFile)file).Parameters).Remove("IgnoreLoads");
+                    Assert.False(yield.ReadFiles(new foSummaryLoader(), device.Device.Files, null));
+                }
+        }
+
+        [Fact]
         public void AsAppliedLogIsImported()
         {
             using (CardWriter card = new CardWriter())

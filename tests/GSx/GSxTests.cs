@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using RallaRia.EIC.Models.GSx.Common;
 using RallaRia.EIC.Models.GSx.Export;
@@ -17,6 +20,7 @@ using RallaRia.EIC.ModelsImpl.DataModels.GSD4.VarietyLocator;
 using RallaRia.EIC.ModelsImpl.Factories;
 using RallaRia.EIC.ModelsImpl.Licensing;
 using RallaRia.EIC.SaveToCard;
+using RallaRia.EIC.SpatialTools.Dynamics;
 using RallaRia.RepresentationSystem;
 using RallaRia.UnitSystem;
 using Xunit;
@@ -107,6 +111,24 @@ namespace RallaRia.Tests.GSx
             region = Assert.Single(crop.Task[0].TaskRegion);
             Assert.Equal(2, region.Operation.Count);
             Assert.Equal(2, region.SpatialLayer.ShapeCount);
+        }
+
+        [Fact]
+        public void YieldFileWithTheStatusFilterSetToZeroTakesTheFixedDelays()
+        {
+            foreach (var use in new[] { Tuple.Create("0", 2000), Tuple.Create("1", 4) })
+            {
+                string card = NewCard();
+                string gsy = WriteGsx(Path.Combine(card, "pfdata"), "b.gsy", "Farm 3|Field 7|Crop 2|Lat 41.5|Lon -93.25|Flow 10|Moisture 15|",
+                    0, 0, 0, 0, 100, 100, 500, -100);
+                var yield = new GSYStream(Guid.NewGuid(), card, gsy, p => File.OpenRead(p), null, Open);
+                yield.ProviderProperties = new NameValueCollection { { "UseStatusTransitionFilter", use.Item1 }, { "StatusOnTransitionDelay", "4" }, { "StatusOffTransitionDelay", "4" } };
+                yield.Import();
+                var layer = Assert.Single(yield.Model.Client[0].Farm[0].Field[0].ProcSeason[0].Crop[0].Task[0].TaskRegion).SpatialLayer;
+                var filters = ((ArrayList)layer.GetType().GetField("_filters", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(layer)).OfType<StatusTransitionFilter>().ToList();
+                Assert.NotEmpty(filters);
+                Assert.All(filters, f => Assert.Equal(new[] { use.Item2, use.Item2 }, new[] { f.OnTransitionDelay, f.OffTransitionDelay }));
+            }
         }
 
         [Fact]

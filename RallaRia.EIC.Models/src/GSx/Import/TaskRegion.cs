@@ -773,8 +773,8 @@ namespace RallaRia.EIC.Models.GSx.Import
             /// <summary>
             /// Only harvest and moisture operations get a status transition filter, and other types
             /// return without doing anything. The "UseStatusTransitionFilter" parameter matches
-            /// "true" without regard to case, and any other text that is not an integer turns the
-            /// configured delays off.
+            /// "true" without regard to case, and any other text that is not a non-zero integer
+            /// turns the configured delays off.
             /// </summary>
             public void CreateStatusTransitionFilter(Operation operation, Parameters parameters)
             {
@@ -794,10 +794,7 @@ namespace RallaRia.EIC.Models.GSx.Import
                             try
                             {
                                 int useInt = System.Convert.ToInt32(parameters["UseStatusTransitionFilter"].Value.ToString(), CultureInfo.InvariantCulture);
-                                if (0 != useInt)
-                                {
-                                    useTransitionFilter = true;
-                                }
+                                useTransitionFilter = 0 != useInt;
                             }
                             catch (FormatException)
                             {

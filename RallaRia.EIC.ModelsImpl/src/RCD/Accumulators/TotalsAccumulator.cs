@@ -454,9 +454,9 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.RCD.Accumulators
 					{
 						INumber number = new BaseNumber(spatialLayer.DeltaDistance.Value.SourceValue, spatialLayer.DeltaDistance.Value.SourceUnitOfMeasure, UnitSystemManager.Instance.UnitOfMeasures["m"]);
 						INumber number2 = null;
-						// Width comes only from the sections of the operation's first meter, so an
-						// operation with no meters throws here.
-						foreach (ISection iSection in logOperation.Meters[0].Sections)
+						// Width comes only from the sections of the operation's first meter; an
+						// operation with no meters has no sections, so its shapes add no area.
+						foreach (ISection iSection in (logOperation.Meters.Count > 0) ? logOperation.Meters[0].Sections : new List<ISection>())
 						{
 							if (iSection.RecordingState == RecordingState.On)
 							{
