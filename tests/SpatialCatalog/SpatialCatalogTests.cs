@@ -389,6 +389,30 @@ namespace RallaRia.Tests.SpatialCatalog
         }
 
         [Fact]
+        public void InvalidValueInASixteenBitColumnReadsBackInvalid()
+        {
+            var points = new DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueInt32 signal = points.AddSpatialValueInt32();
+            ((IPointShape)points.NewShape()).SetXY(-93.05, 41.05);
+            signal.Value = 255;
+            ((IPointShape)points.NewShape()).SetXY(-93.04, 41.05);
+            signal.SetInvalid();
+            Directory.CreateDirectory(card);
+            string path = Path.Combine(card, "Signals.shp");
+            ISpatialValueDouble slope = null;
+            var write = new DataPlaneDefinitionInt64("Signal") { SpatialValue = signal };
+            RCDSpatialLayerExporter.ExportShapeLayer(path, points, new DataPlaneDefinition[] { write }, SpatialShapeLayerType.Point, false, ref slope);
+
+            var read = new DataPlaneDefinitionInt64("Signal");
+            ISpatialShapeLayer layer = RCDSpatialLayerImporter.ImportShapeLayer(path, new DataPlaneDefinition[] { read }, SpatialShapeLayerType.Point, false, ref slope);
+            var value = (ISpatialValueInt32)read.SpatialValue;
+            First(layer);
+            Assert.Equal(255, value.Value);
+            Assert.True(layer.MoveToNextShape());
+            Assert.False(value.IsValid());
+        }
+
+        [Fact]
         public void ABCurveWithoutSlopesIsStoredAsOneCurve()
         {
             var track = new DefLineShapeLayer(Uom("arcdeg"), Uom("arcdeg"));

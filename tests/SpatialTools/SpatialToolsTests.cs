@@ -184,6 +184,39 @@ namespace RallaRia.Tests.SpatialTools
         }
 
         [Fact]
+        public void DbaseTextIsReadInTheCodePageOfItsLanguageId()
+        {
+            var read = new List<string>();
+            foreach (byte languageId in new byte[] { 101, 102 })
+            {
+                string dbf = Path.Combine(TempDir(), "names.dbf");
+                using (var w = new BinaryWriter(File.Create(dbf)))
+                {
+                    w.Write(new byte[] { 3, 124, 1, 1 });
+                    w.Write(1);
+                    w.Write((short)65);
+                    w.Write((short)2);
+                    w.Write(new byte[17]);
+                    w.Write(languageId);
+                    w.Write(new byte[2]);
+                    w.Write(Encoding.ASCII.GetBytes("NAME".PadRight(11, '\0')));
+                    w.Write((byte)'C');
+                    w.Write(0);
+                    w.Write((byte)1);
+                    w.Write((byte)0);
+                    w.Write(new byte[14]);
+                    w.Write((byte)0x0D);
+                    w.Write(new byte[] { 0x20, 0x80 });
+                }
+                var dbase = new DbaseFile(dbf);
+                read.Add((string)dbase.GetDataRow(0)["NAME"]);
+                dbase.Close();
+            }
+            // 0x80 is Cyrillic A in code page 866 and C with cedilla in code page 865.
+            Assert.Equal(new[] { "\u0410", "\u00C7" }, read);
+        }
+
+        [Fact]
         public void CurvePointsBeforeAnyPartMarkerSurviveImportAndExport()
         {
             string path = Path.Combine(TempDir(), "ABCurve1");
@@ -225,6 +258,30 @@ namespace RallaRia.Tests.SpatialTools
             layer.ResetShapeCursor();
             Assert.True(layer.MoveToNextShape());
             Assert.Equal(7, ((ISpatialValueByte)read.SpatialValue).Value);
+        }
+
+        [Fact]
+        public void InvalidValueInASixteenBitColumnReadsBackInvalid()
+        {
+            var points = new RallaRia.SpatialII.DefaultImplementation.DefPointShapeLayer(Uom("arcdeg"), Uom("arcdeg"));
+            ISpatialValueInt32 signal = points.AddSpatialValueInt32();
+            ((IPointShape)points.NewShape()).SetXY(-93.05, 41.05);
+            signal.Value = 255;
+            ((IPointShape)points.NewShape()).SetXY(-93.04, 41.05);
+            signal.SetInvalid();
+            string path = Path.Combine(TempDir(), "Signals.shp");
+            ISpatialValueDouble slope = null;
+            var write = new DataPlaneDefinitionInt64("Signal") { SpatialValue = signal };
+            RCDSpatialLayerExporter.ExportShapeLayer(path, points, new DataPlaneDefinition[] { write }, SpatialShapeLayerType.Point, false, ref slope);
+
+            var read = new DataPlaneDefinitionInt64("Signal");
+            ISpatialShapeLayer layer = RCDSpatialLayerImporter.ImportShapeLayer(path, new DataPlaneDefinition[] { read }, SpatialShapeLayerType.Point, false, ref slope);
+            var value = (ISpatialValueInt32)read.SpatialValue;
+            layer.ResetShapeCursor();
+            Assert.True(layer.MoveToNextShape());
+            Assert.Equal(255, value.Value);
+            Assert.True(layer.MoveToNextShape());
+            Assert.False(value.IsValid());
         }
 
         [Fact]
@@ -308,6 +365,19 @@ namespace RallaRia.Tests.SpatialTools
                 values.Add(row.GetDouble("Lat") + " " + row.GetString("Status"));
             Assert.Equal(new[] { "12 On", "11 " }, values);
             Assert.False(blocks.MoveNext());
+            blocks.Close();
+
+            // Each foreach walks all blocks again.
+            blocks = new LogFileParser(stream.ToArray()).Parse(true);
+            var counts = new List<int>();
+            for (int pass = 0; pass < 2; pass++)
+            {
+                int count = 0;
+                foreach (LogBlock each in blocks)
+                    count++;
+                counts.Add(count);
+            }
+            Assert.Equal(new[] { 1, 1 }, counts);
             blocks.Close();
         }
 

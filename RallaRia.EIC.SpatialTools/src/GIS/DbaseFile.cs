@@ -238,9 +238,9 @@ namespace RallaRia.EIC.SpatialTools.GIS
 			case 100:
 				return Encoding.GetEncoding (852);
 			case 101:
-				return Encoding.GetEncoding (865);
-			case 102:
 				return Encoding.GetEncoding (866);
+			case 102:
+				return Encoding.GetEncoding (865);
 			case 103:
 				return Encoding.GetEncoding (861);
 			case 104:

@@ -51,7 +51,10 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 			SpatialRowValue spatialRowValue = columnReader.ReadRow();
 			if (spatialRowValue != null)
 			{
-				spatialValue.Value = Convert.ToInt32(spatialRowValue.UInt16_T_Val);
+				if (spatialRowValue.UInt16_T_Val == UInt16.MaxValue)
+					spatialValue.SetInvalid();
+				else
+					spatialValue.Value = Convert.ToInt32(spatialRowValue.UInt16_T_Val);
 				return true;
 			}
 			spatialValue.SetInvalid();
@@ -61,9 +64,9 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 		public override void WriteShapeValue(ColumnWriter writer)
 		{
 			ValidateSpatialValue();
-			// Invalid values are written as 255, which also lies inside the accepted range of 0 to
-			// 5999, so the two cannot be told apart.
-			int invalidEnum = ((Int32)(byte.MaxValue));
+			// Invalid values are written as 65535, which lies outside the accepted range of 0 to
+			// 5999, so it reads back as an invalid value.
+			int invalidEnum = ((Int32)(UInt16.MaxValue));
 			Int32 value = Convert.ToInt32(invalidEnum);
 			ISpatialValueInt32 spatialValueInt32;
 			if (SpatialValue.IsValid())
@@ -82,7 +85,7 @@ namespace RallaRia.EquipmentInterface.SpatialCatalog.LayerImportExport
 			}
 
 			SpatialRowValue spatialRowValue = new SpatialRowValue();
-			// The slot is filled through a 64-bit conversion; the value is at most 5999, so
+			// The slot is filled through a 64-bit conversion; the value is at most 65535, so
 			// nothing is lost.
 			spatialRowValue.UInt16_T_Val = Convert.ToInt64(Convert.ToInt32(value));
 			writer.WriteRow(spatialRowValue);

@@ -68,8 +68,11 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
             if (spatialRowValue != null)
             {
                 // The 16-bit field is widened to int; for example a stored 5999 reads back as
-                // 5999.
-                spatialValueInt32.Value = Convert.ToInt32(spatialRowValue.UInt16_T_Val);
+                // 5999, and a stored 65535 reads back as an invalid value.
+                if (spatialRowValue.UInt16_T_Val == UInt16.MaxValue)
+                    spatialValueInt32.SetInvalid();
+                else
+                    spatialValueInt32.Value = Convert.ToInt32(spatialRowValue.UInt16_T_Val);
                 return true;
             }
             spatialValueInt32.SetInvalid();
@@ -83,9 +86,9 @@ namespace RallaRia.EIC.SpatialTools.ImportExport.RCD
         public override void WriteShapeValue(ColumnWriter writer)
         {
             ValidateSpatialValue();
-            // An invalid value writes 255, which falls inside the accepted range 0 to 5999, so a
-            // real 255 reads back the same as a missing value.
-            int localWriteValue = 255;
+            // An invalid value writes 65535, which lies outside the accepted range 0 to 5999, so
+            // it reads back as a missing value.
+            int localWriteValue = UInt16.MaxValue;
             ISpatialValueInt32 spatialValueInt32;
             if (this.SpatialValue.IsValid())
             {

@@ -149,9 +149,11 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
         /// </returns>
         public IEnumerator<LogBlock> GetEnumerator()
         {
-            // Every enumeration shares this one object's position. A foreach also calls Dispose at
-            // the end, which closes the underlying stream.
-            return this;
+            // Each enumeration gets its own rewound clone with its own stream, so the Dispose at
+            // the end of a foreach leaves this iterator and its stream open.
+            LogBlockIterator iterator = (LogBlockIterator)Clone();
+            iterator.Reset();
+            return iterator;
         }
         
         /// <summary>
@@ -242,6 +244,7 @@ namespace RallaRia.EIC.SpatialTools.Parsers.RCD.Log
                                                 _currIndex = _currIndex,
                                                 _disposed = _disposed,
                                                 _endPos = _endPos,
+                                                _isCached = _isCached,
                                                 _offsets = _offsets,
                                                 _offsetRowCountMap = _offsetRowCountMap,
                                                 _startPos = _startPos,
