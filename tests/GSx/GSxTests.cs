@@ -274,6 +274,30 @@ namespace RallaRia.Tests.GSx
             Assert.EndsWith("00000002.gsp Fall P", index[1]);
         }
 
+        [Fact]
+        public void OldIndexIsRebuiltFromThePrescriptionFilesItNames()
+        {
+            string card = NewCard();
+            Prescription rx = NewPrescription(NewField(), "SpringN");
+            rx.Product = new CropVariety(new Crop(2, "Corn", "Corn"), 5, "P1197", "P1197");
+            var model = new GSxExportModelRoot();
+            model.PrescriptionCollection.Add(rx);
+            new GSPStream(Guid.NewGuid(), card, Path.Combine(card, "rx.gsp"), null, null, Open) { Model = model }.Export();
+
+            string rxFolder = Path.Combine(card, "CL00000a", "pfrx");
+            File.Delete(Path.Combine(rxFolder, "rx5_0.gsx"));
+            using (var writer = new BinaryWriter(File.Create(Path.Combine(rxFolder, "rx3_0.gsx"))))
+            {
+                new Signature(false).WriteSignature(writer);
+                writer.Write(Encoding.ASCII.GetBytes("3 7 00000001.gsp SpringN" + Environment.NewLine));
+            }
+            var index = new GSPWriter.IndexFile(10, card, RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP.CardFormat.JDCompliant);
+            index.Open();
+            // Found only if the rebuilt entry has the application, product type and product id.
+            Assert.Equal(Path.Combine(rxFolder, "00000001.gsp"), index.LookupPrescriptionFileName(rx));
+            Assert.False(File.Exists(Path.Combine(rxFolder, "rx3_0.gsx")));
+        }
+
         static byte[] BigEndian(int value)
         {
             byte[] bytes = BitConverter.GetBytes(value);

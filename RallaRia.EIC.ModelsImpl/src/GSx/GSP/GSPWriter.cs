@@ -189,6 +189,9 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 				Parser		parser;
 
 				parser = new Parser();
+				// The keywords store into the prescription, so a read with none assigned starts a new one.
+				if (this.prescription == null)
+					this.prescription = new Prescription(new Field(new RallaRia.EIC.Models.GSx.Export.Farm(new RallaRia.EIC.Models.GSx.Export.Client())), (VariableRepresentation)RepresentationManager.Instance.Representations["vrAppRateMassTarget"]);
 				// The current assembly is passed so the parser can find the keyword classes marked
 				// with KeywordAttribute in this file.
 				if (parser.Initialize(Assembly.GetExecutingAssembly(), this))
@@ -350,13 +353,12 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 			/// <param name="binaryRecord">This is the binary record to process.</param>
 			public void ProcessBinaryRecord(BinaryRecord binaryRecord)
 			{
-				// Each column value goes into the current cell and then the cursor advances. The
-				// order of set followed by move must be kept so that cells are not skipped or
-				// overwritten.
+				// The cursor advances and then each column value goes into that cell, in the order
+				// WriteBinary writes the cells.
 				foreach (BinaryColumn column in binaryRecord.BinaryColumns.Columns)
 				{
-					this.Prescription.Grid.SetCellValue((int)binaryRecord.Values[column.ValueIndex]);
 					this.Prescription.Grid.MoveNext();
+					this.Prescription.Grid.SetCellValue((int)binaryRecord.Values[column.ValueIndex]);
 				}
 			}
 		
@@ -1266,12 +1268,12 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 				int		targetUnit;
 				
 				temp = this.ApplicationId;
-				// An application id starting with '5' has a two-character operation type. Any
-				// other id has a one-character operation type. In both cases the next single digit
-				// is the target unit and the remainder is the rate type. For example, "5123" gives
-				// operation "51", unit 2 and rate type 3, and "123" gives operation "1", unit 2
-				// and rate type 3.
-				if (this.ApplicationId[0] == '5')
+				// An application id longer than three characters has a two-character operation
+				// type. A three-character id has a one-character operation type. In both cases the
+				// next single digit is the rate unit and the remainder is the rate type. For
+				// example, "1032" gives operation "10", unit 3 and rate type 2, and "532" gives
+				// operation "5", unit 3 and rate type 2.
+				if (this.ApplicationId.Length != 3)
 				{
 					string	product;
 
@@ -1280,11 +1282,11 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 					// Enum.Parse accepts either a member name or its numeric text, ignoring case.
 					// Text matching neither throws.
 					file.Prescription.OperationType = (OperType) Enum.Parse(typeof(OperType), product, true);
-					// Only one digit is read for the target unit, so units above 9 cannot be
+					// Only one digit is read for the rate unit, so units above 9 cannot be
 					// encoded in this id.
 					targetUnit = Convert.ToInt32(temp[0].ToString());
 					temp = temp.Remove(0, 1);
-					file.Prescription.TargetUnitOfMeasure = (RallaRia.EIC.Models.GSx.Common.GSxUtilities.TargetUnitOfMeasureFromTargetUnit((TargetUnit)targetUnit));
+					file.Prescription.TargetUnitOfMeasure = (RallaRia.EIC.Models.GSx.Common.GSxUtilities.SourceUnitOfMeasureFromRateUnit((RateUnit)targetUnit));
 					// The remaining text must be a whole integer. An empty remainder throws
 					// FormatException.
 					file.Prescription.RateType = (RateType)Convert.ToInt32(temp);
@@ -1331,7 +1333,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 					file.Prescription.OperationType = (OperType) Enum.Parse(typeof(OperType), product, true);
 					targetUnit = Convert.ToInt32(temp[0].ToString());
 					temp = temp.Remove(0, 1);
-					file.Prescription.TargetUnitOfMeasure = RallaRia.EIC.Models.GSx.Common.GSxUtilities.TargetUnitOfMeasureFromTargetUnit((TargetUnit)targetUnit);
+					file.Prescription.TargetUnitOfMeasure = RallaRia.EIC.Models.GSx.Common.GSxUtilities.SourceUnitOfMeasureFromRateUnit((RateUnit)targetUnit);
 					file.Prescription.RateType = (RateType)Convert.ToInt32(temp);
 					type = this.ProductCategory;
 					switch (type)
@@ -1389,7 +1391,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 			public override void Store(PrescriptionFile file)
 			{
 				// Farm or Field may come first in the file. Whichever arrives first creates the
-				// Field, Farm and Client chain so the other can fill in its tag.
+				// Field, Farm and Client chain if it is missing, so the other can fill in its tag.
 				if (file.Prescription.Field == null)
 					file.Prescription.Field = new Field(new RallaRia.EIC.Models.GSx.Export.Farm(new RallaRia.EIC.Models.GSx.Export.Client()));
 				file.Prescription.Field.Farm.Tag = this.Value;
@@ -1645,7 +1647,7 @@ namespace RallaRia.EIC.ModelsImpl.GSx.GSP
 			/// <remarks>This function returns nothing but will throw exceptions if an error occurs.</remarks>
 			public override void Store(PrescriptionFile file)
 			{
-				file.Prescription.DefaultRate = new VariableNumber(string.Empty, UnitSystemManager.Instance.UnitOfMeasures[string.Empty], this.Value);
+				file.Prescription.DefaultRate = new VariableNumber(file.Prescription.Representation.DomainID, file.Prescription.SourceUnitOfMeasure, this.Value);
 			}
 		}
 

@@ -195,6 +195,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 			{
 				bool success = false;
 				FileParser.Parser parser = new FileParser.Parser();
+				// The keywords store into the prescription, so a read with none assigned starts a new one.
+				if (_prescription == null)
+				{
+					_prescription = new Export.Prescription(new Export.Field(new Export.Farm(new Export.Client())), (VariableRepresentation)RepresentationManager.Instance.Representations["vrAppRateMassTarget"]);
+				}
 
 				if (parser.Initialize(System.Reflection.Assembly.GetExecutingAssembly(), this) &&
 					parser.OpenFile(_prescriptionFileName))
@@ -366,10 +371,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 			{
 				foreach (FileParser.BinaryColumn column in binaryRecord.BinaryColumns.Columns)
 				{
-					// Sets the current cell and then advances, so the binary values fill the grid
-					// in the same order that WriteBinary emits them.
-					Prescription.Grid.SetCellValue((int)binaryRecord.Values[column.ValueIndex]);
+					// Advances and then sets that cell, so the binary values fill the grid in the
+					// same order that WriteBinary emits them.
 					Prescription.Grid.MoveNext();
+					Prescription.Grid.SetCellValue((int)binaryRecord.Values[column.ValueIndex]);
 				}
 			}
 
@@ -1272,12 +1277,11 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 			public void Store(PrescriptionFile file)
 			{					
 				string tmp;
-				// A leading '5' marks a two-character operation-type prefix. Otherwise the prefix
-				// is one character. The next character is read as the target unit, and the rest is
-				// the rate type.
+				// The id is the operation type, then one digit of rate unit and one digit of rate
+				// type, so a three-character id has a one-character operation type and a longer
+				// id a two-character one.
 				string workingString = ApplicationId;
-				// determines if an older card version by checking if leading char is a 5
-				if (ApplicationId[0] != '5')
+				if (ApplicationId.Length == 3)
 				{
 					tmp = workingString.Remove(1, ApplicationId.Length - 1);   
 					workingString = workingString.Remove(0, 1);
@@ -1290,10 +1294,10 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 
 				file.Prescription.OperationType = (Enums.OperType)Enum.Parse(typeof(Enums.OperType), tmp, true);
 			
-				int tempInt = Convert.ToInt32(workingString[0]);
+				int tempInt = Convert.ToInt32(workingString[0].ToString());
 				workingString = workingString.Remove(0, 1);
 
-				file.Prescription.TargetUnitOfMeasure = Common.GSxUtilities.TargetUnitOfMeasureFromTargetUnit((Enums.TargetUnit)tempInt);
+				file.Prescription.TargetUnitOfMeasure = Common.GSxUtilities.SourceUnitOfMeasureFromRateUnit((Enums.RateUnit)tempInt);
 				file.Prescription.RateType = (Enums.RateType)Convert.ToInt32(workingString);
 
 				// Product categories not listed here leave Product unchanged.
@@ -1590,7 +1594,7 @@ namespace RallaRia.EIC.ModelsImpl.DataModels.GSD4.GSP
 
 			public override void Store(PrescriptionFile file)
 			{
-				file.Prescription.DefaultRate = new VariableNumber(string.Empty, UnitSystemManager.Instance.UnitOfMeasures[string.Empty], Value);
+				file.Prescription.DefaultRate = new VariableNumber(((Representation)file.Prescription.Representation).DomainID, file.Prescription.SourceUnitOfMeasure, Value);
 			}
 			#endregion
 		}
