@@ -243,7 +243,8 @@ namespace TorraNor.FODDs.eicFOD
 						break;
 
 					sModule=op.ModuleID;
-					sLoad=op.Load.Number.ToString();
+					if(op.Load!=null)
+						sLoad=op.Load.Number.ToString();
 
 					if(op.Product is IChemical)
 					{

@@ -84,6 +84,22 @@ namespace RallaRia.Tests.Fodm
         }
 
         [Fact]
+        public void CottonLogWithoutALoadIsReadUnderItsVariety()
+        {
+            using (CardWriter card = new CardWriter())
+            {
+                Guid variety = WriteSetup(card, "Cotton");
+                Write(card, "Picker", Meter(1, "Yield", "vrYieldMass", "lb", "<l:Turnout value=\"38\" sourceUOM=\"prcnt\" variableRepresentation=\"vrTurnout\"/>"),
+                    Operation("dtiHarvest", variety, 1).Replace("<l:Load loadNumber=\"7\"/>", ""),
+                    Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
+
+                foSummaryLoader loader;
+                AssertRegion(Import("Cotton", card, out loader), card);
+                Assert.Equal(loader.DeviceProperties["Variety"].Value, loader.DeviceProperties["Load"].Value);
+            }
+        }
+
+        [Fact]
         public void GrainLogIsReadIntoARegionOfSites()
         {
             using (CardWriter card = new CardWriter())
