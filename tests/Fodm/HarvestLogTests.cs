@@ -51,6 +51,18 @@ namespace RallaRia.Tests.Fodm
             return (foSummary)loader.Summary;
         }
 
+        /// <summary>A corn harvest log on the card, listed by the yield FODD in the context given.</summary>
+        static eicYield ListHarvestLog(CardWriter card, string context, foDeviceLoader device)
+        {
+            Guid variety = WriteSetup(card, "Corn");
+            Write(card, "Harvest", Meter(1, "Yield", "vrYieldMass", "lb"), Operation("dtiHarvest", variety, 1),
+                Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
+            eicYield yield = (eicYield)Microsoft.VisualBasic.Interaction.CreateObject("eicFOD.eicYield");
+            yield.Context = context;
+            Assert.True(yield.ValidateFolder(device, card.Card, null));
+            return yield;
+        }
+
         static foRegion AssertRegion(foSummary summary, CardWriter card)
         {
             foRegion region = (foRegion)Assert.Single(summary.Regions);
@@ -125,13 +137,8 @@ namespace RallaRia.Tests.Fodm
             foreach (string context in new[] { "Cotton", "" })
                 using (CardWriter card = new CardWriter())
                 {
-                    Guid variety = WriteSetup(card, "Corn");
-                    Write(card, "Harvest", Meter(1, "Yield", "vrYieldMass", "lb"), Operation("dtiHarvest", variety, 1),
-                        Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
-                    eicYield yield = (eicYield)Microsoft.VisualBasic.Interaction.CreateObject("eicFOD.eicYield");
-                    yield.Context = context;
                     foDeviceLoader device = new foDeviceLoader();
-                    Assert.True(yield.ValidateFolder(device, card.Card, null));
+                    eicYield yield = ListHarvestLog(card, context, device);
 
                     // The card's log data goes away between listing and reading.
                     System.IO.File.Delete(System.IO.Path.Combine(card.Card, "RCD", "Harvest.fdd"));
@@ -145,13 +152,8 @@ namespace RallaRia.Tests.Fodm
             foreach (string context in new[] { "Cotton", "" })
                 using (CardWriter card = new CardWriter())
                 {
-                    Guid variety = WriteSetup(card, "Corn");
-                    Write(card, "Harvest", Meter(1, "Yield", "vrYieldMass", "lb"), Operation("dtiHarvest", variety, 1),
-                        Navigation.Concat(new[] { "Yield", "Spare" }).ToArray(), Rows(4, 0));
-                    eicYield yield = (eicYield)Microsoft.VisualBasic.Interaction.CreateObject("eicFOD.eicYield");
-                    yield.Context = context;
                     foDeviceLoader device = new foDeviceLoader();
-                    Assert.True(yield.ValidateFolder(device, card.Card, null));
+                    eicYield yield = ListHarvestLog(card, context, device);
                     IfoFile file = Assert.Single(device.Device.Files);
 
                     // With IgnoreLoads gone the harvest block throws part way.
